@@ -1,0 +1,96 @@
+namespace JalteRix.LMP.UI.Win.UIControls
+{
+    partial class ASButtonCount2
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+            this.asButtonRibbon2 = new ASButtonRibbon();
+            this.asButtonRibbon1 = new ASButtonRibbon();
+            this.lblContent = new System.Windows.Forms.Label();
+            this.tableLayoutPanel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // tableLayoutPanel1
+            // 
+            this.tableLayoutPanel1.AutoSize = true;
+            this.tableLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.tableLayoutPanel1.ColumnCount = 2;
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.tableLayoutPanel1.Controls.Add(this.asButtonRibbon2, 1, 0);
+            this.tableLayoutPanel1.Controls.Add(this.asButtonRibbon1, 0, 0);
+            this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
+            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+            this.tableLayoutPanel1.RowCount = 2;
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(127, 111);
+            this.tableLayoutPanel1.TabIndex = 0;
+            // 
+            // asButtonRibbon2
+            // 
+            this.asButtonRibbon2.AutoSize = true;
+            this.asButtonRibbon2.ButtonText = "button1";
+            this.asButtonRibbon2.Location = new System.Drawing.Point(65, 3);
+            this.asButtonRibbon2.Name = "asButtonRibbon2";
+            this.asButtonRibbon2.Size = new System.Drawing.Size(56, 68);
+            this.asButtonRibbon2.TabIndex = 1;
+            // 
+            // asButtonRibbon1
+            // 
+            this.asButtonRibbon1.AutoSize = true;
+            this.asButtonRibbon1.ButtonText = "button1";
+            this.asButtonRibbon1.Location = new System.Drawing.Point(3, 3);
+            this.asButtonRibbon1.Name = "asButtonRibbon1";
+            this.asButtonRibbon1.Size = new System.Drawing.Size(56, 68);
+            this.asButtonRibbon1.TabIndex = 0;
+            // 
+            // lblContent
+            // 
+            this.lblContent.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.lblContent.Location = new System.Drawing.Point(0, 111);
+            this.lblContent.Name = "lblContent";
+            this.lblContent.Size = new System.Drawing.Size(127, 13);
+            this.lblContent.TabIndex = 3;
+            this.lblContent.Text = "label1";
+            this.lblContent.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // ASButtonCount2
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.Controls.Add(this.tableLayoutPanel1);
+            this.Controls.Add(this.lblContent);
+            this.Name = "ASButtonCount2";
+            this.Size = new System.Drawing.Size(127, 124);
+            this.tableLayoutPanel1.ResumeLayout(false);
+            this.tableLayoutPanel1.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
+        private ASButtonRibbon asButtonRibbon2;
+        private ASButtonRibbon asButtonRibbon1;
+        private System.Windows.Forms.Label lblContent;
+    }
+}
