@@ -62,10 +62,6 @@ namespace ADCheck
                             strDomain = s[0];
                         }
                     }
-                    else
-                    {
-                        strUser = strArg;
-                    }
 
                 }
                 if (strArg.Contains("/D="))

@@ -152,7 +152,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
         {
             return base.FindGroups(theSearch, theCategory, theScope);
         }
-        public new ADGroup FindGroup(string theSearch, ADSearchScope theScope)
+        public new ADGroup FindGroup(string theSearch, ADSearchScope theScope = ADSearchScope.SubTree)
         {
             return base.FindGroup(theSearch, theScope);
         }
@@ -160,7 +160,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
         {
             return base.FindUsers(theSearch, theScope);
         }
-        public new ADUser FindUser(string theSearch, ADSearchScope theScope)
+        public new ADUser FindUser(string theSearch, ADSearchScope theScope = ADSearchScope.SubTree)
         {
             return base.FindUser(theSearch, theScope);
         }

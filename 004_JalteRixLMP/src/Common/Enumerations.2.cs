@@ -795,4 +795,92 @@ namespace JalteRix.LMP.Common
         /// </summary>
         None = 600
     }
+
+    /// <summary>
+    /// The state of a printer as WMI reports it in Win32_Printer.ExtendedPrinterStatus; the
+    /// values are cast from WMI and stored as numbers. None (0) is no WMI value: the state was
+    /// never read.
+    /// </summary>
+    public enum PrinterStatus
+    {
+        None = 0,
+        Other = 1,
+        Unknown = 2,
+        Idle = 3,
+        Printing = 4,
+        WarmingUp = 5,
+        StoppedPrinting = 6,
+        Offline = 7,
+        Paused = 8,
+        Error = 9,
+        Busy = 10,
+        NotAvailable = 11,
+        Waiting = 12,
+        Processing = 13,
+        Initialization = 14,
+        PowerSave = 15,
+        PendingDeletion = 16,
+        IOActive = 17,
+        ManualFeed = 18,
+        NotRegistered = 19
+    }
+
+    /// <summary>
+    /// The availability of a printer as WMI reports it in Win32_Printer.Availability; the values
+    /// are cast from WMI and stored as numbers. None (0) is no WMI value: it was never read.
+    /// </summary>
+    public enum PrinterAvailabilities
+    {
+        None = 0,
+        Other = 1,
+        Unknown = 2,
+        RunningOrFullPower = 3,
+        Warning = 4,
+        InTest = 5,
+        NotApplicable = 6,
+        PowerOff = 7,
+        Offline = 8,
+        OffDuty = 9,
+        Degraded = 10,
+        NotInstalled = 11,
+        InstallError = 12,
+        PowerSaveUnknown = 13,
+        PowerSaveLowPowerMode = 14,
+        PowerSaveStandby = 15,
+        PowerCycle = 16,
+        PowerSaveWarning = 17,
+        Paused = 18,
+        NotReady = 19,
+        NotConfigured = 20,
+        Quiesced = 21,
+        NotAvailable = 22
+    }
+
+    /// <summary>
+    /// The error state of a printer as WMI reports it in Win32_Printer.DetectedErrorState; the
+    /// values are cast from WMI.
+    /// </summary>
+    public enum PrinterErrorStatus
+    {
+        Unknown = 0,
+        Other = 1,
+        NoError = 2,
+        LowPaper = 3,
+        NoPaper = 4,
+        LowToner = 5,
+        NoToner = 6,
+        DoorOpen = 7,
+        Jammed = 8,
+        Offline = 9,
+        ServiceRequested = 10,
+        OutputBinFull = 11
+    }
+
+    /// <summary>
+    /// The type of a printer; stored as a number.
+    /// </summary>
+    public enum PrinterTypes
+    {
+        None = 0
+    }
 }
