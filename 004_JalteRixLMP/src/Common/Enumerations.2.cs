@@ -798,8 +798,8 @@ namespace JalteRix.LMP.Common
 
     /// <summary>
     /// The state of a printer as WMI reports it in Win32_Printer.ExtendedPrinterStatus; the
-    /// values are cast from WMI and stored as numbers. None (0) is no WMI value: the state was
-    /// never read.
+    /// values are cast from WMI and stored as numbers. None (0), the state never read, and
+    /// NotRegistered, a printer that is not registered, are no WMI values.
     /// </summary>
     public enum PrinterStatus
     {
@@ -827,7 +827,8 @@ namespace JalteRix.LMP.Common
 
     /// <summary>
     /// The availability of a printer as WMI reports it in Win32_Printer.Availability; the values
-    /// are cast from WMI and stored as numbers. None (0) is no WMI value: it was never read.
+    /// are cast from WMI and stored as numbers. None (0), never read, and NotAvailable, a printer
+    /// that is not registered, are no WMI values.
     /// </summary>
     public enum PrinterAvailabilities
     {
