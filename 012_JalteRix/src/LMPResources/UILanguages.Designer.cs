@@ -26,7 +26,7 @@ namespace LMPResources {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("LMPResources.UILanguages", typeof(UILanguages).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("JalteRix.LMP.Resources.UILanguages", typeof(UILanguages).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

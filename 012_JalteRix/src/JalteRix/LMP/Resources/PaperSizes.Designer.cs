@@ -600,7 +600,7 @@ namespace JalteRix.LMP.Resources {
         
         internal static string EnvelopeNumberDL {
             get {
-                return ResourceManager.GetString("EnvelopeNumberDL", resourceCulture);
+                return ResourceManager.GetString("EnvelopeDL", resourceCulture);
             }
         }
         
@@ -636,7 +636,7 @@ namespace JalteRix.LMP.Resources {
         
         internal static string InviteEnvelope {
             get {
-                return ResourceManager.GetString("InviteEnvelope", resourceCulture);
+                return ResourceManager.GetString("EnvelopeInvite", resourceCulture);
             }
         }
         

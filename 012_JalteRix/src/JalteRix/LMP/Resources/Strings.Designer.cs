@@ -229,13 +229,13 @@ namespace JalteRix.LMP.Resources {
         
         internal static string ComputerSave {
             get {
-                return ResourceManager.GetString("ComputerSave", resourceCulture);
+                return ResourceManager.GetString("ComputersSave", resourceCulture);
             }
         }
         
         internal static string ComputerSaved {
             get {
-                return ResourceManager.GetString("ComputerSaved", resourceCulture);
+                return ResourceManager.GetString("ComputersSaved", resourceCulture);
             }
         }
         
