@@ -40,6 +40,31 @@ namespace JalteRix.LMP.DataLayer.FileSystem
 
         #endregion
 
+        #region Last Error
+
+        /// <summary>
+        /// Files of the kinds that Configuration names no place for lie beside PrinterDriver.xml
+        /// in the user data folder. Global program settings are kept under the owner "0".
+        /// </summary>
+        private const string AD_OBJECTS_FILE = "\\ADObjects.xml";
+        private const string PERMISSIONS_FILE = "\\PrinterPermissions.xml";
+        private const string TEMP_ITEMS_FILE = "\\TempItems.xml";
+        private const string LICENSES_FILE = "\\Licenses.xml";
+        private const string GLOBAL_SETTINGS_OWNER = "0";
+
+        /// <summary>
+        /// The error of the last call that failed without an exception (an item not found). Every
+        /// other failure rolls back and rethrows.
+        /// </summary>
+        private FunctionResult _LastError = new FunctionResult();
+
+        public FunctionResult GetLastError()
+        {
+            return _LastError;
+        }
+
+        #endregion
+
         #region New/Free
 
         /// <summary>
@@ -84,15 +109,10 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                 Directory.Delete(dest, true);
             }
             Directory.CreateDirectory(dest);
-            // Moving everything out leaves FolderPath empty, so the save that follows writes a
+            // Moving the files out leaves FolderPath without them, so the save that follows writes a
             // complete new set. Anything not in the new list is gone once CommitTransaction
-            // deletes the backup.
-            foreach (string folder in Directory.GetDirectories(FolderPath))
-            {
-                // Directory.Move works only within one volume, so TempFolder must be on the same
-                // volume as the data folders.
-                Directory.Move(folder, folder.Replace(FolderPath, dest));
-            }
+            // deletes the backup. Sub-folders (PublicFavoriteLists below FavoriteLists) hold
+            // another set and stay where they are.
             foreach (string fileName in Directory.GetFiles(FolderPath))
             {
                 File.Move(fileName, dest + Path.DirectorySeparatorChar +
@@ -182,6 +202,148 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             {
                 File.Delete(transaction);
             }
+        }
+
+        /// <summary>
+        /// Loads a data file and returns it only when its Version is the current one, so that a
+        /// missing file and a file of another version both give null, as the readers above skip
+        /// such files.
+        /// </summary>
+        private XmlDocument LoadDataFile(string FilePath)
+        {
+            if (!File.Exists(FilePath))
+            {
+                return null;
+            }
+            XmlDocument XDoc = new XmlDocument();
+            XDoc.XmlResolver = null;
+            XDoc.Load(FilePath);
+            XmlNode NVersion = XDoc.SelectSingleNode("//Version");
+            if (NVersion == null || NVersion.InnerText != Config.CurrentVersion)
+            {
+                return null;
+            }
+            return XDoc;
+        }
+
+        /// <summary>
+        /// Writes one indented file inside a file transaction: when writing fails, the old file
+        /// is restored and the exception rethrown.
+        /// </summary>
+        private bool WriteDataFile(string FilePath, Action<XmlWriter> Write)
+        {
+            XmlWriterSettings XWsettings = new XmlWriterSettings();
+            XWsettings.Indent = true;
+            BeginTransactionFile(FilePath);
+            try
+            {
+                using (XmlWriter XWriter = XmlWriter.Create(FilePath, XWsettings))
+                {
+                    Write(XWriter);
+                    XWriter.Flush();
+                    XWriter.Close();
+                }
+                CommitTransactionFile(FilePath);
+            }
+            catch (Exception)
+            {
+                RollbackDataFile(FilePath);
+                throw;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Changes a file that holds records: loads it (or starts one with only its Version when
+        /// it is missing or of another version), lets Change edit the document and writes it
+        /// back. When Change returns false the file stays as it was.
+        /// </summary>
+        private bool ChangeDataFile(string FilePath, string RootName, Func<XmlDocument, bool> Change)
+        {
+            XmlDocument XDoc = LoadDataFile(FilePath);
+            if (XDoc == null)
+            {
+                XDoc = new XmlDocument();
+                XDoc.AppendChild(XDoc.CreateElement(RootName));
+                XDoc.DocumentElement.AppendChild(XDoc.CreateElement("Version")).InnerText = Config.CurrentVersion;
+            }
+            if (!Change(XDoc))
+            {
+                return false;
+            }
+            return WriteDataFile(FilePath, XWriter => XDoc.Save(XWriter));
+        }
+
+        /// <summary>
+        /// Appends a record with one child element per name and value: ("Item", "Key", "1")
+        /// gives &lt;Item&gt;&lt;Key&gt;1&lt;/Key&gt;&lt;/Item&gt;.
+        /// </summary>
+        private void AppendRecord(XmlNode Parent, string Name, params string[] NamesAndValues)
+        {
+            XmlElement Record = Parent.OwnerDocument.CreateElement(Name);
+            for (int i = 0; i < NamesAndValues.Length; i += 2)
+            {
+                Record.AppendChild(Parent.OwnerDocument.CreateElement(NamesAndValues[i])).InnerText = NamesAndValues[i + 1];
+            }
+            Parent.AppendChild(Record);
+        }
+
+        /// <summary>
+        /// Removes every node that XPath selects and returns how many there were.
+        /// </summary>
+        private int RemoveNodes(XmlDocument XDoc, string XPath)
+        {
+            List<XmlNode> Nodes = XDoc.SelectNodes(XPath).Cast<XmlNode>().ToList();
+            foreach (XmlNode Node in Nodes)
+            {
+                Node.ParentNode.RemoveChild(Node);
+            }
+            return Nodes.Count;
+        }
+
+        /// <summary>
+        /// Deleting a file that does not exist counts as done.
+        /// </summary>
+        private bool DeleteDataFile(string FilePath)
+        {
+            if (File.Exists(FilePath))
+            {
+                File.Delete(FilePath);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Keeps "not found" for GetLastError and returns false.
+        /// </summary>
+        private bool SetNotFound(string Identifier)
+        {
+            _LastError.Result = FunctionResults.ObjectNotFound;
+            _LastError.ErrorMessage = FunctionResults.ObjectNotFound.ToString() + ": " + Identifier;
+            _LastError.ErrorStackTrace = string.Empty;
+            return false;
+        }
+
+        /// <summary>
+        /// The first item that Match accepts; null, kept as "not found" for GetLastError, when
+        /// there is none.
+        /// </summary>
+        private T FindItem<T>(List<T> Items, Predicate<T> Match, string Identifier) where T : class
+        {
+            T Item = Items.Find(Match);
+            if (Item == null)
+            {
+                SetNotFound(Identifier);
+            }
+            return Item;
+        }
+
+        /// <summary>
+        /// Names and identifiers match without regard to case, as in GetPrintersFromFavoriteList.
+        /// </summary>
+        private static bool IsSame(string First, string Second)
+        {
+            return string.Compare(First, Second, true) == 0;
         }
         #endregion
         #region "Public Functions"
@@ -286,6 +448,25 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             }
             return result;
         }
+
+        public bool DeleteAccessAccount(string AccountIdentifier)
+        {
+            return DeleteDataFile(Config.AccessAccountsFolder + "\\" + AccountIdentifier + ".xml");
+        }
+
+        public bool DeleteAccessAccount(AccessAccount AccountObject)
+        {
+            return DeleteAccessAccount(AccountObject.Identifier);
+        }
+
+        /// <summary>
+        /// The identifier of the account with this display name; empty when there is none.
+        /// </summary>
+        public string GetAccessAccountIdentifierByName(string Name)
+        {
+            AccessAccount account = GetAccessAccounts().Find(a => IsSame(a.ItemName, Name));
+            return account == null ? string.Empty : account.Identifier;
+        }
         #endregion
 
         #region Favorite Lists
@@ -335,7 +516,6 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                         flist.Modified = ConvertFunctions.ConvertUTCToDateTime(XDoc.SelectSingleNode("//Modified").InnerText);
                         flist.ModifiedBy = XDoc.SelectSingleNode("//ModifiedBy").InnerText;
 
-                        // GetPrintersFromFavoriteList searches FavoriteListFolder only.
                         flist.Printers = GetPrintersFromFavoriteList(flist.Identifier);
 
                         Lists.Add(flist.Copy());
@@ -400,7 +580,8 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             XmlDocument XDoc = new XmlDocument();
             XDoc.XmlResolver = null;
             XmlNode NResult = null;
-            foreach (string file in Directory.GetFiles(Config.FavoriteListFolder, "*.xml"))
+            foreach (string file in Directory.GetFiles(Config.FavoriteListFolder, "*.xml").Concat(
+                Directory.GetFiles(Config.PublicFavoriteListFolder, "*.xml")))
             {
                 XDoc.Load(file);
                 NResult = XDoc.SelectSingleNode("//Version");
@@ -445,10 +626,9 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                     XdocPs.Load(Config.PrinterFolder + "\\PS_" + NP.SelectSingleNode("PrintserverIdentifier").InnerText + ".xml");
                     if (!string.IsNullOrWhiteSpace(NP.SelectSingleNode("Identifier").InnerText))
                     {
-                        // The identifier is inserted unquoted, so XPath compares it as a number:
-                        // 12 matches a stored ID of "12" or "012". The "/.." step climbs from
-                        // Properties to the enclosing Device.
-                        NResult = XdocPs.SelectSingleNode("//Device/Properties[ID=" + NP.SelectSingleNode("Identifier").InnerText + "]/..");
+                        // The identifier is compared as text, so GUIDs match as well as numbers.
+                        // The "/.." step climbs from Properties to the enclosing Device.
+                        NResult = XdocPs.SelectSingleNode("//Device/Properties[ID='" + NP.SelectSingleNode("Identifier").InnerText + "']/..");
                     }
                 }
                 if (NResult != null)
@@ -517,7 +697,7 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                             XWriter.WriteElementString("IsDefaultPrinter", FP.IsDefaultPrinter.ToString());
                             // A blank server on a public list is stored as "0". This also changes
                             // the caller's FavoritePrinter object.
-                            if (FList.ListType == ListTypes.PublicPrinterList &&
+                            if (FList.ListType == ListTypes.PublicList &&
                                 string.IsNullOrWhiteSpace(FP.PrintserverIdentifier))
                             {
                                 FP.PrintserverIdentifier = "0";
@@ -580,7 +760,7 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                             XWriter.WriteElementString("BackendIdentifier", FP.BackendIdentifier);
                             XWriter.WriteElementString("Name", FP.ItemName);
                             XWriter.WriteElementString("IsDefaultPrinter", FP.IsDefaultPrinter.ToString());
-                            if (FList.ListType == ListTypes.PublicPrinterList &&
+                            if (FList.ListType == ListTypes.PublicList &&
                                 string.IsNullOrWhiteSpace(FP.PrintserverIdentifier))
                             {
                                 FP.PrintserverIdentifier = "0";
@@ -605,6 +785,133 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// The private and the public lists together.
+        /// </summary>
+        private List<FavoriteList> GetAllLists()
+        {
+            return GetAllFavoriteLists(null).Concat(GetAllPublicFavoriteLists()).ToList();
+        }
+
+        public FavoriteList GetFavoriteList(string FavoriteListIdentifier)
+        {
+            return FindItem(GetAllLists(), l => IsSame(l.Identifier, FavoriteListIdentifier), FavoriteListIdentifier);
+        }
+
+        /// <summary>
+        /// The identifier of the user's list with this name; empty when there is none.
+        /// </summary>
+        public string GetListIdentifierByName(string ListName, string UserID)
+        {
+            FavoriteList FList = GetAllLists().Find(l => IsSame(l.ItemName, ListName) && IsSame(l.ListOwnerID, UserID));
+            return FList == null ? string.Empty : FList.Identifier;
+        }
+
+        /// <summary>
+        /// The user's list of local printers; an empty list without identifier when there is none.
+        /// </summary>
+        public FavoriteList GetLocalPrintersFavoriteList(string UserID)
+        {
+            return GetAllFavoriteLists(UserID).Find(l => l.ListType == ListTypes.LocalList &&
+                IsSame(l.ListOwnerID, UserID)) ?? new FavoriteList();
+        }
+
+        public bool SaveFavoriteList(FavoriteList FavoriteListObject)
+        {
+            return ReplaceFavoriteList(FavoriteListObject, true);
+        }
+
+        public bool DeleteFavoriteList(FavoriteList FavoriteListObject)
+        {
+            return ReplaceFavoriteList(FavoriteListObject, false);
+        }
+
+        /// <summary>
+        /// Saves the public or the private lists again, with this list in place of its saved
+        /// version (Keep) or without it. A list without an identifier gets one.
+        /// </summary>
+        private bool ReplaceFavoriteList(FavoriteList FavoriteListObject, bool Keep)
+        {
+            if (string.IsNullOrWhiteSpace(FavoriteListObject.Identifier))
+            {
+                FavoriteListObject.CreateKey();
+            }
+            bool IsPublic = FavoriteListObject.ListType == ListTypes.PublicList;
+            List<FavoriteList> Lists = IsPublic ? GetAllPublicFavoriteLists() :
+                GetAllFavoriteLists(FavoriteListObject.ListOwnerID);
+            Lists.RemoveAll(l => IsSame(l.Identifier, FavoriteListObject.Identifier));
+            if (Keep)
+            {
+                Lists.Add(FavoriteListObject);
+            }
+            return IsPublic ? SaveAllPublicFavoriteList(Lists) : SaveAllFavoriteList(Lists);
+        }
+
+        /// <summary>
+        /// Loads the list, lets Change edit it and saves it; false when the list is not found.
+        /// </summary>
+        private bool ChangeFavoriteList(string ListIdentifier, Action<FavoriteList> Change)
+        {
+            FavoriteList FList = GetFavoriteList(ListIdentifier);
+            if (FList == null)
+            {
+                return false;
+            }
+            Change(FList);
+            return SaveFavoriteList(FList);
+        }
+
+        public bool AssignPrinter2FavoriteList(string PrinterIdentifier, string ListIdentifier)
+        {
+            PrinterObject Printer = GetPrinter(PrinterIdentifier);
+            if (Printer == null)
+            {
+                return false;
+            }
+            return ChangeFavoriteList(ListIdentifier, FList =>
+            {
+                FList.Printers.RemoveAll(p => IsSame(p.Identifier, PrinterIdentifier));
+                FList.Printers.Add(Printer.CopyTo());
+            });
+        }
+
+        public bool UnAssignPrinterFromFavoriteList(string PrinterIdentifier, string ListIdentifier)
+        {
+            return DeleteFavoritePrinter(ListIdentifier, PrinterIdentifier);
+        }
+
+        public bool DeleteFavoritePrinter(string FavoriteListIdentifier, string PrinterIdentifier)
+        {
+            return ChangeFavoriteList(FavoriteListIdentifier, FList =>
+                FList.Printers.RemoveAll(p => IsSame(p.Identifier, PrinterIdentifier)));
+        }
+
+        public bool DeleteFavoritePrinterInAllLists(string PrinterIdentifier)
+        {
+            foreach (FavoriteList FList in GetAllLists())
+            {
+                if (FList.Printers.RemoveAll(p => IsSame(p.Identifier, PrinterIdentifier)) > 0)
+                {
+                    SaveFavoriteList(FList);
+                }
+            }
+            return true;
+        }
+
+        public bool ClearDefaultPrinterInFavoriteList(string ListIdentifier)
+        {
+            return SetPrinterToDefaultInFavoriteList(null, ListIdentifier);
+        }
+
+        /// <summary>
+        /// Makes this printer the list's only default printer; null leaves the list without one.
+        /// </summary>
+        public bool SetPrinterToDefaultInFavoriteList(string PrinterIdentifier, string ListIdentifier)
+        {
+            return ChangeFavoriteList(ListIdentifier, FList => FList.Printers.ForEach(p =>
+                p.IsDefaultPrinter = IsSame(p.Identifier, PrinterIdentifier)));
         }
 
         #endregion
@@ -732,11 +1039,11 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                         bool.TryParse(NResult.SelectSingleNode("GlobalUniqueName").InnerText, out iobject.GlobalUniqueName);
                         iobject.ObjectName = NResult.SelectSingleNode("ObjectName").InnerText;
                         // Numbers from 100000 upward are custom types and all map to
-                        // CustomItemType. For example, 100003 becomes CustomItemType, while 5
+                        // IsCustom. For example, 100003 becomes IsCustom, while 5
                         // parses to its own member.
                         if (iResult >= 100000)
                         {
-                            iobject.ObjectType = ItemTypes.CustomItemType;
+                            iobject.ObjectType = ItemTypes.IsCustom;
                         }
                         else
                         {
@@ -784,14 +1091,14 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                             iobject.ObjectName = Node.SelectSingleNode("ObjectName").InnerText;
                             if (iResult >= 100000)
                             {
-                                iobject.ObjectType = ItemTypes.CustomItemType;
+                                iobject.ObjectType = ItemTypes.IsCustom;
                             }
                             else
                             {
                                 Enum.TryParse<ItemTypes>(Node.SelectSingleNode("ObjectType").InnerText, out iobject.ObjectType);
                             }
                             // Only enabled types are added. Dictionary.Add throws on a repeated
-                            // key, and every number at or above 100000 maps to CustomItemType, so
+                            // key, and every number at or above 100000 maps to IsCustom, so
                             // a file with two enabled custom types makes this throw.
                             Objects.Add(iobject.ObjectType, iobject.Copy());
                         }
@@ -845,7 +1152,8 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                         XWriter.Close();
                     }
                 }
-                CommitTransaction(Config.InfrastructureFolder);                
+                CommitTransaction(Config.InfrastructureFolder);
+                Result = true;
             }
             catch (Exception)
             {
@@ -905,6 +1213,7 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                     XWriter.Close();
                 }
                 CommitTransactionFile(filename);
+                Result = true;
             }
             catch (Exception)
             {
@@ -970,6 +1279,90 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             XWriter.WriteEndElement();
         }
 
+        public InfrastructureObject GetInfrastructureObject(string ObjectIdentifier)
+        {
+            return FindItem(GetAllInfrastructureObjects(), o => IsSame(o.Identifier, ObjectIdentifier), ObjectIdentifier);
+        }
+
+        public string GetInfrastructureObjectIdentifierByName(string Name, ItemTypes Type)
+        {
+            return GetInfrastructureObjectIdentifierByName(Name, Type, null);
+        }
+
+        /// <summary>
+        /// A null ParentObjectIdentifier matches any parent. Empty when no object matches.
+        /// </summary>
+        public string GetInfrastructureObjectIdentifierByName(string Name, ItemTypes Type, string ParentObjectIdentifier)
+        {
+            InfrastructureObject IObject = GetAllInfrastructureObjects().Find(o => IsSame(o.ItemName, Name) &&
+                o.MyType == Type && (ParentObjectIdentifier == null || IsSame(o.ParentIdentifier, ParentObjectIdentifier)));
+            return IObject == null ? string.Empty : IObject.Identifier;
+        }
+
+        /// <summary>
+        /// The names from the root down to the object, joined by "\": "Site\Building\Floor".
+        /// </summary>
+        public string GetInfrastructurePath(string ObjectIdentifier)
+        {
+            List<InfrastructureObject> Objects = GetAllInfrastructureObjects();
+            string path = string.Empty;
+            InfrastructureObject IObject = Objects.Find(o => IsSame(o.Identifier, ObjectIdentifier));
+            while (IObject != null)
+            {
+                path = string.IsNullOrEmpty(path) ? IObject.ItemName : IObject.ItemName + "\\" + path;
+                string ParentIdentifier = IObject.ParentIdentifier;
+                IObject = Objects.Find(o => IsSame(o.Identifier, ParentIdentifier));
+            }
+            return path;
+        }
+
+        public bool SaveInfrastructureObject(InfrastructureObject InfrastructureObject)
+        {
+            return SaveInfrastructureObjectList(new List<InfrastructureObject> { InfrastructureObject });
+        }
+
+        /// <summary>
+        /// Puts each object in place of its saved version, below NewParentIdentifier when it is
+        /// moved, and saves the whole tree again.
+        /// </summary>
+        public bool SaveInfrastructureObjectList(List<InfrastructureObject> Objects)
+        {
+            List<InfrastructureObject> AllObjects = GetAllInfrastructureObjects();
+            foreach (InfrastructureObject IObject in Objects)
+            {
+                if (!string.IsNullOrWhiteSpace(IObject.NewParentIdentifier))
+                {
+                    IObject.ParentIdentifier = IObject.NewParentIdentifier;
+                }
+                AllObjects.RemoveAll(o => IsSame(o.Identifier, IObject.Identifier));
+                AllObjects.Add(IObject);
+            }
+            return SaveInfrastructureObjects(AllObjects);
+        }
+
+        /// <summary>
+        /// Its children, which then hang below no saved object, go with it.
+        /// </summary>
+        public bool DeleteInfrastructureObject(string ObjectIdentifier)
+        {
+            List<InfrastructureObject> AllObjects = GetAllInfrastructureObjects();
+            AllObjects.RemoveAll(o => IsSame(o.Identifier, ObjectIdentifier));
+            return SaveInfrastructureObjects(AllObjects);
+        }
+
+        /// <summary>
+        /// Builds the tree from a flat list such as GetAllInfrastructureObjects returns (children
+        /// found by ParentIdentifier) and saves it with SaveInfrastructureTree.
+        /// </summary>
+        private bool SaveInfrastructureObjects(List<InfrastructureObject> Objects)
+        {
+            foreach (InfrastructureObject IObject in Objects)
+            {
+                IObject.Childs = Objects.FindAll(o => IsSame(o.ParentIdentifier, IObject.Identifier));
+            }
+            return SaveInfrastructureTree(Objects.FindAll(o => string.IsNullOrWhiteSpace(o.ParentIdentifier)));
+        }
+
         #endregion
 
         #region Printserver - Printer
@@ -1016,6 +1409,7 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                     return pserver;
                 }
                 pserver = new Printserver();
+                pserver.ReadFromXml(XDoc.DocumentElement);
                 pserver.AssignedAccount = GetAccessAccount(pserver.AccountID);
             }
             return pserver;
@@ -1313,7 +1707,433 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             return true;
         }
 
+        public bool DeletePrintserver(string PrintserverIdentifier)
+        {
+            foreach (string InfFile in Directory.GetFiles(Config.PrinterFolder, "Inf_*-PS_" + PrintserverIdentifier + ".xml"))
+            {
+                DeleteDataFile(InfFile);
+            }
+            return DeleteDataFile(Config.PrinterFolder + "\\PS_" + PrintserverIdentifier + ".xml") &&
+                DeleteDataFile(Config.PrintserverFolder + "\\" + PrintserverIdentifier + ".xml");
+        }
+
+        public string GetPrintserverIdentifierByName(string Name)
+        {
+            Printserver Server = GetAllPrintserver().Find(s => IsSame(s.ItemName, Name));
+            return Server == null ? string.Empty : Server.Identifier;
+        }
+
+        public bool SetPrintserverAccount(string PrintserverIdentifier, string AccountIdentifier)
+        {
+            Printserver Server = GetPrintserver(PrintserverIdentifier);
+            if (Server == null)
+            {
+                return SetNotFound(PrintserverIdentifier);
+            }
+            Server.AssignedAccount = GetAccessAccount(AccountIdentifier);
+            return SavePrintserver(Server);
+        }
+
+        /// <summary>
+        /// The file system keeps no connection to the printservers: the printers read are the
+        /// ones last saved for the server, and a server without saved printers is not found.
+        /// </summary>
+        public List<PrinterObject> ReadPrintersFromPrintserver(string PrintserverIdentifier, bool OverwriteProperties)
+        {
+            List<PrinterObject> Printers = GetPrintersFromPrintserver(PrintserverIdentifier);
+            if (Printers == null)
+            {
+                SetNotFound(PrintserverIdentifier);
+            }
+            return Printers;
+        }
+
+        public bool ReadPrintersFromPrintserverAsync(string PrintserverIdentifier, bool OverwriteProperties)
+        {
+            return ReadPrintersFromPrintserver(PrintserverIdentifier, OverwriteProperties) != null;
+        }
+
+        /// <summary>
+        /// An analyse is kept as a ServiceLog entry (key: the analyse type, parameter: the
+        /// printserver); its number is the entry's identifier.
+        /// </summary>
+        public int StartPrintserverAnalyse(string PrintserverIdentifier, AnalyseTypes AnalyseType)
+        {
+            LogEntry Log = new LogEntry();
+            Log.LogType = LogEntry.LogTypes.ServiceLog;
+            Log.EntryKey = AnalyseType.ToString();
+            Log.EntryParameter = PrintserverIdentifier;
+            SaveLogEntry(Log);
+            return Convert.ToInt32(Log.EntryIdentifier);
+        }
+
+        /// <summary>
+        /// Adds the result and the info to the parameters of the analyse's entry.
+        /// </summary>
+        public bool EndPrintserverAnalyse(string EntryIdentifier, FunctionResults Result, string Info)
+        {
+            LogEntry Log = GetLogEntry(EntryIdentifier);
+            if (Log == null)
+            {
+                return false;
+            }
+            Log.EntryParameter = string.Join(LogEntry.PARAMETER_DELIMITER, Log.EntryParameter, Result.ToString(), Info);
+            return SaveLogEntry(Log);
+        }
+
+        /// <summary>
+        /// Every printer of every printserver file in PrinterFolder.
+        /// </summary>
+        private List<PrinterObject> GetAllPrinters()
+        {
+            List<PrinterObject> Printers = new List<PrinterObject>();
+            foreach (string filename in Directory.GetFiles(Config.PrinterFolder, "PS_*.xml"))
+            {
+                Printers.AddRange(GetPrintersFromPrintserver(Path.GetFileNameWithoutExtension(filename).Substring(3)));
+            }
+            return Printers;
+        }
+
+        public PrinterObject GetPrinter(string PrinterIdentifier)
+        {
+            return GetPrinter(PrinterIdentifier, null);
+        }
+
+        public PrinterObject GetPrinter(string PrinterIdentifier, ResourceManager PaperResource)
+        {
+            return FindItem(GetAllPrinters(), p => IsSame(p.Identifier, PrinterIdentifier), PrinterIdentifier);
+        }
+
+        public PrinterObject GetPrinterByNameUNCPath(string PrinterName, string UNCPath)
+        {
+            return GetAllPrinters().Find(p => IsSame(p.ItemName, PrinterName) && IsSame(p.UNCPath, UNCPath));
+        }
+
+        /// <summary>
+        /// A blank PrintserverIdentifier searches every printserver. Empty when nothing matches.
+        /// </summary>
+        public string GetPrinterIdentifierByName(string PrintserverIdentifier, string Printername)
+        {
+            PrinterObject Printer = GetAllPrinters().Find(p => IsSame(p.ItemName, Printername) &&
+                (string.IsNullOrWhiteSpace(PrintserverIdentifier) || IsSame(p.PrintserverIdentifier, PrintserverIdentifier)));
+            return Printer == null ? string.Empty : Printer.Identifier;
+        }
+
+        /// <summary>
+        /// The printers of the user's list of local printers; null when there is no such list.
+        /// </summary>
+        public List<PrinterObject> GetLocalPrinter(string UserID)
+        {
+            FavoriteList LocalList = GetLocalPrintersFavoriteList(UserID);
+            if (string.IsNullOrWhiteSpace(LocalList.Identifier))
+            {
+                return null;
+            }
+            return LocalList.Printers.ConvertAll<PrinterObject>(p => p);
+        }
+
+        /// <summary>
+        /// Writes the printer into its printserver's file in place of its saved version, through
+        /// SavePrinterList. The whole printer is written, whatever part SaveType names. A printer
+        /// without an identifier gets one.
+        /// </summary>
+        public bool SavePrinter(PrinterObject Printer, PrinterSaveType SaveType)
+        {
+            if (string.IsNullOrWhiteSpace(Printer.Identifier))
+            {
+                Printer.CreateKey();
+            }
+            List<PrinterObject> Printers = GetPrintersFromPrintserver(Printer.PrintserverIdentifier) ?? new List<PrinterObject>();
+            int index = Printers.FindIndex(p => IsSame(p.Identifier, Printer.Identifier));
+            if (index < 0)
+            {
+                Printers.Add(Printer);
+            }
+            else
+            {
+                Printers[index] = Printer;
+            }
+            return SavePrinterList(new Printserver { Identifier = Printer.PrintserverIdentifier }, Printers);
+        }
+
+        public bool DeletePrinter(string PrinterIdentifier)
+        {
+            PrinterObject Printer = GetPrinter(PrinterIdentifier);
+            if (Printer == null)
+            {
+                return false;
+            }
+            List<PrinterObject> Printers = GetPrintersFromPrintserver(Printer.PrintserverIdentifier);
+            Printers.RemoveAll(p => IsSame(p.Identifier, PrinterIdentifier));
+            return SavePrinterList(new Printserver { Identifier = Printer.PrintserverIdentifier }, Printers) &&
+                DeletePrinterPermissions(PrinterIdentifier);
+        }
+
+        public bool DeletePrinter(PrinterObject Printer)
+        {
+            return DeletePrinter(Printer.Identifier);
+        }
+
+        /// <summary>
+        /// Loads the printer, lets Change edit it and saves it; false when it is not found.
+        /// </summary>
+        private bool ChangePrinter(string PrinterIdentifier, Action<PrinterObject> Change)
+        {
+            PrinterObject Printer = GetPrinter(PrinterIdentifier);
+            if (Printer == null)
+            {
+                return false;
+            }
+            Change(Printer);
+            return SavePrinter(Printer, PrinterSaveType.Complete);
+        }
+
+        /// <summary>
+        /// Sets the printer's parent, then saves the infrastructure tree again, which copies the
+        /// printer entries from the Inf_ files that SavePrinterList writes.
+        /// </summary>
+        public bool AssignPrinter2InfrastructureObject(string PrinterIdentifier, string ObjectIdentifier)
+        {
+            return ChangePrinter(PrinterIdentifier, Printer =>
+            {
+                Printer.InfrastructureParent = ObjectIdentifier;
+                Printer.InfrastructurePath = GetInfrastructurePath(ObjectIdentifier);
+            }) && SaveInfrastructureObjectList(new List<InfrastructureObject>());
+        }
+
+        public bool UnAssignPrinterFromInfrastructureObject(string PrinterIdentifier)
+        {
+            return AssignPrinter2InfrastructureObject(PrinterIdentifier, string.Empty);
+        }
+
+        public bool SavePrinterMonitoring(PrinterMonitoring PrinterStatus)
+        {
+            return ChangePrinter(PrinterStatus.PrinterIdentifier, Printer =>
+            {
+                Printer.PrinterState = PrinterStatus.PrinterState;
+                Printer.PrinterAvailability = PrinterStatus.Availability;
+            });
+        }
+
         #endregion
+
+        #region AD Objects - Permissions
+
+        public bool SaveADGroup(ADGroup Group)
+        {
+            return SaveADObject("ADGroup", Group.Identifier, XWriter => Group.WriteIntoXmlFile(Config.CurrentVersion, XWriter));
+        }
+
+        public bool SaveADUser(ADUser User)
+        {
+            return SaveADObject("ADUser", User.Identifier, XWriter => User.WriteIntoXmlFile(Config.CurrentVersion, XWriter));
+        }
+
+        /// <summary>
+        /// AD groups and users are kept in ADObjects.xml, each written by its own class; a new
+        /// save replaces the object's old element.
+        /// </summary>
+        private bool SaveADObject(string ElementName, string Identifier, Action<XmlWriter> Write)
+        {
+            return ChangeDataFile(Config.GetUserDataPath() + AD_OBJECTS_FILE, "ADObjects", XDoc =>
+            {
+                RemoveNodes(XDoc, "//" + ElementName + "[Identifier='" + Identifier + "']");
+                using (XmlWriter XWriter = XDoc.DocumentElement.CreateNavigator().AppendChild())
+                {
+                    Write(XWriter);
+                }
+                return true;
+            });
+        }
+
+        public string GetADGroupIdentifier(string Domain, string GroupName)
+        {
+            return GetADObjectIdentifier("ADGroup", "GroupName", Domain, GroupName);
+        }
+
+        public string GetADUserIdentifier(string Domain, string UserName)
+        {
+            return GetADObjectIdentifier("ADUser", "UserName", Domain, UserName);
+        }
+
+        /// <summary>
+        /// The identifier of the saved AD object with this domain and name; empty when none.
+        /// </summary>
+        private string GetADObjectIdentifier(string ElementName, string NameElement, string Domain, string Name)
+        {
+            XmlDocument XDoc = LoadDataFile(Config.GetUserDataPath() + AD_OBJECTS_FILE);
+            if (XDoc != null)
+            {
+                foreach (XmlNode Node in XDoc.SelectNodes("//" + ElementName))
+                {
+                    if (IsSame(Node["Domain"].InnerText, Domain) && IsSame(Node[NameElement].InnerText, Name))
+                    {
+                        return Node["Identifier"].InnerText;
+                    }
+                }
+            }
+            return string.Empty;
+        }
+
+        private ADGroup GetADGroup(string GroupIdentifier)
+        {
+            XmlDocument XDoc = LoadDataFile(Config.GetUserDataPath() + AD_OBJECTS_FILE);
+            XmlNode NGroup = XDoc == null ? null : XDoc.SelectSingleNode("//ADGroup[Identifier='" + GroupIdentifier + "']");
+            if (NGroup == null)
+            {
+                SetNotFound(GroupIdentifier);
+                return null;
+            }
+            ADGroup Group = new ADGroup();
+            Group.ReadFromXml(NGroup);
+            return Group;
+        }
+
+        /// <summary>
+        /// One Permission record per printer and AD item in PrinterPermissions.xml; a new save
+        /// replaces the item's old record.
+        /// </summary>
+        public bool SavePrinterPermissions(string PrinterIdentifier, string ADItemIdentifier, ItemTypes ADItemType, PrinterPermissions Permissions, string Modifier)
+        {
+            return ChangeDataFile(Config.GetUserDataPath() + PERMISSIONS_FILE, "PrinterPermissions", XDoc =>
+            {
+                RemoveNodes(XDoc, "//Permission[PrinterID='" + PrinterIdentifier + "' and ADItemID='" + ADItemIdentifier + "']");
+                AppendRecord(XDoc.DocumentElement, "Permission", "PrinterID", PrinterIdentifier,
+                    "ADItemID", ADItemIdentifier, "ADItemType", ((int)ADItemType).ToString("d"),
+                    "CanPrint", Permissions.CanPrint.ToString(), "CanManage", Permissions.CanManage.ToString(),
+                    "CanManageDocs", Permissions.CanManageDocs.ToString(),
+                    "CanReadPermissions", Permissions.CanReadPermissions.ToString(),
+                    "CanChangePermissions", Permissions.CanChangePermissions.ToString(),
+                    "CanTakeOwnership", Permissions.CanTakeOwnership.ToString(),
+                    "Modified", DateTime.Now.ToFileTimeUtc().ToString(), "ModifiedBy", Modifier);
+                return true;
+            });
+        }
+
+        public bool DeletePrinterPermissions(string PrinterIdentifier)
+        {
+            return ChangeDataFile(Config.GetUserDataPath() + PERMISSIONS_FILE, "PrinterPermissions", XDoc =>
+                RemoveNodes(XDoc, "//Permission[PrinterID='" + PrinterIdentifier + "']") >= 0);
+        }
+
+        /// <summary>
+        /// The saved AD groups that have a permission on the printer.
+        /// </summary>
+        public List<ADGroup> GetPrinterADGroups(string PrinterIdentifier)
+        {
+            List<ADGroup> Groups = new List<ADGroup>();
+            XmlDocument XDoc = LoadDataFile(Config.GetUserDataPath() + PERMISSIONS_FILE);
+            if (XDoc != null)
+            {
+                foreach (XmlNode NPermission in XDoc.SelectNodes("//Permission[PrinterID='" + PrinterIdentifier +
+                    "' and ADItemType=" + ((int)ItemTypes.ADGroup).ToString("d") + "]"))
+                {
+                    ADGroup Group = GetADGroup(NPermission["ADItemID"].InnerText);
+                    if (Group != null)
+                    {
+                        Groups.Add(Group);
+                    }
+                }
+            }
+            return Groups;
+        }
+
+        /// <summary>
+        /// The printers on which one of these AD items of this type may print.
+        /// </summary>
+        private List<string> GetCanPrintPrinterIDs(ItemTypes ADItemType, List<string> ADItemIdentifiers)
+        {
+            List<string> PrinterIDs = new List<string>();
+            XmlDocument XDoc = LoadDataFile(Config.GetUserDataPath() + PERMISSIONS_FILE);
+            if (XDoc != null)
+            {
+                foreach (XmlNode NPermission in XDoc.SelectNodes("//Permission[ADItemType=" +
+                    ((int)ADItemType).ToString("d") + " and CanPrint='True']"))
+                {
+                    if (ADItemIdentifiers.Exists(id => IsSame(id, NPermission["ADItemID"].InnerText)) &&
+                        !PrinterIDs.Contains(NPermission["PrinterID"].InnerText))
+                    {
+                        PrinterIDs.Add(NPermission["PrinterID"].InnerText);
+                    }
+                }
+            }
+            return PrinterIDs;
+        }
+
+        /// <summary>
+        /// The groups are matched by domain and name with the saved AD groups.
+        /// </summary>
+        public List<string> GetCanPrintPrinterIDs4Groups(List<ADGroup> ADGroups, ProgramUser User)
+        {
+            return GetCanPrintPrinterIDs(ItemTypes.ADGroup, ADGroups.ConvertAll(g => GetADGroupIdentifier(g.Domain, g.ItemName)));
+        }
+
+        public List<string> GetCanPrintPrinterIDs4Users(string Domain, string Username)
+        {
+            return GetCanPrintPrinterIDs(ItemTypes.ADUser, new List<string> { GetADUserIdentifier(Domain, Username) });
+        }
+
+        public List<PrinterObject> GetPrinters4ADMemberFromPrintserver(Printserver PrintserverObject, ResourceManager PaperResource, string ItemID, ItemTypes ItemType)
+        {
+            return GetPermittedPrinters(PrintserverObject, GetCanPrintPrinterIDs(ItemType, new List<string> { ItemID }));
+        }
+
+        /// <summary>
+        /// The printers of the server on which one of the groups in the user's temp items may
+        /// print.
+        /// </summary>
+        public List<PrinterObject> GetPrintersFromPrintserverTempTable(Printserver PrintserverObject, ResourceManager PaperResource, ProgramUser User)
+        {
+            List<string> GroupIDs = new List<string>();
+            XmlDocument XDoc = LoadDataFile(Config.GetUserDataPath() + TEMP_ITEMS_FILE);
+            if (XDoc != null)
+            {
+                foreach (XmlNode NItem in XDoc.SelectNodes("//Item[Key='" + new Guid(User.UserID).ToString() + "']"))
+                {
+                    GroupIDs.Add(GetADGroupIdentifier(NItem["Domain"].InnerText, NItem["ItemName"].InnerText));
+                }
+            }
+            return GetPermittedPrinters(PrintserverObject, GetCanPrintPrinterIDs(ItemTypes.ADGroup, GroupIDs));
+        }
+
+        /// <summary>
+        /// The saved printers of the server whose identifiers are in PrinterIDs.
+        /// </summary>
+        private List<PrinterObject> GetPermittedPrinters(Printserver PrintserverObject, List<string> PrinterIDs)
+        {
+            List<PrinterObject> Printers = GetPrintersFromPrintserver(PrintserverObject) ?? new List<PrinterObject>();
+            return Printers.FindAll(p => PrinterIDs.Contains(p.Identifier));
+        }
+
+        /// <summary>
+        /// Temp items (a user's AD groups, stamped when they were read) are Item records in
+        /// TempItems.xml, keyed by the user's Guid.
+        /// </summary>
+        public bool SetTempItem(Guid Key, string Domain, string ItemName, long TimeStamp)
+        {
+            return ChangeDataFile(Config.GetUserDataPath() + TEMP_ITEMS_FILE, "TempItems", XDoc =>
+            {
+                AppendRecord(XDoc.DocumentElement, "Item", "Key", Key.ToString(), "Domain", Domain,
+                    "ItemName", ItemName, "TimeStamp", TimeStamp.ToString());
+                return true;
+            });
+        }
+
+        public long GetTimeStampTempItems(Guid Key)
+        {
+            XmlDocument XDoc = LoadDataFile(Config.GetUserDataPath() + TEMP_ITEMS_FILE);
+            XmlNode NStamp = XDoc == null ? null : XDoc.SelectSingleNode("//Item[Key='" + Key.ToString() + "']/TimeStamp");
+            return NStamp == null ? 0 : Convert.ToInt64(NStamp.InnerText);
+        }
+
+        public bool DeleteTempItems(Guid Key)
+        {
+            return ChangeDataFile(Config.GetUserDataPath() + TEMP_ITEMS_FILE, "TempItems", XDoc =>
+                RemoveNodes(XDoc, "//Item[Key='" + Key.ToString() + "']") >= 0);
+        }
+
+        #endregion
+
 
         #region Printer - Printer Driver
         public Dictionary<string, PrinterDriver> GetAllPrinterDriver()
@@ -1347,6 +2167,25 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             return Drivers;
         }
 
+        public PrinterDriver GetPrinterDriver(string DriverIdentifier)
+        {
+            return GetPrinterDriver(d => IsSame(d.DriverID, DriverIdentifier));
+        }
+
+        public PrinterDriver GetPrinterDriverByName(string Drivername)
+        {
+            return GetPrinterDriver(d => IsSame(d.DriverName, Drivername));
+        }
+
+        /// <summary>
+        /// The first saved driver that Match accepts; null when there is none.
+        /// </summary>
+        private PrinterDriver GetPrinterDriver(Func<PrinterDriver, bool> Match)
+        {
+            Dictionary<string, PrinterDriver> Drivers = GetAllPrinterDriver();
+            return Drivers == null ? null : Drivers.Values.FirstOrDefault(Match);
+        }
+
         #endregion
 
         #region Program Settings
@@ -1370,7 +2209,7 @@ namespace JalteRix.LMP.DataLayer.FileSystem
 
                 // The constructor argument is only an initial value; Clear and the parse below set
                 // the real ID.
-                ProgramSetting ps = new ProgramSetting(ProgramSetting.ProgramSettings.AutoSelectPrinter);
+                ProgramSetting ps = new ProgramSetting(ProgramSetting.ProgramSettings.None);
                 foreach (XmlNode Node in XDoc.SelectNodes("//Setting"))
                 {
                     ps.Clear();
@@ -1432,6 +2271,52 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                 RollbackDataFile(filename);
                 throw;
             }
+        }
+
+        public ProgramSetting GetProgramSetting(ProgramSetting.ProgramSettings SettingID, string UserId)
+        {
+            List<ProgramSetting> Settings = GetProgramSettings(UserId);
+            return Settings == null ? null : Settings.Find(s => s.SettingID == SettingID);
+        }
+
+        public ProgramSetting GetGlobalProgramSetting(ProgramSetting.ProgramSettings SettingID)
+        {
+            return GetProgramSetting(SettingID, GLOBAL_SETTINGS_OWNER);
+        }
+
+        public bool SaveProgramSetting(ProgramSetting Setting)
+        {
+            return ChangeProgramSettings(Setting.OwnerID, Setting.SettingID, Setting);
+        }
+
+        public bool SaveGlobalProgramSetting(ProgramSetting Setting)
+        {
+            return ChangeProgramSettings(GLOBAL_SETTINGS_OWNER, Setting.SettingID, Setting);
+        }
+
+        public bool DeleteProgramSetting(ProgramSetting.ProgramSettings SettingID, string UserId)
+        {
+            return ChangeProgramSettings(UserId, SettingID, null);
+        }
+
+        public bool DeleteProgramSettings(string UserId)
+        {
+            return DeleteDataFile(Config.ProgramSettingsFolder + "\\" + UserId + ".xml");
+        }
+
+        /// <summary>
+        /// Saves the user's settings again with Setting in place of the saved one with this ID,
+        /// or without it when Setting is null.
+        /// </summary>
+        private bool ChangeProgramSettings(string UserID, ProgramSetting.ProgramSettings SettingID, ProgramSetting Setting)
+        {
+            List<ProgramSetting> Settings = GetProgramSettings(UserID) ?? new List<ProgramSetting>();
+            Settings.RemoveAll(s => s.SettingID == SettingID);
+            if (Setting != null)
+            {
+                Settings.Add(Setting);
+            }
+            return SaveProgramSettings(Settings, UserID);
         }
         #endregion
 
@@ -1529,21 +2414,7 @@ namespace JalteRix.LMP.DataLayer.FileSystem
         /// </summary>
         public List<BaseObjectClass> GetListAssignments(ItemTypes ObjectType, string ObjectID)
         {
-            string filename;
-            switch (ObjectType)
-            {
-                case ItemTypes.Department:
-                    filename = Config.DepartmentsFolder + "\\" + ObjectID + ".xml";
-                    break;
-                case ItemTypes.Computer:
-                    filename = Config.ComputersFolder + "\\" + ObjectID + ".xml";
-                    break;
-                case ItemTypes.User:
-                    filename = Config.ProgramUserFolder + "\\" + ObjectID + ".xml";
-                    break;
-                default:
-                    return new List<BaseObjectClass>();
-            }
+            string filename = GetListAssignmentsFilename(ObjectType, ObjectID);
             if(string.IsNullOrWhiteSpace(filename))
             {
                 return new List<BaseObjectClass>();
@@ -1562,6 +2433,25 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                 AssignedLists.Add(bObject.Copy());
             }
             return AssignedLists;
+        }
+
+        /// <summary>
+        /// The file of a department, computer or program user, which holds its AssignedLists;
+        /// empty for any other type.
+        /// </summary>
+        private string GetListAssignmentsFilename(ItemTypes ObjectType, string ObjectID)
+        {
+            switch (ObjectType)
+            {
+                case ItemTypes.Department:
+                    return Config.DepartmentsFolder + "\\" + ObjectID + ".xml";
+                case ItemTypes.ACComputer:
+                    return Config.ComputersFolder + "\\" + ObjectID + ".xml";
+                case ItemTypes.ProgramUser:
+                    return Config.ProgramUserFolder + "\\" + ObjectID + ".xml";
+                default:
+                    return string.Empty;
+            }
         }
 
         public bool SaveDepartment(Department Department)
@@ -1617,6 +2507,108 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             return true;
         }
 
+        public Department GetDepartment(string Identifier)
+        {
+            XmlDocument XDoc = LoadDataFile(Config.DepartmentsFolder + "\\" + Identifier + ".xml");
+            if (XDoc == null)
+            {
+                SetNotFound(Identifier);
+                return null;
+            }
+            Department department = new Department();
+            department.ReadFromXml(XDoc);
+            return department;
+        }
+
+        public Department GetDepartmentByName(string DepartmentName)
+        {
+            return GetAllDepartments().Find(d => IsSame(d.ItemName, DepartmentName));
+        }
+
+        /// <summary>
+        /// Adds the saved AD group to the department's groups.
+        /// </summary>
+        public bool SaveDepartmentGroup(string DepartmentID, string GroupID)
+        {
+            Department department = GetDepartment(DepartmentID);
+            ADGroup Group = GetADGroup(GroupID);
+            if (department == null || Group == null)
+            {
+                return false;
+            }
+            department.Groups.RemoveAll(g => IsSame(g.Identifier, GroupID));
+            department.Groups.Add(Group);
+            return SaveDepartment(department);
+        }
+
+        public bool DeleteDepartmentGroup(string DepartmentID, string GroupID)
+        {
+            Department department = GetDepartment(DepartmentID);
+            if (department == null)
+            {
+                return false;
+            }
+            department.Groups.RemoveAll(g => IsSame(g.Identifier, GroupID));
+            return SaveDepartment(department);
+        }
+
+        /// <summary>
+        /// The printers of the lists assigned to the departments that hold one of the groups,
+        /// matched by domain and name.
+        /// </summary>
+        public List<FavoritePrinter> GetPrinters4DepartmentMembership(List<ADGroup> ADGroups, string UserID)
+        {
+            List<FavoritePrinter> Printers = new List<FavoritePrinter>();
+            foreach (Department department in GetAllDepartments())
+            {
+                if (department.Groups.Exists(g => ADGroups.Exists(a => IsSame(a.Domain, g.Domain) && IsSame(a.ItemName, g.ItemName))))
+                {
+                    foreach (BaseObjectClass AssignedList in department.AssignedLists)
+                    {
+                        Printers.AddRange(GetPrintersFromFavoriteList(AssignedList.Identifier) ?? new List<FavoritePrinter>());
+                    }
+                }
+            }
+            return Printers;
+        }
+
+        public bool SaveListAssignment(string ListID, ItemTypes ObjectType, string ObjectID, string Modifier)
+        {
+            FavoriteList FList = GetFavoriteList(ListID);
+            string ListName = FList == null ? string.Empty : FList.ItemName;
+            return ChangeListAssignments(ObjectType, ObjectID, ListID,
+                NLists => AppendRecord(NLists, "List", "ListID", ListID, "ListName", ListName));
+        }
+
+        public bool DeleteListAssignment(string ListID, ItemTypes ObjectType, string ObjectID)
+        {
+            return ChangeListAssignments(ObjectType, ObjectID, ListID, null);
+        }
+
+        /// <summary>
+        /// Removes the list from the AssignedLists of the object's file and, when Add is given,
+        /// lets it add the list again.
+        /// </summary>
+        private bool ChangeListAssignments(ItemTypes ObjectType, string ObjectID, string ListID, Action<XmlNode> Add)
+        {
+            string filename = GetListAssignmentsFilename(ObjectType, ObjectID);
+            if (LoadDataFile(filename) == null)
+            {
+                return SetNotFound(ObjectID);
+            }
+            return ChangeDataFile(filename, null, XDoc =>
+            {
+                XmlNode NLists = XDoc.SelectSingleNode("//AssignedLists") ??
+                    XDoc.DocumentElement.AppendChild(XDoc.CreateElement("AssignedLists"));
+                RemoveNodes(XDoc, "//AssignedLists/List[ListID='" + ListID + "']");
+                if (Add != null)
+                {
+                    Add(NLists);
+                }
+                return true;
+            });
+        }
+
         #endregion
 
         #region Computer
@@ -1634,7 +2626,7 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                 {
                     XDoc.Load(filename);
                     computer.Clear();
-                    computer.MyType = ItemTypes.Computer;
+                    computer.MyType = ItemTypes.ACComputer;
                     computer.ReadFromXml(XDoc);
                     Computers.Add(computer.Copy());
                 }
@@ -1644,6 +2636,27 @@ namespace JalteRix.LMP.DataLayer.FileSystem
 
             return null;
 
+        }
+
+        public bool SaveComputer(Computer Machine)
+        {
+            return WriteDataFile(Config.ComputersFolder + "\\" + Machine.Identifier + ".xml",
+                XWriter => Machine.WriteIntoXmlFile(Config.CurrentVersion, XWriter));
+        }
+
+        public bool DeleteComputer(Computer Computer)
+        {
+            return DeleteDataFile(Config.ComputersFolder + "\\" + Computer.Identifier + ".xml");
+        }
+
+        public Computer GetComputerByFQDN(string FQDN)
+        {
+            return GetAllComputers().Find(c => IsSame(c.FQDN, FQDN));
+        }
+
+        public Computer GetComputerByNetbiosName(string Netbios)
+        {
+            return GetAllComputers().Find(c => IsSame(c.NetbiosName, Netbios));
         }
 
         #endregion
@@ -1711,6 +2724,9 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                 XDoc.XmlResolver = null;
                 user = new ProgramUser();
                 XDoc.Load(filename);
+                user.ReadFromXml(XDoc.DocumentElement);
+                user.OldUsername = user.UserName;
+                user.InstallAccount = GetAccessAccount(user.InstallAccountID);
             }
 
             return user;
@@ -1719,7 +2735,10 @@ namespace JalteRix.LMP.DataLayer.FileSystem
         public ProgramUser GetProgramUser(string Username, string Domain)
         {
             ProgramUser user = null;
-            if (File.Exists(Config.ProgramUserFilename))
+            // The current-user file when it holds this user, else the user's file in
+            // ProgramUserFolder.
+            if (File.Exists(Config.ProgramUserFilename) &&
+                !string.IsNullOrEmpty(GetCurrentProgramUserIdentifier(Username, Domain)))
             {
                 user = new ProgramUser();
                 XmlDocument XDoc = new XmlDocument();
@@ -1735,7 +2754,7 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                 user.Modified = ConvertFunctions.ConvertUTCToDateTime(XDoc.SelectSingleNode("//Modified").InnerText);
             }
 
-            return user;
+            return user ?? GetProgramUser(GetProgramUserIdentifier(Username, Domain));
         }
 
         public string GetProgramUserIdentifier(string Username, string Domain)
@@ -1767,10 +2786,10 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             XmlWriterSettings XWsettings = new XmlWriterSettings();
             XWsettings.Indent = true;
             // Overwrites the current-user file in place, without a backup.
-            using (XmlWriter XWriter = XmlWriter.Create(_Config.ProgramUserFilename, XWsettings))
+            using (XmlWriter XWriter = XmlWriter.Create(Config.ProgramUserFilename, XWsettings))
             {
                 XWriter.WriteStartElement("LMPUser");
-                XWriter.WriteElementString("Version", _Config.CurrentVersion);
+                XWriter.WriteElementString("Version", Config.CurrentVersion);
                 XWriter.WriteElementString("Identifier", UserSettings.UserID);
                 XWriter.WriteElementString("Username", UserSettings.UserName);
                 XWriter.WriteElementString("Domain", UserSettings.Domain);
@@ -1858,6 +2877,17 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             return true;
         }
 
+        public bool DeleteProgramUser(string UserIdentifier)
+        {
+            return DeleteDataFile(Config.ProgramUserFolder + "\\" + UserIdentifier + ".xml") &&
+                DeleteProgramSettings(UserIdentifier);
+        }
+
+        public int GetProgramUsersCount()
+        {
+            return GetAllProgramUsers().Count;
+        }
+
         #endregion
 
         #region Saving
@@ -1892,16 +2922,206 @@ namespace JalteRix.LMP.DataLayer.FileSystem
         #endregion
 
         #region Logs
+        /// <summary>
+        /// Each entry is one file Logs\&lt;Identifier&gt;.xml. A new entry gets the number after
+        /// the highest one saved.
+        /// </summary>
         public bool SaveLogEntry(LogEntry Log)
         {
-            return true;
+            if (string.IsNullOrWhiteSpace(Log.EntryIdentifier))
+            {
+                long Highest = 0;
+                long Number;
+                foreach (string filename in Directory.GetFiles(Config.LogsFolder, "*.xml"))
+                {
+                    if (long.TryParse(Path.GetFileNameWithoutExtension(filename), out Number) && Number > Highest)
+                    {
+                        Highest = Number;
+                    }
+                }
+                Log.EntryIdentifier = (Highest + 1).ToString();
+            }
+            return WriteDataFile(Config.LogsFolder + "\\" + Log.EntryIdentifier + ".xml", XWriter =>
+            {
+                XWriter.WriteStartElement("LogEntry");
+                XWriter.WriteElementString("Version", Config.CurrentVersion);
+                XWriter.WriteElementString("Identifier", Log.EntryIdentifier);
+                XWriter.WriteElementString("Logged", Log.Logged.ToFileTimeUtc().ToString());
+                XWriter.WriteElementString("LoggedBy", Log.LoggedBy);
+                XWriter.WriteElementString("LogType", ((int)Log.LogType).ToString("d"));
+                XWriter.WriteElementString("LogLevel", ((int)Log.LogLevel).ToString("d"));
+                XWriter.WriteElementString("EntryKey", Log.EntryKey);
+                XWriter.WriteElementString("EntryParameter", Log.EntryParameter);
+                XWriter.WriteElementString("LogText", Log.LogText);
+                XWriter.WriteEndElement();
+            });
         }
 
+        public LogEntry GetLogEntry(string EntryIdentifier)
+        {
+            XmlDocument XDoc = LoadDataFile(Config.LogsFolder + "\\" + EntryIdentifier + ".xml");
+            if (XDoc == null)
+            {
+                SetNotFound(EntryIdentifier);
+                return null;
+            }
+            return ReadLogEntry(XDoc);
+        }
+
+        private LogEntry ReadLogEntry(XmlDocument XDoc)
+        {
+            LogEntry Log = new LogEntry();
+            Log.EntryIdentifier = XDoc.SelectSingleNode("//Identifier").InnerText;
+            Log.Logged = ConvertFunctions.ConvertUTCToDateTime(XDoc.SelectSingleNode("//Logged").InnerText);
+            Log.LoggedBy = XDoc.SelectSingleNode("//LoggedBy").InnerText;
+            Enum.TryParse<LogEntry.LogTypes>(XDoc.SelectSingleNode("//LogType").InnerText, out Log.LogType);
+            Enum.TryParse<LogEntry.LogLevels>(XDoc.SelectSingleNode("//LogLevel").InnerText, out Log.LogLevel);
+            Log.EntryKey = XDoc.SelectSingleNode("//EntryKey").InnerText;
+            Log.EntryParameter = XDoc.SelectSingleNode("//EntryParameter").InnerText;
+            Log.LogText = XDoc.SelectSingleNode("//LogText").InnerText;
+            return Log;
+        }
+
+        /// <summary>
+        /// The saved entries of these types (null: of any type) that Match accepts, oldest first.
+        /// </summary>
+        private List<LogEntry> GetLogs(List<LogEntry.LogTypes> LogTypes, Func<LogEntry, bool> Match)
+        {
+            List<LogEntry> Logs = new List<LogEntry>();
+            foreach (string filename in Directory.GetFiles(Config.LogsFolder, "*.xml"))
+            {
+                XmlDocument XDoc = LoadDataFile(filename);
+                if (XDoc != null)
+                {
+                    LogEntry Log = ReadLogEntry(XDoc);
+                    if ((LogTypes == null || LogTypes.Contains(Log.LogType)) && Match(Log))
+                    {
+                        Logs.Add(Log);
+                    }
+                }
+            }
+            return Logs.OrderBy(l => l.Logged).ToList();
+        }
+
+        public List<LogEntry> GetAllLogs(LogEntry.LogTypes LogType)
+        {
+            return GetAllLogs(new List<LogEntry.LogTypes> { LogType });
+        }
+
+        public List<LogEntry> GetAllLogs(List<LogEntry.LogTypes> LogType)
+        {
+            return GetLogs(LogType, l => true);
+        }
+
+        public List<LogEntry> GetLogsToDateTime(DateTime ToDate, LogEntry.LogTypes LogType)
+        {
+            return GetLogsToDateTime(ToDate, new List<LogEntry.LogTypes> { LogType });
+        }
+
+        public List<LogEntry> GetLogsToDateTime(DateTime ToDate, List<LogEntry.LogTypes> LogType)
+        {
+            return GetLogs(LogType, l => l.Logged <= ToDate);
+        }
+
+        public List<LogEntry> GetLogsFromDateTime(DateTime FromDate, LogEntry.LogTypes LogType)
+        {
+            return GetLogsFromDateTime(FromDate, new List<LogEntry.LogTypes> { LogType });
+        }
+
+        public List<LogEntry> GetLogsFromDateTime(DateTime FromDate, List<LogEntry.LogTypes> LogType)
+        {
+            return GetLogs(LogType, l => l.Logged >= FromDate);
+        }
+
+        /// <summary>
+        /// Deletes the entries logged before today less DaysAgo days; 0 keeps every entry.
+        /// </summary>
         public bool DeleteLogEntries(int DaysAgo)
         {
+            if (DaysAgo == 0)
+            {
+                return true;
+            }
+            foreach (LogEntry Log in GetLogs(null, l => l.Logged < DateTime.Today.AddDays(DaysAgo * -1)))
+            {
+                DeleteDataFile(Config.LogsFolder + "\\" + Log.EntryIdentifier + ".xml");
+            }
             return true;
         }
         #endregion Logs
+
+        #region License
+
+        /// <summary>
+        /// Licence files are kept as they are given, as LicenseFile records in Licenses.xml.
+        /// </summary>
+        public List<License> GetAllLicenses()
+        {
+            List<License> Licenses = new List<License>();
+            XmlDocument XDoc = LoadDataFile(Config.GetUserDataPath() + LICENSES_FILE);
+            if (XDoc != null)
+            {
+                foreach (XmlNode NLicense in XDoc.SelectNodes("//LicenseFile"))
+                {
+                    License lc = new License();
+                    lc.TimeStamp = Convert.ToInt64(NLicense["Identifier"].InnerText);
+                    lc.Filename = NLicense["Filename"].InnerText;
+                    lc.LicenseString = NLicense["License"].InnerText;
+                    Licenses.Add(lc);
+                }
+            }
+            return Licenses;
+        }
+
+        public bool IsLicensekeyInUse(long FileIdentifier)
+        {
+            XmlDocument XDoc = LoadDataFile(Config.GetUserDataPath() + LICENSES_FILE);
+            return XDoc != null && XDoc.SelectSingleNode("//LicenseFile[Identifier='" + FileIdentifier.ToString() + "']") != null;
+        }
+
+        public bool SaveLicense(long FileIdentifier, string LicenseName, string LicenseStream)
+        {
+            return ChangeDataFile(Config.GetUserDataPath() + LICENSES_FILE, "Licenses", XDoc =>
+            {
+                RemoveNodes(XDoc, "//LicenseFile[Identifier='" + FileIdentifier.ToString() + "']");
+                AppendRecord(XDoc.DocumentElement, "LicenseFile", "Identifier", FileIdentifier.ToString(),
+                    "Filename", LicenseName, "License", LicenseStream);
+                return true;
+            });
+        }
+
+        #endregion
+
+        #region Backend
+
+        /// <summary>
+        /// The backend is the user data folder, which GetUserDataPath creates with its
+        /// sub-folders.
+        /// </summary>
+        public bool BackendExists(Configuration ConfigClass)
+        {
+            return Directory.Exists((ConfigClass ?? Config).GetUserDataPath());
+        }
+
+        public bool CreateBackend()
+        {
+            return Directory.Exists(Config.GetUserDataPath());
+        }
+
+        /// <summary>
+        /// The files are written and read with the Major.Minor version of this build.
+        /// </summary>
+        public bool BackendUpToDate(string CurrentVersion)
+        {
+            return CurrentVersion == Config.CurrentVersion;
+        }
+
+        public bool UpdateBackend()
+        {
+            return CreateBackend();
+        }
+
+        #endregion
         #endregion "Public Functions"
     }
 }
