@@ -40,7 +40,7 @@ namespace JalteRix.LMP.DataLayer
         /// <summary>
         /// Constructor.
         /// </summary>
-        /// <param name="BackendType">Type of the backend (Server, FileServer or Local).</param>
+        /// <param name="BackendType">Type of the backend (WCFService, SQLServerDatabase or FileSystem).</param>
         /// <param name="Config">Global Configuration</param>
         /// <param name="ConfigFile">Optional configuration file for the service channel.</param>
         public DataOperations(BackendTypes BackendType, Configuration Config, string ConfigFile)
@@ -49,19 +49,19 @@ namespace JalteRix.LMP.DataLayer
             // reaches the data only through ExecuteDataOperation.
             switch (BackendType)
             {
-                case BackendTypes.HostedServer:
+                case BackendTypes.WCFService:
                     // A null, empty or whitespace-only file name counts as not given.
                     if (string.IsNullOrWhiteSpace(ConfigFile))//If the config file is not given, then use default constructor
                         _Operations = new WCFOperations(Config.GetChannelFactory());
                     else//Pass config file to constructor
                         _Operations = new WCFOperations(Config.GetChannelFactory(ConfigFile));
                     break;
-                case BackendTypes.Local:
+                case BackendTypes.FileSystem:
                     _Operations = new FileSystemOperations(Config);
                     break;
-                // The FileServer backend type is served by the shared SQL database, using the
+                // The SQLServerDatabase backend type is served by the shared SQL database, using the
                 // connection string from the global configuration.
-                case BackendTypes.FileServer:
+                case BackendTypes.SQLServerDatabase:
                     _Operations = new SQLServerOperations(Config.GetDBConnectionString());
                     break;
                 // Any other backend type leaves the implementation null, so ExecuteDataOperation

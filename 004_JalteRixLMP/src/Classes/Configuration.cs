@@ -212,6 +212,8 @@ namespace JalteRix.LMP.Classes
                         basHTTPBind.MaxReceivedMessageSize = maxMessage;
                         return new ChannelFactory<ILMPService>(basHTTPBind, addPoint);
                     }
+                    // No LMPEndpoint in the file: fall back to LMPEndpoint2, as GetChannelFactory() does.
+                    throw new InvalidOperationException();
                 }
                 catch (InvalidOperationException)
                 {

@@ -25,6 +25,12 @@ namespace JalteRix.LMP.DataLayer.SQLServer
 
         private string _conString = string.Empty;
 
+        /// <summary>
+        /// Holds the error of the last operation that this backend cannot carry out; the other
+        /// operations let their exceptions reach the caller.
+        /// </summary>
+        private FunctionResult _LastError = new FunctionResult();
+
         public SQLServerOperations()
         {
         }

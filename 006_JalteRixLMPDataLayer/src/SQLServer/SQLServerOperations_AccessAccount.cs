@@ -90,7 +90,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                 if (cmd.Connection.State != ConnectionState.Open)
                     cmd.Connection.Open();
 
-                ident = cmd.ExecuteScalar().ToString();
+                ident = Convert.ToString(cmd.ExecuteScalar());
             }
             return ident;
         }

@@ -173,6 +173,15 @@ namespace JalteRix.LMP.DataLayer.SQLServer
             return true;
         }
 
+        /// <summary>
+        /// The database has no list save: a NotImplementedException makes the API save or delete
+        /// each computer with its list assignments and change log.
+        /// </summary>
+        public bool SaveComputersList(List<Computer> Computers)
+        {
+            throw new NotImplementedException();
+        }
+
         #endregion
     }
 }

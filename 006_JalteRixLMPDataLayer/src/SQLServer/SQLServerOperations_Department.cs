@@ -221,6 +221,15 @@ namespace JalteRix.LMP.DataLayer.SQLServer
             return true;
         }
 
+        /// <summary>
+        /// The database has no list save: a NotImplementedException makes the API save or delete
+        /// each department with its groups, list assignments and change log.
+        /// </summary>
+        public bool SaveDepartmentsList(List<Department> Departments)
+        {
+            throw new NotImplementedException();
+        }
+
         #endregion
     }
 }

@@ -185,7 +185,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
             using (SqlDataAdapter adapter = new SqlDataAdapter("GetAllFavoriteListsByType", this.CurrentConnection))
             {
                 adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
-                adapter.SelectCommand.Parameters.AddWithValue("@Type", ListTypes.Global);
+                adapter.SelectCommand.Parameters.AddWithValue("@Type", ListTypes.PublicList);
                 DataTable results = new DataTable();
                 if (adapter.Fill(results) > 0)
                 {
@@ -237,7 +237,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                 {
                     adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
                     adapter.SelectCommand.Parameters.AddWithValue("@UserIdentifier", new Guid(UserID));
-                    adapter.SelectCommand.Parameters.AddWithValue("@ListType", ListTypes.LocalPrinters);
+                    adapter.SelectCommand.Parameters.AddWithValue("@ListType", ListTypes.LocalList);
                     DataTable results = new DataTable();
                     if (adapter.Fill(results) > 0)
                     {
@@ -454,6 +454,11 @@ namespace JalteRix.LMP.DataLayer.SQLServer
             }
 
             return true;
+        }
+
+        public bool SaveAllPublicFavoriteList(List<FavoriteList> PublicFavoriteListObjects)
+        {
+            return this.SaveAllFavoriteList(PublicFavoriteListObjects);
         }
 
         public bool SetPrinterToDefaultInFavoriteList(string PrinterIdentifier, string ListIdentifier)

@@ -374,7 +374,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                     objType.ObjectName = firstRow["ObjectName"].ToString();
 
                     if (Convert.ToInt32(firstRow["TypeID"]) >= 100000)
-                        objType.ObjectType = ItemTypes.Custom;
+                        objType.ObjectType = ItemTypes.IsCustom;
                     else
                         Enum.TryParse<ItemTypes>(firstRow["TypeID"].ToString(), out objType.ObjectType);                    
                 }
@@ -410,7 +410,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                             oType.ObjectName = dr["ObjectName"].ToString();
 
                             if (Convert.ToInt32(dr["TypeID"]) >= 100000)
-                                oType.ObjectType = ItemTypes.Custom;
+                                oType.ObjectType = ItemTypes.IsCustom;
                             else
                                 Enum.TryParse<ItemTypes>(dr["TypeID"].ToString(), out oType.ObjectType);
 
@@ -505,6 +505,98 @@ namespace JalteRix.LMP.DataLayer.SQLServer
             foreach (InfrastructureObject infra in Objects)
             {
                 this.SaveInfrastructureObject(infra);
+            }
+
+            return true;
+        }
+
+        public bool SaveInfrastructureObjectConfiguration(Dictionary<ItemTypes, InfrastructureObjectType> Objects)
+        {
+            if (Objects == null)
+                return false;
+
+            foreach (InfrastructureObjectType objType in Objects.Values)
+            {
+                using (SqlDataAdapter adapter = new SqlDataAdapter("GetInfrastructureObjectType", this.CurrentConnection))
+                {
+                    using (SqlCommandBuilder builder = new SqlCommandBuilder(adapter))
+                    {
+                        adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
+                        adapter.SelectCommand.Parameters.AddWithValue("@Type", objType.ObjectType);
+                        DataTable results = new DataTable();
+                        DataRow newRow;
+                        if (adapter.Fill(results) == 0)
+                        {
+                            newRow = results.NewRow();
+                            newRow["TypeID"] = objType.ObjectType;
+                        }
+                        else
+                            newRow = results.Rows[0];
+
+                        newRow["ObjectName"] = objType.ObjectName;
+                        newRow["IsPrinterParent"] = objType.CanContainPrinters;
+                        newRow["IsComputerParent"] = objType.CanContainsComputer;
+                        newRow["IsCustom"] = objType.IsCustom;
+                        newRow["GlobalUniqueName"] = objType.GlobalUniqueName;
+                        newRow["AllowCopy"] = objType.AllowCopy;
+                        newRow["IsEnabled"] = objType.IsEnabled;
+                        if (newRow.RowState == DataRowState.Detached)
+                            results.Rows.Add(newRow);
+
+                        adapter.Update(results);
+                    }
+                }
+            }
+
+            using (SqlDataAdapter adapter = new SqlDataAdapter("GetInfrastructureConfiguration", this.CurrentConnection))
+            {
+                using (SqlCommandBuilder builder = new SqlCommandBuilder(adapter))
+                {
+                    adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
+                    DataTable results = new DataTable();
+                    adapter.Fill(results);
+
+                    string parentFilter;
+                    foreach (InfrastructureObjectType objType in Objects.Values)
+                    {
+                        parentFilter = "ParentIdentifier=" + objType.ObjectType.ToString("d");
+                        foreach (DataRow dr in results.Select(parentFilter))
+                        {
+                            if (objType.Childs.ContainsKey((ItemTypes)Convert.ToInt32(dr["ChildIdentifier"])) == false)
+                                dr.Delete();
+                        }
+                        foreach (ItemTypes childType in objType.Childs.Keys)
+                        {
+                            if (results.Select(parentFilter + " AND ChildIdentifier=" + childType.ToString("d")).Length == 0)
+                            {
+                                DataRow newRow = results.NewRow();
+                                newRow["ParentIdentifier"] = objType.ObjectType;
+                                newRow["ChildIdentifier"] = childType;
+                                results.Rows.Add(newRow);
+                            }
+                        }
+                    }
+
+                    adapter.Update(results);
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Saves each object and, below it, the objects of its Childs.
+        /// </summary>
+        public bool SaveInfrastructureTree(List<InfrastructureObject> InfrastructureObjectList)
+        {
+            if (InfrastructureObjectList == null)
+                return false;
+
+            foreach (InfrastructureObject infra in InfrastructureObjectList)
+            {
+                this.SaveInfrastructureObject(infra);
+                if (infra.Childs != null)
+                    this.SaveInfrastructureTree(infra.Childs);
             }
 
             return true;

@@ -15,11 +15,11 @@ namespace JalteRix.LMP.DataLayer.SQLServer
         public bool AssignPrinter2InfrastructureObject(string PrinterIdentifier, string ObjectIdentifier)
         {
             int printerID = 0;
-            int infraID = 0;
+            Guid infraID;
 
             if (string.IsNullOrEmpty(PrinterIdentifier) || !int.TryParse(PrinterIdentifier, out printerID))
                 return false;
-            if (string.IsNullOrEmpty(ObjectIdentifier) || !int.TryParse(ObjectIdentifier, out infraID))
+            if (string.IsNullOrEmpty(ObjectIdentifier) || !Guid.TryParse(ObjectIdentifier, out infraID))
                 return false;
 
             using (SqlCommand cmd = new SqlCommand("AssignPrinter2Infrastructure", this.CurrentConnection))
@@ -86,7 +86,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
             {
                 adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
                 adapter.SelectCommand.Parameters.AddWithValue("@UserID", new Guid(UserID));
-                adapter.SelectCommand.Parameters.AddWithValue("@ListType", ListTypes.LocalPrinters);
+                adapter.SelectCommand.Parameters.AddWithValue("@ListType", ListTypes.LocalList);
                 DataTable results = new DataTable();
                 if (adapter.Fill(results) > 0)
                 {
@@ -276,7 +276,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
 
                     newRow["PrinterType"] = Printer.PrinterType.ToString("d");
                     int driverID;
-                    if (SaveType == PrinterSaveType.SaveAll || SaveType == PrinterSaveType.SaveState)
+                    if (SaveType == PrinterSaveType.Complete || SaveType == PrinterSaveType.LatestInfos)
                     {
                         int.TryParse(Printer.Driver.DriverID, out driverID);
                         newRow["DriverID"] = driverID;
@@ -290,13 +290,13 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                     if(Printer.FirstImport.Year > 1960)
                         newRow["FirstImport"] = Printer.FirstImport.ToFileTimeUtc().ToString();
 
-                    if (SaveType == PrinterSaveType.SaveAll || SaveType == PrinterSaveType.SavePath)
+                    if (SaveType == PrinterSaveType.Complete || SaveType == PrinterSaveType.ConnectData)
                     {
                         newRow["UNCPath"] = Printer.UNCPath;
                         newRow["IsLocal"] = Printer.IsLocal;
                     }
 
-                    if (SaveType == PrinterSaveType.SaveAll || SaveType == PrinterSaveType.SaveHardware)
+                    if (SaveType == PrinterSaveType.Complete || SaveType == PrinterSaveType.InventoryData)
                     {
                         newRow["Manufactor"] = Printer.Manufacturer;
                         newRow["FaxNumber"] = Printer.FaxNumber;
@@ -307,7 +307,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                         if (Printer.DateOfPurchase.Year > 1960)
                             newRow["DateOfPurchase"] = Printer.DateOfPurchase.ToFileTimeUtc().ToString();
                     }
-                    if (SaveType == PrinterSaveType.SaveAll || SaveType == PrinterSaveType.SaveIP)
+                    if (SaveType == PrinterSaveType.Complete || SaveType == PrinterSaveType.ConnectData)
                     {
                         newRow["UNCPath"] = Printer.UNCPath;
                         newRow["FQDN"] = Printer.FQDN;
@@ -322,13 +322,13 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                         else
                             newRow["IPv6"] = string.Empty;
                     }
-                    if (SaveType == PrinterSaveType.SaveAll || SaveType == PrinterSaveType.SaveCoords)
+                    if (SaveType == PrinterSaveType.Complete || SaveType == PrinterSaveType.Coordinates)
                     {
                         newRow["CoordinateSystem"] = Printer.CoordinateSystem.ToString("d");
                         newRow["Latitude"] = Printer.Latitude;
                         newRow["Longitude"] = Printer.Longitude;
                     }
-                    if (SaveType == PrinterSaveType.SaveAll || SaveType == PrinterSaveType.SaveFeatures)
+                    if (SaveType == PrinterSaveType.Complete || SaveType == PrinterSaveType.OnlyFeatures)
                     {
                         newRow["ColorFeature"] = Printer.FeatureColor;
                         newRow["CoverFeature"] = Printer.FeatureCover;

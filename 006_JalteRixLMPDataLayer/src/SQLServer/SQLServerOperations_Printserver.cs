@@ -274,6 +274,42 @@ namespace JalteRix.LMP.DataLayer.SQLServer
             return ident;
         }
 
+        public List<PrinterObject> ReadPrintersFromPrintserver(string PrintserverIdentifier, bool OverwriteProperties)
+        {
+            this.SetReadPrintersError();
+            return null;
+        }
+
+        public bool ReadPrintersFromPrintserverAsync(string PrintserverIdentifier, bool OverwriteProperties)
+        {
+            this.SetReadPrintersError();
+            return false;
+        }
+
+        /// <summary>
+        /// The printers of a print server are read over WMI by the API, which then saves them
+        /// here; the database itself cannot read a print server.
+        /// </summary>
+        private void SetReadPrintersError()
+        {
+            this._LastError = new FunctionResult();
+            this._LastError.Result = FunctionResults.ErrorOccurred;
+            this._LastError.ErrorMessage = "The database backend cannot read the printers of a print server.";
+        }
+
+        public bool SavePrinterList(Printserver Printserver, List<PrinterObject> PrinterList)
+        {
+            if (PrinterList == null)
+                return false;
+
+            foreach (PrinterObject printer in PrinterList)
+            {
+                this.SavePrinter(printer, PrinterSaveType.Complete);
+            }
+
+            return true;
+        }
+
         public bool SavePrintserver(Printserver PrintserverObject)
         {
             bool result = false;
@@ -390,6 +426,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.Parameters.Add("@Identifier", SqlDbType.Int);
                 cmd.Parameters["@Identifier"].Direction = ParameterDirection.Output;
+                cmd.Parameters.AddWithValue("@PrintserverIdentifier", new Guid(PrintserverIdentifier));
                 cmd.Parameters.AddWithValue("@StartDate", DateTime.Now.ToFileTimeUtc());
                 cmd.Parameters.AddWithValue("@StartedFrom", user);
                 cmd.Parameters.AddWithValue("@Type", AnalyseType);

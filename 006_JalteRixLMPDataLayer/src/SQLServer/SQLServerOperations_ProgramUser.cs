@@ -251,6 +251,15 @@ namespace JalteRix.LMP.DataLayer.SQLServer
             return this.SaveProgramUser(UserSettings);
         }
 
+        /// <summary>
+        /// The database has no list save: a NotImplementedException makes the API save or delete
+        /// each program user.
+        /// </summary>
+        public bool SaveProgramUsersList(List<ProgramUser> Users)
+        {
+            throw new NotImplementedException();
+        }
+
         #endregion
     }
 }

@@ -1,5 +1,6 @@
 namespace JalteRix.LMP.DataLayer.SQLServer
 {
+    using System.Data;
     using System.Data.SqlClient;
 
     using JalteRix.LMP.Classes;
@@ -12,6 +13,52 @@ namespace JalteRix.LMP.DataLayer.SQLServer
         public bool BackendExists(Configuration ConfigClass)
         {
             this.CurrentConnection.Open();
+            return true;
+        }
+
+        public bool BackendUpToDate(string CurrentVersion)
+        {
+            string version = string.Empty;
+            using (SqlCommand cmd = new SqlCommand("GetBackendVersion", this.CurrentConnection))
+            {
+                cmd.CommandType = CommandType.StoredProcedure;
+
+                if (cmd.Connection.State != ConnectionState.Open)
+                    cmd.Connection.Open();
+
+                object filled = cmd.ExecuteScalar();
+                if (filled != null)
+                    version = filled.ToString();
+            }
+            return version == CurrentVersion;
+        }
+
+        public bool CreateBackend()
+        {
+            using (SqlCommand cmd = new SqlCommand("CreateBackend", this.CurrentConnection))
+            {
+                cmd.CommandType = CommandType.StoredProcedure;
+                if (cmd.Connection.State != ConnectionState.Open)
+                    cmd.Connection.Open();
+                cmd.ExecuteNonQuery();
+            }
+            return true;
+        }
+
+        public FunctionResult GetLastError()
+        {
+            return this._LastError;
+        }
+
+        public bool UpdateBackend()
+        {
+            using (SqlCommand cmd = new SqlCommand("UpdateBackend", this.CurrentConnection))
+            {
+                cmd.CommandType = CommandType.StoredProcedure;
+                if (cmd.Connection.State != ConnectionState.Open)
+                    cmd.Connection.Open();
+                cmd.ExecuteNonQuery();
+            }
             return true;
         }
 

@@ -30,8 +30,9 @@ namespace JalteRix.LMP.DataLayer.WCF
         /// <summary>
         /// Holds the last error fetched from the service. It is overwritten only after
         /// ReadPrintersFromPrintserver, ReadPrintersFromPrintserverAsync,
-        /// GetPrinterIdentifierByName or SaveLicense report failure, and is never cleared on
-        /// success, so it can describe an older call.
+        /// GetPrinterIdentifierByName or SaveLicense report failure, or by an operation that the
+        /// service does not offer, and is never cleared on success, so it can describe an older
+        /// call.
         /// </summary>
         FunctionResult _LastError = new FunctionResult();
 
@@ -127,6 +128,31 @@ namespace JalteRix.LMP.DataLayer.WCF
             { }
             return false;
         }
+        public bool BackendUpToDate(string CurrentVersion)
+        {
+            this.SetNotOfferedError("BackendUpToDate");
+            return false;
+        }
+        public bool CreateBackend()
+        {
+            this.SetNotOfferedError("CreateBackend");
+            return false;
+        }
+        public bool UpdateBackend()
+        {
+            this.SetNotOfferedError("UpdateBackend");
+            return false;
+        }
+        /// <summary>
+        /// Stores the error of an operation that the ILMPService contract does not offer, in the
+        /// place where a failed call stores the service's error.
+        /// </summary>
+        private void SetNotOfferedError(string OperationName)
+        {
+            this._LastError = new FunctionResult();
+            this._LastError.Result = FunctionResults.ErrorOccurred;
+            this._LastError.ErrorMessage = string.Format("The LMP service offers no operation {0}.", OperationName);
+        }
         public bool DeleteTempItems(Guid Key)
         {
             if (this.CheckChannel() == false)
@@ -172,6 +198,18 @@ namespace JalteRix.LMP.DataLayer.WCF
             if (this.CheckChannel() == false)
                 return null;
             return this._host.GetAccessAccount(AccountIdentifier);
+        }
+        /// <summary>
+        /// The service offers no lookup by name: the identifier is taken from the account of
+        /// that display name in GetAccessAccounts.
+        /// </summary>
+        public string GetAccessAccountIdentifierByName(string Name)
+        {
+            var Accounts = this.GetAccessAccounts();
+            if (Accounts == null)
+                return String.Empty;
+            var Account = Accounts.Find(Item => String.Compare(Item.ItemName, Name, true) == 0);
+            return Account == null ? String.Empty : Account.Identifier;
         }
         public List<AccessAccount> GetAccessAccounts()
         {
@@ -348,6 +386,34 @@ namespace JalteRix.LMP.DataLayer.WCF
                 return false;
             return this._host.SaveComputer(Machine);
         }
+        /// <summary>
+        /// The service has no list save: a NotImplementedException makes the API save or delete
+        /// each computer with its list assignments and change log.
+        /// </summary>
+        public bool SaveComputersList(List<Computer> Computers)
+        {
+            throw new NotImplementedException();
+        }
+        /// <summary>
+        /// The service has no list save: a NotImplementedException makes the API save or delete
+        /// each department with its groups, list assignments and change log.
+        /// </summary>
+        public bool SaveDepartmentsList(List<Department> Departments)
+        {
+            throw new NotImplementedException();
+        }
+        /// <summary>
+        /// The service has no list save: a NotImplementedException makes the API save or delete
+        /// each program user.
+        /// </summary>
+        public bool SaveProgramUsersList(List<ProgramUser> Users)
+        {
+            throw new NotImplementedException();
+        }
+        public bool SaveCurrentProgramUser(ProgramUser UserSettings)
+        {
+            return this.SaveProgramUser(UserSettings);
+        }
         public bool SaveADGroup(ADGroup Group)
         {
             if (this.CheckChannel() == false)
@@ -439,6 +505,35 @@ namespace JalteRix.LMP.DataLayer.WCF
                 return false;
             return this._host.SaveFavoriteList(FavoriteListObject);
         }
+        public bool SaveAllPublicFavoriteList(List<FavoriteList> PublicFavoriteListObjects)
+        {
+            return this.SaveAllFavoriteList(PublicFavoriteListObjects);
+        }
+        public bool AssignPrinter2FavoriteList(string PrinterIdentifier, string ListIdentifier)
+        {
+            this.SetNotOfferedError("AssignPrinter2FavoriteList");
+            return false;
+        }
+        public bool UnAssignPrinterFromFavoriteList(string PrinterIdentifier, string ListIdentifier)
+        {
+            this.SetNotOfferedError("UnAssignPrinterFromFavoriteList");
+            return false;
+        }
+        public bool ClearDefaultPrinterInFavoriteList(string ListIdentifier)
+        {
+            this.SetNotOfferedError("ClearDefaultPrinterInFavoriteList");
+            return false;
+        }
+        public bool SetPrinterToDefaultInFavoriteList(string PrinterIdentifier, string ListIdentifier)
+        {
+            this.SetNotOfferedError("SetPrinterToDefaultInFavoriteList");
+            return false;
+        }
+        public bool DeleteFavoritePrinter(string FavoriteListIdentifier, string PrinterIdentifier)
+        {
+            this.SetNotOfferedError("DeleteFavoritePrinter");
+            return false;
+        }
        
         public bool SavePrinter(PrinterObject Printer, PrinterSaveType SaveType)
         {
@@ -468,6 +563,10 @@ namespace JalteRix.LMP.DataLayer.WCF
             if (this.CheckChannel() == false)
                 return null;
             return this._host.GetInfrastructureObject(ObjectIdentifier);
+        }
+        public string GetInfrastructureObjectIdentifierByName(string Name, ItemTypes Type)
+        {
+            return this.GetInfrastructureObjectIdentifierByName(Name, Type, string.Empty);
         }
         public string GetInfrastructureObjectIdentifierByName(string Name, ItemTypes Type, string ParentObjectIdentifier)
         {
@@ -506,6 +605,50 @@ namespace JalteRix.LMP.DataLayer.WCF
                 return false;
             return this._host.SaveInfrastructureObjects(Objects);
         }
+        /// <summary>
+        /// Saves the objects of each level of the tree as one list, the level below each object
+        /// after it.
+        /// </summary>
+        public bool SaveInfrastructureTree(List<InfrastructureObject> InfrastructureObjectList)
+        {
+            if (InfrastructureObjectList == null || this.SaveInfrastructureObjectList(InfrastructureObjectList) == false)
+                return false;
+            foreach (InfrastructureObject Item in InfrastructureObjectList)
+            {
+                if (Item.Childs != null && Item.Childs.Count > 0 && this.SaveInfrastructureTree(Item.Childs) == false)
+                    return false;
+            }
+            return true;
+        }
+        public bool SaveInfrastructureObjectConfiguration(Dictionary<ItemTypes, InfrastructureObjectType> Objects)
+        {
+            this.SetNotOfferedError("SaveInfrastructureObjectConfiguration");
+            return false;
+        }
+        /// <summary>
+        /// Joins the names of the object and its parents with backslashes, the root first.
+        /// </summary>
+        public string GetInfrastructurePath(string ObjectIdentifier)
+        {
+            string Path = string.Empty;
+            InfrastructureObject Item = string.IsNullOrWhiteSpace(ObjectIdentifier) ? null : this.GetInfrastructureObject(ObjectIdentifier);
+            while (Item != null)
+            {
+                Path = string.IsNullOrWhiteSpace(Path) ? Item.ItemName : Item.ItemName + "\\" + Path;
+                Item = string.IsNullOrWhiteSpace(Item.ParentIdentifier) ? null : this.GetInfrastructureObject(Item.ParentIdentifier);
+            }
+            return Path;
+        }
+        public bool AssignPrinter2InfrastructureObject(string PrinterIdentifier, string ObjectIdentifier)
+        {
+            this.SetNotOfferedError("AssignPrinter2InfrastructureObject");
+            return false;
+        }
+        public bool UnAssignPrinterFromInfrastructureObject(string PrinterIdentifier)
+        {
+            this.SetNotOfferedError("UnAssignPrinterFromInfrastructureObject");
+            return false;
+        }
 
        
 
@@ -532,6 +675,17 @@ namespace JalteRix.LMP.DataLayer.WCF
             if (this.CheckChannel() == false)
                 return null;
             return this._host.GetPrintserverIDByName(Name);
+        }
+        public List<PrinterObject> GetPrintersFromPrintserver(string PrintserverIdentifier)
+        {
+            return this.GetPrintersFromPrintserver(PrintserverIdentifier, null);
+        }
+        public List<PrinterObject> GetPrintersFromPrintserver(string PrintserverIdentifier, ResourceManager PaperResource)
+        {
+            var Server = this.GetPrintserver(PrintserverIdentifier);
+            if (Server == null)
+                return null;
+            return this.GetPrintersFromPrintserver(Server, PaperResource);
         }
         /// <summary>
         /// Passes a null ResourceManager; the overload below does not use it.
@@ -610,6 +764,36 @@ namespace JalteRix.LMP.DataLayer.WCF
             // Always sends false as the second argument.
             return this._host.SavePrintserverList(PrintserverObjects, false);
         }
+        public bool SavePrinterList(Printserver Printserver, List<PrinterObject> PrinterList)
+        {
+            if (PrinterList == null)
+                return false;
+            foreach (PrinterObject Printer in PrinterList)
+            {
+                this.SavePrinter(Printer, PrinterSaveType.Complete);
+            }
+            return true;
+        }
+        public bool SetPrintserverAccount(string PrintserverIdentifier, string AccountIdentifier)
+        {
+            this.SetNotOfferedError("SetPrintserverAccount");
+            return false;
+        }
+        public int StartPrintserverAnalyse(string PrintserverIdentifier, AnalyseTypes AnalyseType)
+        {
+            this.SetNotOfferedError("StartPrintserverAnalyse");
+            return 0;
+        }
+        public bool EndPrintserverAnalyse(string EntryIdentifier, FunctionResults Result, string Info)
+        {
+            this.SetNotOfferedError("EndPrintserverAnalyse");
+            return false;
+        }
+        public bool SavePrinterMonitoring(PrinterMonitoring PrinterStatus)
+        {
+            this.SetNotOfferedError("SavePrinterMonitoring");
+            return false;
+        }
 
         /// <summary>
         /// Resolves the identifier to an object through the service, then deletes via the object
@@ -652,6 +836,28 @@ namespace JalteRix.LMP.DataLayer.WCF
             if (this.CheckChannel() == false)
                 return null;
             return this._host.GetPrinter(PrinterIdentifier);
+        }
+        /// <summary>
+        /// PaperResource is not sent to the service.
+        /// </summary>
+        public PrinterObject GetPrinter(string PrinterIdentifier, ResourceManager PaperResource)
+        {
+            return this.GetPrinter(PrinterIdentifier);
+        }
+        /// <summary>
+        /// The service offers no lookup by identifier: the driver is taken from GetAllPrinterDriver.
+        /// </summary>
+        public PrinterDriver GetPrinterDriver(string DriverIdentifier)
+        {
+            var Drivers = this.GetAllPrinterDriver();
+            if (Drivers == null)
+                return null;
+            foreach (PrinterDriver Driver in Drivers.Values)
+            {
+                if (Driver.DriverID == DriverIdentifier)
+                    return Driver;
+            }
+            return null;
         }
         public List<ADGroup> GetPrinterADGroups(string PrinterIdentifier)
         {
@@ -718,6 +924,21 @@ namespace JalteRix.LMP.DataLayer.WCF
             if (this.CheckChannel() == false)
                 return null;
             return this._host.GetProgramSettings(UserID);
+        }
+        /// <summary>
+        /// The service offers no single user setting: it is taken from GetProgramSettings.
+        /// </summary>
+        public ProgramSetting GetProgramSetting(ProgramSetting.ProgramSettings SettingID, string UserId)
+        {
+            var Settings = this.GetProgramSettings(UserId);
+            if (Settings == null)
+                return null;
+            return Settings.Find(Setting => Setting.SettingID == SettingID);
+        }
+        public bool DeleteProgramSetting(ProgramSetting.ProgramSettings SettingID, string UserId)
+        {
+            this.SetNotOfferedError("DeleteProgramSetting");
+            return false;
         }
         public bool SaveProgramSetting(ProgramSetting Setting)
         {
@@ -796,12 +1017,50 @@ namespace JalteRix.LMP.DataLayer.WCF
         }
 
         /// <summary>
-        /// Always returns false without contacting the service, so log entries written through this
-        /// class are not stored.
+        /// The service offers logs only from a date on: all logs are those from file time 0 on.
         /// </summary>
+        public List<LogEntry> GetAllLogs(LogEntry.LogTypes LogType)
+        {
+            var TypeList = new List<LogEntry.LogTypes>();
+            TypeList.Add(LogType);
+            return this.GetAllLogs(TypeList);
+        }
+        public List<LogEntry> GetAllLogs(List<LogEntry.LogTypes> LogTypes)
+        {
+            return this.GetLogsFromDateTime(DateTime.FromFileTimeUtc(0), LogTypes);
+        }
+        public List<LogEntry> GetLogsToDateTime(DateTime ToDate, LogEntry.LogTypes LogType)
+        {
+            var TypeList = new List<LogEntry.LogTypes>();
+            TypeList.Add(LogType);
+            return this.GetLogsToDateTime(ToDate, TypeList);
+        }
+        /// <summary>
+        /// The entries of all logs of these types that were logged up to ToDate.
+        /// </summary>
+        public List<LogEntry> GetLogsToDateTime(DateTime ToDate, List<LogEntry.LogTypes> LogTypes)
+        {
+            var Logs = this.GetAllLogs(LogTypes);
+            if (Logs == null)
+                return null;
+            return Logs.FindAll(Log => Log.Logged <= ToDate);
+        }
+        /// <summary>
+        /// The service offers no single entry: it is looked up in the logs of every type.
+        /// </summary>
+        public LogEntry GetLogEntry(string EntryIdentifier)
+        {
+            var Logs = this.GetAllLogs(new List<LogEntry.LogTypes>((LogEntry.LogTypes[])Enum.GetValues(typeof(LogEntry.LogTypes))));
+            if (Logs == null)
+                return null;
+            return Logs.Find(Log => Log.EntryIdentifier == EntryIdentifier);
+        }
+
         public bool SaveLogEntry(LogEntry Log)
         {
-            return false;
+            if (this.CheckChannel() == false)
+                return false;
+            return this._host.WriteLogEntry(Log);
         }
 
         #endregion
