@@ -46,10 +46,9 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                     Dictionary<string, ADDomain> doms = domain.GetDomains();
                     foreach (string key in doms.Keys)
                     {
-                        // Only the first theDomainName.Length characters of each key are compared,
-                        // ignoring case. A short name such as "corp" matches "corp.example.com",
-                        // and the first key that matches wins.
-                        if (string.Compare(key, 0, theDomainName, 0, theDomainName.Length, true) == 0)
+                        // The whole name or its first label is compared, ignoring case, so a short
+                        // name such as "corp" matches "corp.example.com" but not "corporate.example.com".
+                        if (string.Compare(key, 0, theDomainName, 0, theDomainName.Length, true) == 0 && (key.Length == theDomainName.Length || key[theDomainName.Length] == '.'))
                         {
                             return doms[key];
                         }

@@ -851,7 +851,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                 case ADCategory.Person:
                     filter = string.Format(
                         "(&(objectCategory=person)(objectCategory=user)(sAMAccountName={0})"
-                        +"(!(sAMAccountName=*service*)(!(sAMAccountName=*$*)))" // 过滤掉系统用户
+                        +"(!(sAMAccountName=*service*))(!(sAMAccountName=*$*))" // 过滤掉系统用户
                         + "(!({1}:{2}:={3}))" // 去掉disable user
                         + ")",
                         theSearchString,
@@ -1249,7 +1249,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
         public static bool UserExists(string theDomain, string theUserName)
         {
             if (!string.IsNullOrWhiteSpace(theDomain)
-                && !string.IsNullOrWhiteSpace(theDomain))
+                && !string.IsNullOrWhiteSpace(theUserName))
             {
                 if (string.Compare(theDomain, Environment.MachineName, StringComparison.OrdinalIgnoreCase) != 0)
                 {
@@ -1716,9 +1716,9 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                             DirectorySearcher searcher = new DirectorySearcher(rootDE);
                             searcher.Filter = string.Format(
                                 "(&"
-                                + "(&(objectCategory=person)(objectClass=user)(sAMAccountName=*{0}*))"
+                                + "(&(objectCategory=person)(objectClass=user)(sAMAccountName={0}))"
                                 + ")",
-                                theUser);
+                                EscapeLdapFilterValue(theUser));
                             searcher.PropertiesToLoad.Add(AD_PROP_MEMBER_OF);
                             searcher.SearchScope = SearchScope.Subtree;
                             SearchResult searchResult = searcher.FindOne();
@@ -2039,7 +2039,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                     {
                         CommonAce ace = (CommonAce)ts.Current;
 
-                        if ((ace.AccessMask & (int)theAccessMask) == (int)theAccessMask)
+                        if (ace.AceQualifier == AceQualifier.AccessAllowed && (ace.AccessMask & (int)theAccessMask) == (int)theAccessMask)
                         {
                             name = null;
                             parentSDDL = null;

@@ -177,8 +177,9 @@ namespace JalteRix.SharedComponents.ActiveDirectory
 
         internal static string GetCategoryName(ADCategory theCategory)
         {
-            // Drops the "CN=" prefix, e.g. Group gives "Group", the name used as a schema filter.
-            string cn = mCategories[((int)(theCategory))].Substring(3);
+            // Drops the "CN=" prefix and the hyphens, e.g. Organizational-Unit gives
+            // "OrganizationalUnit", the name used as a schema filter.
+            string cn = mCategories[((int)(theCategory))].Substring(3).Replace("-", string.Empty);
 
             return cn;
         }

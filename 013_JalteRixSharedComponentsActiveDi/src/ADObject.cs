@@ -631,7 +631,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                         // Matches enabled user accounts only. Names containing "service" or "$"
                         // are excluded, and the bitwise AND rule on userAccountControl with 0x2
                         // removes disabled accounts.
-                        result = string.Format("(&(objectCategory=person)(objectCategory=user)(sAMAccountName={0})(!(sAMAccountName=*service*)(!(sAMAccountName=*$*)))(!({1}:{2}:={3})))", theSearchString, AD_PROP_USER_ACCOUNT_CONTROL, LDAP_MATCHING_RULE_BIT_AND, USER_ACCOUNT_DISABLED);
+                        result = string.Format("(&(objectCategory=person)(objectCategory=user)(sAMAccountName={0})(!(sAMAccountName=*service*))(!(sAMAccountName=*$*))(!({1}:{2}:={3})))", theSearchString, AD_PROP_USER_ACCOUNT_CONTROL, LDAP_MATCHING_RULE_BIT_AND, USER_ACCOUNT_DISABLED);
 
                         break;
                     }

@@ -190,6 +190,9 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                 ADSearchHelper ash = mSearchHelpers[Domain];
                 foreach (KnownAce kace in this._CSD.DiscretionaryAcl)
                 {
+                    // A deny entry grants nothing.
+                    if (kace.AceType == AceType.AccessDenied)
+                        continue;
                     Ace ace = new Ace();
                     ace.AccessMask = kace.AccessMask;
                     ace.SDDL = kace.SecurityIdentifier.Value;

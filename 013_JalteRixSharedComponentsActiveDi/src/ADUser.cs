@@ -139,12 +139,11 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                             {
                                 SecurityIdentifier intermediate = new SecurityIdentifier(oResult, 0);
                                 // Needs a helper registered for this user's Domain. GetGroup
-                                // returns null for SIDs that are not groups, and the next line
-                                // then throws.
+                                // returns null for SIDs that are not groups in that domain; they
+                                // are skipped.
                                 ADGroup gr = mSearchHelpers[this.Domain].GetGroup(intermediate.Value);
-                                // The catch below stops at the first failure, so groups already
-                                // added are returned and later ones are lost.
-                                res.Add(gr.SDDL, gr);
+                                if (gr != null)
+                                    res.Add(gr.SDDL, gr);
                             }
                         }
                     }

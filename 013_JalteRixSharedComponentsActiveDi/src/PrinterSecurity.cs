@@ -185,9 +185,8 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                 CommonSecurityDescriptor sd = new CommonSecurityDescriptor(false, false, this.SDDL);
                 foreach (CommonAce ace in sd.DiscretionaryAcl)
                 {
-                    // An ACE qualifies only if it holds all bits of the mask. Deny ACEs are
-                    // included too, because the ACE type is not checked.
-                    if ((ace.AccessMask & (int)theAccessMask) == (int)theAccessMask)
+                    // An allow ACE qualifies only if it holds all bits of the mask.
+                    if (ace.AceQualifier == AceQualifier.AccessAllowed && (ace.AccessMask & (int)theAccessMask) == (int)theAccessMask)
                     {
                         res.SIDs.Add(ace.SecurityIdentifier);
                     }
