@@ -10,18 +10,15 @@ namespace System.DirectoryServices.AccountManagement
     public enum ContextType
     {
         Machine = 0,
-        Domain = 1,
-        ApplicationDirectory = 2
+        Domain = 1
     }
 
     public enum IdentityType
     {
         SamAccountName = 0,
         Name = 1,
-        UserPrincipalName = 2,
         DistinguishedName = 3,
-        Sid = 4,
-        Guid = 5
+        Sid = 4
     }
 
     public class PrincipalContext : IDisposable

@@ -44,20 +44,17 @@ namespace System.DirectoryServices.ActiveDirectory
 
         public TrustRelationshipInformationCollection GetAllTrustRelationships()
         {
-            return new TrustRelationshipInformationCollection(mNode.Trusts.Select(t => new TrustRelationshipInformation(Name, t)));
+            return new TrustRelationshipInformationCollection(mNode.Trusts.Select(t => new TrustRelationshipInformation(t)));
         }
     }
 
     public class TrustRelationshipInformation
     {
-        internal TrustRelationshipInformation(string source, XElement trust)
+        internal TrustRelationshipInformation(XElement trust)
         {
-            SourceName = source;
             TargetName = (string)trust.Attribute("name");
             TrustDirection = (TrustDirection)Enum.Parse(typeof(TrustDirection), (string)trust.Attribute("direction"));
         }
-
-        public string SourceName { get; private set; }
 
         public string TargetName { get; private set; }
 

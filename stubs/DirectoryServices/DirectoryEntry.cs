@@ -201,8 +201,6 @@ namespace System.DirectoryServices
 
         public object this[int index] { get { return mValues[index]; } }
 
-        public int Count { get { return mValues.Count; } }
-
         public IEnumerator GetEnumerator()
         {
             return mValues.GetEnumerator();
@@ -212,10 +210,9 @@ namespace System.DirectoryServices
     [Flags]
     public enum ActiveDirectoryRights
     {
-        CreateChild = 0x1, DeleteChild = 0x2, ListChildren = 0x4, Self = 0x8, ReadProperty = 0x10, WriteProperty = 0x20,
-        DeleteTree = 0x40, ListObject = 0x80, ExtendedRight = 0x100, Delete = 0x10000, ReadControl = 0x20000,
-        GenericExecute = 0x20004, GenericWrite = 0x20028, GenericRead = 0x20094, WriteDacl = 0x40000, WriteOwner = 0x80000,
-        GenericAll = 0xF01FF, Synchronize = 0x100000, AccessSystemSecurity = 0x1000000
+        ReadControl = 0x20000,
+        WriteDacl = 0x40000,
+        WriteOwner = 0x80000
     }
 
     public class ActiveDirectoryAccessRule : AccessRule

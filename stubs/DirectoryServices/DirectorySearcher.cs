@@ -18,14 +18,14 @@ namespace System.DirectoryServices
     {
         private readonly StringCollection mPropertiesToLoad = new StringCollection();
 
+        private readonly DirectoryEntry mSearchRoot;
+
         public DirectorySearcher(DirectoryEntry searchRoot)
         {
-            SearchRoot = searchRoot;
+            mSearchRoot = searchRoot;
             Filter = "(objectClass=*)";
             SearchScope = SearchScope.Subtree;
         }
-
-        public DirectoryEntry SearchRoot { get; set; }
 
         public string Filter { get; set; }
 
@@ -46,11 +46,11 @@ namespace System.DirectoryServices
         private IEnumerable<SearchResult> Search()
         {
             Func<DirectoryNode, bool> filter = LdapFilter.Parse(Filter);
-            DirectoryNode root = SearchRoot.Node;
+            DirectoryNode root = mSearchRoot.Node;
             IEnumerable<DirectoryNode> scope = SearchScope == SearchScope.Base ? new[] { root }
                 : SearchScope == SearchScope.OneLevel ? root.Children : root.Subtree();
             string[] names = mPropertiesToLoad.Cast<string>().ToArray();
-            return scope.Where(filter).Select(n => new SearchResult(SearchRoot.PathOf(n), n, names)).ToList();
+            return scope.Where(filter).Select(n => new SearchResult(mSearchRoot.PathOf(n), n, names)).ToList();
         }
 
         public void Dispose()
@@ -94,8 +94,6 @@ namespace System.DirectoryServices
         {
             mResults = results;
         }
-
-        public int Count { get { return mResults.Count; } }
 
         public IEnumerator GetEnumerator()
         {
@@ -142,8 +140,6 @@ namespace System.DirectoryServices
         }
 
         public object this[int index] { get { return mValues[index]; } }
-
-        public int Count { get { return mValues.Count; } }
 
         public IEnumerator GetEnumerator()
         {

@@ -214,7 +214,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     string Group = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.ADGerteAuswahlGruppeDarfAlle].GetStringValue();
                     // An unknown group stops the whole save before anything is written, and the
                     // settings page is opened so the value can be corrected.
-                    if (!ADFunctions.GroupExists(Group, Domain))
+                    if (!ADFunctions.GroupExists(Domain, Group))
                     {
                         MessageBox.Show(string.Format(StaticFunctions.Access2API.Resources.WinUIStrings.GetString("MessageAdminGroupNotInDomain"),Domain, Group), 
                             StaticFunctions.Access2API.Resources.WinUIStrings.GetString("MessageboxError"),
