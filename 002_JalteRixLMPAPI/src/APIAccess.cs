@@ -77,7 +77,7 @@ namespace JalteRix.LMP.API
 				// Lazy default: any operation property used before StartUp or StartUpPS starts the
 				// API with the client backend.
 				if (this._MasterClass == null)
-					this.StartUp(BackendTypes.LMPObjectClient);
+					this.StartUp(BackendTypes.FileSystem);
 				return this._MasterClass;
 			}
 			set { this._MasterClass = value; }
@@ -214,9 +214,9 @@ namespace JalteRix.LMP.API
 				if (CheckServiceEndpoint(configFile))
 				{
 					this._MasterClass = new MasterFunctions();
-					this._MasterClass.Initialize(BackendTypes.LMPObjectServer, _config, configFile);
+					this._MasterClass.Initialize(BackendTypes.WCFService, _config, configFile);
 					_initialized = true;
-					StartUp(BackendTypes.LMPObjectServer);
+					StartUp(BackendTypes.WCFService);
 				}
 			}
 

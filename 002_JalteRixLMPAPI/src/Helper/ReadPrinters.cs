@@ -108,11 +108,11 @@ namespace JalteRix.LMP.API.Helper
 						ConnectName = PSObject.FQDN;
 						UseLocalSCMgr = (String.Compare(ConnectName, CommonFunctions.GetLocalFQDNName(), true) == 0);
 						break;
-					case ConnectType.IPV4:
+					case ConnectType.IPv4:
 						ConnectName = PSObject.IPv4String;
 						UseLocalSCMgr = String.Compare(ConnectName, CommonFunctions.GetComputerIPv4Address(System.Environment.MachineName).ToString(), true) == 0;
 						break;
-					case ConnectType.IPV6:
+					case ConnectType.IPv6:
 						ConnectName = PSObject.IPv6String;
 						UseLocalSCMgr = String.Compare(ConnectName, CommonFunctions.GetComputerIPv6Address(System.Environment.MachineName).ToString(), true) == 0;
 						break;
@@ -131,7 +131,7 @@ namespace JalteRix.LMP.API.Helper
 
 			// The driver list is loaded only for printer analysis; WriteSelectResult relies on it
 			// to match drivers by name.
-			if (Type == AnalyseTypes.Printers)
+			if (Type == AnalyseTypes.Complete)
 				this.WMIClass.AvailabelDrivers = MasterClass.DataAccess.ExecuteDataOperation.GetAllPrinterDriver();
 
 			if (this._UseFQDN)
@@ -171,13 +171,13 @@ namespace JalteRix.LMP.API.Helper
 				// The log entry is closed as Done right after the read, so an error while writing
 				// the results is not recorded in it.
 				this._SelectedPrinters = this.WMIClass.ReadPrinters(false, this._UseFQDN);
-				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.Done, String.Empty);
+				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.Complete, String.Empty);
 
 				this.Selected = true;
 			}
 			catch (Exception ex)
 			{
-				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.unexpectedError, ex.Message);
+				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.ErrorOccurred, ex.Message);
 				throw;
 			}
 			return this.Selected;
@@ -193,13 +193,13 @@ namespace JalteRix.LMP.API.Helper
 			try
 			{
 				this._PrinterPermissions = this.WMIClass.ReadPrinterPermissions();
-				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.Done, String.Empty);
+				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.Complete, String.Empty);
 
 				return true;
 			}
 			catch (Exception ex)
 			{
-				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.unexpectedError, ex.Message);
+				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.ErrorOccurred, ex.Message);
 				throw;
 			}
 		}
@@ -214,13 +214,13 @@ namespace JalteRix.LMP.API.Helper
 			try
 			{
 				this._MonPrinters = this.WMIClass.ReadPrintersAvailabilitiesAndErrorStates();
-				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.Done, String.Empty);
+				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.Complete, String.Empty);
 
 				this.Selected = true;
 			}
 			catch (Exception ex)
 			{
-				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.unexpectedError, ex.Message);
+				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.ErrorOccurred, ex.Message);
 				throw;
 			}
 
@@ -253,7 +253,7 @@ namespace JalteRix.LMP.API.Helper
 					printObj.PrinterAvailability = _PrintMon.Availability;
 					printObj.PrinterState = _PrintMon.PrinterState;
 
-					MasterClass.DataAccess.ExecuteDataOperation.SavePrinter(printObj, PrinterSaveType.OnlyAvailability);
+					MasterClass.DataAccess.ExecuteDataOperation.SavePrinter(printObj, PrinterSaveType.LatestInfos);
 					MasterClass.DataAccess.ExecuteDataOperation.SavePrinterMonitoring(_PrintMon);
 				}
 			}
@@ -317,7 +317,7 @@ namespace JalteRix.LMP.API.Helper
 
 								// Only users and groups are stored; entries of any other category
 								// are skipped.
-								if (_ADObj.Category == ADCategory.Users)
+								if (_ADObj.Category == ADCategory.Person)
 								{
 									_ADUser.ItemName = _ADObj.Name;
 									_ADUser.Domain = _ADObj.Domain;
@@ -334,7 +334,7 @@ namespace JalteRix.LMP.API.Helper
 
                                     MasterClass.PrinterOperations.SetPrinterPermissions(_PrinterIdentifier, _ADUser.Identifier, ItemTypes.ADUser, perms, CommonFunctions.CurrentUser);
 								}
-								else if (_ADObj.Category == ADCategory.Groups)
+								else if (_ADObj.Category == ADCategory.Group)
 								{
 									_ADGroup.ItemName = _ADObj.Name;
 									_ADGroup.Domain = _ADObj.Domain;
@@ -424,7 +424,7 @@ namespace JalteRix.LMP.API.Helper
 							if (DBPrinters[item.ItemName].Driver.DriverID != item.Driver.DriverID)
 							{
 								DBPrinters[item.ItemName].Driver = item.Driver.Copy();
-								saveOption = PrinterSaveType.OnlyAvailability;
+								saveOption = PrinterSaveType.LatestInfos;
 							}
 
 							// An Unknown reading never overwrites a known stored value.
@@ -432,14 +432,14 @@ namespace JalteRix.LMP.API.Helper
 									(DBPrinters[item.ItemName].PrinterAvailability != item.PrinterAvailability))
 							{
 								DBPrinters[item.ItemName].PrinterAvailability = item.PrinterAvailability;
-								saveOption = PrinterSaveType.OnlyAvailability;
+								saveOption = PrinterSaveType.LatestInfos;
 							}
 
 							if ((item.PrinterState != PrinterStatus.Unknown) &&
 									(DBPrinters[item.ItemName].PrinterState != item.PrinterState))
 							{
 								DBPrinters[item.ItemName].PrinterState = item.PrinterState;
-								saveOption = PrinterSaveType.OnlyAvailability;
+								saveOption = PrinterSaveType.LatestInfos;
 							}
 
 							// Other properties are imported only in overwrite mode; any change
@@ -447,7 +447,7 @@ namespace JalteRix.LMP.API.Helper
 							if (this._Overwrite)
 							{
 								if (DBPrinters[item.ItemName].ImportLatestProperties(item))
-									saveOption = PrinterSaveType.All;
+									saveOption = PrinterSaveType.Complete;
 							}
 
 							// Existing printers with no detected change are not written at all.
@@ -471,7 +471,7 @@ namespace JalteRix.LMP.API.Helper
 					foreach (string key in ToRemove)
 					{
 						DBPrinters[key].IsRemoved = true;
-						MasterClass.PrinterOperations.SetPrinter(DBPrinters[key], PrinterSaveType.IsRemoved);
+						MasterClass.PrinterOperations.SetPrinter(DBPrinters[key], PrinterSaveType.LatestInfos);
 					}
 
 					this.Complete = true;
@@ -529,7 +529,7 @@ namespace JalteRix.LMP.API.Helper
 			}
 			catch (Exception ex)
 			{
-				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.unexpectedError, ex.Message);
+				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.ErrorOccurred, ex.Message);
 				throw;
 			}
 
@@ -572,7 +572,7 @@ namespace JalteRix.LMP.API.Helper
 			}
 			catch (Exception ex)
 			{
-				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.unexpectedError, ex.Message);
+				MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.ErrorOccurred, ex.Message);
 				throw;
 			}
 
@@ -586,16 +586,16 @@ namespace JalteRix.LMP.API.Helper
 			try
 			{
 				// Preset so that the result is never null when the completed handler casts it.
-				e.Result = FunctionResults.GeneralError;
+				e.Result = FunctionResults.ErrorOccurred;
 				this._MonPrinters = this.WMIClass.ReadPrintersAvailabilitiesAndErrorStates();
-				e.Result = FunctionResults.Done;
+				e.Result = FunctionResults.Complete;
 			}
 			catch (Exception ex)
 			{
 				// The exception is kept and handled in the completion handler, which closes the
 				// log entry and raises ErrorOccurred.
 				this._Err = ex;
-				e.Result = FunctionResults.unexpectedError;
+				e.Result = FunctionResults.ErrorOccurred;
 			}
 		}
 
@@ -605,16 +605,16 @@ namespace JalteRix.LMP.API.Helper
 			{
 				// Results are written and the log entry is closed only here, after the background
 				// read has finished.
-				if ((FunctionResults)e.Result == FunctionResults.unexpectedError)
+				if ((FunctionResults)e.Result == FunctionResults.ErrorOccurred)
 				{
-					this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.unexpectedError, this._Err.Message);
+					this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.ErrorOccurred, this._Err.Message);
 					if (ErrorOccurred != null)
 						this.ErrorOccurred(this, new ErrorEventArgs(this._Err));
 				}
 				else
 				{
 					this.WriteMonitoringResult(_MasterClass);
-					this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.Done, String.Empty);
+					this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.Complete, String.Empty);
 					if (PrintersSelected != null)
 						this.PrintersSelected(this, new System.EventArgs());
 				}
@@ -623,7 +623,7 @@ namespace JalteRix.LMP.API.Helper
 			{
 				// Errors thrown while writing results are reported through ErrorOccurred instead
 				// of being rethrown.
-				this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.unexpectedError, ex.Message);
+				this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.ErrorOccurred, ex.Message);
 				if (ErrorOccurred != null)
 					this.ErrorOccurred(this, new ErrorEventArgs(ex));
 			}
@@ -633,14 +633,14 @@ namespace JalteRix.LMP.API.Helper
 		{
 			try
 			{
-				e.Result = FunctionResults.GeneralError;
+				e.Result = FunctionResults.ErrorOccurred;
 				this._SelectedPrinters = this.WMIClass.ReadPrinters(false, this._UseFQDN);
-				e.Result = FunctionResults.Done;
+				e.Result = FunctionResults.Complete;
 			}
 			catch (Exception ex)
 			{
 				this._Err = ex;
-				e.Result = FunctionResults.unexpectedError;
+				e.Result = FunctionResults.ErrorOccurred;
 			}
 		}
 
@@ -648,9 +648,9 @@ namespace JalteRix.LMP.API.Helper
 		{
 			try
 			{
-				if ((FunctionResults)e.Result == FunctionResults.unexpectedError)
+				if ((FunctionResults)e.Result == FunctionResults.ErrorOccurred)
 				{
-					this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.unexpectedError, this._Err.Message);
+					this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.ErrorOccurred, this._Err.Message);
 					if (ErrorOccurred != null)
 						this.ErrorOccurred(this, new ErrorEventArgs(this._Err));
 				}
@@ -659,14 +659,14 @@ namespace JalteRix.LMP.API.Helper
 					// The select results are written first; the log entry is closed as Done only
 					// if that write succeeds, otherwise the catch below closes it as an error.
 					this.WriteSelectResult(_MasterClass);
-					this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.Done, String.Empty);
+					this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.Complete, String.Empty);
 					if (PrintersSelected != null)
 						this.PrintersSelected(this, new System.EventArgs());
 				}
 			}
 			catch (Exception ex)
 			{
-				this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.unexpectedError, ex.Message);
+				this._MasterClass.DataAccess.ExecuteDataOperation.EndPrintserverAnalyse(this.AnalyseLogID.ToString(), FunctionResults.ErrorOccurred, ex.Message);
 				if (ErrorOccurred != null)
 					this.ErrorOccurred(this, new ErrorEventArgs(ex));
 			}

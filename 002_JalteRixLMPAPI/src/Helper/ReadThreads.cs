@@ -81,28 +81,28 @@ namespace JalteRix.LMP.API.Helper
                     try
                     {
                         int nextCheck;
-                        ProgramSetting active = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.UpdatePrintersActive);
+                        ProgramSetting active = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.RefreshPrintersAutomatically);
 
                         // When the worker is disabled or the setting is missing, the thread only
                         // waits and checks again, so enabling it takes effect within about a
                         // minute.
                         if (active != null && active.GetBooleanValue())
                         {
-                            ProgramSetting deleteOld = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.UpdatePrintersDeleteOld);
+                            ProgramSetting deleteOld = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.OverwriteExistingPropertiesOnPrintersRefresh);
                             // Treated as false when the setting is missing. The flag is passed to
                             // ReadPrinters for every server in this run.
                             bool deleteOldPrinters = deleteOld != null && deleteOld.GetBooleanValue();
 
-                            ProgramSetting checkInc = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.UpdatePrinterLastCheck);
+                            ProgramSetting checkInc = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.NextReadPrintersRun);
                             if (checkInc == null)
-                                checkInc = new ProgramSetting(ProgramSetting.ProgramSettings.UpdatePrinterLastCheck, 0, ProgramSetting.SettingTypes.Update);
+                                checkInc = new ProgramSetting(ProgramSetting.ProgramSettings.NextReadPrintersRun, 0, ProgramSetting.SettingTypes.Intern);
                             // The LastCheck setting holds the next due time as a UTC file time,
                             // not the time of the last run. A missing setting is created with 0,
                             // so the first cycle always runs at once.
                             if (checkInc.GetInt64Value() < DateTime.Now.ToFileTimeUtc())
                             {
                                 //get next check time
-                                ProgramSetting checkTime = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.UpdatePrintersChecktime);
+                                ProgramSetting checkTime = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.RefreshPrintersEveryHours);
                                 // Only a positive interval from the settings is used. A missing,
                                 // zero or negative value falls back to 6 hours.
                                 if (checkTime != null && checkTime.GetInt32Value() > 0)
@@ -127,17 +127,17 @@ namespace JalteRix.LMP.API.Helper
                                             // hanging read still shows up in the log. The result
                                             // goes into a separate new entry.
                                             LogEntry log = new LogEntry();
-                                            log.InitChangeLog(ChangeLogKeys.WorkerReadPrinters, new string[] { item.ItemName });
+                                            log.InitChangeLog(ChangeLogKeys.StartReadPrintserver, new string[] { item.ItemName });
                                             _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(log);
                                             log = new LogEntry();
                                             if (_MasterClass.PrintserverOperations.ReadPrinters(item.Identifier, deleteOldPrinters) != null)
-                                                log.InitChangeLog(ChangeLogKeys.WorkerReadPrintersSuccessful, new string[] { item.ItemName });
+                                                log.InitChangeLog(ChangeLogKeys.CompleteReadPrintserver, new string[] { item.ItemName });
                                             else
                                             {
                                                 // The failure entry gets the error text only when
                                                 // the operations object reports a non-blank message.
                                                 if (!String.IsNullOrWhiteSpace(_MasterClass.PrintserverOperations.GetLastError().ErrorMessage))
-                                                    log.InitChangeLog(ChangeLogKeys.WorkerReadPrintersFailed, new string[] { _MasterClass.PrintserverOperations.GetLastError().ErrorMessage });
+                                                    log.InitChangeLog(ChangeLogKeys.ErrorOccurred, new string[] { _MasterClass.PrintserverOperations.GetLastError().ErrorMessage });
                                             }
                                             _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(log);
 
@@ -229,18 +229,18 @@ namespace JalteRix.LMP.API.Helper
                     try
                     {
                         int nextCheck;
-                        ProgramSetting active = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.UpdatePrinterPermActive);
+                        ProgramSetting active = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.ReadPrinterPermissionsAutomatically);
 
                         // When disabled, the thread keeps polling every minute without reading.
                         if (active != null && active.GetBooleanValue())
                         {
-                            ProgramSetting checkInc = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.UpdatePrinterPermLastCheck);
+                            ProgramSetting checkInc = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.NextReadPrinterPermissionsRun);
                             if (checkInc == null)
-                                checkInc = new ProgramSetting(ProgramSetting.ProgramSettings.UpdatePrinterPermLastCheck, 0, ProgramSetting.SettingTypes.Update);
+                                checkInc = new ProgramSetting(ProgramSetting.ProgramSettings.NextReadPrinterPermissionsRun, 0, ProgramSetting.SettingTypes.Intern);
                             if (checkInc.GetInt64Value() < DateTime.Now.ToFileTimeUtc())
                             {
                                 //get next check time
-                                ProgramSetting checkTime = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.UpdatePrinterPermChecktime);
+                                ProgramSetting checkTime = _MasterClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.RefreshPrinterPermissionsEveryHours);
                                 // Only a positive interval is used. Otherwise the default is 24
                                 // hours.
                                 if (checkTime != null && checkTime.GetInt32Value() > 0)
@@ -261,7 +261,7 @@ namespace JalteRix.LMP.API.Helper
                                             // Saves a start entry before the read and a separate
                                             // entry for its result.
                                             LogEntry log = new LogEntry();
-                                            log.InitChangeLog(ChangeLogKeys.WorkerReadPrinterPerms, new string[] { item.ItemName });
+                                            log.InitChangeLog(ChangeLogKeys.StartReadPrinterPermissions, new string[] { item.ItemName });
                                             _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(log);
                                             log = new LogEntry();
                                             // An exception from one server is logged and the loop
@@ -269,11 +269,11 @@ namespace JalteRix.LMP.API.Helper
                                             try
                                             {
                                                 if (_MasterClass.PrintserverOperations.ReadPrinterPermissions(item.Identifier))
-                                                    log.InitChangeLog(ChangeLogKeys.WorkerReadPrinterPermsSuccessful, new string[] { item.ItemName });
+                                                    log.InitChangeLog(ChangeLogKeys.CompleteReadPrinterPermissions, new string[] { item.ItemName });
                                                 else
                                                 {
                                                     if (!String.IsNullOrWhiteSpace(_MasterClass.PrintserverOperations.GetLastError().ErrorMessage))
-                                                        log.InitChangeLog(ChangeLogKeys.WorkerReadPrintersFailed, new string[] { _MasterClass.PrintserverOperations.GetLastError().ErrorMessage });
+                                                        log.InitChangeLog(ChangeLogKeys.ErrorOccurred, new string[] { _MasterClass.PrintserverOperations.GetLastError().ErrorMessage });
                                                 }
                                             }
                                             catch (Exception exc)

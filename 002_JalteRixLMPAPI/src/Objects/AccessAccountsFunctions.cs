@@ -41,8 +41,8 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 		{
 			if (string.IsNullOrEmpty(AccountIdentifier))
 			{
-				_LastError.Result = FunctionResults.ValueRequired;
-				_LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ValueRequired.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.AccessAccount.ToString()));
+				_LastError.Result = FunctionResults.ParameterNotValid;
+				_LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.AccessAccount.ToString()));
 
 				return false;
 			}
@@ -53,8 +53,8 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 
 			if (BaseRecord == null)
 			{
-				_LastError.Result = FunctionResults.NotFound;
-				_LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NotFound.ToString());
+				_LastError.Result = FunctionResults.ObjectNotFound;
+				_LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
 
 				return false;
 			}
@@ -71,7 +71,7 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 		{
 			_LastError.ErrorMessage = GenEx.Message;
 			_LastError.ErrorStackTrace = GenEx.StackTrace;
-			_LastError.Result = FunctionResults.GeneralException;
+			_LastError.Result = FunctionResults.ErrorOccurred;
 			_MasterClass.WriteErrorLog(GenEx);
 		}
 
@@ -86,8 +86,8 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 		{
 			if (AccountObject == null)
 			{
-				_LastError.Result = FunctionResults.NotFound;
-				_LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NotFound.ToString());
+				_LastError.Result = FunctionResults.ObjectNotFound;
+				_LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
 
 				return false;
 			}
@@ -101,7 +101,7 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 				if (string.IsNullOrWhiteSpace(AccountObject.ModifiedBy))
 					AccountObject.ModifiedBy = CommonFunctions.CurrentUser;
 				NewEntry.LoggedBy = AccountObject.ModifiedBy;
-				NewEntry.InitChangeLog(ChangeLogKeys.AccountDeleted, new string[] { AccountObject.ItemName });
+				NewEntry.InitChangeLog(ChangeLogKeys.DeleteAccessAccount, new string[] { AccountObject.ItemName });
 
 				_MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(NewEntry);
 
@@ -112,7 +112,7 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 		{
 			_LastError.ErrorMessage = GenEx.Message;
 			_LastError.ErrorStackTrace = GenEx.StackTrace;
-			_LastError.Result = FunctionResults.GeneralException;
+			_LastError.Result = FunctionResults.ErrorOccurred;
 			_MasterClass.WriteErrorLog(GenEx);
 		}
 
@@ -129,8 +129,8 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 
 			if (RetValue == null)
 			{
-				_LastError.Result = FunctionResults.NotFound;
-				_LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NotFound.ToString());
+				_LastError.Result = FunctionResults.ObjectNotFound;
+				_LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
 			}
 			return RetValue;
 		}
@@ -138,7 +138,7 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 		{
 			_LastError.ErrorMessage = GenEx.Message;
 			_LastError.ErrorStackTrace = GenEx.StackTrace;
-			_LastError.Result = FunctionResults.GeneralException;
+			_LastError.Result = FunctionResults.ErrorOccurred;
 			_MasterClass.WriteErrorLog(GenEx);
 		}
 		return null;
@@ -163,8 +163,8 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 
 				if (RetValue == null)
 				{
-					_LastError.Result = FunctionResults.NotFound;
-					_LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NotFound.ToString());
+					_LastError.Result = FunctionResults.ObjectNotFound;
+					_LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
 				}
 				return RetValue;
 			}
@@ -173,7 +173,7 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 		{
 			_LastError.ErrorMessage = GenEx.Message;
 			_LastError.ErrorStackTrace = GenEx.StackTrace;
-			_LastError.Result = FunctionResults.GeneralException;
+			_LastError.Result = FunctionResults.ErrorOccurred;
 			_MasterClass.WriteErrorLog(GenEx);
 		}
 		return null;
@@ -190,7 +190,7 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 		{
 			_LastError.ErrorMessage = GenEx.Message;
 			_LastError.ErrorStackTrace = GenEx.StackTrace;
-			_LastError.Result = FunctionResults.GeneralException;
+			_LastError.Result = FunctionResults.ErrorOccurred;
 			_MasterClass.WriteErrorLog(GenEx);
 		}
 		return null;
@@ -229,7 +229,7 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 		{
 			_LastError.ErrorMessage = GenEx.Message;
 			_LastError.ErrorStackTrace = GenEx.StackTrace;
-			_LastError.Result = FunctionResults.GeneralException;
+			_LastError.Result = FunctionResults.ErrorOccurred;
 			_MasterClass.WriteErrorLog(GenEx);
 		}
 
@@ -250,8 +250,8 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 
 				if (AccessAccount == null)
 				{
-					_LastError.Result = FunctionResults.NotFound;
-					_LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NotFound.ToString());
+					_LastError.Result = FunctionResults.ObjectNotFound;
+					_LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
 
 					return false;
 				}
@@ -263,8 +263,8 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 
 			if (!AccountObject.IsValid())
 			{
-				_LastError.Result = FunctionResults.ValueRequired;
-				_LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ValueRequired.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.AccessAccount.ToString()));
+				_LastError.Result = FunctionResults.ParameterNotValid;
+				_LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.AccessAccount.ToString()));
 
 				return false;
 			}
@@ -272,8 +272,8 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 			// Runs after FillEmptyProperties so the name checked is the one that will be saved.
 			if (((IAccessAccountsOperations)this).NameExists(AccountObject.Identifier, AccountObject.ItemName))
 			{
-				_LastError.Result = FunctionResults.ItemSaveDuplicate;
-				_LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ItemSaveDuplicate.ToString()), AccountObject.ItemName);
+				_LastError.Result = FunctionResults.ObjectNameExists;
+				_LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNameExists.ToString()), AccountObject.ItemName);
 
 				return false;
 			}
@@ -288,21 +288,21 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 
 				switch (ChangeType)
 				{
-					case ChangeTypes.New:
-					LogKey = ChangeLogKeys.AccountCreated;
+					case ChangeTypes.IsNew:
+					LogKey = ChangeLogKeys.CreateAccessAccount;
 					LogParameters = new string[] { AccountObject.ItemName };
 					break;
-				case ChangeTypes.NameChanged:
-					LogKey = ChangeLogKeys.AccountRenamed;
+				case ChangeTypes.IsRenamed:
+					LogKey = ChangeLogKeys.RenameAccessAccount;
 					// A rename logs the old name first, then the new one.
 					LogParameters = new string[] { AccountObject.SavedName, AccountObject.ItemName };
 					break;
-				case ChangeTypes.Update:
-					LogKey = ChangeLogKeys.AccountUpdated;
+				case ChangeTypes.IsChanged:
+					LogKey = ChangeLogKeys.ChangeAccessAccount;
 					LogParameters = new string[] { AccountObject.ItemName };
 					break;
 					default:
-					LogKey = ChangeLogKeys.AccountUpdated;
+					LogKey = ChangeLogKeys.ChangeAccessAccount;
 					LogParameters = new string[] { AccountObject.ItemName };
 						break;
 				}
@@ -324,7 +324,7 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 		{
 			_LastError.ErrorMessage = GenEx.Message;
 			_LastError.ErrorStackTrace = GenEx.StackTrace;
-			_LastError.Result = FunctionResults.GeneralException;
+			_LastError.Result = FunctionResults.ErrorOccurred;
 			_MasterClass.WriteErrorLog(GenEx);
 		}
 
@@ -348,13 +348,13 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 				// failing item's error.
 				switch (((BaseObjectClass)Account).TypeOfChange)
 				{
-					case ChangeTypes.Delete:
+					case ChangeTypes.IsDeleted:
 					if (!((IAccessAccountsOperations)this).DeleteAccessAccount(Account))
 						return false;
 					break;
-					case ChangeTypes.New:
-					case ChangeTypes.Update:
-					case ChangeTypes.NameChanged:
+					case ChangeTypes.IsNew:
+					case ChangeTypes.IsChanged:
+					case ChangeTypes.IsRenamed:
 					if (!((IAccessAccountsOperations)this).SetAccessAccount(Account))
 						return false;
 					break;
@@ -367,7 +367,7 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 		{
 			_LastError.ErrorMessage = GenEx.Message;
 			_LastError.ErrorStackTrace = GenEx.StackTrace;
-			_LastError.Result = FunctionResults.GeneralException;
+			_LastError.Result = FunctionResults.ErrorOccurred;
 			_MasterClass.WriteErrorLog(GenEx);
 		}
 

@@ -29,8 +29,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (string.IsNullOrEmpty(ObjectID) || string.IsNullOrEmpty(ListID))
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotSave;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(ObjectType.ToString()));
+                    _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ObjectType.ToString()));
                     return false;
                 }
 
@@ -40,7 +40,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -73,18 +73,18 @@ namespace JalteRix.LMP.API.Objects
                 var user = ((Interfaces.IAutoConnectOperations)this).GetProgramUser(UserName, UserDomain);
                 if (user == null)
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotSave;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
+                    _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
                     return null;
                 }
 
                 var Settings = _MasterClass.GeneralOperations.GetSettings(user.UserID);
                 // Local is used when the user has no AutoLogonCategories setting.
-                Common.AutoLogonCategories desiredCategories = Common.AutoLogonCategories.Local;
+                Common.AutoLogonCategories desiredCategories = Common.AutoLogonCategories.PrivateList;
 
-                if (Settings.ContainsKey(JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AutoLogonCategories))
+                if (Settings.ContainsKey(JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AutoLogOnHighestPriority))
                 {
-                    desiredCategories = (Common.AutoLogonCategories)Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AutoLogonCategories].GetInt32Value();
+                    desiredCategories = (Common.AutoLogonCategories)Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AutoLogOnHighestPriority].GetInt32Value();
                 }
 
                 if (Settings.ContainsKey(JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.CheckCanPrintPrinters))
@@ -108,7 +108,7 @@ namespace JalteRix.LMP.API.Objects
 
                 // Each source resets indexAdd, so only the one chosen category gets the offset.
                 int indexAdd = 0;
-                if (desiredCategories == Common.AutoLogonCategories.Local)
+                if (desiredCategories == Common.AutoLogonCategories.PrivateList)
                     indexAdd = 1000000;
                 {
                     var activelist = _MasterClass.FavoriteListOperations.GetActiveList(user.UserID);
@@ -132,7 +132,7 @@ namespace JalteRix.LMP.API.Objects
                 // From this source on, a printer already added by an earlier source is skipped, so
                 // the earlier source decides its position and flags.
                 indexAdd = 0;
-                if (desiredCategories == Common.AutoLogonCategories.User)
+                if (desiredCategories == Common.AutoLogonCategories.ProgramUser)
                     indexAdd = 1000000;
                 if (user.AssignedLists != null)
                 {
@@ -180,7 +180,7 @@ namespace JalteRix.LMP.API.Objects
                 {
                     // Assignments are looked up by the computer's Identifier, not by the name that
                     // was passed in.
-                    var lCompAssignLists = ((IAutoConnectOperations)this).GetListAssignments(Common.ItemTypes.Computer, computer.Identifier);
+                    var lCompAssignLists = ((IAutoConnectOperations)this).GetListAssignments(Common.ItemTypes.ACComputer, computer.Identifier);
                     if (lCompAssignLists != null)
                     {
                         foreach (var vList in lCompAssignLists.OrderBy(ord => ord.ItemName))
@@ -209,7 +209,7 @@ namespace JalteRix.LMP.API.Objects
                 }
 
                 indexAdd = 0;
-                if (desiredCategories == Common.AutoLogonCategories.Department)
+                if (desiredCategories == Common.AutoLogonCategories.Departments)
                     indexAdd = 1000000;
                 // The department membership is worked out from the passed AD groups together with
                 // the user's ID.
@@ -243,7 +243,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -263,8 +263,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (string.IsNullOrEmpty(ObjectID))
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotSave;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(ObjectType.ToString()));
+                    _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ObjectType.ToString()));
                     return ret;
                 }
 
@@ -283,7 +283,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -297,8 +297,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (string.IsNullOrEmpty(ObjectID) || string.IsNullOrEmpty(ListID))
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotSave;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(ObjectType.ToString()));
+                    _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ObjectType.ToString()));
                     return false;
                 }
 
@@ -308,7 +308,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -326,19 +326,19 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (Machine == null || string.IsNullOrEmpty(Machine.Identifier))
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotSave;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.Computer.ToString()));
+                    _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ACComputer.ToString()));
                     return false;
                 }
                 foreach (var assignlist in Machine.AssignedLists)
                 {
-                    ((IAutoConnectOperations)this).DeleteListAssignment(assignlist.Identifier, Common.ItemTypes.Computer, Machine.Identifier);
+                    ((IAutoConnectOperations)this).DeleteListAssignment(assignlist.Identifier, Common.ItemTypes.ACComputer, Machine.Identifier);
                 }
 
                 if (_MasterClass.DataAccess.ExecuteDataOperation.DeleteComputer(Machine))
                 {
                     JalteRix.LMP.Classes.LogEntry logger = new Classes.LogEntry();
-                    logger.InitChangeLog(Common.ChangeLogKeys.ComputerDeleted, new string[] { Machine.ItemName });
+                    logger.InitChangeLog(Common.ChangeLogKeys.DeleteComputer, new string[] { Machine.ItemName });
                     logger.LoggedBy = Machine.ModifiedBy;
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(logger);
                     return true;
@@ -348,7 +348,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -376,7 +376,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -399,7 +399,7 @@ namespace JalteRix.LMP.API.Objects
                     {
                         foreach (Classes.Computer comp in ret)
                         {
-                            comp.AssignedLists = ((IAutoConnectOperations)this).GetListAssignments(Common.ItemTypes.Computer, comp.Identifier);
+                            comp.AssignedLists = ((IAutoConnectOperations)this).GetListAssignments(Common.ItemTypes.ACComputer, comp.Identifier);
                         }
                     }
                 }
@@ -410,7 +410,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -433,8 +433,8 @@ namespace JalteRix.LMP.API.Objects
                     var ret = comps.FirstOrDefault(sel => String.Compare(sel.Identifier, ComputerID, true) == 0);
                     if (ret == null)
                     {
-                        _LastError.Result = Common.FunctionResults.CouldNotFind;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotFind.ToString());
+                        _LastError.Result = Common.FunctionResults.ObjectNotFound;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(Common.FunctionResults.ObjectNotFound.ToString());
                     }
                     return ret;
                 }
@@ -443,7 +443,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -467,7 +467,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -487,7 +487,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -507,7 +507,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -533,8 +533,8 @@ namespace JalteRix.LMP.API.Objects
                 // an existing computer passes.
                 if (((IAutoConnectOperations)this).ComputerNameExists(Machine.Identifier, Machine.FQDN, Machine.NetbiosName))
                 {
-                    _LastError.Result = Common.FunctionResults.Exists;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.Exists.ToString()), Machine.ItemName);
+                    _LastError.Result = Common.FunctionResults.ObjectNameExists;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ObjectNameExists.ToString()), Machine.ItemName);
                     return false;
                 }
 
@@ -566,10 +566,10 @@ namespace JalteRix.LMP.API.Objects
                 // persist even if SaveComputer below fails. Entries marked NoChanges are skipped.
                 foreach (var assignlist in Machine.AssignedLists)
                 {
-                    if (assignlist.TypeOfChange == Common.ChangeTypes.Deleted)
-                        ((IAutoConnectOperations)this).DeleteListAssignment(assignlist.Identifier, Common.ItemTypes.Computer, Machine.Identifier);
-                    else if (assignlist.TypeOfChange != Common.ChangeTypes.NoChanges)
-                        ((IAutoConnectOperations)this).SaveListAssignment(assignlist.Identifier, Common.ItemTypes.Computer, Machine.Identifier, assignlist.ModifiedBy);
+                    if (assignlist.TypeOfChange == Common.ChangeTypes.IsDeleted)
+                        ((IAutoConnectOperations)this).DeleteListAssignment(assignlist.Identifier, Common.ItemTypes.ACComputer, Machine.Identifier);
+                    else if (assignlist.TypeOfChange != Common.ChangeTypes.UnChanged)
+                        ((IAutoConnectOperations)this).SaveListAssignment(assignlist.Identifier, Common.ItemTypes.ACComputer, Machine.Identifier, assignlist.ModifiedBy);
                 }
 
                 // A change-log entry is written only when the data layer reports success. Any
@@ -580,12 +580,12 @@ namespace JalteRix.LMP.API.Objects
                     string[] logparams = null;
                     switch (Machine.TypeOfChange)
                     {
-                        case Common.ChangeTypes.New:
-                            logtype = Common.ChangeLogKeys.NewComputer;
+                        case Common.ChangeTypes.IsNew:
+                            logtype = Common.ChangeLogKeys.CreateComputer;
                             logparams = new string[] { Machine.ItemName };
                             break;
                         default:
-                            logtype = Common.ChangeLogKeys.ChangedComputer;
+                            logtype = Common.ChangeLogKeys.ChangeComputer;
                             logparams = new string[] { Machine.ItemName };
                             break;
                     }
@@ -600,7 +600,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -629,7 +629,7 @@ namespace JalteRix.LMP.API.Objects
                     }
                     foreach (Classes.Computer Machine in Machines)
                     {
-                        if (Machine.TypeOfChange == Common.ChangeTypes.Deleted)
+                        if (Machine.TypeOfChange == Common.ChangeTypes.IsDeleted)
                             ((IAutoConnectOperations)this).DeleteComputer(Machine);
                         else
                             ((IAutoConnectOperations)this).SaveComputer(Machine);
@@ -642,7 +642,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -660,8 +660,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (Department == null || string.IsNullOrEmpty(Department.Identifier))
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotSave;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
+                    _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
                     return false;
                 }
                 foreach (var assignlist in Department.AssignedLists)
@@ -672,7 +672,7 @@ namespace JalteRix.LMP.API.Objects
                 if (_MasterClass.DataAccess.ExecuteDataOperation.DeleteDepartment(Department))
                 {
                     JalteRix.LMP.Classes.LogEntry logger = new Classes.LogEntry();
-                    logger.InitChangeLog(Common.ChangeLogKeys.DepartmentDeleted, new string[] { Department.ItemName });
+                    logger.InitChangeLog(Common.ChangeLogKeys.DeleteDepartment, new string[] { Department.ItemName });
                     logger.LoggedBy = Department.ModifiedBy;
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(logger);
                     return true;
@@ -682,7 +682,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -700,7 +700,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return false;
@@ -717,7 +717,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -734,7 +734,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -767,7 +767,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -784,7 +784,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -801,7 +801,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -818,7 +818,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -835,7 +835,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -860,8 +860,8 @@ namespace JalteRix.LMP.API.Objects
 
                     if (!Department.IsValid())
                     {
-                        _LastError.Result = Common.FunctionResults.CouldNotSave;
-                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
+                        _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
                         return false;
                     }
 
@@ -872,8 +872,8 @@ namespace JalteRix.LMP.API.Objects
                     {
                         if (String.Compare(Department.Identifier, vDepartment.Identifier) != 0)
                         {
-                            _LastError.Result = Common.FunctionResults.Exists;
-                            _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.Exists.ToString()), Department.ItemName);
+                            _LastError.Result = Common.FunctionResults.ObjectNameExists;
+                            _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ObjectNameExists.ToString()), Department.ItemName);
                             return false;
                         }
                     }
@@ -884,7 +884,7 @@ namespace JalteRix.LMP.API.Objects
                     // with.
                     foreach (var vGroup in Department.Groups)
                     {
-                        if (vGroup.TypeOfChange != Common.ChangeTypes.Deleted)
+                        if (vGroup.TypeOfChange != Common.ChangeTypes.IsDeleted)
                         {
                             _MasterClass.GeneralOperations.SetADGroup(vGroup);
                             vGroup.Identifier = _MasterClass.GeneralOperations.GetADGroupID(vGroup.Domain, vGroup.ItemName);
@@ -897,16 +897,16 @@ namespace JalteRix.LMP.API.Objects
 
                         foreach (var assignlist in Department.AssignedLists)
                         {
-                            if (assignlist.TypeOfChange == Common.ChangeTypes.Deleted)
+                            if (assignlist.TypeOfChange == Common.ChangeTypes.IsDeleted)
                                 ((IAutoConnectOperations)this).DeleteListAssignment(assignlist.Identifier, Common.ItemTypes.Department, Department.Identifier);
-                            else if (assignlist.TypeOfChange != Common.ChangeTypes.NoChanges)
+                            else if (assignlist.TypeOfChange != Common.ChangeTypes.UnChanged)
                                 ((IAutoConnectOperations)this).SaveListAssignment(assignlist.Identifier, Common.ItemTypes.Department, Department.Identifier, assignlist.ModifiedBy);
                         }
                         foreach (var vGroup in Department.Groups)
                         {
-                            if (vGroup.TypeOfChange == Common.ChangeTypes.Deleted)
+                            if (vGroup.TypeOfChange == Common.ChangeTypes.IsDeleted)
                                 ((IAutoConnectOperations)this).DeleteDepartmentGroup(Department.Identifier, vGroup.Identifier);
-                            else if (vGroup.TypeOfChange != Common.ChangeTypes.NoChanges)
+                            else if (vGroup.TypeOfChange != Common.ChangeTypes.UnChanged)
                                 ((IAutoConnectOperations)this).SaveDepartmentGroup(Department.Identifier, vGroup.Identifier);
                         }
 
@@ -914,12 +914,12 @@ namespace JalteRix.LMP.API.Objects
                         string[] logparams = null;
                         switch (Department.TypeOfChange)
                         {
-                            case Common.ChangeTypes.New:
-                                logtype = Common.ChangeLogKeys.NewDepartment;
+                            case Common.ChangeTypes.IsNew:
+                                logtype = Common.ChangeLogKeys.CreateDepartment;
                                 logparams = new string[] { Department.ItemName };
                                 break;
                             default:
-                                logtype = Common.ChangeLogKeys.ChangedDepartment;
+                                logtype = Common.ChangeLogKeys.ChangeDepartment;
                                 logparams = new string[] { Department.ItemName };
                                 break;
                         }
@@ -935,7 +935,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -953,7 +953,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return false;
@@ -979,7 +979,7 @@ namespace JalteRix.LMP.API.Objects
                     }
                     foreach (Classes.Department Department in Departments)
                     {
-                        if (Department.TypeOfChange == Common.ChangeTypes.Deleted)
+                        if (Department.TypeOfChange == Common.ChangeTypes.IsDeleted)
                             ((IAutoConnectOperations)this).DeleteDepartment(Department);
                         else
                             ((IAutoConnectOperations)this).SaveDepartment(Department);
@@ -992,7 +992,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1022,8 +1022,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (string.IsNullOrEmpty(UserID))
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotSave;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
+                    _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
                     return false;
                 }
 
@@ -1039,7 +1039,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1057,8 +1057,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (User == null)
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotSave;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
+                    _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
                     return false;
                 }
                 foreach (var assignlist in User.AssignedLists)
@@ -1069,7 +1069,7 @@ namespace JalteRix.LMP.API.Objects
                 if (_MasterClass.DataAccess.ExecuteDataOperation.DeleteProgramUser(User.UserID))
                 {
                     JalteRix.LMP.Classes.LogEntry logger = new Classes.LogEntry();
-                    logger.InitChangeLog(Common.ChangeLogKeys.ProgramUserDeleted, new string[] { User.UserName });
+                    logger.InitChangeLog(Common.ChangeLogKeys.DeleteProgramUser, new string[] { User.UserName });
                     if (!string.IsNullOrWhiteSpace(User.ModifiedBy))
                         logger.LoggedBy = User.ModifiedBy;
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(logger);
@@ -1080,7 +1080,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1098,7 +1098,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1125,7 +1125,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return null;
@@ -1142,7 +1142,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return 0;
@@ -1161,8 +1161,8 @@ namespace JalteRix.LMP.API.Objects
                 ret = _MasterClass.DataAccess.ExecuteDataOperation.GetProgramUser(UserID);
                 if (ret == null)
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotFind;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotFind.ToString());
+                    _LastError.Result = Common.FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(Common.FunctionResults.ObjectNotFound.ToString());
                 }
                 else
                 {
@@ -1173,7 +1173,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return ret;
@@ -1203,8 +1203,8 @@ namespace JalteRix.LMP.API.Objects
                     {
                         if (CheckCanUserRegistered() == false)
                         {
-                            _LastError.Result = Common.FunctionResults.UserLimitExceeded;
-                            _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(Common.FunctionResults.LicenceForUsers.ToString());
+                            _LastError.Result = Common.FunctionResults.LicensedUserCountIsExceededNewUser;
+                            _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(Common.FunctionResults.LicensedUserCountIsExceededNewUser.ToString());
                             return null;
                         }
                         // After a successful insert the user is read back so the returned object
@@ -1220,10 +1220,10 @@ namespace JalteRix.LMP.API.Objects
                             if (ret != null)
                             {
                                 var list = new Classes.FavoriteList();
-                                list.ListType = Common.ListTypes.Favorites;
+                                list.ListType = Common.ListTypes.PrivateList;
                                 list.ItemName = _MasterClass.CommonStrings.GetString("LocalFavoriteListName");
                                 list.ListOwnerID = ret.UserID;
-                                list.TypeOfChange = Common.ChangeTypes.New;
+                                list.TypeOfChange = Common.ChangeTypes.IsNew;
                                 _MasterClass.DataAccess.ExecuteDataOperation.SaveFavoriteList(list);
                             }
                         }
@@ -1237,15 +1237,15 @@ namespace JalteRix.LMP.API.Objects
                 }
                 else
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotFind;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotFind.ToString());
+                    _LastError.Result = Common.FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(Common.FunctionResults.ObjectNotFound.ToString());
                 }
             }
             catch (Exception errExp)
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
             return ret;
@@ -1276,7 +1276,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1294,7 +1294,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1323,7 +1323,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1340,8 +1340,8 @@ namespace JalteRix.LMP.API.Objects
             _LastError.Clear();
             if (string.IsNullOrWhiteSpace(NewUsername))
             {
-                _LastError.Result = Common.FunctionResults.CouldNotSave;
-                _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
+                _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
                 return false;
             }
 
@@ -1350,12 +1350,12 @@ namespace JalteRix.LMP.API.Objects
                 user = ((IAutoConnectOperations)this).GetProgramUser(UserID);
             if (user == null)
             {
-                _LastError.Result = Common.FunctionResults.CouldNotFind;
-                _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotFind.ToString());
+                _LastError.Result = Common.FunctionResults.ObjectNotFound;
+                _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(Common.FunctionResults.ObjectNotFound.ToString());
                 return false;
             }
 
-            user.TypeOfChange = Common.ChangeTypes.Renamed;
+            user.TypeOfChange = Common.ChangeTypes.IsRenamed;
 
             // OldUsername is returned even when the save below fails.
             OldUsername = user.UserName;
@@ -1384,7 +1384,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1415,15 +1415,15 @@ namespace JalteRix.LMP.API.Objects
 
                 if (string.IsNullOrWhiteSpace(UserClass.UserName))
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotSave;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
+                    _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
                     return false;
                 }
 
                 if (((IAutoConnectOperations)this).ProgramUserNameExists(UserClass.UserID, UserClass.UserName, UserClass.Domain))
                 {
-                    _LastError.Result = Common.FunctionResults.Exists;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.Exists.ToString()), UserClass.UserName);
+                    _LastError.Result = Common.FunctionResults.ObjectNameExists;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ObjectNameExists.ToString()), UserClass.UserName);
                     return false;
                 }
                 if (UserClass.Settings != null && UserClass.Settings.Count > 0)
@@ -1438,9 +1438,9 @@ namespace JalteRix.LMP.API.Objects
                     // not be null here.
                     foreach (var assignlist in UserClass.AssignedLists)
                     {
-                        if (assignlist.TypeOfChange == Common.ChangeTypes.Deleted)
+                        if (assignlist.TypeOfChange == Common.ChangeTypes.IsDeleted)
                             ((IAutoConnectOperations)this).DeleteListAssignment(assignlist.Identifier, Common.ItemTypes.ProgramUser, UserClass.UserID);
-                        else if (assignlist.TypeOfChange != Common.ChangeTypes.NoChanges)
+                        else if (assignlist.TypeOfChange != Common.ChangeTypes.UnChanged)
                             ((IAutoConnectOperations)this).SaveListAssignment(assignlist.Identifier, Common.ItemTypes.ProgramUser, UserClass.UserID, assignlist.ModifiedBy);
                     }
 
@@ -1449,16 +1449,16 @@ namespace JalteRix.LMP.API.Objects
                     // A rename is logged with both the old and the new name as parameters.
                     switch (UserClass.TypeOfChange)
                     {
-                        case Common.ChangeTypes.New:
-                            logtype = Common.ChangeLogKeys.NewUser;
+                        case Common.ChangeTypes.IsNew:
+                            logtype = Common.ChangeLogKeys.CreateProgramUser;
                             logparams = new string[] { UserClass.UserName };
                             break;
-                        case Common.ChangeTypes.Renamed:
-                            logtype = Common.ChangeLogKeys.NewUser;
+                        case Common.ChangeTypes.IsRenamed:
+                            logtype = Common.ChangeLogKeys.RenameProgramUser;
                             logparams = new string[] { UserClass.OldUsername, UserClass.UserName };
                             break;
                         default:
-                            logtype = Common.ChangeLogKeys.ChangedUser;
+                            logtype = Common.ChangeLogKeys.ChangeProgramUser;
                             logparams = new string[] { UserClass.UserName };
                             break;
                     }
@@ -1474,7 +1474,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1493,8 +1493,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (UserList == null)
                 {
-                    _LastError.Result = Common.FunctionResults.CouldNotSave;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.CouldNotSave.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
+                    _LastError.Result = Common.FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
                     return false;
                 }
                 try
@@ -1508,7 +1508,7 @@ namespace JalteRix.LMP.API.Objects
                 {
                     switch (user.TypeOfChange)
                     {
-                        case Common.ChangeTypes.Deleted:
+                        case Common.ChangeTypes.IsDeleted:
                             ((IAutoConnectOperations)this).DeleteProgramUser(user);
                             break;
                         default:
@@ -1522,7 +1522,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1540,7 +1540,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = errExp.Message;
                 _LastError.ErrorStackTrace = errExp.StackTrace;
-                _LastError.Result = Common.FunctionResults.Unknown;
+                _LastError.Result = Common.FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(errExp);
             }
 
@@ -1552,7 +1552,7 @@ namespace JalteRix.LMP.API.Objects
 
         #region - - - public properties - - -
 
-        JalteRix.LMP.API.MasterFunctions JalteRix.LMP.API.Interfaces.IOperations.MasterClass
+        JalteRix.LMP.API.Objects.MasterFunctions JalteRix.LMP.API.Interfaces.IOperations.MasterClass
         {
             get { return _MasterClass; }
             set { _MasterClass = value; }
@@ -1561,7 +1561,7 @@ namespace JalteRix.LMP.API.Objects
         #endregion
 
         #region - - - private variables and functions - - -
-        private JalteRix.LMP.API.MasterFunctions _MasterClass;
+        private JalteRix.LMP.API.Objects.MasterFunctions _MasterClass;
         /// <summary>
         /// One error slot per instance. Every operation clears it, and nested calls overwrite it,
         /// so read it right after the call that matters.

@@ -56,8 +56,8 @@ namespace JalteRix.LMP.API.Objects
 
                 if (tmpList == null)
                 {
-                    _LastError.Result = FunctionResults.ElementNotExists;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ElementNotExists.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
 
                     return false;
                 }
@@ -110,7 +110,7 @@ namespace JalteRix.LMP.API.Objects
                     CopyListName = tmpList.ItemName;
 
                     var logEntry = new LogEntry();
-                    logEntry.InitChangeLog(ChangeLogKeys.FavoriteListCopied, new string[] { tmpListName, tmpList.ItemName });
+                    logEntry.InitChangeLog(ChangeLogKeys.CopyFavoriteList, new string[] { tmpListName, tmpList.ItemName });
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(logEntry);
 
                     returnValue = true;
@@ -122,7 +122,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -140,8 +140,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (string.IsNullOrEmpty(FavoriteListObject.Identifier))
                 {
-                    _LastError.Result = FunctionResults.ElementNotExists;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ElementNotExists.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
 
                     return false;
                 }
@@ -152,7 +152,7 @@ namespace JalteRix.LMP.API.Objects
                     // The log is attributed to the list's ModifiedBy, so callers must set it
                     // before deleting (SaveChangedList does).
                     logEntry.LoggedBy = FavoriteListObject.ModifiedBy;
-                    logEntry.InitChangeLog(ChangeLogKeys.FavoriteListDeleted, new string[] { FavoriteListObject.ItemName });
+                    logEntry.InitChangeLog(ChangeLogKeys.DeleteFavoriteList, new string[] { FavoriteListObject.ItemName });
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(logEntry);
 
                     returnValue = true;
@@ -163,7 +163,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -183,7 +183,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -219,7 +219,7 @@ namespace JalteRix.LMP.API.Objects
                 {
                     // Local-printer lists are per computer and are rebuilt by
                     // SaveListLocalPrinter, so they are never exported.
-                    if (List.ListType != ListTypes.LocalPrinters)
+                    if (List.ListType != ListTypes.LocalList)
                     {
                         Writer.WriteStartElement("List");
                         Writer.WriteElementString("Identifier", List.Identifier);
@@ -276,7 +276,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -294,14 +294,14 @@ namespace JalteRix.LMP.API.Objects
                 if (AllLists != null)
                 {
                     return AllLists.FirstOrDefault(act => act.IsActive == true &&
-                                                          act.ListType == ListTypes.FavoriteList);
+                                                          act.ListType == ListTypes.PrivateList);
                 }
             }
             catch (Exception ex)
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -327,7 +327,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -357,7 +357,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -377,7 +377,7 @@ namespace JalteRix.LMP.API.Objects
                     return null;
                 }
 
-                List<BaseObjectClass> AssignedLists = _MasterClass.DataAccess.ExecuteDataOperation.GetListAssignments(ItemTypes.FavoriteListAssignment, UserIdentifier);
+                List<BaseObjectClass> AssignedLists = _MasterClass.DataAccess.ExecuteDataOperation.GetListAssignments(ItemTypes.ProgramUser, UserIdentifier);
                 if (AssignedLists != null)
                 {
                     List<FavoriteList> ReturnValue = new List<FavoriteList>();
@@ -398,7 +398,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -416,7 +416,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -442,7 +442,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -467,7 +467,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -486,8 +486,8 @@ namespace JalteRix.LMP.API.Objects
 
                 if (tmpList == null)
                 {
-                    _LastError.Result = FunctionResults.ElementNotExists;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ElementNotExists.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
 
                     return null;
                 }
@@ -498,7 +498,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -516,7 +516,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -535,8 +535,8 @@ namespace JalteRix.LMP.API.Objects
 
                 if (string.IsNullOrWhiteSpace(ListIdentifier))
                 {
-                    _LastError.Result = FunctionResults.ElementNotExists;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ElementNotExists.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                 }
                 else
                 {
@@ -548,7 +548,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -576,16 +576,16 @@ namespace JalteRix.LMP.API.Objects
                     ImportData.SelectSingleNode("//Version").InnerText != _MasterClass.ConfigClass.CurrentVersion ||
                     ImportData.DocumentElement.Name != "FavoriteLists")
                 {
-                    _LastError.Result = FunctionResults.XMLVersionInvalid;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.XMLVersionInvalid.ToString());
+                    _LastError.Result = FunctionResults.NoValidImportFile;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoValidImportFile.ToString());
 
                     return false;
                 }
 
                 if (ImportData.SelectNodes("//List") == null)
                 {
-                    _LastError.Result = FunctionResults.XMLDataInvalid;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.XMLDataInvalid.ToString());
+                    _LastError.Result = FunctionResults.NoImportDataFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoImportDataFound.ToString());
 
                     return false;
                 }
@@ -598,7 +598,7 @@ namespace JalteRix.LMP.API.Objects
                 // printers are dropped.
                 List<PrinterObject> tmpAllPrinter = _MasterClass.PrinterOperations.GetAllPrinter();
 
-                ListTypes tmpType = ListTypes.Normal;
+                ListTypes tmpType = ListTypes.PrivateList;
                 string tmpName;
                 FavoriteList newList;
                 bool tmpIsActive;
@@ -613,14 +613,14 @@ namespace JalteRix.LMP.API.Objects
                     // value, which is not LocalPrinters, so the list is still imported.
                     Enum.TryParse(ListNode.SelectSingleNode("Type").InnerText, out tmpType);
 
-                    if (tmpType != ListTypes.LocalPrinters)
+                    if (tmpType != ListTypes.LocalList)
                     {
                         tmpName = ListNode.SelectSingleNode("ListName").InnerText;
 
                         newList = new FavoriteList();
                         newList.ItemName = tmpName;
                         newList.ListType = tmpType;
-                        newList.TypeOfChange = ChangeTypes.NewEntry;
+                        newList.TypeOfChange = ChangeTypes.IsNew;
 
                         if (tmpList.Exists(tmpItem => string.Compare(tmpItem.ItemName, tmpName, true) == 0))
                         {
@@ -629,7 +629,7 @@ namespace JalteRix.LMP.API.Objects
                                 // In overwrite mode the existing list object itself is edited, so
                                 // its changes are picked up by the final filter on TypeOfChange.
                                 newList = tmpList.First(tmpItem => string.Compare(tmpItem.ItemName, tmpName, true) == 0);
-                                newList.TypeOfChange = ChangeTypes.Update;
+                                newList.TypeOfChange = ChangeTypes.IsChanged;
                             }
                             else
                             {
@@ -666,7 +666,7 @@ namespace JalteRix.LMP.API.Objects
                                 foreach (FavoriteList tmpActList in tmpAllListsActive)
                                 {
                                     tmpActList.IsActive = false;
-                                    tmpActList.TypeOfChange = ChangeTypes.Update;
+                                    tmpActList.TypeOfChange = ChangeTypes.IsChanged;
                                 }
                             }
                         }
@@ -686,7 +686,7 @@ namespace JalteRix.LMP.API.Objects
                             tmpFavPrinter = newList.Printers.FirstOrDefault(pe => string.Compare(pe.UNCPath, printer.SelectSingleNode("UNCPath").InnerText, true) == 0);
                             if (tmpFavPrinter != null && !string.IsNullOrWhiteSpace(tmpFavPrinter.Identifier))
                             {
-                                tmpFavPrinter.TypeOfChange = ChangeTypes.Update;
+                                tmpFavPrinter.TypeOfChange = ChangeTypes.IsChanged;
 
                                 // Without overwrite, an existing printer keeps its default flag
                                 // and is only marked as updated.
@@ -709,7 +709,7 @@ namespace JalteRix.LMP.API.Objects
                                     // created from a printer object, here and in the local-printer
                                     // sync.
                                     tmpFavPrinter.BackendIdentifier = "0";
-                                    tmpFavPrinter.TypeOfChange = ChangeTypes.NewEntry;
+                                    tmpFavPrinter.TypeOfChange = ChangeTypes.IsNew;
                                 }
                             }
 
@@ -723,9 +723,9 @@ namespace JalteRix.LMP.API.Objects
                                 foreach (FavoritePrinter del in newList.Printers.Where(sel => sel.IsDefaultPrinter == true))
                                 {
                                     del.IsDefaultPrinter = false;
-                                    if (del.TypeOfChange != ChangeTypes.NewEntry)
+                                    if (del.TypeOfChange != ChangeTypes.IsNew)
                                     {
-                                        del.TypeOfChange = ChangeTypes.Update;
+                                        del.TypeOfChange = ChangeTypes.IsChanged;
                                     }
                                 }
                             }
@@ -737,7 +737,7 @@ namespace JalteRix.LMP.API.Objects
 
                             // Only new entries are added. Existing ones were changed in place
                             // above.
-                            if (tmpFavPrinter.TypeOfChange == ChangeTypes.NewEntry)
+                            if (tmpFavPrinter.TypeOfChange == ChangeTypes.IsNew)
                             {
                                 newList.Printers.Add(tmpFavPrinter.Copy());
                             }
@@ -754,7 +754,7 @@ namespace JalteRix.LMP.API.Objects
                             {
                                 newList.RemovedPrinters = new List<FavoritePrinter>();
                             }
-                            tmpFavPrinter = newList.Printers.FirstOrDefault(del => del.TypeOfChange == ChangeTypes.None);
+                            tmpFavPrinter = newList.Printers.FirstOrDefault(del => del.TypeOfChange == ChangeTypes.UnChanged);
 
                             if (tmpFavPrinter != null && !string.IsNullOrWhiteSpace(tmpFavPrinter.Identifier))
                             {
@@ -762,7 +762,7 @@ namespace JalteRix.LMP.API.Objects
                                 // still to be visited.
                                 for (maxDublicate = newList.Printers.Count - 1; maxDublicate >= 0; maxDublicate--)
                                 {
-                                    if (newList.Printers[maxDublicate].TypeOfChange == ChangeTypes.None)
+                                    if (newList.Printers[maxDublicate].TypeOfChange == ChangeTypes.UnChanged)
                                     {
                                         newList.RemovedPrinters.Add(newList.Printers[maxDublicate].Copy());
                                         newList.Printers.RemoveAt(maxDublicate);
@@ -771,7 +771,7 @@ namespace JalteRix.LMP.API.Objects
                             }
                         }
 
-                        if (newList.TypeOfChange == ChangeTypes.NewEntry)
+                        if (newList.TypeOfChange == ChangeTypes.IsNew)
                         {
                             // A copy is added, and the loop variable is reassigned with a fresh
                             // object for the next list node.
@@ -781,7 +781,7 @@ namespace JalteRix.LMP.API.Objects
                 }
 
                 // Unchanged lists are filtered out so they are neither saved nor logged.
-                return ((IFavoriteListsOperations)this).SaveAllList(tmpList.Where(sav => sav.TypeOfChange != ChangeTypes.None).ToList());
+                return ((IFavoriteListsOperations)this).SaveAllList(tmpList.Where(sav => sav.TypeOfChange != ChangeTypes.UnChanged).ToList());
             }
 
 
@@ -789,7 +789,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -825,7 +825,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -844,15 +844,15 @@ namespace JalteRix.LMP.API.Objects
 
                 if (tmpList == null)
                 {
-                    _LastError.Result = FunctionResults.ElementNotExists;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ElementNotExists.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
 
                     return false;
                 }
                 if (((IFavoriteListsOperations)this).NameExists(tmpList.Identifier, NewListName, tmpList.ListOwnerID))
                 {
-                    _LastError.Result = FunctionResults.ElementNameNotUnique;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ElementNameNotUnique.ToString()), NewListName);
+                    _LastError.Result = FunctionResults.ObjectNameExists;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNameExists.ToString()), NewListName);
 
                     return false;
                 }
@@ -867,7 +867,7 @@ namespace JalteRix.LMP.API.Objects
                 if (_MasterClass.DataAccess.ExecuteDataOperation.SaveFavoriteList(tmpList))
                 {
                     var logEntry = new LogEntry();
-                    logEntry.InitChangeLog(ChangeLogKeys.FavoriteListRenamed, new string[] { tmpListName, NewListName });
+                    logEntry.InitChangeLog(ChangeLogKeys.RenameFavoriteList, new string[] { tmpListName, NewListName });
                     logEntry.LoggedBy = tmpList.ModifiedBy;
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(logEntry);
 
@@ -879,7 +879,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -910,7 +910,7 @@ namespace JalteRix.LMP.API.Objects
                         // backwards so removal does not skip entries.
                         for (int i = tmpFavorite.Printers.Count - 1; i >= 0; i--)
                         {
-                            if (tmpFavorite.Printers[i].TypeOfChange == ChangeTypes.Deleted)
+                            if (tmpFavorite.Printers[i].TypeOfChange == ChangeTypes.IsDeleted)
                             {
                                 tmpFavorite.Printers.RemoveAt(i);
                             }
@@ -925,7 +925,7 @@ namespace JalteRix.LMP.API.Objects
                     {
                         // Lists whose change type was not set by the caller get it from
                         // GetChangeType, worked out after the save.
-                        if (tmpFavorite.TypeOfChange == ChangeTypes.None)
+                        if (tmpFavorite.TypeOfChange == ChangeTypes.UnChanged)
                         {
                             tmpFavorite.TypeOfChange = tmpFavorite.GetChangeType();
                         }
@@ -934,20 +934,20 @@ namespace JalteRix.LMP.API.Objects
 
                         switch (tmpFavorite.TypeOfChange)
                         {
-                            case ChangeTypes.NewEntry:
-                                tmpLogType = ChangeLogKeys.FavoriteListCreated;
+                            case ChangeTypes.IsNew:
+                                tmpLogType = ChangeLogKeys.CreateFavoriteList;
                                 tmpLogConst = new string[] { tmpFavorite.ItemName };
                                 break;
-                            case ChangeTypes.MetaUpdated:
-                                tmpLogType = ChangeLogKeys.FavoriteListRenamed;
+                            case ChangeTypes.IsRenamed:
+                                tmpLogType = ChangeLogKeys.RenameFavoriteList;
                                 tmpLogConst = new string[] { tmpFavorite.SavedName, tmpFavorite.ItemName };
                                 break;
                             // Lists that remain unchanged get no log entry.
-                            case ChangeTypes.None:
+                            case ChangeTypes.UnChanged:
                                 continue;
 
                             default:
-                                tmpLogType = ChangeLogKeys.FavoriteListEdited;
+                                tmpLogType = ChangeLogKeys.ChangeFavoriteList;
                                 tmpLogConst = new string[] { tmpFavorite.ItemName };
                                 break;
                         }
@@ -965,7 +965,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -989,7 +989,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -1019,16 +1019,16 @@ namespace JalteRix.LMP.API.Objects
 
                     switch (tmpItem.TypeOfChange)
                     {
-                        case ChangeTypes.NewEntry:
-                        case ChangeTypes.OutInformation:
-                        case ChangeTypes.Update:
-                        case ChangeTypes.MetaUpdated:
+                        case ChangeTypes.IsNew:
+                        case ChangeTypes.IsMoved:
+                        case ChangeTypes.IsChanged:
+                        case ChangeTypes.IsRenamed:
                             if (((IFavoriteListsOperations)this).SaveList(tmpItem) == false)
                             {
                                 return returnValue;
                             }
                             break;
-                        case ChangeTypes.Deleted:
+                        case ChangeTypes.IsDeleted:
                             if (((IFavoriteListsOperations)this).DeleteList(tmpItem) == false)
                             {
                                 return returnValue;
@@ -1045,7 +1045,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -1072,8 +1072,8 @@ namespace JalteRix.LMP.API.Objects
 
                     if (tmpLoad == null)
                     {
-                        _LastError.Result = FunctionResults.ElementNotExists;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ElementNotExists.ToString());
+                        _LastError.Result = FunctionResults.ObjectNotFound;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                         return false;
                     }
 
@@ -1082,8 +1082,8 @@ namespace JalteRix.LMP.API.Objects
 
                 if (FavoriteListObject.IsValid() == false)
                 {
-                    _LastError.Result = FunctionResults.ParameterInvalid;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterInvalid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.FavoriteList.ToString()));
+                    _LastError.Result = FunctionResults.ObjectNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.FavoriteList.ToString()));
                     return false;
                 }
 
@@ -1097,8 +1097,8 @@ namespace JalteRix.LMP.API.Objects
                 // reported as a clash.
                 if (((IFavoriteListsOperations)this).NameExists(FavoriteListObject.Identifier, FavoriteListObject.ItemName, FavoriteListObject.ListOwnerID))
                 {
-                    _LastError.Result = FunctionResults.ElementNameNotUnique;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ElementNameNotUnique.ToString()), FavoriteListObject.ItemName);
+                    _LastError.Result = FunctionResults.ObjectNameExists;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNameExists.ToString()), FavoriteListObject.ItemName);
 
                     return false;
                 }
@@ -1107,7 +1107,7 @@ namespace JalteRix.LMP.API.Objects
                 {
                     for (int i = FavoriteListObject.Printers.Count - 1; i >= 0; i--)
                     {
-                        if (FavoriteListObject.Printers[i].TypeOfChange == ChangeTypes.Deleted)
+                        if (FavoriteListObject.Printers[i].TypeOfChange == ChangeTypes.IsDeleted)
                         {
                             FavoriteListObject.Printers.RemoveAt(i);
                         }
@@ -1119,7 +1119,7 @@ namespace JalteRix.LMP.API.Objects
                 {
                     // An explicit TypeOfChange from the caller wins. Otherwise GetChangeType
                     // decides whether this is logged as created, renamed or edited.
-                    if (FavoriteListObject.TypeOfChange == ChangeTypes.None)
+                    if (FavoriteListObject.TypeOfChange == ChangeTypes.UnChanged)
                     {
                         FavoriteListObject.TypeOfChange = FavoriteListObject.GetChangeType();
                     }
@@ -1128,16 +1128,16 @@ namespace JalteRix.LMP.API.Objects
 
                     switch (FavoriteListObject.TypeOfChange)
                     {
-                        case ChangeTypes.NewEntry:
-                            tmpLogType = ChangeLogKeys.FavoriteListCreated;
+                        case ChangeTypes.IsNew:
+                            tmpLogType = ChangeLogKeys.CreateFavoriteList;
                             tmpLogConst = new string[] { FavoriteListObject.ItemName };
                             break;
-                        case ChangeTypes.MetaUpdated:
-                            tmpLogType = ChangeLogKeys.FavoriteListRenamed;
+                        case ChangeTypes.IsRenamed:
+                            tmpLogType = ChangeLogKeys.RenameFavoriteList;
                             tmpLogConst = new string[] { FavoriteListObject.SavedName, FavoriteListObject.ItemName };
                             break;
                         default:
-                            tmpLogType = ChangeLogKeys.FavoriteListEdited;
+                            tmpLogType = ChangeLogKeys.ChangeFavoriteList;
                             tmpLogConst = new string[] { FavoriteListObject.ItemName };
                             break;
 
@@ -1155,7 +1155,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }
@@ -1183,7 +1183,7 @@ namespace JalteRix.LMP.API.Objects
                     // Every local printer starts as NewEntry. The matching loop below resets found
                     // printers to None or Update, so whatever is still NewEntry afterwards must be
                     // created.
-                    curPrinter.TypeOfChange = ChangeTypes.NewEntry;
+                    curPrinter.TypeOfChange = ChangeTypes.IsNew;
                     curPrinter.PrintserverIdentifier = string.Empty;
 
                     if (string.IsNullOrWhiteSpace(curPrinter.UNCPath))
@@ -1200,10 +1200,10 @@ namespace JalteRix.LMP.API.Objects
                 if (LocalPrintList == null || string.IsNullOrWhiteSpace(LocalPrintList.Identifier))
                 {
                     LocalPrintList = new FavoriteList();
-                    LocalPrintList.ListType = ListTypes.LocalPrinters;
+                    LocalPrintList.ListType = ListTypes.LocalList;
                     LocalPrintList.ItemName = "@LOCAL@";
                     LocalPrintList.ListOwnerID = CurrentUser.UserID;
-                    LocalPrintList.TypeOfChange = ChangeTypes.NewEntry;
+                    LocalPrintList.TypeOfChange = ChangeTypes.IsNew;
 
                     // The list is created on first use and then reloaded so it has the identifier
                     // that new printer entries must carry.
@@ -1239,7 +1239,7 @@ namespace JalteRix.LMP.API.Objects
                         {
                             if (searchLocp.IsDefaultPrinter == tmpFavPrinter.IsDefaultPrinter)
                             {
-                                searchLocp.TypeOfChange = ChangeTypes.None;
+                                searchLocp.TypeOfChange = ChangeTypes.UnChanged;
                                 // SavePrinter becomes the list's full printer set, so unchanged
                                 // printers must be copied into it too, or they would be dropped.
                                 SavePrinter.Add(tmpFavPrinter.Copy());
@@ -1249,7 +1249,7 @@ namespace JalteRix.LMP.API.Objects
                                 tmpNewPrinter = tmpFavPrinter.Copy();
                                 tmpNewPrinter.IsDefaultPrinter = searchLocp.IsDefaultPrinter;
 
-                                searchLocp.TypeOfChange = ChangeTypes.Update;
+                                searchLocp.TypeOfChange = ChangeTypes.IsChanged;
                                 SavePrinter.Add(tmpNewPrinter.Copy());
                                 FavListChanged = true;
                             }
@@ -1264,7 +1264,7 @@ namespace JalteRix.LMP.API.Objects
 
                 foreach (PrinterObject LocPrinter in LocalPrinter)
                 {
-                    if (LocPrinter.TypeOfChange == ChangeTypes.NewEntry)
+                    if (LocPrinter.TypeOfChange == ChangeTypes.IsNew)
                     {
                         if (string.IsNullOrWhiteSpace(LocPrinter.ModifiedBy))
                         {
@@ -1312,7 +1312,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.UnexpectedError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(ex);
             }

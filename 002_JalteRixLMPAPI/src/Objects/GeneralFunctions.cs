@@ -28,7 +28,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return false;
@@ -47,23 +47,23 @@ namespace JalteRix.LMP.API.Objects
             {
                 if(string.IsNullOrEmpty(UserID))
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_MissingField;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_MissingField.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ItemType_ProgramUser.ToString()));
+                    _LastError.Result = FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ProgramUser.ToString()));
                     return false;
                 }
 
                 ProgramUser aProgramUser = _MasterClass.AutoConnectOperations.GetProgramUser(UserID);
-                if(SettingID <= ProgramSetting.ProgramSettings.ProgramSetting_None)
+                if(SettingID <= ProgramSetting.ProgramSettings.None)
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_MissingField;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_MissingField.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ItemType_ProgramSetting.ToString()));
+                    _LastError.Result = FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ProgramSetting.ToString()));
                     return false;
                 }
 
                 if(_MasterClass.DataAccess.ExecuteDataOperation.DeleteProgramSetting(SettingID, UserID))
                 {
                     aLogEntry = new LogEntry();
-                    aLogEntry.InitChangeLog(ChangeLogKeys.ChangeLogKey_DeletedProgramSetting, new string[] { SettingID.ToString(), aProgramUser.LogName });
+                    aLogEntry.InitChangeLog(ChangeLogKeys.DeleteProgramSetting, new string[] { SettingID.ToString(), aProgramUser.LogName });
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(aLogEntry);
                     isValid = true;
                 }
@@ -72,7 +72,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return isValid;
@@ -88,7 +88,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return false;
@@ -99,10 +99,10 @@ namespace JalteRix.LMP.API.Objects
             _LastError.Clear();
             try
             {
-                if(SettingID == ProgramSetting.ProgramSettings.ProgramSetting_None)
+                if(SettingID == ProgramSetting.ProgramSettings.None)
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_MissingField;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_MissingField.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ItemType_ProgramSetting.ToString()));
+                    _LastError.Result = FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ProgramSetting.ToString()));
                     return null;
                 }
                 return _MasterClass.DataAccess.ExecuteDataOperation.GetGlobalProgramSetting(SettingID);
@@ -111,7 +111,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return null;
@@ -138,16 +138,16 @@ namespace JalteRix.LMP.API.Objects
             {
                 if(string.IsNullOrEmpty(UserID))
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_MissingField;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_MissingField.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ItemType_ProgramUser.ToString()));
+                    _LastError.Result = FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ProgramUser.ToString()));
                     return null;
                 }
 		
 		ProgramUser aUser = _MasterClass.AutoConnectOperations.GetProgramUser(UserID);
-                if (SettingID == ProgramSetting.ProgramSettings.ProgramSetting_None)
+                if (SettingID == ProgramSetting.ProgramSettings.None)
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_MissingField;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_MissingField.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ItemType_ProgramSetting.ToString()));
+                    _LastError.Result = FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ProgramSetting.ToString()));
                     return null;
                 }
                	aSetting = _MasterClass.DataAccess.ExecuteDataOperation.GetProgramSetting(SettingID, UserID);
@@ -160,7 +160,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return aSetting;
@@ -178,13 +178,13 @@ namespace JalteRix.LMP.API.Objects
                     results = new Dictionary<ProgramSetting.ProgramSettings, ProgramSetting>();
                     foreach(var Setting in ProgramSettingsList)
 		    {
-			if(Setting.SettingType == ProgramSetting.SettingTypes.GlobalUserProgramSetting)
+			if(Setting.SettingType == ProgramSetting.SettingTypes.PersonalSetting)
 			{
 				Setting.OwnerID = UserID;
 			}
                         else if(!string.IsNullOrWhiteSpace(Setting.OwnerID) && Setting.IsDeclaredAsUserSetting())
 			{
-				Setting.SettingType = ProgramSetting.SettingTypes.UserProgramSetting;
+				Setting.SettingType = ProgramSetting.SettingTypes.UserSetting;
 			}
 
                         if(results.ContainsKey(Setting.SettingID))
@@ -195,7 +195,7 @@ namespace JalteRix.LMP.API.Objects
 			{
 				results.Add(Setting.SettingID, Setting);
 			}
-			if(Setting.SettingID == ProgramSetting.ProgramSettings.GlobalProgramSetting_DaysToKeepLogEntries && Setting.GetInt32Value() > 0)
+			if(Setting.SettingID == ProgramSetting.ProgramSettings.DeleteLogEntriesDaysAgo && Setting.GetInt32Value() > 0)
 			{
 				((Interfaces.IGeneralOperations)this).DeleteLogEntries(Setting.GetInt32Value());
 			}
@@ -206,7 +206,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return results;
@@ -216,10 +216,10 @@ namespace JalteRix.LMP.API.Objects
             _LastError.Clear();
             try
             {
-                if(Setting == null || Setting.SettingID == ProgramSetting.ProgramSettings.ProgramSetting_None)
+                if(Setting == null || Setting.SettingID == ProgramSetting.ProgramSettings.None)
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_MissingField;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_MissingField.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ItemType_ProgramSetting.ToString()));
+                    _LastError.Result = FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ProgramSetting.ToString()));
                     return false;
                 }
                 if(string.IsNullOrWhiteSpace(Setting.OwnerID))
@@ -237,7 +237,7 @@ namespace JalteRix.LMP.API.Objects
                     Parameters = new string[] { Setting.SettingID.ToString(), Setting.OwnerName };
  
                     var aLogEntry = new LogEntry();
-                    aLogEntry.InitChangeLog(ChangeLogKeys.ChangeLogKey_UpdatedProgramSetting, Parameters);
+                    aLogEntry.InitChangeLog(ChangeLogKeys.ChangeProgramSetting, Parameters);
 		    if(!string.IsNullOrWhiteSpace(Setting.ModifiedBy))
 		    {
 		    	aLogEntry.LoggedBy = Setting.ModifiedBy;
@@ -250,7 +250,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return false;
@@ -262,10 +262,10 @@ namespace JalteRix.LMP.API.Objects
             _LastError.Clear();
             try
             {
-                if(Setting == null || Setting.SettingID == ProgramSetting.ProgramSettings.ProgramSetting_None)
+                if(Setting == null || Setting.SettingID == ProgramSetting.ProgramSettings.None)
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_MissingField;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_MissingField.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ItemType_ProgramSetting.ToString()));
+                    _LastError.Result = FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ProgramSetting.ToString()));
                     return false;
                 }
                 if(string.IsNullOrWhiteSpace(Setting.OwnerID))
@@ -277,15 +277,15 @@ namespace JalteRix.LMP.API.Objects
                     Setting.SettingValue = string.Empty;
                 }
             
-                    if(Setting.SettingType == ProgramSetting.SettingTypes.Unknown)
+                    if(Setting.SettingType == ProgramSetting.SettingTypes.None)
 	            {
 			if(string.IsNullOrWhiteSpace(Setting.OwnerID))
 			{
-				Setting.SettingType = ProgramSetting.SettingTypes.GlobalProgramSetting;
+				Setting.SettingType = ProgramSetting.SettingTypes.GlobalSetting;
 			}
 			else
 			{
-				Setting.SettingType = ProgramSetting.SettingTypes.UserProgramSetting;
+				Setting.SettingType = ProgramSetting.SettingTypes.UserSetting;
 			}
 	            }
 
@@ -301,7 +301,7 @@ namespace JalteRix.LMP.API.Objects
                         Parameters = new string[] { Setting.SettingID.ToString(), Setting.OwnerName };
  
                         var aLogEntry = new LogEntry();
-                        aLogEntry.InitChangeLog(ChangeLogKeys.ChangeLogKey_UpdatedProgramSetting, Parameters);
+                        aLogEntry.InitChangeLog(ChangeLogKeys.ChangeProgramSetting, Parameters);
 			if(!string.IsNullOrWhiteSpace(Setting.ModifiedBy))
 			{
 			    	aLogEntry.LoggedBy = Setting.ModifiedBy;
@@ -314,7 +314,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return isValid;
@@ -328,8 +328,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if(Settings == null)
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_MissingField;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_MissingField.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ItemType_ProgramSetting.ToString()));
+                    _LastError.Result = FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ProgramSetting.ToString()));
                     return false;
                 }
 
@@ -344,7 +344,7 @@ namespace JalteRix.LMP.API.Objects
                 	{
                     		Setting.SettingValue = string.Empty;
                 	}
-			if(Setting.SettingType == ProgramSetting.SettingTypes.Unknown && !string.IsNullOrWhiteSpace(Setting.OwnerID) && aUser == null)
+			if(Setting.SettingType == ProgramSetting.SettingTypes.None && !string.IsNullOrWhiteSpace(Setting.OwnerID) && aUser == null)
 		    	{
 				aUser = _MasterClass.AutoConnectOperations.GetProgramUser(Setting.OwnerID);
 		    	}
@@ -355,11 +355,11 @@ namespace JalteRix.LMP.API.Objects
 			if(string.IsNullOrWhiteSpace(Setting.OwnerID) || !Setting.IsDeclaredAsUserSetting())
 			{
 				Setting.OwnerID = string.Empty;
-				Setting.SettingType = ProgramSetting.SettingTypes.GlobalProgramSetting;
+				Setting.SettingType = ProgramSetting.SettingTypes.GlobalSetting;
 			}
 			else
 			{
-				Setting.SettingType = ProgramSetting.SettingTypes.UserProgramSetting;
+				Setting.SettingType = ProgramSetting.SettingTypes.UserSetting;
 			}
                 }
 
@@ -369,7 +369,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return isValid;
@@ -386,7 +386,7 @@ namespace JalteRix.LMP.API.Objects
 	    	{
 			_LastError.ErrorMessage = ex.Message;
 			_LastError.ErrorStackTrace = ex.StackTrace;
-			_LastError.Result = FunctionResults.FunctionResult_FatalError;
+			_LastError.Result = FunctionResults.ErrorOccurred;
 			_MasterClass.WriteErrorLog(ex);
 	    	}
 		return string.Empty;
@@ -403,7 +403,7 @@ namespace JalteRix.LMP.API.Objects
 	    	{
 			_LastError.ErrorMessage = ex.Message;
 			_LastError.ErrorStackTrace = ex.StackTrace;
-			_LastError.Result = FunctionResults.FunctionResult_FatalError;
+			_LastError.Result = FunctionResults.ErrorOccurred;
 			_MasterClass.WriteErrorLog(ex);
 	    	}
 		return string.Empty;
@@ -423,14 +423,14 @@ namespace JalteRix.LMP.API.Objects
 			return _MasterClass.DataAccess.ExecuteDataOperation.SaveADGroup(Group);
                 }
 
-                _LastError.Result = FunctionResults.FunctionResult_MissingField;
-                _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_MissingField.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ItemType_ADGroup.ToString()));
+                _LastError.Result = FunctionResults.ParameterNotValid;
+                _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ADGroup.ToString()));
             }
             catch(Exception ex)
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return false;
@@ -450,14 +450,14 @@ namespace JalteRix.LMP.API.Objects
 			return _MasterClass.DataAccess.ExecuteDataOperation.SaveADUser(User);
                 }
 
-                _LastError.Result = FunctionResults.FunctionResult_MissingField;
-                _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_MissingField.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ItemType_ADGroup.ToString()));
+                _LastError.Result = FunctionResults.ParameterNotValid;
+                _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ADGroup.ToString()));
             }
             catch(Exception ex)
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return false;
@@ -475,7 +475,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return results;
@@ -506,11 +506,73 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return results;
         }
+        List<LogEntry> Interfaces.IGeneralOperations.GetLogEntries(LogEntry.LogTypes LogType)
+        {
+            List<LogEntry.LogTypes> types = new List<LogEntry.LogTypes>();
+            types.Add(LogType);
+
+            return ((Interfaces.IGeneralOperations)this).GetLogEntries(types);
+        }
+
+        List<LogEntry> Interfaces.IGeneralOperations.GetLogEntries(List<LogEntry.LogTypes> LogType)
+        {
+            if(LogType == null || LogType.Count == 0)
+            {
+                return null;
+            }
+            List<LogEntry> results = null;
+
+            _LastError.Clear();
+            try
+            {
+                results = _MasterClass.DataAccess.ExecuteDataOperation.GetAllLogs(LogType);
+            }
+            catch(Exception ex)
+            {
+                _LastError.ErrorMessage = ex.Message;
+                _LastError.ErrorStackTrace = ex.StackTrace;
+                _LastError.Result = FunctionResults.ErrorOccurred;
+                _MasterClass.WriteErrorLog(ex);
+            }
+            return results;
+        }
+
+        List<LogEntry> Interfaces.IGeneralOperations.GetLogEntriesToDateTime(LogEntry.LogTypes LogType, DateTime EndDate)
+        {
+            List<LogEntry.LogTypes> types = new List<LogEntry.LogTypes>();
+            types.Add(LogType);
+
+            return ((Interfaces.IGeneralOperations)this).GetLogEntriesToDateTime(types, EndDate);
+        }
+
+        List<LogEntry> Interfaces.IGeneralOperations.GetLogEntriesToDateTime(List<LogEntry.LogTypes> LogType, DateTime EndDate)
+        {
+            if(LogType == null || LogType.Count == 0)
+            {
+                return null;
+            }
+            List<LogEntry> results = null;
+
+            _LastError.Clear();
+            try
+            {
+                results = _MasterClass.DataAccess.ExecuteDataOperation.GetLogsToDateTime(EndDate, LogType);
+            }
+            catch(Exception ex)
+            {
+                _LastError.ErrorMessage = ex.Message;
+                _LastError.ErrorStackTrace = ex.StackTrace;
+                _LastError.Result = FunctionResults.ErrorOccurred;
+                _MasterClass.WriteErrorLog(ex);
+            }
+            return results;
+        }
+
         bool Interfaces.IGeneralOperations.SaveLogEntry(LogEntry Entry)
         {
             _LastError.Clear();
@@ -518,8 +580,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if(Entry == null)
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_UnableToLogErrorEntry;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_UnableToLogErrorEntry.ToString());
+                    _LastError.Result = FunctionResults.ParameterNotValid;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString());
                     return false;
                 }
                 return _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(Entry);
@@ -528,7 +590,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return false;
@@ -561,8 +623,8 @@ namespace JalteRix.LMP.API.Objects
 		{
 		        if(aLicense.ExpirationDate.ToFileTimeUtc() < DateTime.Today.ToFileTimeUtc())
                 	{
-                    		_LastError.Result = FunctionResults.FunctionResult_LicenseExpired;
-                    		_LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_LicenseExpired.ToString()), aLicense.ExpirationDate.ToShortDateString());
+                    		_LastError.Result = FunctionResults.LicenseDateExpired;
+                    		_LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.LicenseDateExpired.ToString()), aLicense.ExpirationDate.ToShortDateString());
                     		return false;
                 	}
                 	else
@@ -572,15 +634,15 @@ namespace JalteRix.LMP.API.Objects
 		}
 		else
 		{
-                    _LastError.Result = FunctionResults.FunctionResult_InvalidLicense;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_InvalidLicense.ToString());
+                    _LastError.Result = FunctionResults.NoValidLicense;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoValidLicense.ToString());
 		}
             }
 	    catch(Exception ex)
 	    {
 		_LastError.ErrorMessage = ex.Message;
 		_LastError.ErrorStackTrace = ex.StackTrace;
-		_LastError.Result = FunctionResults.FunctionResult_FatalError;
+		_LastError.Result = FunctionResults.ErrorOccurred;
 		_MasterClass.WriteErrorLog(ex);
 	    }
             return false;
@@ -604,8 +666,8 @@ namespace JalteRix.LMP.API.Objects
                 Licenses = ((Interfaces.IGeneralOperations)this).GetAllLicenses();
                 if(Licenses == null || Licenses.Count == 0)
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_NoLicenseFound;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_NoLicenseFound.ToString());
+                    _LastError.Result = FunctionResults.NoLicensesFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoLicensesFound.ToString());
                     return false;
                 }
                 today = DateTime.Today.ToFileTimeUtc();
@@ -631,14 +693,14 @@ namespace JalteRix.LMP.API.Objects
                 {
                     return true;
                 }
-                _LastError.Result = FunctionResults.FunctionResult_UserLicensesExpired;
-                _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_UserLicensesExpired.ToString());
+                _LastError.Result = FunctionResults.LicensedUserCountIsExceeded;
+                _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.LicensedUserCountIsExceeded.ToString());
             }
             catch(Exception ex)
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return false;
@@ -681,7 +743,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return results;
@@ -695,8 +757,8 @@ namespace JalteRix.LMP.API.Objects
                 List<License> Licenses = ((Interfaces.IGeneralOperations)this).GetAllLicenses();
                 if(Licenses == null || Licenses.Count == 0)
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_NoLicenseFound;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_NoLicenseFound.ToString());
+                    _LastError.Result = FunctionResults.NoLicensesFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoLicensesFound.ToString());
                     return 0;
                 }
 
@@ -719,7 +781,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
 		_LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return 0;
@@ -747,15 +809,15 @@ namespace JalteRix.LMP.API.Objects
                 }
                 else
                 {
-                    _LastError.Result = FunctionResults.FunctionResult_ImportLicenceFileNotExist;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_ImportLicenceFileNotExist.ToString()), LicencePath);
+                    _LastError.Result = FunctionResults.FileNotFound;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FileNotFound.ToString()), LicencePath);
                 }
             }
 	    catch(Exception ex)
 	    {
 		_LastError.ErrorMessage = ex.Message;
 		_LastError.ErrorStackTrace = ex.StackTrace;
-		_LastError.Result = FunctionResults.FunctionResult_FatalError;
+		_LastError.Result = FunctionResults.ErrorOccurred;
 		_MasterClass.WriteErrorLog(ex);
 	    }
             return false;
@@ -785,15 +847,15 @@ namespace JalteRix.LMP.API.Objects
                 }
                 else
                 {
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_InvalidLicense.ToString());
-                    _LastError.Result = FunctionResults.FunctionResult_InvalidLicense;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoValidLicense.ToString());
+                    _LastError.Result = FunctionResults.NoValidLicense;
                 }
             }
 	    catch(Exception ex)
 	    {
 		_LastError.ErrorMessage = ex.Message;
 		_LastError.ErrorStackTrace = ex.StackTrace;
-		_LastError.Result = FunctionResults.FunctionResult_FatalError;
+		_LastError.Result = FunctionResults.ErrorOccurred;
 		_MasterClass.WriteErrorLog(ex);
 	    }
             return false;
@@ -805,8 +867,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if(_MasterClass.DataAccess.ExecuteDataOperation.IsLicensekeyInUse(LicenseIdentifier))
                 {
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.FunctionResult_LicenseAlreadyInUse.ToString());
-                        _LastError.Result = FunctionResults.FunctionResult_LicenseAlreadyInUse;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.LicenseKeyInUse.ToString());
+                        _LastError.Result = FunctionResults.LicenseKeyInUse;
                         return true;
                 }
             }
@@ -814,7 +876,7 @@ namespace JalteRix.LMP.API.Objects
 	    {
 		_LastError.ErrorMessage = ex.Message;
 		_LastError.ErrorStackTrace = ex.StackTrace;
-		_LastError.Result = FunctionResults.FunctionResult_FatalError;
+		_LastError.Result = FunctionResults.ErrorOccurred;
 		_MasterClass.WriteErrorLog(ex);
 	    }
             return false;
@@ -824,7 +886,7 @@ namespace JalteRix.LMP.API.Objects
             _LastError.Clear();
             try
             {
-		ProgramSetting RegisterPCsSetting = ((Interfaces.IGeneralOperations)this).GetGlobalProgramSetting(ProgramSetting.ProgramSettings.GlobalProgramSetting_RegisterPCs);
+		ProgramSetting RegisterPCsSetting = ((Interfaces.IGeneralOperations)this).GetGlobalProgramSetting(ProgramSetting.ProgramSettings.RegisterComputerAtLogin);
 		if(RegisterPCsSetting == null || !RegisterPCsSetting.GetBooleanValue())
 		{
 			return true;
@@ -883,7 +945,7 @@ namespace JalteRix.LMP.API.Objects
 	    {
 		_LastError.ErrorMessage = ex.Message;
 		_LastError.ErrorStackTrace = ex.StackTrace;
-		_LastError.Result = FunctionResults.FunctionResult_FatalError;
+		_LastError.Result = FunctionResults.ErrorOccurred;
 		_MasterClass.WriteErrorLog(ex);
 	    }
             return false;
@@ -920,10 +982,35 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.FunctionResult_FatalError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return results;
+        }
+
+        UILanguage Interfaces.IGeneralOperations.GetUILanguages()
+        {
+            UILanguage result = null;
+
+            _LastError.Clear();
+            try
+            {
+                result = new UILanguage();
+                result.Culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
+                result.Displayname = new System.Resources.ResourceManager("JalteRix.LMP.Resources.UILanguages", System.Reflection.Assembly.Load("RENRONIX.LMP.Resources")).GetString(result.Culture.TwoLetterISOLanguageName.ToUpper());
+                if(string.IsNullOrWhiteSpace(result.Displayname))
+                {
+                    result.Displayname = result.Culture.DisplayName;
+                }
+            }
+            catch(Exception ex)
+            {
+                _LastError.ErrorMessage = ex.Message;
+                _LastError.ErrorStackTrace = ex.StackTrace;
+                _LastError.Result = FunctionResults.ErrorOccurred;
+                _MasterClass.WriteErrorLog(ex);
+            }
+            return result;
         }
 
         void Interfaces.IOperations.Initialize(MasterFunctions MasterClass)

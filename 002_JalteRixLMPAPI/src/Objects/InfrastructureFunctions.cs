@@ -49,7 +49,7 @@ namespace JalteRix.LMP.API.Objects
         /// <returns>Infrastructure object type.</returns>
         ItemTypes IInfrastructureOperations.CastInInfrastructureObjectType(int Type)
         {
-            ItemTypes Result = ItemTypes.Other;
+            ItemTypes Result = ItemTypes.NotSet;
             try
             {
                 // Casting an int to an enum never throws, so the catch never fires; values outside
@@ -60,9 +60,9 @@ namespace JalteRix.LMP.API.Objects
             {}
             // Only values at or above Unknown are mapped to Other; a negative number is returned
             // as the undefined enum value.
-            if (Result >= ItemTypes.Unknown)
+            if (Result >= ItemTypes.Device)
             {
-                Result = ItemTypes.Other;
+                Result = ItemTypes.NotSet;
             }
             return Result;
         }
@@ -121,7 +121,7 @@ namespace JalteRix.LMP.API.Objects
                 // The copy gets a new key so that it does not share an identifier with the source
                 // object.
                 Result.CreateKey();
-                Result.TypeOfChange = ChangeTypes.CreatedObjectNotSaved;
+                Result.TypeOfChange = ChangeTypes.IsNew;
                 Result.ModifiedBy = User.LogName;
 
                 // The children are rebuilt below from copies, so references to the source's child
@@ -157,7 +157,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return Result;
@@ -179,8 +179,8 @@ namespace JalteRix.LMP.API.Objects
                 InfrastructureObject DeleteObject = ((IInfrastructureOperations)this).GetInfrastructureObject(ObjectIdentifier);
                 if (DeleteObject == null)
                 {
-                    _LastError.Result = FunctionResults.NotFoundInSystem;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NotFoundInSystem.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                     return false;
                 }
 
@@ -204,7 +204,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return false;
@@ -224,8 +224,8 @@ namespace JalteRix.LMP.API.Objects
                 // UnknownError.
                 if (string.IsNullOrEmpty(DeleteObject.Identifier))
                 {
-                    _LastError.Result = FunctionResults.NotFoundInSystem;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NotFoundInSystem.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                     return false;
                 }
 
@@ -233,7 +233,7 @@ namespace JalteRix.LMP.API.Objects
                 if (_MasterClass.DataAccess.ExecuteDataOperation.DeleteInfrastructureObject(DeleteObject.Identifier))
                 {
                     LogEntry LogEntry = new LogEntry();
-                    LogEntry.InitChangeLog(ChangeLogKeys.InfrastructureRemoved, new string[] { DeleteObject.ItemName });
+                    LogEntry.InitChangeLog(ChangeLogKeys.DeleteInfrastructureObject, new string[] { DeleteObject.ItemName });
                     // If no modifier is set, LoggedBy keeps whatever value LogEntry gives it by
                     // default.
                     if (!string.IsNullOrWhiteSpace(DeleteObject.ModifiedBy))
@@ -248,7 +248,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return Result;
@@ -309,7 +309,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return string.Empty;
@@ -410,7 +410,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return null;
@@ -440,7 +440,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }       
             return null;
@@ -463,7 +463,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return Found;
@@ -514,7 +514,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return null;
@@ -583,7 +583,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
                 return null;
             }
@@ -634,7 +634,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return Result;
@@ -661,7 +661,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return Result;
@@ -685,7 +685,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return Result;
@@ -805,8 +805,8 @@ namespace JalteRix.LMP.API.Objects
                 if (ImportData.SelectSingleNode("//Version") == null || ImportData.SelectSingleNode("//Version").InnerText != _MasterClass.ConfigClass.CurrentVersion 
                     || ImportData.DocumentElement.Name != "Infrastructure")
                 {
-                    _LastError.Result = FunctionResults.ImportFileCorrupt;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ImportFileCorrupt.ToString());
+                    _LastError.Result = FunctionResults.NoValidImportFile;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoValidImportFile.ToString());
                     return false;
                 }
 
@@ -814,8 +814,8 @@ namespace JalteRix.LMP.API.Objects
                 // passes this check and simply imports nothing.
                 if (ImportData.SelectNodes("//Object") == null)
                 {
-                    _LastError.Result = FunctionResults.NoObjectsFound;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoObjectsFound.ToString());
+                    _LastError.Result = FunctionResults.NoImportDataFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoImportDataFound.ToString());
                     return false;
                 }
   
@@ -838,17 +838,17 @@ namespace JalteRix.LMP.API.Objects
 
                 // Printers are saved before the locations, and only those that the import actually
                 // changed.
-                _MasterClass.PrinterOperations.SetPrinterList(printers.Where(ch => ch.TypeOfChange != ChangeTypes.NoChanges).ToList());
+                _MasterClass.PrinterOperations.SetPrinterList(printers.Where(ch => ch.TypeOfChange != ChangeTypes.UnChanged).ToList());
                 // Locations created during the import are saved without a key from CreateKey in
                 // the code shown here, so printers assigned to a new location receive that empty
                 // identifier.
-                return ((IInfrastructureOperations)this).SetInfrastructureObjectList(savedInfrastructure.Where(sav => sav.TypeOfChange != ChangeTypes.NoChanges).ToList());
+                return ((IInfrastructureOperations)this).SetInfrastructureObjectList(savedInfrastructure.Where(sav => sav.TypeOfChange != ChangeTypes.UnChanged).ToList());
             }
             catch (Exception Ex)
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return false;
@@ -879,7 +879,7 @@ namespace JalteRix.LMP.API.Objects
 
             CurrentInfObject = new InfrastructureObject();
             CurrentInfObject.ItemName = Name;
-            CurrentInfObject.TypeOfChange = ChangeTypes.CreatedObjectNotSaved;
+            CurrentInfObject.TypeOfChange = ChangeTypes.IsNew;
             CurrentInfObject.MyType = Type;
 
             IEnumerable<InfrastructureObject> SameScope;
@@ -920,10 +920,10 @@ namespace JalteRix.LMP.API.Objects
                         {                       
                             currentPrinter.Tag = currentPrinter.InfrastructureParent;
                             currentPrinter.InfrastructureParent = string.Empty;
-                            currentPrinter.TypeOfChange = ChangeTypes.ModifiedButNotSaved;
+                            currentPrinter.TypeOfChange = ChangeTypes.IsChanged;
                         }
                     }
-                    CurrentInfObject.TypeOfChange = ChangeTypes.ModifiedButNotSaved;
+                    CurrentInfObject.TypeOfChange = ChangeTypes.IsChanged;
                 }
                 else
                 {
@@ -967,13 +967,13 @@ namespace JalteRix.LMP.API.Objects
                     if (string.IsNullOrWhiteSpace(currentPrinter.InfrastructureParent))
                     {
                         currentPrinter.InfrastructureParent = CurrentInfObject.Identifier;
-                        currentPrinter.TypeOfChange = ChangeTypes.ModifiedButNotSaved;
+                        currentPrinter.TypeOfChange = ChangeTypes.IsChanged;
 
                         if (currentPrinter.Tag != null && !string.IsNullOrWhiteSpace(currentPrinter.Tag.ToString()) && string.Compare(currentPrinter.Tag.ToString(), CurrentInfObject.Identifier, true) == 0)
                         {
                             // A printer given back to the location it was released from needs no
                             // save, so it is marked as unchanged.
-                            currentPrinter.TypeOfChange = ChangeTypes.NoChanges;
+                            currentPrinter.TypeOfChange = ChangeTypes.UnChanged;
                         }
                     }
                     else if (string.Compare(currentPrinter.InfrastructureParent, CurrentInfObject.Identifier, true) != 0)
@@ -984,7 +984,7 @@ namespace JalteRix.LMP.API.Objects
 
             }
 
-            if (CurrentInfObject.TypeOfChange == ChangeTypes.CreatedObjectNotSaved)
+            if (CurrentInfObject.TypeOfChange == ChangeTypes.IsNew)
             {
                 // New objects are added as copies, but the recursion below passes CurrentInfObject
                 // itself, so its children get the identifier that object has at this point.
@@ -1041,7 +1041,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
 
@@ -1063,14 +1063,14 @@ namespace JalteRix.LMP.API.Objects
                 {
                     // For objects that already exist, fields left empty are filled from the stored
                     // version before they are checked.
-                    if (InfrastructureObject.TypeOfChange != ChangeTypes.CreatedObjectNotSaved)
+                    if (InfrastructureObject.TypeOfChange != ChangeTypes.IsNew)
                     {
                         //Fill Empty Properties in Object and Saved Object
                         InfrastructureObject SavedObject = ((IInfrastructureOperations)this).GetInfrastructureObject(InfrastructureObject.Identifier);
                         if (SavedObject == null)
                         {
-                            _LastError.Result = FunctionResults.NotFoundInSystem;
-                            _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NotFoundInSystem.ToString());
+                            _LastError.Result = FunctionResults.ObjectNotFound;
+                            _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                             return false;
                         }
                         InfrastructureObject.FillEmptyProperties(SavedObject);
@@ -1079,8 +1079,8 @@ namespace JalteRix.LMP.API.Objects
                     //Check saving conditions
                     if (!InfrastructureObject.IsValid())
                     {
-                        _LastError.Result = FunctionResults.InvalidDataStructure;
-                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.InvalidDataStructure.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.InfrastructureObject.ToString()));
+                        _LastError.Result = FunctionResults.ObjectNotValid;
+                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.CommonInfrastructureObject.ToString()));
                         return false;
                     }
                     InfrastructureObjectType tempObjectType = ((IInfrastructureOperations)this).GetInfrastructureObjectType(InfrastructureObject.MyType);
@@ -1099,17 +1099,17 @@ namespace JalteRix.LMP.API.Objects
                     // even when the target parent type would also be rejected.
                     if (((IInfrastructureOperations)this).NameExists(InfrastructureObject.Identifier, InfrastructureObject.MyType, InfrastructureObject.ItemName, NameProofParentIdentifier))
                     {
-                        _LastError.Result = FunctionResults.DuplicateExists;
-                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.DuplicateExists.ToString()), InfrastructureObject.ItemName);
+                        _LastError.Result = FunctionResults.ObjectNameExists;
+                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNameExists.ToString()), InfrastructureObject.ItemName);
                         return false;
                     }
-                    ItemTypes ParentType = ItemTypes.Other;
+                    ItemTypes ParentType = ItemTypes.NotSet;
                     // An object without a parent is checked as if it were a child of Plant. This
                     // means only types that the configuration allows under Plant can sit at the
                     // top level.
                     if (string.IsNullOrWhiteSpace(InfrastructureObject.ParentIdentifier))
                     {
-                        ParentType = ItemTypes.Plant;
+                        ParentType = ItemTypes.RootItem;
                     }
                     else
                     {
@@ -1131,8 +1131,8 @@ namespace JalteRix.LMP.API.Objects
                         // and not treated as doing nothing.
                         if (string.Compare(InfrastructureObject.ParentIdentifier, InfrastructureObject.NewParentIdentifier) == 0)
                         {
-                            _LastError.Result = FunctionResults.SourceAndTargetEqual;
-                            _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.SourceAndTargetEqual.ToString());
+                            _LastError.Result = FunctionResults.TargetObjectIsSourceObject;
+                            _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.TargetObjectIsSourceObject.ToString());
                             return false;
                         }
 
@@ -1140,8 +1140,8 @@ namespace JalteRix.LMP.API.Objects
                         InfrastructureObject Parent = _MasterClass.DataAccess.ExecuteDataOperation.GetInfrastructureObject(InfrastructureObject.NewParentIdentifier);
                         if (Parent == null)
                         {
-                            _LastError.Result = FunctionResults.NewParentInvalid;
-                            _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NewParentInvalid.ToString());
+                            _LastError.Result = FunctionResults.ParentObjectNotFound;
+                            _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ParentObjectNotFound.ToString());
                             return false;
                         }
                         // When an object is moved, the new parent's type replaces the current
@@ -1153,10 +1153,10 @@ namespace JalteRix.LMP.API.Objects
 
                     if (!((IInfrastructureOperations)this).ChildTypeAllowed(ParentType, InfrastructureObject.MyType))
                     {
-                        _LastError.Result = FunctionResults.NewParentInvalid;
+                        _LastError.Result = FunctionResults.ObjectTypeNotAllowedBelowType;
                         // The message is built from the NewParentNotAsscociated text, while Result
                         // is set to NewParentInvalid.
-                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.NewParentNotAsscociated.ToString()), ((int)InfrastructureObject.MyType).ToString("d"), ((int)ParentType).ToString("d"));
+                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectTypeNotAllowedBelowType.ToString()), ((int)InfrastructureObject.MyType).ToString("d"), ((int)ParentType).ToString("d"));
                         return false;
                     }
 
@@ -1173,18 +1173,18 @@ namespace JalteRix.LMP.API.Objects
                         string[] data;
                         switch (changeType)
                         {
-                            case ChangeTypes.CreatedObjectNotSaved:
-                                changedKey = ChangeLogKeys.InfrastructureCreated;
+                            case ChangeTypes.IsNew:
+                                changedKey = ChangeLogKeys.CreateInfrastructureObject;
                                 data = new string[] { InfrastructureObject.ItemName };
                                 break;
 
-                            case ChangeTypes.RenamedButNotSaved:
-                                changedKey = ChangeLogKeys.InfrastructureModified;
+                            case ChangeTypes.IsRenamed:
+                                changedKey = ChangeLogKeys.RenameInfrastructureObject;
                                 data = new string[] { InfrastructureObject.SavedName, InfrastructureObject.ItemName };
                                 break;
 
-                            case ChangeTypes.MovedButNotSaved:
-                                changedKey = ChangeLogKeys.InfrastructureMoved;
+                            case ChangeTypes.IsMoved:
+                                changedKey = ChangeLogKeys.MoveInfrastructureObject;
                                 // The move is logged with names looked up after the save; this
                                 // relies on GetObjectName still finding the old parent.
                                 string OldParent = ((IInfrastructureOperations)this).GetObjectName(InfrastructureObject.ParentIdentifier);
@@ -1192,7 +1192,7 @@ namespace JalteRix.LMP.API.Objects
                                 data = new string[] { OldParent, NewParent };
                                 break;
                             default:
-                                changedKey = ChangeLogKeys.InfrastructureDeleted;
+                                changedKey = ChangeLogKeys.ChangeInfrastructureObject;
                                 data = new string[] { InfrastructureObject.ItemName };
                                 break;
                         }
@@ -1210,7 +1210,7 @@ namespace JalteRix.LMP.API.Objects
                 {
                     _LastError.ErrorMessage = Ex.Message;
                     _LastError.ErrorStackTrace = Ex.StackTrace;
-                    _LastError.Result = FunctionResults.UnknownError;
+                    _LastError.Result = FunctionResults.ErrorOccurred;
                     _MasterClass.WriteErrorLog(Ex);
                 }
             }
@@ -1255,10 +1255,10 @@ namespace JalteRix.LMP.API.Objects
                     // layer.
                     switch (infra.TypeOfChange)
                     {
-                        case ChangeTypes.NoChanges:
+                        case ChangeTypes.UnChanged:
                             break;
 
-                        case ChangeTypes.MarkedForDelete:
+                        case ChangeTypes.IsDeleted:
                             ((IInfrastructureOperations)this).DeleteInfrastructureObject(infra);
                             break;
 
@@ -1275,7 +1275,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return Result;
@@ -1303,7 +1303,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return Result;
@@ -1328,7 +1328,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = Ex.Message;
                 _LastError.ErrorStackTrace = Ex.StackTrace;
-                _LastError.Result = FunctionResults.UnknownError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(Ex);
             }
             return Result;

@@ -10,7 +10,6 @@ using JalteRix.LMP.DataLayer;
 using System.Resources;
 using System.Reflection;
 
-using JalteRix.LMP.Exceptions;
 using System.Security.Principal;
 
 namespace JalteRix.LMP.API.Objects

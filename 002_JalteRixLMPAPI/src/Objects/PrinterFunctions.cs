@@ -51,7 +51,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -89,12 +89,12 @@ namespace JalteRix.LMP.API.Objects
                     case 1797:
                     case 1801:
                     case 1930:
-                        _LastError.Result = FunctionResults.Error;
+                        _LastError.Result = FunctionResults.ErrorOccurred;
                         _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString("WMIError" + i.ToString());
                         break;
                     default:
-                        _LastError.Result = FunctionResults.Error;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.Error.ToString());
+                        _LastError.Result = FunctionResults.ErrorOccurred;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ErrorOccurred.ToString());
                         break;
                 }
             }
@@ -102,7 +102,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -136,23 +136,23 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (string.IsNullOrEmpty(PrinterIdentifier))
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                     return false;
                 }
 
                 if (string.IsNullOrEmpty(ObjectIdentifier))
                 {
-                    _LastError.Result = FunctionResults.RecipientIdMissing;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.RecipientIdMissing.ToString());
+                    _LastError.Result = FunctionResults.TargetObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.TargetObjectNotFound.ToString());
                     return false;
                 }
 
                 PrinterObject printer = ((IPrinterOperations)this).GetPrinter(PrinterIdentifier);
                 if (printer == null || string.IsNullOrWhiteSpace(printer.Identifier))
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                     return false;
                 }
 
@@ -161,8 +161,8 @@ namespace JalteRix.LMP.API.Objects
                 InfrastructureObject infObj = _MasterClass.InfrastructureOperations.GetInfrastructureObject(ObjectIdentifier);
                 if (infObj == null || string.IsNullOrWhiteSpace(infObj.Identifier))
                 {
-                    _LastError.Result = FunctionResults.RecipientIdMissing;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.RecipientIdMissing.ToString());
+                    _LastError.Result = FunctionResults.TargetObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.TargetObjectNotFound.ToString());
                     return false;
                 }
 
@@ -173,9 +173,9 @@ namespace JalteRix.LMP.API.Objects
                 // printers.
                 if (infObjType == null || !infObjType.CanContainPrinters)
                 {
-                    _LastError.Result = FunctionResults.ParentTypeNotValid;
+                    _LastError.Result = FunctionResults.TargetObjectCanNotContainsPrinter;
                     // The ParentTypeNotValid message is formatted with the target object's name.
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParentTypeNotValid.ToString()), ObjectName);
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.TargetObjectCanNotContainsPrinter.ToString()), ObjectName);
                     return false;
                 }
 
@@ -184,7 +184,7 @@ namespace JalteRix.LMP.API.Objects
                 if(_MasterClass.DataAccess.ExecuteDataOperation.AssignPrinter2InfrastructureObject(PrinterIdentifier, ObjectIdentifier))
                 {
                     LogEntry log = new LogEntry();
-                    log.InitChangeLog(ChangeLogKeys.PrinterAssigned, new string[] { PrinterName, ObjectName });
+                    log.InitChangeLog(ChangeLogKeys.AssignPrinter2Infrastructure, new string[] { PrinterName, ObjectName });
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(log);
 
                     IsSuccess = true;
@@ -194,7 +194,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -223,7 +223,7 @@ namespace JalteRix.LMP.API.Objects
                 if (_MasterClass.DataAccess.ExecuteDataOperation.AssignPrinter2FavoriteList(PrinterIdentifier, ListIdentifier))
                 {
                     LogEntry log = new LogEntry();
-                    log.InitChangeLog(ChangeLogKeys.PrinterAssignedToList, new string[] { PrinterName, ListName });
+                    log.InitChangeLog(ChangeLogKeys.AssignPrinter2FavoriteList, new string[] { PrinterName, ListName });
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(log);
 
                     IsSuccess = true;
@@ -233,7 +233,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -255,15 +255,15 @@ namespace JalteRix.LMP.API.Objects
                 // A null Printer throws here, and the catch records it as a generic Error.
                 if (string.IsNullOrEmpty(Printer.Identifier))
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.Printer.ToString()));
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.Printer.ToString()));
                     return false;
                 }
 
                 if (_MasterClass.DataAccess.ExecuteDataOperation.DeletePrinter(Printer))
                 {
                     LogEntry log = new LogEntry();
-                    log.InitChangeLog(ChangeLogKeys.ItemDeleted, new string[] {Printer.ItemName});
+                    log.InitChangeLog(ChangeLogKeys.DeletePrinter, new string[] {Printer.ItemName});
                     // Attributes the deletion to whoever last modified the printer object passed
                     // in.
                     log.LoggedBy = Printer.ModifiedBy;
@@ -276,7 +276,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -306,17 +306,17 @@ namespace JalteRix.LMP.API.Objects
                     case 1797:
                     case 1801:
                     case 1930:
-                        _LastError.Result = FunctionResults.Error;
+                        _LastError.Result = FunctionResults.ErrorOccurred;
                         _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString("WMIError" + i.ToString());
                         break;
                     // 9999 is reported as ItemNotIdentified rather than as a generic WMI error.
                     case 9999: // Printer not found
-                        _LastError.Result = FunctionResults.ItemNotIdentified;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                        _LastError.Result = FunctionResults.ObjectNotFound;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                         break;
                     default:
-                        _LastError.Result = FunctionResults.Error;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.Error.ToString());
+                        _LastError.Result = FunctionResults.ErrorOccurred;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ErrorOccurred.ToString());
                         break;
                 }
                 // Recomputed from the code, so IsSuccess always matches i == 0 whichever switch
@@ -327,7 +327,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -348,8 +348,8 @@ namespace JalteRix.LMP.API.Objects
                 PrinterObject printer = ((IPrinterOperations)this).GetPrinter(PrinterIdentifier);
                 if (printer == null || string.IsNullOrWhiteSpace(printer.Identifier))
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                     return false;
                 }
 
@@ -377,7 +377,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -395,7 +395,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return false;
@@ -423,7 +423,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -460,7 +460,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -483,7 +483,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             // An empty string signals failure; check _LastError to tell it apart from a printer
@@ -504,7 +504,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -524,7 +524,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -552,7 +552,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -585,7 +585,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -617,7 +617,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -635,7 +635,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
             return null;
@@ -672,7 +672,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -704,7 +704,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -724,8 +724,8 @@ namespace JalteRix.LMP.API.Objects
                 PrinterObject printer = ((IPrinterOperations)this).GetPrinter(PrinterIdentifier);
                 if (printer == null || string.IsNullOrWhiteSpace(printer.Identifier))
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                     return false;
                 }
 
@@ -760,16 +760,16 @@ namespace JalteRix.LMP.API.Objects
                     case 1797:
                     case 1801:
                     case 1930:
-                        _LastError.Result = FunctionResults.Error;
+                        _LastError.Result = FunctionResults.ErrorOccurred;
                         _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString("WMIError" + i.ToString());
                         break;
                     case 9999: // Printer not found
-                        _LastError.Result = FunctionResults.ItemNotIdentified;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                        _LastError.Result = FunctionResults.ObjectNotFound;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                         break;
                     default:
-                        _LastError.Result = FunctionResults.Error;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.Error.ToString());
+                        _LastError.Result = FunctionResults.ErrorOccurred;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ErrorOccurred.ToString());
                         break;
                 }
                 // Recomputed from the WMI code so that the result always matches i == 0.
@@ -779,7 +779,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -817,7 +817,7 @@ namespace JalteRix.LMP.API.Objects
 
             // Passing true marks the printer as locally installed, which skips the name and print
             // server checks inside SavePrinter.
-            if (SavePrinter(Printer, PrinterSaveType.General, true))
+            if (SavePrinter(Printer, PrinterSaveType.Complete, true))
             {
                 IsSuccess = true;
             }
@@ -852,16 +852,16 @@ namespace JalteRix.LMP.API.Objects
                     case 1797:
                     case 1801:
                     case 1930:
-                        _LastError.Result = FunctionResults.Error;
+                        _LastError.Result = FunctionResults.ErrorOccurred;
                         _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString("WMIError" + i.ToString());
                         break;
                     case 9999: // Printer not found
-                        _LastError.Result = FunctionResults.ItemNotIdentified;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                        _LastError.Result = FunctionResults.ObjectNotFound;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                         break;
                     default:
-                        _LastError.Result = FunctionResults.Error;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.Error.ToString());
+                        _LastError.Result = FunctionResults.ErrorOccurred;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ErrorOccurred.ToString());
                         break;
                 }
                 IsSuccess = i == 0;
@@ -870,7 +870,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -891,8 +891,8 @@ namespace JalteRix.LMP.API.Objects
                 PrinterObject printer = ((IPrinterOperations)this).GetPrinter(PrinterIdentifier);
                 if (printer == null || string.IsNullOrWhiteSpace(printer.Identifier))
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                     return false;
                 }
 
@@ -904,7 +904,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -933,7 +933,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -942,7 +942,7 @@ namespace JalteRix.LMP.API.Objects
 
         bool IPrinterOperations.SetPrinter(PrinterObject Printer)
         {
-            return ((IPrinterOperations)this).SetPrinter(Printer, PrinterSaveType.General);
+            return ((IPrinterOperations)this).SetPrinter(Printer, PrinterSaveType.Complete);
         }
         
         bool IPrinterOperations.SetPrinter(PrinterObject Printer, PrinterSaveType SaveType)
@@ -959,8 +959,8 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (PrinterList == null)
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                     return false;
                 }
 
@@ -970,7 +970,7 @@ namespace JalteRix.LMP.API.Objects
                 {
                     // Removed entries are deleted and never saved; every other change type goes
                     // through the general save.
-                    if (p.TypeOfChange == ChangeTypes.Removed)
+                    if (p.TypeOfChange == ChangeTypes.IsDeleted)
                     {
                         if (((IPrinterOperations)this).DeletePrinter(p))
                         {
@@ -981,7 +981,7 @@ namespace JalteRix.LMP.API.Objects
                             return false;
                         }
                     }
-                    if (!SavePrinter(p, PrinterSaveType.General, false))
+                    if (!SavePrinter(p, PrinterSaveType.Complete, false))
                     {
                         return false;
                     }
@@ -993,7 +993,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -1021,8 +1021,8 @@ namespace JalteRix.LMP.API.Objects
 
                     if (printer == null)
                     {
-                        _LastError.Result = FunctionResults.ItemNotIdentified;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                        _LastError.Result = FunctionResults.ObjectNotFound;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                         return false;
                     }
 
@@ -1036,13 +1036,13 @@ namespace JalteRix.LMP.API.Objects
                     // New printers always get a general save, whatever SaveType was requested,
                     // because there is no stored record for a partial save to update.
                     Printer.FirstImport = DateTime.Now;
-                    SaveType = PrinterSaveType.General;
+                    SaveType = PrinterSaveType.Complete;
                 }
 
                 if (!Printer.IsValid())
                 {
-                    _LastError.Result = FunctionResults.ItemNotValid;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ItemNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.Printer.ToString()));
+                    _LastError.Result = FunctionResults.ObjectNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.Printer.ToString()));
                     return false;
                 }
 
@@ -1056,8 +1056,8 @@ namespace JalteRix.LMP.API.Objects
                     // allowed.
                     if (((IPrinterOperations)this).NameExists(Printer.Identifier, Printer.PrintserverIdentifier, Printer.ItemName))
                     {
-                        _LastError.Result = FunctionResults.PrinterNameAlreadyExists;
-                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.PrinterNameAlreadyExists.ToString()), Printer.ItemName);
+                        _LastError.Result = FunctionResults.ObjectNameExists;
+                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNameExists.ToString()), Printer.ItemName);
                         return false;
                     }
 
@@ -1066,8 +1066,8 @@ namespace JalteRix.LMP.API.Objects
                     ps = _MasterClass.PrintserverOperations.GetPrintserver(Printer.PrintserverIdentifier);
                     if (ps == null)
                     {
-                        _LastError.Result = FunctionResults.PrintServerNotFound;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.PrintServerNotFound.ToString());
+                        _LastError.Result = FunctionResults.PrintserverNotFound;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.PrintserverNotFound.ToString());
                         return false;
                     }
                 }
@@ -1082,10 +1082,10 @@ namespace JalteRix.LMP.API.Objects
                     }
                     else
                     {
-                        _LastError.Result = FunctionResults.IPv6AddressInvalid;
+                        _LastError.Result = FunctionResults.NoValidIPv6Address;
                         // The message text comes from the shared IPAddressInvalid key, while
                         // Result keeps the more specific IPv6AddressInvalid code.
-                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.IPAddressInvalid.ToString()), Printer.IPv6String);
+                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.NoValidIPAddress.ToString()), Printer.IPv6String);
                         return false;
                     }
                 }
@@ -1098,10 +1098,10 @@ namespace JalteRix.LMP.API.Objects
                     }
                     else
                     {
-                        _LastError.Result = FunctionResults.IPv4AddressInvalid;
+                        _LastError.Result = FunctionResults.NoValidIPv4Address;
                         // As with IPv6, the message uses the shared IPAddressInvalid key and
                         // Result carries IPv4AddressInvalid.
-                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.IPAddressInvalid.ToString()), Printer.IPv4String);
+                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.NoValidIPAddress.ToString()), Printer.IPv4String);
                         return false;
                     }
                 }
@@ -1123,14 +1123,14 @@ namespace JalteRix.LMP.API.Objects
                     ChangeTypes type = Printer.GetChangeType();
                     ChangeLogKeys key;
                     string[] par;
-                    if (type == ChangeTypes.New)
+                    if (type == ChangeTypes.IsNew)
                     {
-                        key = ChangeLogKeys.PrinterNew;
+                        key = ChangeLogKeys.CreatePrinter;
                         par = new string[] { Printer.ItemName };
                     }
                     else
                     {
-                        key = ChangeLogKeys.PrinterModified;
+                        key = ChangeLogKeys.ChangePrinter;
                         par = new string[] { Printer.ItemName };
                     }
 
@@ -1146,7 +1146,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -1172,7 +1172,7 @@ namespace JalteRix.LMP.API.Objects
                     _MasterClass.DataAccess.ExecuteDataOperation.SetPrinterToDefaultInFavoriteList(PrinterIdentifier, ListIdentifier))
                 {
                     LogEntry log = new LogEntry();
-                    log.InitChangeLog(ChangeLogKeys.PrinterSetAsDefaultToList, new string[] { PrinterName, ListName });
+                    log.InitChangeLog(ChangeLogKeys.SetPrinterAsDefaultInFavoriteList, new string[] { PrinterName, ListName });
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(log);
 
                     IsSuccess = true;
@@ -1182,7 +1182,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -1216,7 +1216,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -1236,7 +1236,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -1258,15 +1258,15 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (string.IsNullOrEmpty(PrinterIdentifier))
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                     return false;
                 }
 
                 if (string.IsNullOrEmpty(ListIdentifier))
                 {
-                    _LastError.Result = FunctionResults.RecipientIdMissing;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.RecipientIdMissing.ToString());
+                    _LastError.Result = FunctionResults.TargetObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.TargetObjectNotFound.ToString());
                     return false;
                 }
 
@@ -1275,8 +1275,8 @@ namespace JalteRix.LMP.API.Objects
                 PrinterObject printer = ((IPrinterOperations)this).GetPrinter(PrinterIdentifier);
                 if (printer == null || string.IsNullOrWhiteSpace(printer.Identifier))
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString());
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
                     return false;
                 }
 
@@ -1287,8 +1287,8 @@ namespace JalteRix.LMP.API.Objects
                 FavoriteList list = _MasterClass.FavoriteListOperations.GetList(ListIdentifier);
                 if (list == null || string.IsNullOrWhiteSpace(list.Identifier))
                 {
-                    _LastError.Result = FunctionResults.RecipientIdMissing;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.RecipientIdMissing.ToString());
+                    _LastError.Result = FunctionResults.TargetObjectNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.TargetObjectNotFound.ToString());
                     return false;
                 }
 
@@ -1301,7 +1301,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -1321,7 +1321,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -1345,7 +1345,7 @@ namespace JalteRix.LMP.API.Objects
                     LogEntry log = new LogEntry();
                     // The unassign log records only the printer name, even though the list name
                     // has been resolved.
-                    log.InitChangeLog(ChangeLogKeys.PrinterUnAssigned, new string[] { PrinterName });
+                    log.InitChangeLog(ChangeLogKeys.UnAssignPrinterFromFavoriteList, new string[] { PrinterName });
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(log);
 
                     IsSuccess = true;
@@ -1355,7 +1355,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 
@@ -1375,16 +1375,16 @@ namespace JalteRix.LMP.API.Objects
             {
                 if (string.IsNullOrEmpty(PrinterIdentifier))
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.Printer.ToString()));
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.Printer.ToString()));
                     return false;
                 }
 
                 PrinterObject printer = ((IPrinterOperations)this).GetPrinter(PrinterIdentifier);
                 if (printer == null || string.IsNullOrWhiteSpace(printer.Identifier))
                 {
-                    _LastError.Result = FunctionResults.ItemNotIdentified;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ItemNotIdentified.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.Printer.ToString()));
+                    _LastError.Result = FunctionResults.ObjectNotFound;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.Printer.ToString()));
                     return false;
                 }
 
@@ -1393,7 +1393,7 @@ namespace JalteRix.LMP.API.Objects
                 if (_MasterClass.DataAccess.ExecuteDataOperation.UnAssignPrinterFromInfrastructureObject(PrinterIdentifier))
                 {
                     LogEntry log = new LogEntry();
-                    log.InitChangeLog(ChangeLogKeys.PrinterUnAssigned, new string[] { PrinterName });
+                    log.InitChangeLog(ChangeLogKeys.UnAssignPrinterFromInfrastructure, new string[] { PrinterName });
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(log);
 
                     IsSuccess = true;
@@ -1403,7 +1403,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = ex.Message;
                 _LastError.ErrorStackTrace = ex.StackTrace;
-                _LastError.Result = FunctionResults.Error;
+                _LastError.Result = FunctionResults.ErrorOccurred;
                 _MasterClass.WriteErrorLog(ex);
             }
 

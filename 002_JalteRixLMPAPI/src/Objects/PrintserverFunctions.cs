@@ -10,6 +10,8 @@ using JalteRix.LMP.API.Helper;
 using System.Xml;
 using System.Net;
 using JalteRix.SharedComponents.ActiveDirectory;
+using ADGroup = JalteRix.SharedComponents.ActiveDirectory.ADGroup;
+using ADUser = JalteRix.SharedComponents.ActiveDirectory.ADUser;
 
 namespace JalteRix.LMP.API.Objects
 {
@@ -55,7 +57,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -101,7 +103,7 @@ namespace JalteRix.LMP.API.Objects
 
                     LogObject = new LogEntry();
                     // The change log is written only after the data layer confirms the delete.
-                    LogObject.InitChangeLog(ChangeLogKeys.PrintserverDelete, new string[] { PrintserverObject.ItemName });
+                    LogObject.InitChangeLog(ChangeLogKeys.DeletePrintserver, new string[] { PrintserverObject.ItemName });
                     LogObject.LoggedBy = PrintserverObject.ModifiedBy;
 
                     _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(LogObject);
@@ -113,7 +115,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -210,7 +212,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -237,7 +239,7 @@ namespace JalteRix.LMP.API.Objects
                         // see None from a read.
                         if (CheckServer.ConnectWith == ConnectType.None)
                         {
-                            CheckServer.ConnectWith = ConnectType.IPv6AndIPv4;
+                            CheckServer.ConnectWith = ConnectType.Netbios;
                         }
 
                         // The account is resolved for every entry, including folders.
@@ -249,7 +251,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -295,7 +297,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -332,7 +334,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -374,7 +376,7 @@ namespace JalteRix.LMP.API.Objects
 
                     if (UserDomain != null)
                     {
-                        ADUser Userx = UserDomain.FindUser(User.UserName, ADSearchScope.Subtree);
+                        ADUser Userx = UserDomain.FindUser(User.UserName, ADSearchScope.SubTree);
 
                         if (Userx != null)
                         {
@@ -416,7 +418,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -441,7 +443,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -468,7 +470,7 @@ namespace JalteRix.LMP.API.Objects
                     {
                         if (Result.ConnectWith == ConnectType.None)
                         {
-                            Result.ConnectWith = ConnectType.IPv6AndIPv4;
+                            Result.ConnectWith = ConnectType.Netbios;
                         }
 
                         Result.AssignedAccount = _MasterClass.AccessAccountsOperations.GetAccessAccount(Result.AccountID);
@@ -487,7 +489,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -520,7 +522,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -542,8 +544,8 @@ namespace JalteRix.LMP.API.Objects
 
                     if (TheServer == null)
                     {
-                        _LastError.Result = FunctionResults.PrintserverNotExists;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.PrintserverNotExists.ToString());
+                        _LastError.Result = FunctionResults.PrintserverNotFound;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.PrintserverNotFound.ToString());
                         return null;
                     }
 
@@ -551,8 +553,8 @@ namespace JalteRix.LMP.API.Objects
                     // PrintserverInvalidAccount.
                     if (TheServer.AssignedAccount == null || string.IsNullOrWhiteSpace(TheServer.AssignedAccount.Identifier))
                     {
-                        _LastError.Result = FunctionResults.PrintserverNotExists;
-                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.PrintserverInvalidAccount.ToString());
+                        _LastError.Result = FunctionResults.PrintserverNotFound;
+                        _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.AccessAccountNotFound.ToString());
                     }
                     else
                     {
@@ -566,7 +568,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -585,15 +587,15 @@ namespace JalteRix.LMP.API.Objects
                 // matches the running version exactly, string for string.
                 if (ImportData.SelectSingleNode("//Version") == null || ImportData.SelectSingleNode("//Version").InnerText != _MasterClass.ConfigClass.CurrentVersion || (ImportData.DocumentElement.Name != "Printserver"))
                 {
-                    _LastError.Result = FunctionResults.InvalidImportXmlData;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.InvalidImportXmlData.ToString());
+                    _LastError.Result = FunctionResults.NoValidImportFile;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoValidImportFile.ToString());
                     return false;
                 }
 
                 if (ImportData.SelectNodes("//Server") == null)
                 {
-                    _LastError.Result = FunctionResults.ImportXmlHasNoData;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ImportXmlHasNoData.ToString());
+                    _LastError.Result = FunctionResults.NoImportDataFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.NoImportDataFound.ToString());
                     return false;
                 }
 
@@ -609,13 +611,13 @@ namespace JalteRix.LMP.API.Objects
 
                 // Only entries that the import marked as Add or Modify are saved. Unchanged
                 // existing entries keep ChangeTypes.None and are skipped.
-                return ((IPrintserverOperations)this).SetPrintserverList(AllPrintservers.FindAll(sel => sel.TypeOfChange != ChangeTypes.None), false);
+                return ((IPrintserverOperations)this).SetPrintserverList(AllPrintservers.FindAll(sel => sel.TypeOfChange != ChangeTypes.UnChanged), false);
             }
             catch (Exception exc)
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -645,7 +647,7 @@ namespace JalteRix.LMP.API.Objects
 
                 NewServer = new Printserver();
                 NewServer.ItemName = ServerName;
-                NewServer.TypeOfChange = ChangeTypes.Add;
+                NewServer.TypeOfChange = ChangeTypes.IsNew;
 
                 // Names clash with existing siblings regardless of case.
                 if (PSChilds.Exists(n => string.Compare(n.ItemName, ServerName, true) == 0))
@@ -657,7 +659,7 @@ namespace JalteRix.LMP.API.Objects
                         // mark is visible to the final save.
                         NewServer = PSChilds.First(n => string.Compare(n.ItemName, ServerName, true) == 0);
 
-                        NewServer.TypeOfChange = ChangeTypes.Modify;
+                        NewServer.TypeOfChange = ChangeTypes.IsChanged;
                     }
                     else
                     {
@@ -716,7 +718,7 @@ namespace JalteRix.LMP.API.Objects
 
                 // Only new entries are appended, as a copy. Overwritten entries are already in
                 // ServerList.
-                if (NewServer.TypeOfChange == ChangeTypes.Add)
+                if (NewServer.TypeOfChange == ChangeTypes.IsNew)
                 {
                     ServerList.Add(NewServer.Copy());
                 }
@@ -794,7 +796,7 @@ namespace JalteRix.LMP.API.Objects
 
             if (ConnectTypeValue == ConnectType.None)
             {
-                ConnectTypeValue = ConnectType.IPv6AndIPv4;
+                ConnectTypeValue = ConnectType.Netbios;
             }
 
             Server.ConnectWith = ConnectTypeValue;
@@ -830,7 +832,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -857,7 +859,7 @@ namespace JalteRix.LMP.API.Objects
 
                 // Each step stops the chain on failure. The printer list is read back from storage
                 // only after the select result has been written.
-                if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.Printers)) { return null; }
+                if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.Complete)) { return null; }
 
                 if (!ReadPrint.FillPrintersList(_MasterClass, OverwriteSavedProperties)) { return null; }
 
@@ -873,7 +875,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -890,7 +892,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 ReadPrinters ReadPrint = new ReadPrinters();
 
-                if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.Permissions)) { return false; }
+                if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.ReadPermissions)) { return false; }
 
                 if (!ReadPrint.FillPrinterPermissionsList(_MasterClass)) { return false; }
 
@@ -900,7 +902,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -929,7 +931,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -956,7 +958,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -978,7 +980,7 @@ namespace JalteRix.LMP.API.Objects
                 ReadPrint.ErrorOccurred += new EventHandler<ErrorEventArgs>(Async_ErrorOccurred);
                 ReadPrint.PrintersSelected += new EventHandler(Async_ReadFinish);
 
-                if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.Printers)) { return false; }
+                if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.Complete)) { return false; }
 
                 Result = ReadPrint.AsyncFillPrintersList(_MasterClass, OverwriteSavedProperties, ref JobIsRunning);
 
@@ -987,7 +989,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -1005,7 +1007,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 ReadPrinters ReadPrint = new ReadPrinters();
 
-                if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.Availabilities)) { return false; }
+                if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.AvailabilityAndErrorState)) { return false; }
 
                 if (!ReadPrint.FillPrintersAvailabilityList(_MasterClass)) { return false; }
 
@@ -1015,7 +1017,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -1035,7 +1037,7 @@ namespace JalteRix.LMP.API.Objects
                 ReadPrinters ReadPrint = new ReadPrinters();
                 ReadPrint.ErrorOccurred += new EventHandler<ErrorEventArgs>(Async_ErrorOccurred);
 
-                if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.Availabilities)) { return false; }
+                if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.AvailabilityAndErrorState)) { return false; }
 
                 Result = ReadPrint.AsyncFillPrintersAvailabilityList(_MasterClass, ref JobIsRunning);
             }
@@ -1043,7 +1045,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -1065,7 +1067,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = args.OccurredException.Message;
                 _LastError.ErrorStackTrace = args.OccurredException.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(args.OccurredException);
 
@@ -1082,7 +1084,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
             }
         }
 
@@ -1140,7 +1142,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -1161,7 +1163,7 @@ namespace JalteRix.LMP.API.Objects
 
                 // For an existing entry, unset properties are filled from the stored copy before
                 // validation. Partial updates therefore do not blank out saved values.
-                if (!string.IsNullOrWhiteSpace(PrintserverObject.Identifier) && PrintserverObject.TypeOfChange != ChangeTypes.Add)
+                if (!string.IsNullOrWhiteSpace(PrintserverObject.Identifier) && PrintserverObject.TypeOfChange != ChangeTypes.IsNew)
                 {
                     // get previous object properties
                     ExistingServer = ((IPrintserverOperations)this).GetPrintserver(PrintserverObject.Identifier);
@@ -1178,15 +1180,15 @@ namespace JalteRix.LMP.API.Objects
 
                 if (!PrintserverObject.IsValid())
                 {
-                    _LastError.Result = FunctionResults.ObjectInvalid;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectInvalid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.Printserver.ToString()));
+                    _LastError.Result = FunctionResults.ObjectNotValid;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.Printserver.ToString()));
                     return false;
                 }
 
                 if (((IPrintserverOperations)this).NameExists(PrintserverObject.Identifier, PrintserverObject.ItemName))
                 {
-                    _LastError.Result = FunctionResults.ObjectNameConflict;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNameConflict.ToString()), PrintserverObject.ItemName);
+                    _LastError.Result = FunctionResults.ObjectNameExists;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectNameExists.ToString()), PrintserverObject.ItemName);
                     return false;
                 }
 
@@ -1194,8 +1196,8 @@ namespace JalteRix.LMP.API.Objects
                 // accepted.
                 if (!PrintserverObject.IsFolder && !string.IsNullOrWhiteSpace(PrintserverObject.FQDN) && !PrintserverObject.FQDN.IsFQDNValid())
                 {
-                    _LastError.Result = FunctionResults.FQDNInvalid;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.FQDNInvalid.ToString()), PrintserverObject.FQDN);
+                    _LastError.Result = FunctionResults.NoValidFQDN;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.NoValidFQDN.ToString()), PrintserverObject.FQDN);
                     return false;
                 }
 
@@ -1209,8 +1211,8 @@ namespace JalteRix.LMP.API.Objects
                     }
                     else
                     {
-                        _LastError.Result = FunctionResults.IPv4Invalid;
-                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.IPv4Invalid.ToString()), PrintserverObject.IPv4String);
+                        _LastError.Result = FunctionResults.NoValidIPv4Address;
+                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.NoValidIPv4Address.ToString()), PrintserverObject.IPv4String);
                         return false;
                     }
                 }
@@ -1223,8 +1225,8 @@ namespace JalteRix.LMP.API.Objects
                     }
                     else
                     {
-                        _LastError.Result = FunctionResults.IPv6Invalid;
-                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.IPv6Invalid.ToString()), PrintserverObject.IPv6String);
+                        _LastError.Result = FunctionResults.NoValidIPv6Address;
+                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.NoValidIPv6Address.ToString()), PrintserverObject.IPv6String);
                         return false;
                     }
                 }
@@ -1232,7 +1234,7 @@ namespace JalteRix.LMP.API.Objects
                 // Folders may keep None. Servers get the same default that reads apply.
                 if (!PrintserverObject.IsFolder && PrintserverObject.ConnectWith == ConnectType.None)
                 {
-                    PrintserverObject.ConnectWith = ConnectType.IPv6AndIPv4;
+                    PrintserverObject.ConnectWith = ConnectType.Netbios;
                 }
 
                 // With no modifier given, the current user is recorded. Because of this the log
@@ -1252,20 +1254,20 @@ namespace JalteRix.LMP.API.Objects
                     // rename logs both the saved name and the new name.
                     switch (PrintserverObject.GetChangeType())
                     {
-                        case ChangeTypes.Add:
-                            LogKey = ChangeLogKeys.PrintserverCreate;
+                        case ChangeTypes.IsNew:
+                            LogKey = ChangeLogKeys.CreatePrintserver;
                             LogValues = new string[] { PrintserverObject.ItemName };
                             break;
-                        case ChangeTypes.Rename:
-                            LogKey = ChangeLogKeys.PrintserverRenamed;
+                        case ChangeTypes.IsRenamed:
+                            LogKey = ChangeLogKeys.RenamePrintserver;
                             LogValues = new string[] { PrintserverObject.SavedName, PrintserverObject.ItemName };
                             break;
-                        case ChangeTypes.Modify:
-                            LogKey = ChangeLogKeys.PrintserverModified;
+                        case ChangeTypes.IsChanged:
+                            LogKey = ChangeLogKeys.ChangePrintserver;
                             LogValues = new string[] { PrintserverObject.ItemName };
                             break;
                         default:
-                            LogKey = ChangeLogKeys.PrintserverModified;
+                            LogKey = ChangeLogKeys.ChangePrintserver;
                             LogValues = new string[] { PrintserverObject.ItemName };
                             break;
                     }
@@ -1284,7 +1286,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -1306,21 +1308,21 @@ namespace JalteRix.LMP.API.Objects
                 // clears _LastError, so afterwards it reflects only the last entry.
                 foreach (Printserver ServerX in PrintserverObjects)
                 {
-                    if (ServerX.TypeOfChange == ChangeTypes.None)
+                    if (ServerX.TypeOfChange == ChangeTypes.UnChanged)
                     {
                         // SaveAll forces unchanged entries to be written as Modify.
                         if (SaveAll)
                         {
-                            ServerX.TypeOfChange = ChangeTypes.Modify;
+                            ServerX.TypeOfChange = ChangeTypes.IsChanged;
                         }
                     }
 
                     switch (ServerX.TypeOfChange)
                     {
-                        case ChangeTypes.None:
+                        case ChangeTypes.UnChanged:
                             // nothing to do
                             break;
-                        case ChangeTypes.Delete:
+                        case ChangeTypes.IsDeleted:
                             ((IPrintserverOperations)this).DeletePrintserver(ServerX);
                             break;
                         default:
@@ -1335,7 +1337,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -1359,7 +1361,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }
@@ -1385,8 +1387,8 @@ namespace JalteRix.LMP.API.Objects
 
                 if (ThePrintserver == null)
                 {
-                    _LastError.Result = FunctionResults.PrintserverNotExists;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.PrintserverNotExists.ToString());
+                    _LastError.Result = FunctionResults.PrintserverNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.PrintserverNotFound.ToString());
                     return false;
                 }
 
@@ -1413,8 +1415,8 @@ namespace JalteRix.LMP.API.Objects
 
                 if (TheAccount == null)
                 {
-                    _LastError.Result = FunctionResults.PrintserverInvalidAccount;
-                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.PrintserverInvalidAccount.ToString());
+                    _LastError.Result = FunctionResults.AccessAccountNotFound;
+                    _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.AccessAccountNotFound.ToString());
                     return false;
                 }
 
@@ -1424,7 +1426,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 _LastError.ErrorMessage = exc.Message;
                 _LastError.ErrorStackTrace = exc.StackTrace;
-                _LastError.Result = FunctionResults.InternalAPIError;
+                _LastError.Result = FunctionResults.ErrorOccurred;
 
                 _MasterClass.WriteErrorLog(exc);
             }

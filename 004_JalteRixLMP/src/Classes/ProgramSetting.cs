@@ -47,6 +47,7 @@ namespace JalteRix.LMP.Classes
             TargetAreaRightToLeft,
             AutoLogOnHighestPriority,
             KeepExistingPrinterConnections,
+            CheckCanPrintPrinters,
 
             #endregion
 

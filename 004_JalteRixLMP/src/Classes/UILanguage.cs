@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace JalteRix.LMP.Classes
 {
 	/// <summary>
@@ -5,5 +7,24 @@ namespace JalteRix.LMP.Classes
 	/// </summary>
 	public class UILanguage
 	{
+		private string _Name;
+		/// <summary>
+		/// The displayed language text
+		/// </summary>
+		public string Displayname
+		{
+			get { return _Name; }
+			set { _Name = value; }
+		}
+
+		private CultureInfo _Culture;
+		/// <summary>
+		/// The culture of the language
+		/// </summary>
+		public CultureInfo Culture
+		{
+			get { return _Culture; }
+			set { _Culture = value; }
+		}
 	}
 }

@@ -312,7 +312,7 @@ namespace JalteRix.LMP.Common
         /// Requiring exactly four dot-separated parts rejects short forms that IPAddress.TryParse
         /// would accept, such as "10.1" or a plain integer.
         /// </summary>
-        public static System.Net.IPAddress GetIPv4Address(string Address)
+        public static System.Net.IPAddress GetIPv4Address(this string Address)
         {
             // Device Name or IP-Address with exactly three dots?
             if (string.IsNullOrWhiteSpace(Address)
@@ -333,7 +333,7 @@ namespace JalteRix.LMP.Common
             return null;
         }
 
-        public static System.Net.IPAddress GetIPv6Address(string Address)
+        public static System.Net.IPAddress GetIPv6Address(this string Address)
         {
             // Device Name or IP-Address?
             if (string.IsNullOrWhiteSpace(Address))
@@ -353,7 +353,7 @@ namespace JalteRix.LMP.Common
             return null;
         }
 
-        public static bool IsFQDNValid(string CheckName)
+        public static bool IsFQDNValid(this string CheckName)
         {
             try
             {
@@ -375,12 +375,12 @@ namespace JalteRix.LMP.Common
             return false;
         }
 
-        public static bool IsIPv4AddressValid(string Address)
+        public static bool IsIPv4AddressValid(this string Address)
         {
             return GetIPv4Address(Address) != null;
         }
 
-        public static bool IsIPv6AddressValid(string Address)
+        public static bool IsIPv6AddressValid(this string Address)
         {
             return GetIPv6Address(Address) != null;
         }

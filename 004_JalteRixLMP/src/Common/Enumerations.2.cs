@@ -884,4 +884,18 @@ namespace JalteRix.LMP.Common
     {
         None = 0
     }
+
+    /// <summary>
+    /// The printing features of a printer as WMI reports them in Win32_Printer.Capabilities.
+    /// </summary>
+    public enum PrinterCapabilities
+    {
+        FeatureColor = 2,
+        FeatureDuplex = 3,
+        FeatureCollate = 5,
+        FeatureStapling = 6,
+        FeaturePunch = 8,
+        FeatureCover = 9,
+        FeatureBind = 10
+    }
 }
