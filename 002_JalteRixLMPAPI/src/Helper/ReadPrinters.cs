@@ -110,11 +110,11 @@ namespace JalteRix.LMP.API.Helper
 						break;
 					case ConnectType.IPv4:
 						ConnectName = PSObject.IPv4String;
-						UseLocalSCMgr = String.Compare(ConnectName, CommonFunctions.GetComputerIPv4Address(System.Environment.MachineName).ToString(), true) == 0;
+						UseLocalSCMgr = String.Compare(ConnectName, Convert.ToString(CommonFunctions.GetComputerIPv4Address(System.Environment.MachineName)), true) == 0;
 						break;
 					case ConnectType.IPv6:
 						ConnectName = PSObject.IPv6String;
-						UseLocalSCMgr = String.Compare(ConnectName, CommonFunctions.GetComputerIPv6Address(System.Environment.MachineName).ToString(), true) == 0;
+						UseLocalSCMgr = String.Compare(ConnectName, Convert.ToString(CommonFunctions.GetComputerIPv6Address(System.Environment.MachineName)), true) == 0;
 						break;
 					default:
 						ConnectName = PSObject.NetbiosName;

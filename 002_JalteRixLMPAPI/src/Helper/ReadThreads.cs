@@ -33,6 +33,7 @@ namespace JalteRix.LMP.API.Helper
                 return true;
             try
             {
+                _stop = false;
                 Thread threadRead = new Thread(UpdatePrintservers);
                 threadRead.Start();
                 // Set only after Start succeeds, so if starting the thread throws, the worker is
@@ -184,6 +185,7 @@ namespace JalteRix.LMP.API.Helper
                 return true;
             try
             {
+                _stopPerms = false;
                 Thread threadRead = new Thread(ReadPrinterPermissions);
                 threadRead.Start();
                 // Marked as running only after the thread has started.

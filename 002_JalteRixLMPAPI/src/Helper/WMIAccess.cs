@@ -661,7 +661,7 @@ namespace JalteRix.LMP.API.Helper
                         Print.Scope.Options.Impersonation = ImpersonationLevel.Impersonate;
                         Print.Scope.Options.Authority = "NTLMDOMAIN:" + this._Account.Domain;
                         Print.Scope.Options.Username = this._Account.Username;
-                        Print.Scope.Options.SecurePassword = ConvertFunctions.ConvertStringToSecureString(this._Account.Pwd);
+                        Print.Scope.Options.SecurePassword = ConvertFunctions.ConvertStringToSecureString(ASSpellCheck.GetSpell(this._Account.Pwd));
                     }
 
                     // LoadedValues is cleared for every printer, so a printer without readable

@@ -661,7 +661,7 @@ namespace JalteRix.LMP.API.Objects
                 if (Department == null || string.IsNullOrEmpty(Department.Identifier))
                 {
                     _LastError.Result = Common.FunctionResults.ParameterNotValid;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ACDepartment.ToString()));
                     return false;
                 }
                 foreach (var assignlist in Department.AssignedLists)
@@ -861,7 +861,7 @@ namespace JalteRix.LMP.API.Objects
                     if (!Department.IsValid())
                     {
                         _LastError.Result = Common.FunctionResults.ParameterNotValid;
-                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ProgramUser.ToString()));
+                        _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(Common.ItemTypes.ACDepartment.ToString()));
                         return false;
                     }
 

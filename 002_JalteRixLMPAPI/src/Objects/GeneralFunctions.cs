@@ -451,7 +451,7 @@ namespace JalteRix.LMP.API.Objects
                 }
 
                 _LastError.Result = FunctionResults.ParameterNotValid;
-                _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ADGroup.ToString()));
+                _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString()), _MasterClass.ObjectTypeNames.GetString(ItemTypes.ADUser.ToString()));
             }
             catch(Exception ex)
             {

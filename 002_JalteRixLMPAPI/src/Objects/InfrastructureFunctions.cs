@@ -1167,7 +1167,7 @@ namespace JalteRix.LMP.API.Objects
                     if (_MasterClass.DataAccess.ExecuteDataOperation.SaveInfrastructureObject(InfrastructureObject))
                     {
                         // GetChangeType decides which kind of log entry is written; any state not
-                        // listed below is logged as InfrastructureDeleted.
+                        // listed below is logged as a change.
                         ChangeTypes changeType = InfrastructureObject.GetChangeType();
                         ChangeLogKeys changedKey;
                         string[] data;

@@ -912,8 +912,8 @@ namespace JalteRix.LMP.API.Objects
         }
 
         /// <summary>
-        /// Both branches end up passing ItemName, so the name given to WMI is always the printer's
-        /// ItemName.
+        /// A network connection is named by its UNC path; a local printer, or one without a UNC
+        /// path, by its ItemName.
         /// </summary>
         bool IPrinterOperations.SetDefaultPrinter(PrinterObject Printer)
         {
@@ -922,7 +922,7 @@ namespace JalteRix.LMP.API.Objects
 
             try
             {
-                string pname = Printer.ItemName;
+                string pname = Printer.UNCPath;
                 if(string.IsNullOrWhiteSpace(pname) || Printer.IsLocal)
                 {
                     pname = Printer.ItemName;

@@ -235,7 +235,7 @@ namespace JalteRix.LMP.API.Objects
                 {
                     foreach (Printserver CheckServer in Result)
                     {
-                        // A stored ConnectType.None is reported as IPv6AndIPv4, so callers never
+                        // A stored ConnectType.None is reported as Netbios, so callers never
                         // see None from a read.
                         if (CheckServer.ConnectWith == ConnectType.None)
                         {
@@ -549,11 +549,9 @@ namespace JalteRix.LMP.API.Objects
                         return null;
                     }
 
-                    // The error code is PrintserverNotExists while the message text is the one for
-                    // PrintserverInvalidAccount.
                     if (TheServer.AssignedAccount == null || string.IsNullOrWhiteSpace(TheServer.AssignedAccount.Identifier))
                     {
-                        _LastError.Result = FunctionResults.PrintserverNotFound;
+                        _LastError.Result = FunctionResults.AccessAccountNotFound;
                         _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.AccessAccountNotFound.ToString());
                     }
                     else
@@ -791,7 +789,7 @@ namespace JalteRix.LMP.API.Objects
             ConnectTypeValue = ConnectType.None;
 
             // A value that does not parse leaves None. Like a stored None, this becomes
-            // IPv6AndIPv4. The export writes the numeric enum value, which this parse accepts.
+            // Netbios. The export writes the numeric enum value, which this parse accepts.
             Enum.TryParse<ConnectType>(Export.SelectSingleNode("ConnectWith").InnerText, out ConnectTypeValue);
 
             if (ConnectTypeValue == ConnectType.None)
@@ -1036,6 +1034,7 @@ namespace JalteRix.LMP.API.Objects
             {
                 ReadPrinters ReadPrint = new ReadPrinters();
                 ReadPrint.ErrorOccurred += new EventHandler<ErrorEventArgs>(Async_ErrorOccurred);
+                ReadPrint.PrintersSelected += new EventHandler(Async_MonitoringFinish);
 
                 if (!ReadPrint.Prepare4ReadPrinters(PrintserverIdentifier, this, _MasterClass, AnalyseTypes.AvailabilityAndErrorState)) { return false; }
 
