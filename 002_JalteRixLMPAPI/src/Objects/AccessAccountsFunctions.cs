@@ -260,6 +260,11 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 				// IsValid and keeps the old values.
 				AccountObject.FillEmptyProperties(AccessAccount);
 			}
+			else
+			{
+				AccountObject.CreateKey();
+				AccountObject.TypeOfChange = ChangeTypes.IsNew;
+			}
 
 			if (!AccountObject.IsValid())
 			{
