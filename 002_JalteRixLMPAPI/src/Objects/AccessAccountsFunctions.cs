@@ -286,7 +286,7 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 			if (_MasterClass.DataAccess.ExecuteDataOperation.SaveAccessAccount(AccountObject))
 			{
 				// The change type is read after the save, and the log key follows it; any type
-				// other than New or NameChanged is logged as an update.
+				// other than IsNew or IsRenamed is logged as an update.
 				ChangeTypes ChangeType = AccountObject.GetChangeType();
 				ChangeLogKeys LogKey;
 				string[] LogParameters;

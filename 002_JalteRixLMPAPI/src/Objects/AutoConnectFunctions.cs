@@ -52,7 +52,7 @@ namespace JalteRix.LMP.API.Objects
         /// order: the user's active favorites list, then the user's assigned lists by name, then
         /// the computer's assigned lists by name, then the department printers. One counter i runs
         /// across all four sources, so every key is unique. The source matching the
-        /// AutoLogonCategories setting gets 1000000 added to its keys, and since SortedList sorts
+        /// AutoLogOnHighestPriority setting gets 1000000 added to its keys, and since SortedList sorts
         /// ascending, those printers come after all the others. For example, with Local chosen and
         /// two favorites plus one user-list printer, the keys are 1000001, 1000002 and 3, and the
         /// user-list printer comes first. The offset only keeps that split while fewer than 1000000
@@ -79,7 +79,7 @@ namespace JalteRix.LMP.API.Objects
                 }
 
                 var Settings = _MasterClass.GeneralOperations.GetSettings(user.UserID);
-                // Local is used when the user has no AutoLogonCategories setting.
+                // PrivateList is used when the user has no AutoLogOnHighestPriority setting.
                 Common.AutoLogonCategories desiredCategories = Common.AutoLogonCategories.PrivateList;
 
                 if (Settings.ContainsKey(JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AutoLogOnHighestPriority))
@@ -418,7 +418,7 @@ namespace JalteRix.LMP.API.Objects
 
         /// <summary>
         /// Loads every computer together with its assignments and then matches the Identifier
-        /// case-insensitively, so its cost grows with the number of computers. CouldNotFind is set
+        /// case-insensitively, so its cost grows with the number of computers. ObjectNotFound is set
         /// only when the list loaded but had no match.
         /// </summary>
         JalteRix.LMP.Classes.Computer JalteRix.LMP.API.Interfaces.IAutoConnectOperations.GetComputer(string ComputerID)
@@ -563,7 +563,7 @@ namespace JalteRix.LMP.API.Objects
                     Machine.IPv6Object = LMP.Common.CommonFunctions.GetComputerIPv6Address(Machine.FQDN);
 
                 // Assignment changes are written before the computer record itself, so they
-                // persist even if SaveComputer below fails. Entries marked NoChanges are skipped.
+                // persist even if SaveComputer below fails. Entries marked UnChanged are skipped.
                 foreach (var assignlist in Machine.AssignedLists)
                 {
                     if (assignlist.TypeOfChange == Common.ChangeTypes.IsDeleted)
@@ -1012,7 +1012,7 @@ namespace JalteRix.LMP.API.Objects
 
         /// <summary>
         /// An unknown UserID gives a null user, which the object overload rejects with
-        /// CouldNotSave. Username is written only on success.
+        /// ParameterNotValid. Username is written only on success.
         /// </summary>
         bool JalteRix.LMP.API.Interfaces.IAutoConnectOperations.DeleteProgramUser(string UserID, ref string Username)
         {
@@ -1150,7 +1150,7 @@ namespace JalteRix.LMP.API.Objects
 
         /// <summary>
         /// AssignedLists is filled only when the user is found. Otherwise null is returned with
-        /// CouldNotFind.
+        /// ObjectNotFound.
         /// </summary>
         JalteRix.LMP.Classes.ProgramUser JalteRix.LMP.API.Interfaces.IAutoConnectOperations.GetProgramUser(string UserID)
         {
@@ -1229,7 +1229,7 @@ namespace JalteRix.LMP.API.Objects
                         }
                     }
                 }
-                // Any path that ends without a user reports CouldNotFind. This replaces an error
+                // Any path that ends without a user reports ObjectNotFound. This replaces an error
                 // left by SetProgramUser.
                 if (ret != null)
                 {

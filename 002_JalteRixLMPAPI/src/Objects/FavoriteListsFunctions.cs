@@ -283,7 +283,7 @@ namespace JalteRix.LMP.API.Objects
             return string.Empty;
         }
         /// <summary>
-        /// Returns the user's first active list of type FavoriteList, or null. Local-printer and
+        /// Returns the user's first active list of type PrivateList, or null. Local-printer and
         /// other list types never count as active here.
         /// </summary>
         FavoriteList IFavoriteListsOperations.GetActiveList(string UserID)
@@ -524,7 +524,7 @@ namespace JalteRix.LMP.API.Objects
         }
         /// <summary>
         /// Looks up a list by its name within one user's lists. An unknown name sets
-        /// ElementNotExists and returns null.
+        /// ObjectNotFound and returns null.
         /// </summary>
         FavoriteList IFavoriteListsOperations.GetListByName(string ListName, string UserID)
         {
@@ -610,7 +610,7 @@ namespace JalteRix.LMP.API.Objects
                 foreach (XmlNode ListNode in ImportData.SelectNodes("//List"))
                 {
                     // If the type is missing or cannot be parsed, TryParse leaves the default
-                    // value, which is not LocalPrinters, so the list is still imported.
+                    // value, which is not LocalList, so the list is still imported.
                     Enum.TryParse(ListNode.SelectSingleNode("Type").InnerText, out tmpType);
 
                     if (tmpType != ListTypes.LocalList)
@@ -716,7 +716,7 @@ namespace JalteRix.LMP.API.Objects
                             //found printer - insert in newlist!
                             bool.TryParse(printer.SelectSingleNode("IsDefaultPrinter").InnerText, out tmpIsDefault);
                             // Only one default printer per list: setting a new default clears the
-                            // flag on the others. Entries that are still new keep NewEntry so they
+                            // flag on the others. Entries that are still new keep IsNew so they
                             // are inserted, not updated.
                             if ( tmpIsDefault == true)
                             {
@@ -1180,8 +1180,8 @@ namespace JalteRix.LMP.API.Objects
 
                 foreach (PrinterObject curPrinter in LocalPrinter)
                 {
-                    // Every local printer starts as NewEntry. The matching loop below resets found
-                    // printers to None or Update, so whatever is still NewEntry afterwards must be
+                    // Every local printer starts as IsNew. The matching loop below resets found
+                    // printers to UnChanged or IsChanged, so whatever is still IsNew afterwards must be
                     // created.
                     curPrinter.TypeOfChange = ChangeTypes.IsNew;
                     curPrinter.PrintserverIdentifier = string.Empty;

@@ -175,7 +175,7 @@ namespace JalteRix.LMP.API.Objects
             try
             {
                 // Looking up the object first means an unknown identifier is reported as
-                // NotFoundInSystem instead of leading to an empty delete.
+                // ObjectNotFound instead of leading to an empty delete.
                 InfrastructureObject DeleteObject = ((IInfrastructureOperations)this).GetInfrastructureObject(ObjectIdentifier);
                 if (DeleteObject == null)
                 {
@@ -221,7 +221,7 @@ namespace JalteRix.LMP.API.Objects
             try
             {
                 // A null DeleteObject throws here; the catch below then records it as
-                // UnknownError.
+                // ErrorOccurred.
                 if (string.IsNullOrEmpty(DeleteObject.Identifier))
                 {
                     _LastError.Result = FunctionResults.ObjectNotFound;
@@ -801,7 +801,7 @@ namespace JalteRix.LMP.API.Objects
                 _UniqueObjects = UniqueObjects;
 
                 // A missing root element would throw here; the catch below reports that as
-                // UnknownError and not as a corrupt file.
+                // ErrorOccurred and not as a corrupt file.
                 if (ImportData.SelectSingleNode("//Version") == null || ImportData.SelectSingleNode("//Version").InnerText != _MasterClass.ConfigClass.CurrentVersion 
                     || ImportData.DocumentElement.Name != "Infrastructure")
                 {
@@ -1104,8 +1104,8 @@ namespace JalteRix.LMP.API.Objects
                         return false;
                     }
                     ItemTypes ParentType = ItemTypes.NotSet;
-                    // An object without a parent is checked as if it were a child of Plant. This
-                    // means only types that the configuration allows under Plant can sit at the
+                    // An object without a parent is checked as if it were a child of RootItem. This
+                    // means only types that the configuration allows under RootItem can sit at the
                     // top level.
                     if (string.IsNullOrWhiteSpace(InfrastructureObject.ParentIdentifier))
                     {
@@ -1154,8 +1154,6 @@ namespace JalteRix.LMP.API.Objects
                     if (!((IInfrastructureOperations)this).ChildTypeAllowed(ParentType, InfrastructureObject.MyType))
                     {
                         _LastError.Result = FunctionResults.ObjectTypeNotAllowedBelowType;
-                        // The message is built from the NewParentNotAsscociated text, while Result
-                        // is set to NewParentInvalid.
                         _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.ObjectTypeNotAllowedBelowType.ToString()), ((int)InfrastructureObject.MyType).ToString("d"), ((int)ParentType).ToString("d"));
                         return false;
                     }

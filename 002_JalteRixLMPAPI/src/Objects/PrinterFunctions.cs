@@ -174,7 +174,7 @@ namespace JalteRix.LMP.API.Objects
                 if (infObjType == null || !infObjType.CanContainPrinters)
                 {
                     _LastError.Result = FunctionResults.TargetObjectCanNotContainsPrinter;
-                    // The ParentTypeNotValid message is formatted with the target object's name.
+                    // The TargetObjectCanNotContainsPrinter message is formatted with the target object's name.
                     _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.TargetObjectCanNotContainsPrinter.ToString()), ObjectName);
                     return false;
                 }
@@ -309,7 +309,7 @@ namespace JalteRix.LMP.API.Objects
                         _LastError.Result = FunctionResults.ErrorOccurred;
                         _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString("WMIError" + i.ToString());
                         break;
-                    // 9999 is reported as ItemNotIdentified rather than as a generic WMI error.
+                    // 9999 is reported as ObjectNotFound rather than as a generic WMI error.
                     case 9999: // Printer not found
                         _LastError.Result = FunctionResults.ObjectNotFound;
                         _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ObjectNotFound.ToString());
@@ -1003,7 +1003,7 @@ namespace JalteRix.LMP.API.Objects
         /// <summary>
         /// Common save path for SetPrinter, SetPrinterList and SaveLocalPrinter. An Identifier that
         /// is blank or "0" means a new printer; any other value must resolve through GetPrinter,
-        /// otherwise the save fails with ItemNotIdentified.
+        /// otherwise the save fails with ObjectNotFound.
         /// </summary>
         private bool SavePrinter(PrinterObject Printer, PrinterSaveType SaveType, bool IsLocalInstalledPrinter)
         {
@@ -1083,8 +1083,8 @@ namespace JalteRix.LMP.API.Objects
                     else
                     {
                         _LastError.Result = FunctionResults.NoValidIPv6Address;
-                        // The message text comes from the shared IPAddressInvalid key, while
-                        // Result keeps the more specific IPv6AddressInvalid code.
+                        // The message text comes from the shared NoValidIPAddress key, while
+                        // Result keeps the more specific NoValidIPv6Address code.
                         _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.NoValidIPAddress.ToString()), Printer.IPv6String);
                         return false;
                     }
@@ -1099,8 +1099,8 @@ namespace JalteRix.LMP.API.Objects
                     else
                     {
                         _LastError.Result = FunctionResults.NoValidIPv4Address;
-                        // As with IPv6, the message uses the shared IPAddressInvalid key and
-                        // Result carries IPv4AddressInvalid.
+                        // As with IPv6, the message uses the shared NoValidIPAddress key and
+                        // Result carries NoValidIPv4Address.
                         _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(FunctionResults.NoValidIPAddress.ToString()), Printer.IPv4String);
                         return false;
                     }
@@ -1271,7 +1271,7 @@ namespace JalteRix.LMP.API.Objects
                 }
 
                 // GetPrinter clears _LastError itself and records its own exception details, so
-                // the ItemNotIdentified set below replaces whatever it left behind.
+                // the ObjectNotFound set below replaces whatever it left behind.
                 PrinterObject printer = ((IPrinterOperations)this).GetPrinter(PrinterIdentifier);
                 if (printer == null || string.IsNullOrWhiteSpace(printer.Identifier))
                 {
@@ -1363,8 +1363,7 @@ namespace JalteRix.LMP.API.Objects
         }
 
         /// <summary>
-        /// Removes the printer from its infrastructure object. The log entry uses the same
-        /// PrinterUnAssigned key as the favourite-list unassign.
+        /// Removes the printer from its infrastructure object.
         /// </summary>
         bool IPrinterOperations.UnAssignPrinterFromInfrastructureObject(string PrinterIdentifier, ref string PrinterName)
         {
