@@ -235,11 +235,11 @@ namespace JalteRix.LMP.API.Objects
                 {
                     foreach (Printserver CheckServer in Result)
                     {
-                        // A stored ConnectType.None is reported as Netbios, so callers never
+                        // A stored ConnectType.None is reported as IPv6AndIPv4, so callers never
                         // see None from a read.
                         if (CheckServer.ConnectWith == ConnectType.None)
                         {
-                            CheckServer.ConnectWith = ConnectType.Netbios;
+                            CheckServer.ConnectWith = ConnectType.IPv6AndIPv4;
                         }
 
                         // The account is resolved for every entry, including folders.
@@ -470,7 +470,7 @@ namespace JalteRix.LMP.API.Objects
                     {
                         if (Result.ConnectWith == ConnectType.None)
                         {
-                            Result.ConnectWith = ConnectType.Netbios;
+                            Result.ConnectWith = ConnectType.IPv6AndIPv4;
                         }
 
                         Result.AssignedAccount = _MasterClass.AccessAccountsOperations.GetAccessAccount(Result.AccountID);
@@ -789,12 +789,12 @@ namespace JalteRix.LMP.API.Objects
             ConnectTypeValue = ConnectType.None;
 
             // A value that does not parse leaves None. Like a stored None, this becomes
-            // Netbios. The export writes the numeric enum value, which this parse accepts.
+            // IPv6AndIPv4. The export writes the numeric enum value, which this parse accepts.
             Enum.TryParse<ConnectType>(Export.SelectSingleNode("ConnectWith").InnerText, out ConnectTypeValue);
 
             if (ConnectTypeValue == ConnectType.None)
             {
-                ConnectTypeValue = ConnectType.Netbios;
+                ConnectTypeValue = ConnectType.IPv6AndIPv4;
             }
 
             Server.ConnectWith = ConnectTypeValue;
@@ -1233,7 +1233,7 @@ namespace JalteRix.LMP.API.Objects
                 // Folders may keep None. Servers get the same default that reads apply.
                 if (!PrintserverObject.IsFolder && PrintserverObject.ConnectWith == ConnectType.None)
                 {
-                    PrintserverObject.ConnectWith = ConnectType.Netbios;
+                    PrintserverObject.ConnectWith = ConnectType.IPv6AndIPv4;
                 }
 
                 // With no modifier given, the current user is recorded. Because of this the log

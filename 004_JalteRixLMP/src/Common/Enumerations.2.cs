@@ -41,7 +41,8 @@ namespace JalteRix.LMP.Common
         FQDN = 1,
         Netbios = 2,
         IPv4 = 3,
-        IPv6 = 4
+        IPv6 = 4,
+        IPv6AndIPv4 = 5
     }
     /// <summary>
     /// Definiert die Systeme für die Koordinaten
