@@ -68,6 +68,7 @@ END $$;
 
 CREATE OR REPLACE FUNCTION updatebackend() RETURNS void LANGUAGE sql AS $$ SELECT createbackend() $$;
 
+-- The Major.Minor version of this build (Directory.Build.props), which BackendUpToDate compares with.
 CREATE OR REPLACE FUNCTION getbackendversion() RETURNS text LANGUAGE sql AS $$ SELECT '3.0' $$;
 
 SELECT createbackend();
