@@ -201,8 +201,10 @@ namespace LMP.Stubs.SqlServer
             while (Reader.BaseStream.Position < Reader.BaseStream.Length)
             {
                 string parameterName = Encoding.Unicode.GetString(Reader.ReadBytes(Reader.ReadByte() * 2));
-                bool output = (Reader.ReadByte() & 0x01) != 0;
-                parameters.Add(new RpcParameter { Name = parameterName, Output = output, Value = ReadValue(Reader) });
+                byte status = Reader.ReadByte();
+                object value = ReadValue(Reader);
+                if ((status & 0x02) == 0) // a parameter sent as default is left to the function's DEFAULT
+                    parameters.Add(new RpcParameter { Name = parameterName, Output = (status & 0x01) != 0, Value = value });
             }
 
             var command = new NpgsqlCommand { Connection = _Connection };
