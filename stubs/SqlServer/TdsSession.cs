@@ -78,8 +78,10 @@ namespace LMP.Stubs.SqlServer
                     Send();
                 }
             }
-            catch (IOException)
+            catch (Exception e)
             {
+                if (!(e is IOException))
+                    Console.Error.WriteLine(e);
             }
             finally
             {

@@ -37,7 +37,8 @@ namespace LMP.Tests
 
         public void Dispose()
         {
-            _Process.Kill();
+            if (!_Process.HasExited)
+                _Process.Kill();
             _Process.Dispose();
         }
     }
