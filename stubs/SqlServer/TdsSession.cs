@@ -229,7 +229,7 @@ namespace LMP.Stubs.SqlServer
             {
                 Dictionary<string, BaseColumn> keys = _BrowseMode && function != null ? KeyInfo(function) : null;
                 Dictionary<string, object> row = WriteResults(command, DoneInProcToken, keys, parameters.Any(p => p.Output));
-                _Writer.Write((byte)0x79);
+                _Writer.Write((byte)0x79); // RETURNSTATUS 0
                 _Writer.Write(0);
                 for (int i = 0; i < parameters.Count; i++)
                 {
