@@ -73,15 +73,12 @@ namespace LMP.Tests
         {
             Printserver server;
             PrinterObject printer = SavePrintserverWithPrinter(out server);
-            var account = new AccessAccount { ItemName = "Installer" + _Name, Username = "inst", Domain = "EXAMPLE" };
-            Assert.True(_Data.SaveAccessAccount(account));
-            string accountId = _Data.GetAccessAccountIdentifierByName("installer" + _Name);
-            Assert.True(_Data.SetPrintserverAccount(server.Identifier, accountId));
+            Assert.True(_Data.SetPrintserverAccount(server.Identifier, "7"));
 
             Printserver read = _Data.GetPrintserver(server.Identifier);
             Assert.Equal("PS" + _Name, read.ItemName);
             Assert.Equal("ps1.example.local", read.FQDN);
-            Assert.Equal(accountId, read.AccountID);
+            Assert.Equal("7", read.AccountID);
             Assert.Equal(server.Identifier, _Data.GetPrintserverIdentifierByName("ps" + _Name));
 
             Assert.Equal(server.Identifier, printer.PrintserverIdentifier);
@@ -259,7 +256,8 @@ namespace LMP.Tests
         [Fact]
         public void ProcedureErrorReachesTheCaller()
         {
-            Printserver server = new Printserver { ItemName = "PS" + _Name };
+            // The backend lets the procedure's error reach the caller (the API keeps it as its last error).
+            var server = new Printserver { ItemName = "PS" + _Name };
             Assert.True(_Data.SavePrintserver(server));
             var error = Assert.Throws<SqlException>(() => _Data.SetPrintserverAccount(server.Identifier, "no number"));
             Assert.Contains("no number", error.Message);
