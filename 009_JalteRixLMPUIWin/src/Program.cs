@@ -1,5 +1,4 @@
-using JalteRix.LMP.Classes.File;
-using JalteRix.LMP.Classes.ProgramSetting;
+using static JalteRix.LMP.Classes.ProgramSetting;
 using JalteRix.LMP.Common;
 using JalteRix.LMP.UI.Win.Helper;
 using JalteRix.LMP.UI.Win.Properties;
@@ -126,8 +125,8 @@ namespace JalteRix.LMP.UI.Win
 
                 bool dataRead = StaticFunctions.DataAccess.ReadData();
 
-                String adminGroup = StaticFunctions.GetSettingStringValue(ProgramSettings.AdministratorGroupDomain);
-                String domainController = StaticFunctions.GetSettingStringValue(ProgramSettings.AdministratorGroupSAMAccountName);
+                String adminGroup = StaticFunctions.GetSettingStringValue(ProgramSettings.AdminDomain);
+                String domainController = StaticFunctions.GetSettingStringValue(ProgramSettings.AdminGroup);
                 // If either setting is blank, the user never gets admin rights.
                 if (!String.IsNullOrWhiteSpace(adminGroup) && !String.IsNullOrWhiteSpace(domainController))
                 {
@@ -154,7 +153,7 @@ namespace JalteRix.LMP.UI.Win
                 // Stored data is shown only when ReadData succeeded.
                 if (dataRead)
                 {
-                    StaticFunctions.UI2API.ShowData(ItemTypes.All);
+                    StaticFunctions.UI2API.ShowData(ItemTypes.None);
                 }
                 StaticFunctions.UI2API.MainFormInstance.Show();
                 RetrieveData oRetrieveData = new RetrieveData();

@@ -374,7 +374,7 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         internal static CultureInfo GetMainThreadCulture()
         {
-            string culturename = GetSettingStringValue(ProgramSetting.ProgramSettings.UILanguage);
+            string culturename = GetSettingStringValue(ProgramSetting.ProgramSettings.SelectUILanguage);
             if (string.IsNullOrWhiteSpace(culturename))
             {
                 culturename = Thread.CurrentThread.CurrentUICulture.Name;
@@ -514,10 +514,10 @@ namespace JalteRix.LMP.UI.Win
                 SetSettingValue(Setting, Value, CurrentProgramSettings, CurrentUser);
                 switch (Setting)
                 {
-                    case ProgramSetting.ProgramSettings.UILanguage:
+                    case ProgramSetting.ProgramSettings.SelectUILanguage:
                         UI2API.ChangeUILanguage();
                         break;
-                    case ProgramSetting.ProgramSettings.TargetArea:
+                    case ProgramSetting.ProgramSettings.TargetAreaRightToLeft:
                         // TargetArea must be passed as a boxed bool. Any other type fails the
                         // cast, and the failure is only logged.
                         UI2API.ChangeTargetArea((bool)Value);
@@ -525,7 +525,7 @@ namespace JalteRix.LMP.UI.Win
                     case ProgramSetting.ProgramSettings.RootItemName:
                         UI2API.RootItemnameChanged(Value.ToString());
                         break;
-                    case ProgramSetting.ProgramSettings.ShowSupportPage:
+                    case ProgramSetting.ProgramSettings.SupportCategorieVisible:
                         UI2API.SupportCategoryVisibilityChanged();
                         break;
                 }
@@ -554,7 +554,7 @@ namespace JalteRix.LMP.UI.Win
                     // it. Otherwise it keeps the type given by the ProgramSetting constructor.
                     if (setting.IsDeclaredAsUserSetting())
                     {
-                        setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserDependent;
+                        setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserSetting;
                     }
                     // A copy is stored, so later changes to the local instance do not reach the
                     // dictionary.
@@ -567,13 +567,13 @@ namespace JalteRix.LMP.UI.Win
                         // App-dependent settings that are not declared per user stay shared, and
                         // the change is written onto the existing entry even though another user
                         // owns it.
-                        if (Settings[Setting].SettingType != JalteRix.LMP.Classes.ProgramSetting.SettingTypes.AppDependent || Settings[Setting].IsDeclaredAsUserSetting())
+                        if (Settings[Setting].SettingType != JalteRix.LMP.Classes.ProgramSetting.SettingTypes.GlobalSetting || Settings[Setting].IsDeclaredAsUserSetting())
                         {
                             Settings.Remove(Setting);
                             JalteRix.LMP.Classes.ProgramSetting setting = new JalteRix.LMP.Classes.ProgramSetting(Setting);
                             setting.OwnerID = User.UserID;
                             setting.IsChanged = true;
-                            setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserDependent;
+                            setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserSetting;
                             Settings.Add(Setting, setting.Copy());
                             Settings[Setting].SetChangedSettingValue(Value, CurrentUser.LogName, User.UserID);
                         }
@@ -604,7 +604,7 @@ namespace JalteRix.LMP.UI.Win
             bool bResult = false;
             try
             {
-                _Access.StartUp(BackendTypes.Service);
+                _Access.StartUp(BackendTypes.WCFService);
                 bResult = true;
             }
             catch (Exception exc)
@@ -661,9 +661,9 @@ namespace JalteRix.LMP.UI.Win
 
                 // ShowSupportPage is never read from the file. It is always true and shared by all
                 // users.
-                JalteRix.LMP.Classes.ProgramSetting setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ShowSupportPage);
-                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.AppDependent;
-                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.Bool;
+                JalteRix.LMP.Classes.ProgramSetting setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.SupportCategorieVisible);
+                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.GlobalSetting;
+                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsBoolean;
                 setting.SettingValue = true;
                 CurrentProgramSettings.Add(setting.SettingID, setting.Copy());
 
@@ -674,9 +674,9 @@ namespace JalteRix.LMP.UI.Win
                     // document is used, whatever its nesting.
                     _xmlNode = xmlDoc.SelectSingleNode("//CloseSuccessfulConnectPrinterDialog");
                 }
-                setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.CloseConnectPrinterWindow);
-                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserDependent;
-                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.Bool;
+                setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.CloseSuccessfulConnectPrinterDialog);
+                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserSetting;
+                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsBoolean;
                 setting.OwnerID = CurrentUser.UserID;
                 setting.OwnerName = CurrentUser.LogName;
                 if (_xmlNode != null)
@@ -697,9 +697,9 @@ namespace JalteRix.LMP.UI.Win
                 {
                     _xmlNode = xmlDoc.SelectSingleNode("//InstallPrinterDriver");
                 }
-                setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ConnectPrinterInstallDeviceDriver);
-                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserDependent;
-                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.Bool;
+                setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.InstallPrinterDriver);
+                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserSetting;
+                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsBoolean;
                 setting.OwnerID = CurrentUser.UserID;
                 setting.OwnerName = CurrentUser.LogName;
                 if (_xmlNode != null)
@@ -718,9 +718,9 @@ namespace JalteRix.LMP.UI.Win
                 {
                     _xmlNode = xmlDoc.SelectSingleNode("//ExecuteConnectPrinterDirectly");
                 }
-                setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ConnectPrinterCloseDevice);
-                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserDependent;
-                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.Bool;
+                setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ExecuteConnectPrinterDirectly);
+                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserSetting;
+                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsBoolean;
                 setting.OwnerID = CurrentUser.UserID;
                 setting.OwnerName = CurrentUser.LogName;
                 if (_xmlNode != null)
@@ -739,9 +739,9 @@ namespace JalteRix.LMP.UI.Win
                 {
                     _xmlNode = xmlDoc.SelectSingleNode("//ReadOnlyModus");
                 }
-                setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ReadOnlyModus);
-                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.ProviderDependent;
-                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.Bool;
+                setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.IsReadOnly);
+                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.PersonalSetting;
+                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsBoolean;
                 setting.OwnerID = CurrentUser.UserID;
                 setting.OwnerName = CurrentUser.LogName;
                 if (_xmlNode != null)
@@ -766,9 +766,9 @@ namespace JalteRix.LMP.UI.Win
                 {
                     _xmlNode = xmlDoc.SelectSingleNode("//ShowToolbar");
                 }
-                setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ShowMiniPrintToolbar);
-                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.ProviderDependent;
-                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.Bool;
+                setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ShowToolbar);
+                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.PersonalSetting;
+                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsBoolean;
                 setting.OwnerID = CurrentUser.UserID;
                 setting.OwnerName = CurrentUser.LogName;
                 if (_xmlNode != null)
@@ -790,9 +790,9 @@ namespace JalteRix.LMP.UI.Win
                 }
                 // The setting ID is assigned after Clear instead of being passed to the
                 // constructor. OwnerID is not assigned for this setting or the ones that follow.
-                setting.SettingID = JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.UILanguage;
-                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserDependent;
-                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.String;
+                setting.SettingID = JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.SelectUILanguage;
+                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.UserSetting;
+                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsString;
                 setting.OwnerName = CurrentUser.LogName;
                 if (_xmlNode != null)
                 {
@@ -814,8 +814,8 @@ namespace JalteRix.LMP.UI.Win
                     _xmlNode = xmlDoc.SelectSingleNode("//MainWindow/Width");
                 }
                 setting.SettingID = JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.MainWindowWidth;
-                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.ProviderDependent;
-                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.Integer;
+                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.PersonalSetting;
+                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsInt32;
                 setting.OwnerName = CurrentUser.LogName;
                 if (_xmlNode != null)
                 {
@@ -837,8 +837,8 @@ namespace JalteRix.LMP.UI.Win
                     _xmlNode = xmlDoc.SelectSingleNode("//MainWindow/Height");
                 }
                 setting.SettingID = JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.MainWindowHeight;
-                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.ProviderDependent;
-                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.Integer;
+                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.PersonalSetting;
+                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsInt32;
                 setting.OwnerName = CurrentUser.LogName;
                 if (_xmlNode != null)
                 {
@@ -858,8 +858,8 @@ namespace JalteRix.LMP.UI.Win
                     _xmlNode = xmlDoc.SelectSingleNode("//MainWindow/State");
                 }
                 setting.SettingID = JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.MainWindowState;
-                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.ProviderDependent;
-                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.Integer;
+                setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.PersonalSetting;
+                setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsInt32;
                 setting.OwnerName = CurrentUser.LogName;
                 if (_xmlNode != null)
                 {
@@ -893,23 +893,23 @@ namespace JalteRix.LMP.UI.Win
             // Each present setting is pushed to the UI in this order, and absent ones are skipped.
             // TargetArea, RootItemName and SettingsPageHeader are never added by ReadUserSettings,
             // so those notifications only happen after they are set elsewhere.
-            if (IsSettingAvailable(ProgramSetting.ProgramSettings.UILanguage))
+            if (IsSettingAvailable(ProgramSetting.ProgramSettings.SelectUILanguage))
             {
                 UI2API.ChangeUILanguage();
             }
-            if (IsSettingAvailable(ProgramSetting.ProgramSettings.TargetArea))
+            if (IsSettingAvailable(ProgramSetting.ProgramSettings.TargetAreaRightToLeft))
             {
-                UI2API.ChangeTargetArea(GetSettingBooleanValue(ProgramSetting.ProgramSettings.TargetArea));
+                UI2API.ChangeTargetArea(GetSettingBooleanValue(ProgramSetting.ProgramSettings.TargetAreaRightToLeft));
             }
             if (IsSettingAvailable(ProgramSetting.ProgramSettings.RootItemName))
             {
                 UI2API.RootItemnameChanged(GetSettingStringValue(ProgramSetting.ProgramSettings.RootItemName));
             }
-            if (IsSettingAvailable(ProgramSetting.ProgramSettings.ShowSupportPage))
+            if (IsSettingAvailable(ProgramSetting.ProgramSettings.SupportCategorieVisible))
             {
                 UI2API.SupportCategoryVisibilityChanged();
             }
-            if (IsSettingAvailable(ProgramSetting.ProgramSettings.SettingsPageHeader))
+            if (IsSettingAvailable(ProgramSetting.ProgramSettings.UserCanChangeSettings))
             {
                 UI2API.SettingsCategoryVisibilityChanged();
             }

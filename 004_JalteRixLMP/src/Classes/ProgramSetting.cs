@@ -58,6 +58,8 @@ namespace JalteRix.LMP.Classes
             MainWindowState,
             IsReadOnly,
             ShowToolbar,
+            ClaimPrinterTimeCounter,
+            UpdateInformationRefreshTime,
 
             #endregion
 
@@ -86,7 +88,8 @@ namespace JalteRix.LMP.Classes
             CustomPrinterProperty1,
             CustomPrinterProperty2,
             CustomPrinterProperty3,
-            RegisterComputerAtLogin
+            RegisterComputerAtLogin,
+            DeskHeaderText
             #endregion
         }
 

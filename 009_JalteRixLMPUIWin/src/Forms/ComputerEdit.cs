@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Net;
 using JalteRix.LMP.Common;
 using JalteRix.LMP.Classes;
-using StaticFunctions.Access2API.Resources;
 
 namespace JalteRix.LMP.UI.Win.Forms
 {
@@ -27,7 +26,7 @@ namespace JalteRix.LMP.UI.Win.Forms
                 // Reading this property writes the form fields back into _machine, so the caller's
                 // Computer object passed to Initialize is edited in place. New and Deleted-style
                 // states are kept; only None is promoted to Modified.
-                if (_machine.TypeOfChange == ChangeTypes.None) _machine.TypeOfChange = ChangeTypes.Modified;
+                if (_machine.TypeOfChange == ChangeTypes.UnChanged) _machine.TypeOfChange = ChangeTypes.IsChanged;
                 return _machine;
             }
         }
@@ -58,7 +57,7 @@ namespace JalteRix.LMP.UI.Win.Forms
             lblIPv6.Text = UIResources.GetString("IPv6Label");
             btnOK.Text = UIResources.GetString("OKButton");
             btnCancel.Text = UIResources.GetString("CancelButton");
-            _machine.TypeOfChange = ChangeTypes.New;
+            _machine.TypeOfChange = ChangeTypes.IsNew;
         }
 
         internal void Initialize(Computer Machine, ResourceManager UIResources)
@@ -116,21 +115,21 @@ namespace JalteRix.LMP.UI.Win.Forms
                 {
                     if (!string.IsNullOrWhiteSpace(txtName.Text) && !CommonFunctions.IsFQDNValid(txtName.Text))
                     {
-                        MessageBox.Show(string.Format(CommonStrings.GetString("NoValidFQDN"), txtName.Text), _res.GetString("MessageboxError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(string.Format(StaticFunctions.Access2API.Resources.CommonStrings.GetString("NoValidFQDN"), txtName.Text), _res.GetString("MessageboxError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         txtName.Focus();
                         e.Cancel = true;
                         return;
                     }
                     if (!string.IsNullOrWhiteSpace(txtIPv4.Text) && !CommonFunctions.IsIPv4AddressValid(txtIPv4.Text))
                     {
-                        MessageBox.Show(string.Format(CommonStrings.GetString("NoValidIPv4Address"), txtIPv4.Text), _res.GetString("MessageboxError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(string.Format(StaticFunctions.Access2API.Resources.CommonStrings.GetString("NoValidIPv4Address"), txtIPv4.Text), _res.GetString("MessageboxError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         txtIPv4.Focus();
                         e.Cancel = true;
                         return;
                     }
                     if (!string.IsNullOrWhiteSpace(txtIPv6.Text) && !CommonFunctions.IsIPv6AddressValid(txtIPv6.Text))
                     {
-                        MessageBox.Show(string.Format(CommonStrings.GetString("NoValidIPv6Address"), txtIPv6.Text), _res.GetString("MessageboxError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(string.Format(StaticFunctions.Access2API.Resources.CommonStrings.GetString("NoValidIPv6Address"), txtIPv6.Text), _res.GetString("MessageboxError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         txtIPv6.Focus();
                         e.Cancel = true;
                         return;

@@ -204,10 +204,10 @@ namespace JalteRix.LMP.UI.Win.Forms
             chkKeepConnections.Text = _res.GetString("KeepExistingConnections");
 
             // load from settings
-            chkInstallDriver.Checked = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bInstallPrinterDriversOnExecute].GetBooleanValue();
-            chkExecuteDirectly.Checked = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bExecuteJobsDirectly].GetBooleanValue();
-            chkCloseSuccessfully.Checked = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bCloseExecuteJobsListSuccessfully].GetBooleanValue();
-            chkKeepConnections.Checked = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bKeepExistingPrinterConnections].GetBooleanValue();
+            chkInstallDriver.Checked = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.InstallPrinterDriver].GetBooleanValue();
+            chkExecuteDirectly.Checked = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.ExecuteConnectPrinterDirectly].GetBooleanValue();
+            chkCloseSuccessfully.Checked = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.CloseSuccessfulConnectPrinterDialog].GetBooleanValue();
+            chkKeepConnections.Checked = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.KeepExistingPrinterConnections].GetBooleanValue();
         }
 
         private void btnExecute_Click(object sender, EventArgs e)
@@ -305,7 +305,7 @@ namespace JalteRix.LMP.UI.Win.Forms
                                     {
                                         // Only the install path writes a change log entry,
                                         // recording the driver name and the computer name.
-                                        SaveData.WriteLog(ChangeLogKeys.ConnectedPrinter, new string[] { execItem.DriverName, StaticFunctions.Computername });
+                                        SaveData.WriteLog(ChangeLogKeys.PrinterDriverInstalled, new string[] { execItem.DriverName, StaticFunctions.Computername });
                                         sResult = resLog.GetString("ConnectedPrinter");
                                         bOpSuccessfull = true;
                                     }
@@ -441,17 +441,17 @@ namespace JalteRix.LMP.UI.Win.Forms
             try
             {
                 // save settings
-                if (chkKeepConnections.Checked != StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bKeepExistingPrinterConnections].GetBooleanValue())
-                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bKeepExistingPrinterConnections].SetChangedSettingValue(chkKeepConnections.Checked, StaticFunctions.CurrentUser.LogName);
+                if (chkKeepConnections.Checked != StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.KeepExistingPrinterConnections].GetBooleanValue())
+                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.KeepExistingPrinterConnections].SetChangedSettingValue(chkKeepConnections.Checked, StaticFunctions.CurrentUser.LogName);
 
-                if (chkInstallDriver.Checked != StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bInstallPrinterDriversOnExecute].GetBooleanValue())
-                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bInstallPrinterDriversOnExecute].SetChangedSettingValue(chkInstallDriver.Checked, StaticFunctions.CurrentUser.LogName);
+                if (chkInstallDriver.Checked != StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.InstallPrinterDriver].GetBooleanValue())
+                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.InstallPrinterDriver].SetChangedSettingValue(chkInstallDriver.Checked, StaticFunctions.CurrentUser.LogName);
 
-                if (chkExecuteDirectly.Checked != StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bExecuteJobsDirectly].GetBooleanValue())
-                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bExecuteJobsDirectly].SetChangedSettingValue(chkExecuteDirectly.Checked, StaticFunctions.CurrentUser.LogName);
+                if (chkExecuteDirectly.Checked != StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.ExecuteConnectPrinterDirectly].GetBooleanValue())
+                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.ExecuteConnectPrinterDirectly].SetChangedSettingValue(chkExecuteDirectly.Checked, StaticFunctions.CurrentUser.LogName);
 
-                if (chkCloseSuccessfully.Checked != StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bCloseExecuteJobsListSuccessfully].GetBooleanValue())
-                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.bCloseExecuteJobsListSuccessfully].SetChangedSettingValue(chkCloseSuccessfully.Checked, StaticFunctions.CurrentUser.LogName);
+                if (chkCloseSuccessfully.Checked != StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.CloseSuccessfulConnectPrinterDialog].GetBooleanValue())
+                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.CloseSuccessfulConnectPrinterDialog].SetChangedSettingValue(chkCloseSuccessfully.Checked, StaticFunctions.CurrentUser.LogName);
             }
             catch (Exception exc)
             {

@@ -59,7 +59,7 @@ namespace JalteRix.LMP.UI.Win.Forms
                     _Server.IPv6Object = null;
                     _Server.IPv4String = string.Empty;
                     _Server.IPv6String = string.Empty;
-                    _Server.ConnectWith = ConnectType.LocalDevice;
+                    _Server.ConnectWith = ConnectType.None;
                     _Server.UseFQDN4ShareName = false;
                 }
                 else
@@ -85,7 +85,7 @@ namespace JalteRix.LMP.UI.Win.Forms
                 }
                 // An Add stays Add, and a NoChange becomes Change once the dialog hands the entry
                 // back.
-                if (_Server.TypeOfChange == ChangeTypes.NoChange) _Server.TypeOfChange = ChangeTypes.Change;
+                if (_Server.TypeOfChange == ChangeTypes.UnChanged) _Server.TypeOfChange = ChangeTypes.IsChanged;
 
                 return _Server;
             }
@@ -201,7 +201,7 @@ namespace JalteRix.LMP.UI.Win.Forms
 
             // This marks a new entry. The overload that edits an entry replaces _Server
             // afterwards, so the passed server keeps its own TypeOfChange.
-            _Server.TypeOfChange = ChangeTypes.Add;
+            _Server.TypeOfChange = ChangeTypes.IsNew;
         }
 
         internal void Initialize(Printserver Server, ResourceManager UIResources)

@@ -316,7 +316,7 @@ namespace JalteRix.LMP.UI.Win.Forms
               tnOU = tnParrent.Nodes.Add(item.AdsPath, item.Name, Common.LMPImages.OuSmall.ToString(), Common.LMPImages.OuSmall.ToString()); 
               tnOU.Tag = item;
               // Only OUs that have sub-OUs get a placeholder, so leaf OUs show no expand arrow.
-              if (item.HasChild(ADCategory.Ou))
+              if (item.HasChild(ADCategory.OrganizationalUnit))
                     tnOU.Nodes.Add((TreeNode)tnDummyOUNode.Clone());
             }
             tnParrent.Expand();
@@ -410,7 +410,7 @@ namespace JalteRix.LMP.UI.Win.Forms
             {
               tnOU = tnParrent.Nodes.Add(item.AdsPath, item.Name, Common.LMPImages.OuSmall.ToString(), Common.LMPImages.OuSmall.ToString()); 
               tnOU.Tag = item;
-              if (item.HasChild(ADCategory.Ou))
+              if (item.HasChild(ADCategory.OrganizationalUnit))
                 tnOU.Nodes.Add((TreeNode)tnDummyOUNode.Clone());
             }
             tnParrent.Expand();
@@ -632,7 +632,7 @@ namespace JalteRix.LMP.UI.Win.Forms
         try
         {
           //Get all users
-          var currentColl = CurrentOu.GetChildren(ADCategory.User);
+          var currentColl = CurrentOu.GetChildren(ADCategory.Person);
           var lvHelper    = new ListViewHelper();
           lvHelper.InitColumns4Resize(listView.Columns);
 

@@ -431,7 +431,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 					for (int i = 1; i < DaDarr.Length; i++)
 					{
 						ADGroup CurrentADGroup = (from g in StaticFunctions.DataAccess.Departments[DropSourceDepartment.Identifier].Groups
-						                          where g.DistinguishedName == DaDarr[i]
+						                          where g.Identifier == DaDarr[i]
 						                          select g).FirstOrDefault();
 						
 						if (CurrentADGroup != null)
@@ -495,7 +495,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 						if (StaticFunctions.DataAccess.PublicFavoriteLists.ContainsKey(DaDarr[i]))
 						{
 							FavoriteList DropFavoriteList = StaticFunctions.DataAccess.PublicFavoriteLists[DaDarr[i]].Copy();
-							DropFavoriteList.TypeOfChange = ChangeTypes.NewObject;
+							DropFavoriteList.TypeOfChange = ChangeTypes.IsNew;
 							
 							if (DropFavoriteList != null)
 							{
@@ -556,7 +556,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 					// The header carries the numeric item type and the owning department. The drop
 					// side reads the department from this header to decide between copy and move
 					// and to find the list to remove.
-					DaDdata.Append(((int)ItemTypes.Departments_Favorite_List).ToString("d")+"|"+CurrentDepartmendID);
+					DaDdata.Append(((int)ItemTypes.FavoriteList).ToString("d")+"|"+CurrentDepartmendID);
 					DaDdata.Append(Environment.NewLine);
 					DaDdata.Append(CurrentFavoriteListID);
 					DaDdata.Append(Environment.NewLine);

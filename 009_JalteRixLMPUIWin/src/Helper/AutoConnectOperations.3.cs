@@ -111,13 +111,13 @@ namespace JalteRix.LMP.UI.Win.Helper
                 // A copy is stored and marked as added, so the selected group object itself is
                 // left unchanged.
                 var grCopy = Group.Copy();
-                ((BaseObjectClass)grCopy).TypeOfChange = ChangeTypes.AddedObject;
+                ((BaseObjectClass)grCopy).TypeOfChange = ChangeTypes.IsNew;
                 StaticFunctions.DataAccess.Departments[((BaseObjectClass)Department).Identifier].Groups.Add(grCopy);
                 // A department that is itself still new stays AddedObject, so a later save inserts
                 // it instead of updating it.
-                if (StaticFunctions.DataAccess.Departments[((BaseObjectClass)Department).Identifier].TypeOfChange != ChangeTypes.AddedObject)
+                if (StaticFunctions.DataAccess.Departments[((BaseObjectClass)Department).Identifier].TypeOfChange != ChangeTypes.IsNew)
                 {
-                    StaticFunctions.DataAccess.Departments[((BaseObjectClass)Department).Identifier].TypeOfChange = ChangeTypes.ModifiedObject;
+                    StaticFunctions.DataAccess.Departments[((BaseObjectClass)Department).Identifier].TypeOfChange = ChangeTypes.IsChanged;
                 }
                 StaticFunctions.DataAccess.Departments[((BaseObjectClass)Department).Identifier].ModifiedBy = StaticFunctions.CurrentUser.LogName;
             }
@@ -133,9 +133,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                 if (lst != null)
                 {
                     // reset to changed if the favorite list was deleted
-                    if (lst.TypeOfChange == ChangeTypes.DeletedObject)
+                    if (lst.TypeOfChange == ChangeTypes.IsDeleted)
                     {
-                        lst.TypeOfChange = ChangeTypes.ModifiedObject;
+                        lst.TypeOfChange = ChangeTypes.IsChanged;
                         return true;
                     }
                     // False means the list was already assigned and nothing changed.
@@ -144,9 +144,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                 // The copy is added with whatever change state CopyTo gives it. Only the
                 // department's state is set here.
                 Department.AssignedLists.Add(List.CopyTo());
-                if (((BaseObjectClass)Department).TypeOfChange != ChangeTypes.AddedObject)
+                if (((BaseObjectClass)Department).TypeOfChange != ChangeTypes.IsNew)
                 {
-                    ((BaseObjectClass)Department).TypeOfChange = ChangeTypes.ModifiedObject;
+                    ((BaseObjectClass)Department).TypeOfChange = ChangeTypes.IsChanged;
                 }
                 return true;
             }
@@ -175,7 +175,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     // The root node shows all departments not marked as deleted, filtered by the
                     // current search.
-                    StaticFunctions.UI2API.MainFormInstance.AutoConnectWorkspace.ShowDepartments(GetDepartmentsSearchResult(StaticFunctions.DataAccess.Departments.Values.Where(fi => fi.TypeOfChange != ChangeTypes.DeletedObject).ToList()));
+                    StaticFunctions.UI2API.MainFormInstance.AutoConnectWorkspace.ShowDepartments(GetDepartmentsSearchResult(StaticFunctions.DataAccess.Departments.Values.Where(fi => fi.TypeOfChange != ChangeTypes.IsDeleted).ToList()));
                     return;
                 }
                 if (IsDepartmentNode(nodeDepartment))
@@ -237,12 +237,12 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         // Groups are marked for deletion rather than removed, so the later save
                         // can delete them.
-                        sel.TypeOfChange = ChangeTypes.DeletedObject;
+                        sel.TypeOfChange = ChangeTypes.IsDeleted;
                     }
                 }
-                if (currentDepartment.TypeOfChange != ChangeTypes.AddedObject)
+                if (currentDepartment.TypeOfChange != ChangeTypes.IsNew)
                 {
-                    currentDepartment.TypeOfChange = ChangeTypes.ModifiedObject;
+                    currentDepartment.TypeOfChange = ChangeTypes.IsChanged;
                 }
                 currentDepartment.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                 BuildDepartmentTree();
@@ -280,9 +280,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         // Deleted departments stay in the dictionary, marked for the later save,
                         // and are only hidden from the tree.
-                        if (d.TypeOfChange == ChangeTypes.DeletedObject) continue;
+                        if (d.TypeOfChange == ChangeTypes.IsDeleted) continue;
                         // load department
-                        if (d.TypeOfChange == ChangeTypes.NotChanged)
+                        if (d.TypeOfChange == ChangeTypes.UnChanged)
                         {
                             imageKey = LMPImages.orgEinheit.ToString();
                         }
@@ -304,7 +304,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                         imageKey = LMPImages.AD_Gruppen.ToString();
                         // The groups node gets a different icon when any group has a pending
                         // change (added, modified or deleted).
-                        if (d.Groups.Count(group => group.TypeOfChange != ChangeTypes.NotChanged) > 0)
+                        if (d.Groups.Count(group => group.TypeOfChange != ChangeTypes.UnChanged) > 0)
                         {
                             imageKey = LMPImages.AD_Domain.ToString();
                         }
@@ -367,7 +367,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 if (!IsDepartmentNode(nodeDept)) return;
                 var d = StaticFunctions.DataAccess.Departments[nodeDept.Name.Replace(DEPARTMENT_ID, string.Empty)];
                 if (MessageBox.Show(string.Format(StaticFunctions.Access2API.Resources.WinUIStrings.GetString("MessageQuestionDelete"), StaticFunctions.Access2API.Resources.WinUIStrings.GetString("Department"), d.ItemName), StaticFunctions.Access2API.Resources.WinUIStrings.GetString("MessageboxQuestion"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
-                d.TypeOfChange = ChangeTypes.DeletedObject;
+                d.TypeOfChange = ChangeTypes.IsDeleted;
                 d.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                 BuildDepartmentTree();
             }
@@ -390,10 +390,10 @@ namespace JalteRix.LMP.UI.Win.Helper
                 }
                 // The list is marked, not removed, so the later save still knows to delete the
                 // assignment.
-                fl.TypeOfChange = ChangeTypes.DeletedObject;
-                if (((BaseObjectClass)Department).TypeOfChange != ChangeTypes.AddedObject)
+                fl.TypeOfChange = ChangeTypes.IsDeleted;
+                if (((BaseObjectClass)Department).TypeOfChange != ChangeTypes.IsNew)
                 {
-                    ((BaseObjectClass)Department).TypeOfChange = ChangeTypes.ModifiedObject;
+                    ((BaseObjectClass)Department).TypeOfChange = ChangeTypes.IsChanged;
                 }
                 return true;
             }
@@ -453,9 +453,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                         dep.ItemName = dlg.TextName;
                         dep.Description = dlg.TextDescription;
                         dep.ModifiedBy = StaticFunctions.CurrentUser.LogName;
-                        if (dep.TypeOfChange != ChangeTypes.AddedObject)
+                        if (dep.TypeOfChange != ChangeTypes.IsNew)
                         {
-                            dep.TypeOfChange = ChangeTypes.ModifiedObject;
+                            dep.TypeOfChange = ChangeTypes.IsChanged;
                         }
                         // When editing, the stored entry is replaced with the edited object. A new
                         // department is stored as the result of Copy(), not dep itself.

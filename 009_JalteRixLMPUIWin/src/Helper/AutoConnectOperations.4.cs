@@ -175,7 +175,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     BaseObjectClass b_RootObject = new BaseObjectClass();
                     b_RootObject.ItemName = SelectedNode.Text;
                     b_RootObject.Description = SelectedNode.ToolTipText;
-                    b_RootObject.MyType = ItemTypes.SoftwareLMPUI;
+                    b_RootObject.MyType = ItemTypes.RootItem;
                     DisplayBaseObjectProperties dboRootProps = new DisplayBaseObjectProperties(b_RootObject, StaticFunctions.Access2API.Resources.CommonStrings);
                     ShowPropertiesDialog(dboRootProps, SelectedNode.Text);
                     return;
@@ -185,7 +185,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     BaseObjectClass b_RootObject = new BaseObjectClass();
                     b_RootObject.ItemName = SelectedNode.Text;
                     b_RootObject.Description = SelectedNode.ToolTipText;
-                    b_RootObject.MyType = ItemTypes.Software;
+                    b_RootObject.MyType = ItemTypes.Folder;
                     DisplayBaseObjectProperties dboRootProps = new DisplayBaseObjectProperties(b_RootObject, StaticFunctions.Access2API.Resources.CommonStrings);
                     ShowPropertiesDialog(dboRootProps, SelectedNode.Text);
                     return;
@@ -341,14 +341,14 @@ namespace JalteRix.LMP.UI.Win.Helper
                             source = StaticFunctions.DataAccess.Computers[DaDDataArray[i]];
                             // Computers already marked for deletion keep their old parent. A drop
                             // must not bring them back into the pending changes.
-                            if (source.TypeOfChange != ChangeTypes.Delete)
+                            if (source.TypeOfChange != ChangeTypes.IsDeleted)
                             {
                                 source.ParentIdentifier = ObjectIdentifier;
                                 // A computer that is still New keeps that state so it is later
                                 // inserted rather than updated. Any other state becomes Update,
                                 // because its parent has changed.
-                                if (source.TypeOfChange != ChangeTypes.New)
-                                    source.TypeOfChange = ChangeTypes.Update;
+                                if (source.TypeOfChange != ChangeTypes.IsNew)
+                                    source.TypeOfChange = ChangeTypes.IsChanged;
                             }
                         }
                     }
@@ -397,7 +397,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                         {
                             FavoriteList SelectedList =
                                 StaticFunctions.DataAccess.PublicFavoriteLists[DaDDataArray[i]].Copy();
-                            SelectedList.TypeOfChange = ChangeTypes.New;
+                            SelectedList.TypeOfChange = ChangeTypes.IsNew;
                             if (SelectedList != null)
                             {
                                 bool b = AddFavoriteList2Computer(dropObject, SelectedList);
@@ -467,7 +467,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     // For computers, the header's source ID is the infrastructure object that
                     // currently holds the computer. This lets a drop onto that same object be
                     // refused.
-                    curString.Append(((int)ItemTypes.Computer).ToString("d") + "|" + GetInfrastructureObjectKeyFromComputerNode((TreeNode)e.Item));
+                    curString.Append(((int)ItemTypes.ACComputer).ToString("d") + "|" + GetInfrastructureObjectKeyFromComputerNode((TreeNode)e.Item));
                     curString.Append(Environment.NewLine);
                     curString.Append(GetComputerKeyFromNode((TreeNode)e.Item));
                 }
@@ -681,9 +681,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                     // A list that is still assigned but marked Delete is restored as Update
                     // instead of being added a second time. This keeps each Identifier at most
                     // once per computer.
-                    if (foundList.TypeOfChange == ChangeTypes.Delete)
+                    if (foundList.TypeOfChange == ChangeTypes.IsDeleted)
                     {
-                        foundList.TypeOfChange = ChangeTypes.Update;
+                        foundList.TypeOfChange = ChangeTypes.IsChanged;
                         return true;
                     }
                     // A list that is already assigned and live counts as no change. The false
@@ -693,8 +693,8 @@ namespace JalteRix.LMP.UI.Win.Helper
                 Computer.AssignedLists.Add(List.CopyTo());
                 // A New computer stays New. Otherwise the added list marks the computer as Update
                 // so it gets saved.
-                if (Computer.TypeOfChange != ChangeTypes.New)
-                    Computer.TypeOfChange = ChangeTypes.Update;
+                if (Computer.TypeOfChange != ChangeTypes.IsNew)
+                    Computer.TypeOfChange = ChangeTypes.IsChanged;
                 return true;
             }
             catch (Exception ex)

@@ -75,12 +75,12 @@ namespace JalteRix.LMP.UI.Win.Helper
                     // stay in the dictionary but are not shown.
                     foreach (Computer co in StaticFunctions.DataAccess.Computers.Values.OrderBy(dc => dc.ItemName))
                     {
-                        if (co.TypeOfChange != ChangeTypes.Deleted)
+                        if (co.TypeOfChange != ChangeTypes.IsDeleted)
                         {
                             myimage = LMPImages.Desktop.ToString();
                             // Any pending change other than Unchanged (New or Modified) gets the
                             // related icon to mark unsaved edits.
-                            if (co.TypeOfChange != ChangeTypes.Unchanged)
+                            if (co.TypeOfChange != ChangeTypes.UnChanged)
                             {
                                 myimage = LMPImages.DesktopRelated.ToString();
                             }
@@ -279,7 +279,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 
                 // The computer is only marked Deleted, not removed from the dictionary, so the
                 // change can be saved later; the rebuild then hides it.
-                SelectedComputer.TypeOfChange = ChangeTypes.Deleted;
+                SelectedComputer.TypeOfChange = ChangeTypes.IsDeleted;
                 SelectedComputer.ModifiedBy = StaticFunctions.CurrentUser.LogName;
 
                 BuildComputerTree();
@@ -303,11 +303,11 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     return false;
                 }
-                FavList.TypeOfChange = ChangeTypes.Deleted;
+                FavList.TypeOfChange = ChangeTypes.IsDeleted;
                 // A New computer stays New so it is still inserted, not updated, when saved.
-                if (Computer.TypeOfChange != ChangeTypes.New)
+                if (Computer.TypeOfChange != ChangeTypes.IsNew)
                 {
-                    Computer.TypeOfChange = ChangeTypes.Modified;
+                    Computer.TypeOfChange = ChangeTypes.IsChanged;
                 }
 
                 return true;
@@ -510,7 +510,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             foreach (Computer computer in
                 StaticFunctions.DataAccess.Computers.Values.Where(wh =>
                                                                     string.Compare(wh.ParentIdentifier, ObjectID, true) == 0 &&
-                                                                    wh.TypeOfChange != ChangeTypes.Deleted))
+                                                                    wh.TypeOfChange != ChangeTypes.IsDeleted))
             {
                 if (!List2Fill.ContainsKey(computer.Identifier))
                 {

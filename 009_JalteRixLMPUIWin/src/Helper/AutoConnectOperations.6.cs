@@ -26,7 +26,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 // Objects marked New or Removed get no node and no _infObjects entry. Their
                 // properties therefore cannot be shown, and they cannot be found in the tree.
-                if (fol.TypeOfChange != ChangeTypes.Removed && fol.TypeOfChange != ChangeTypes.New)
+                if (fol.TypeOfChange != ChangeTypes.IsDeleted && fol.TypeOfChange != ChangeTypes.IsNew)
                 {
                     // Dictionary.Add throws on a duplicate Identifier. This method has no try
                     // block, so the exception reaches the caller and the rest of the tree is not
@@ -56,17 +56,14 @@ namespace JalteRix.LMP.UI.Win.Helper
                     LMPImages MyImage = LMPImages.NONE;
                     switch (fol.MyType)
                     {
-                        case ItemTypes.LOCATION:
-                        case ItemTypes.METRO_AREA:
-                        case ItemTypes.REGION:
-                        case ItemTypes.STATE:
-                        case ItemTypes.ZIP_AREA:
-                            if (fol.TypeOfChange == ChangeTypes.Valid)
+                        case ItemTypes.Location:
+                        case ItemTypes.State:
+                            if (fol.TypeOfChange == ChangeTypes.UnChanged)
                                 MyImage = LMPImages.LOCATION;
                             else
                                 MyImage = LMPImages.LOCATION_YELLOW;
                             break;
-                        case ItemTypes.COUNTRY:
+                        case ItemTypes.Country:
                             // The localized country name replaces the raw ItemName only when the
                             // resource lookup returns text. Otherwise the stored name is shown.
                             CountryName = StaticFunctions.Access2API.Resources.Countries.GetString(fol.ItemName);
@@ -75,33 +72,27 @@ namespace JalteRix.LMP.UI.Win.Helper
 
                             MyImage = LMPImages.NONE;
                             break;
-                        case ItemTypes.SITE:
-                            if (fol.TypeOfChange == ChangeTypes.Valid)
-                                MyImage = LMPImages.Site;
-                            else
-                                MyImage = LMPImages.SiteYellow;
-                            break;
-                        case ItemTypes.BUILDING:
-                            if (fol.TypeOfChange == ChangeTypes.Valid)
+                        case ItemTypes.Building:
+                            if (fol.TypeOfChange == ChangeTypes.UnChanged)
                                 MyImage = LMPImages.Building;
                             else
                                 MyImage = LMPImages.BuildingYellow;
                             break;
-                        case ItemTypes.FLOOR:
-                            if (fol.TypeOfChange == ChangeTypes.Valid)
+                        case ItemTypes.Floor:
+                            if (fol.TypeOfChange == ChangeTypes.UnChanged)
                                 MyImage = LMPImages.Floor;
                             else
                                 MyImage = LMPImages.FloorYellow;
                             break;
-                        case ItemTypes.ROOM:
-                        case ItemTypes.WING:
-                            if (fol.TypeOfChange == ChangeTypes.Valid)
+                        case ItemTypes.Room:
+                        case ItemTypes.Section:
+                            if (fol.TypeOfChange == ChangeTypes.UnChanged)
                                 MyImage = LMPImages.Room;
                             else
                                 MyImage = LMPImages.Room_Yellow;
                             break;
-                        case ItemTypes.AREA_GROUP:
-                            if (fol.TypeOfChange == ChangeTypes.Valid)
+                        case ItemTypes.Department:
+                            if (fol.TypeOfChange == ChangeTypes.UnChanged)
                                 MyImage = LMPImages.Win_Area_Group;
                             else
                                 MyImage = LMPImages.Win_Area_Group_Red;
@@ -110,7 +101,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                             MyImage = LMPImages.NONE;
                             break;
                     }
-                    if (fol.MyType == ItemTypes.COUNTRY)
+                    if (fol.MyType == ItemTypes.Country)
                     {
                         // Country flags are keyed by the upper-cased name, and the image is loaded
                         // only once per country across the whole recursion. ImageKey is set even
@@ -136,7 +127,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 
                     //All icons
                     if (MyImage != LMPImages.NONE && 
-                        fol.MyType != ItemTypes.COUNTRY)
+                        fol.MyType != ItemTypes.Country)
                     {
                         NodeMyComputer.ImageKey = MyImage.ToString();
                         NodeMyComputer.SelectedImageKey = MyImage.ToString();
@@ -217,7 +208,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     BaseObjectClass MyItem = new BaseObjectClass();
                     MyItem.ItemName = SelNode.Text;
                     MyItem.Description = SelNode.ToolTipText;
-                    MyItem.MyType = ItemTypes.MASTER;
+                    MyItem.MyType = ItemTypes.RootItem;
                     DisplayBaseObjectProperties dp = new DisplayBaseObjectProperties(MyItem, 
                                                                                      StaticFunctions.Access2API.Resources.CommonStrings);
                     ShowPropertiesDialog(dp, SelNode.Text);
@@ -230,7 +221,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     BaseObjectClass MyItem = new BaseObjectClass();
                     MyItem.ItemName = SelNode.Text;
                     MyItem.Description = SelNode.ToolTipText;
-                    MyItem.MyType = ItemTypes.FLOATING_INSTALLED_COMPUTERS;
+                    MyItem.MyType = ItemTypes.Folder;
                     DisplayBaseObjectProperties dp = new DisplayBaseObjectProperties(MyItem,
                                                                                      StaticFunctions.Access2API.Resources.CommonStrings);
                     ShowPropertiesDialog(dp, SelNode.Text);
@@ -428,7 +419,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                         if (StaticFunctions.DataAccess.PublicFavoriteLists.ContainsKey(IDs[i]))
                         {
                             FavoriteList fClone = StaticFunctions.DataAccess.PublicFavoriteLists[IDs[i]].Copy();
-                            fClone.TypeOfChange = ChangeTypes.New;
+                            fClone.TypeOfChange = ChangeTypes.IsNew;
 
                             if (fClone != null)
                             {
@@ -485,7 +476,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     // ToString("d") writes the enum's numeric value. The user key after "|" lets
                     // the drop side tell where the list came from.
-                    sb.Append(ItemTypes.FREE_FAVORITE_LIST.ToString("d") + "|" + UserKey);//To know the origin
+                    sb.Append(ItemTypes.FavoriteList.ToString("d") + "|" + UserKey);//To know the origin
                     sb.Append(Environment.NewLine);
                     sb.Append(FavoriteListKey);
                     sb.Append(Environment.NewLine);
@@ -594,9 +585,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                     // A list that was previously marked Removed is revived as Update rather than
                     // added a second time. An entry that is still active counts as "already
                     // assigned" and returns false.
-                    if (item.TypeOfChange == ChangeTypes.Removed)
+                    if (item.TypeOfChange == ChangeTypes.IsDeleted)
                     {
-                        item.TypeOfChange = ChangeTypes.Update;
+                        item.TypeOfChange = ChangeTypes.IsChanged;
                         item.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                         return true;
                     }
@@ -609,9 +600,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                 User.AssignedLists.Add(List.CopyTo());
                 // A user that is still New stays New, so it is saved as an insert rather than an
                 // update.
-                if (User.TypeOfChange != ChangeTypes.New)//It is not new
+                if (User.TypeOfChange != ChangeTypes.IsNew)//It is not new
                 {
-                    User.TypeOfChange = ChangeTypes.Update;
+                    User.TypeOfChange = ChangeTypes.IsChanged;
                     User.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                 }
 
@@ -645,7 +636,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                                                           ProgramUsers.Values.
                                                           Where(fi => string.Compare(fi.Domain,
                                                                           sel.Name.Replace(DOMAIN_ID, string.Empty),
-                                                                          true) == 0 && fi.TypeOfChange != ChangeTypes.Removed).ToList()));
+                                                                          true) == 0 && fi.TypeOfChange != ChangeTypes.IsDeleted).ToList()));
                     return;
                 }
                 else if (IsUserNode(sel) && 
@@ -654,7 +645,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     StaticFunctions.UI2API.MainFormInstance.AutoConnectWorkspace
                         .ShowBaseObjectsList(sel.Name.Replace(PROGRAMUSER_ID, string.Empty),
                                                             GetBaseObjectSearchResult(StaticFunctions.DataAccess.ProgramUsers[sel.Name.Replace(PROGRAMUSER_ID, string.Empty)].AssignedLists),
-                                                             ItemTypes.FREE_FAVORITE_LIST);
+                                                             ItemTypes.FavoriteList);
                     return;
                 }
 

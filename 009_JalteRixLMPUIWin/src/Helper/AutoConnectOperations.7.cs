@@ -7,7 +7,6 @@ using JalteRix.LMP.Classes;
 using JalteRix.LMP.Common;
 using JalteRix.LMP.UI.Win.Forms;
 using JalteRix.LMP.UI.Win.UIControls;
-using StaticFunctions = JalteRix.LMP.UI.Win.Helper.StaticFunctions;
 using JalteRix.LMP.UI.Win.UIClasses;
 
 namespace JalteRix.LMP.UI.Win.Helper
@@ -88,7 +87,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                             // Changed.
                             StaticFunctions.DataAccess.ProgramUsers[User.UserID].InstallAccountID = selAccount.Identifier;
                             StaticFunctions.DataAccess.ProgramUsers[User.UserID].InstallAccount = selAccount.Copy();
-                            StaticFunctions.DataAccess.ProgramUsers[User.UserID].TypeOfChange = ChangeTypes.Changed;
+                            StaticFunctions.DataAccess.ProgramUsers[User.UserID].TypeOfChange = ChangeTypes.IsChanged;
                         }
                         // The tree is rebuilt only after OK; cancelling the dialog leaves every
                         // user untouched.
@@ -145,7 +144,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                                 if (User.Settings == null) User.Settings = new Dictionary<ProgramSetting.ProgramSettings, ProgramSetting>();
                                 StaticFunctions.SetSettingValue((ProgramSetting.ProgramSettings)setting.Key, setting.Value, User.Settings, User);
 
-                                User.TypeOfChange = ChangeTypes.Changed;
+                                User.TypeOfChange = ChangeTypes.IsChanged;
                             }
                             BuildUserTree();
                         }
@@ -194,7 +193,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         // Users marked Deleted stay in the collection until saved but are never
                         // shown.
-                        if (UserObj.TypeOfChange != ChangeTypes.Deleted)
+                        if (UserObj.TypeOfChange != ChangeTypes.IsDeleted)
                         {
                             // Domain nodes are keyed DOMAIN_ID + domain and searched through the
                             // whole tree, so users of the same domain share one node.
@@ -212,7 +211,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 
                             // Any change state other than Unchanged, including New, gets the
                             // changed-user image.
-                            if ((UserObj.TypeOfChange == ChangeTypes.Unchanged)) _search = LMPImages.User.ToString();
+                            if ((UserObj.TypeOfChange == ChangeTypes.UnChanged)) _search = LMPImages.User.ToString();
                             else _search = LMPImages.UserChanged.ToString();
 
                             nodeProgramUser = nodeDomain.Nodes.Add(PROGRAMUSER_ID + UserObj.UserID, UserObj.UserName, _search, _search);
@@ -277,7 +276,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 // licensed users and 9 not deleted, one more may be added; at 10 the add is
                 // refused.
                 Int32 userCnt = (from fi in StaticFunctions.DataAccess.ProgramUsers.Values
-                                 where fi.TypeOfChange != ChangeTypes.Deleted
+                                 where fi.TypeOfChange != ChangeTypes.IsDeleted
                                  select fi).Count();
 
                 return (userCnt < StaticFunctions.LicensedUsers);
@@ -311,7 +310,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 
                 // The user is only marked Deleted, not removed from ProgramUsers, so BuildUserTree
                 // hides it and CanAddUser no longer counts it.
-                User.TypeOfChange = ChangeTypes.Deleted;
+                User.TypeOfChange = ChangeTypes.IsDeleted;
                 User.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                 BuildUserTree();
             }
@@ -337,12 +336,12 @@ namespace JalteRix.LMP.UI.Win.Helper
                 if (lstAssigned == null) return true;
                 
                 // The assigned list is marked Deleted instead of being removed from AssignedLists.
-                lstAssigned.TypeOfChange = ChangeTypes.Deleted;
+                lstAssigned.TypeOfChange = ChangeTypes.IsDeleted;
 
                 // A user that is still New keeps that state, so it is still treated as new;
                 // otherwise it becomes Changed.
-                if (User.TypeOfChange != ChangeTypes.New)
-                    User.TypeOfChange = ChangeTypes.Changed;
+                if (User.TypeOfChange != ChangeTypes.IsNew)
+                    User.TypeOfChange = ChangeTypes.IsChanged;
 
                 return true;
             }
@@ -648,7 +647,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     BaseObjectClass obj = new BaseObjectClass();
                     obj.ItemName = NodeSelected.Text;
                     obj.Description = NodeSelected.ToolTipText;
-                    obj.MyType = JalteRix.LMP.Common.ItemTypes.ADGROUP;
+                    obj.MyType = JalteRix.LMP.Common.ItemTypes.ADGroup;
 
                     DisplayBaseObjectProperties dsp = new DisplayBaseObjectProperties(obj, StaticFunctions.Access2API.Resources.CommonStrings);
                     ShowPropertiesDialog(dsp, NodeSelected.Text);

@@ -22,7 +22,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         // Helper
         private ItemTypes DaDGetItemType(String DaDData)
         {
-            ItemTypes _ReturnData = ItemTypes.Unknow;
+            ItemTypes _ReturnData = ItemTypes.NotSet;
             // Null, empty or whitespace-only payloads give Unknow without any parsing.
             if (string.IsNullOrWhiteSpace(DaDData)) 
                 return _ReturnData;
@@ -117,7 +117,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         }
         private bool IsComputerDaDData(string DaDData)
         {
-            return (DaDGetItemType(DaDData) == ItemTypes.Computer);
+            return (DaDGetItemType(DaDData) == ItemTypes.ACComputer);
         }
         private bool IsFavoriteListDaDData(string DaDData)
         {
@@ -167,7 +167,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 // A copy marked Changed is assigned, so the stored list itself is not altered by
                 // the assignment.
                 FavoriteList _FavoriteList = StaticFunctions.DataAccess.PublicFavoriteLists[_ListKey].Copy();
-                _FavoriteList.TypeOfChange = ChangeTypes.Changed;
+                _FavoriteList.TypeOfChange = ChangeTypes.IsChanged;
                 // The tab checks are independent ifs, not else-ifs, so each tab that reports
                 // itself as selected is served.
                 if (StaticFunctions.UI2API.MainFormInstance.AutoConnectWorkspace.TargetCtrl.IsTabOneSelected)
@@ -210,7 +210,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 TreeNode _temp;
                 // Deleted lists are skipped, and lists are sorted by name so the tree order does
                 // not depend on dictionary order.
-                foreach (KeyValuePair<string, FavoriteList> List in StaticFunctions.DataAccess.PublicFavoriteLists.Where(x => x.Value.TypeOfChange != ChangeTypes.Deleted).OrderBy(x => x.Value.ItemName))
+                foreach (KeyValuePair<string, FavoriteList> List in StaticFunctions.DataAccess.PublicFavoriteLists.Where(x => x.Value.TypeOfChange != ChangeTypes.IsDeleted).OrderBy(x => x.Value.ItemName))
                 {
                     _temp = GetListNode(List.Value, List.Value.TypeOfChange, true);
                     // GetListNode returns null for lists hidden by the search. Those lists are
@@ -367,7 +367,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         private TreeNode GetListNode(FavoriteList List, ChangeTypes ChangeType, bool SourceTree)
         {
             // Deleted lists never get a node, whatever the search or filter state.
-            if (ChangeType == ChangeTypes.Deleted)
+            if (ChangeType == ChangeTypes.IsDeleted)
                 return null;
 
             //Search
@@ -392,7 +392,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             // here. Any change state other than None shows the edit icon.
             if (string.IsNullOrWhiteSpace(_FavoriteListNode.ImageKey))
             {
-                if (ChangeType != ChangeTypes.None)
+                if (ChangeType != ChangeTypes.UnChanged)
                 {
                     _FavoriteListNode.ImageKey = LMPImages.TreeList_LIST_EDIT_32.ToString();
                     _FavoriteListNode.SelectedImageKey = LMPImages.TreeList_LIST_EDIT_32.ToString();

@@ -43,7 +43,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 // The local profile list is stored under the placeholder name "@LOCAL@", compared
                 // case-insensitively, and shown with a localized name instead.
-                if (_fav.ListType == Common.ListTypes.LocalProfile &&
+                if (_fav.ListType == Common.ListTypes.LocalList &&
                     string.Compare(_fav.ItemName, "@LOCAL@", true) == 0)
                 {
                     return StaticFunctions.Access2API.Resources.

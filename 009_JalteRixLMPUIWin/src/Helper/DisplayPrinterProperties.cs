@@ -7,7 +7,6 @@ using System.ComponentModel;
 using Common = JalteRix.LMP.Common;
 using Classes = JalteRix.LMP.Classes;
 using UIClasses = JalteRix.LMP.UI.Win.UIClasses;
-using UIStrings = JalteRix.LMP.UI.Win.Properties.Resources;
 using JalteRix.LMP.Classes;
 using JalteRix.LMP.UI.Win.UIClasses;
 

@@ -54,12 +54,12 @@ namespace JalteRix.LMP.UI.Win.Helper
             get { 
                 // A missing settings table or a missing key shows the caption for "Unknown"; an
                 // empty value means the language is chosen automatically.
-                if (_user.Settings != null && _user.Settings.ContainsKey(ProgramSetting.ProgramSettings.LanguageShortName))
+                if (_user.Settings != null && _user.Settings.ContainsKey(ProgramSetting.ProgramSettings.SelectUILanguage))
                 {
-                    if (string.IsNullOrWhiteSpace(_user.Settings[ProgramSetting.ProgramSettings.LanguageShortName].GetStringValue()))
+                    if (string.IsNullOrWhiteSpace(_user.Settings[ProgramSetting.ProgramSettings.SelectUILanguage].GetStringValue()))
                         return _Captions.GetString("AutoLanguage");
                     else
-                        return _Languages.GetString(_user.Settings[ProgramSetting.ProgramSettings.LanguageShortName].GetStringValue().Substring(0, 2).ToUpper());
+                        return _Languages.GetString(_user.Settings[ProgramSetting.ProgramSettings.SelectUILanguage].GetStringValue().Substring(0, 2).ToUpper());
                 }
                 return _Captions.GetString("Unknown"); 
             }
@@ -71,10 +71,10 @@ namespace JalteRix.LMP.UI.Win.Helper
         {
             get
             {
-                if (_user.Settings != null && _user.Settings.ContainsKey(ProgramSetting.ProgramSettings.TargetAreaIsOnTop))
+                if (_user.Settings != null && _user.Settings.ContainsKey(ProgramSetting.ProgramSettings.TargetAreaRightToLeft))
                 {
                     // A true value shows the caption for "Left" and a false value shows "Right".
-                    if (_user.Settings[ProgramSetting.ProgramSettings.TargetAreaIsOnTop].GetBooleanValue()) { return _Captions.GetString("Left"); }
+                    if (_user.Settings[ProgramSetting.ProgramSettings.TargetAreaRightToLeft].GetBooleanValue()) { return _Captions.GetString("Left"); }
                     else { return _Captions.GetString("Right");     }
                 }
                 return _Captions.GetString("Unknown");
@@ -87,10 +87,10 @@ namespace JalteRix.LMP.UI.Win.Helper
         {
             get
             {
-                if (_user.Settings != null && _user.Settings.ContainsKey(ProgramSetting.ProgramSettings.RunApplicationDirect))
+                if (_user.Settings != null && _user.Settings.ContainsKey(ProgramSetting.ProgramSettings.ExecuteConnectPrinterDirectly))
                 {
                     // The raw stored string is shown without translation.
-                    return _user.Settings[ProgramSetting.ProgramSettings.RunApplicationDirect].GetStringValue().ToString();
+                    return _user.Settings[ProgramSetting.ProgramSettings.ExecuteConnectPrinterDirectly].GetStringValue().ToString();
                 }
                 return _Captions.GetString("Unknown");
             }
@@ -102,9 +102,9 @@ namespace JalteRix.LMP.UI.Win.Helper
         {
             get
             {
-                if (_user.Settings != null && _user.Settings.ContainsKey(ProgramSetting.ProgramSettings.StartFirewallDriverInstallAtPrinterInstallation))
+                if (_user.Settings != null && _user.Settings.ContainsKey(ProgramSetting.ProgramSettings.InstallPrinterDriver))
                 {
-                    return _user.Settings[ProgramSetting.ProgramSettings.StartFirewallDriverInstallAtPrinterInstallation].GetStringValue().ToString();
+                    return _user.Settings[ProgramSetting.ProgramSettings.InstallPrinterDriver].GetStringValue().ToString();
                 }
                 return _Captions.GetString("Unknown");
             }
@@ -116,9 +116,9 @@ namespace JalteRix.LMP.UI.Win.Helper
         {
             get
             {
-                if (_user.Settings != null && _user.Settings.ContainsKey(ProgramSetting.ProgramSettings.CloseFavListAfterApplyPrinterSettings))
+                if (_user.Settings != null && _user.Settings.ContainsKey(ProgramSetting.ProgramSettings.CloseSuccessfulConnectPrinterDialog))
                 {
-                    return _user.Settings[ProgramSetting.ProgramSettings.CloseFavListAfterApplyPrinterSettings].GetStringValue().ToString();
+                    return _user.Settings[ProgramSetting.ProgramSettings.CloseSuccessfulConnectPrinterDialog].GetStringValue().ToString();
                 }
                 return _Captions.GetString("Unknown");
             }

@@ -68,7 +68,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 		{
 			foreach (KeyValuePair<string, Classes.FavoriteList> PItem in _LoadedLists)
 			{
-				if (string.Compare(PItem.Value.ItemName, ListName, true) == 0 && string.Compare(PItem.Value.Identifier, Identifier, true) != 0 && PItem.Value.ListType == ListType && PItem.Value.TypeOfChange != Common.ChangeTypes.ToDelete)
+				if (string.Compare(PItem.Value.ItemName, ListName, true) == 0 && string.Compare(PItem.Value.Identifier, Identifier, true) != 0 && PItem.Value.ListType == ListType && PItem.Value.TypeOfChange != Common.ChangeTypes.IsDeleted)
 				{
 					MessageBox.Show(string.Format(UIResources.GetString("MessageNameIsInUse"), UIResources.GetString(Common.ItemTypes.FavoriteList.ToString()), ListName), UIResources.GetString("NewFavoriteListDialog"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return false;
@@ -102,7 +102,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 			{
 				if (_LoadedLists != null)
 				{
-					ChangedLists = _LoadedLists.Where(x => x.Value.TypeOfChange != Common.ChangeTypes.None).Select(x => x.Value).ToList();
+					ChangedLists = _LoadedLists.Where(x => x.Value.TypeOfChange != Common.ChangeTypes.UnChanged).Select(x => x.Value).ToList();
 				}
 			}
 			catch (Exception OpEx)
@@ -160,9 +160,9 @@ namespace JalteRix.LMP.UI.Win.Helper
 				}
 				// A list still marked New keeps that state so that it is saved as an insert. Any
 				// other list becomes Changed.
-				if (ListToEdit.TypeOfChange != Common.ChangeTypes.New)
+				if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 				{
-					ListToEdit.TypeOfChange = Common.ChangeTypes.Changed;
+					ListToEdit.TypeOfChange = Common.ChangeTypes.IsChanged;
 				}
 
 				// Remembers the drop target and the first dragged printer so the selection can be
@@ -278,12 +278,12 @@ namespace JalteRix.LMP.UI.Win.Helper
 							if (item.Identifier == ListIdentifier)
 							{
 								item.IsActive = true;
-								item.TypeOfChange = Common.ChangeTypes.Changed;
+								item.TypeOfChange = Common.ChangeTypes.IsChanged;
 							}
 							else if (item.IsActive)
 							{
 								item.IsActive = false;
-								item.TypeOfChange = Common.ChangeTypes.Changed;
+								item.TypeOfChange = Common.ChangeTypes.IsChanged;
 							}
 						}
 						return true;
@@ -330,7 +330,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 					NewFavoriteList.IsChanged = true;
 					if (FormToOpen.IsPublicList) { NewFavoriteList.ListType = Common.ListTypes.PublicList; }
 					else { NewFavoriteList.ListType = Common.ListTypes.PrivateList; }
-					NewFavoriteList.TypeOfChange = Common.ChangeTypes.New;
+					NewFavoriteList.TypeOfChange = Common.ChangeTypes.IsNew;
 					NewFavoriteList.ItemName = FormToOpen.TextName;
 					NewFavoriteList.Description = FormToOpen.TextDescription;
 					NewFavoriteList.IsSelected = true;
@@ -406,9 +406,9 @@ namespace JalteRix.LMP.UI.Win.Helper
 					// OldName keeps that key for the re-keying below.
 					ListToEdit.ItemName = FormToOpen.TextName;
 					ListToEdit.Description = FormToOpen.TextDescription;
-					if (ListToEdit.TypeOfChange != Common.ChangeTypes.New)
+					if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 					{
-						ListToEdit.TypeOfChange = Common.ChangeTypes.Changed;
+						ListToEdit.TypeOfChange = Common.ChangeTypes.IsChanged;
 					}
 
 					// A list without an Identifier has not been saved yet and is keyed by its
@@ -472,7 +472,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 						}
 						else
 						{
-							_LoadedLists[ListToDelete.Identifier].TypeOfChange = Common.ChangeTypes.ToDelete;
+							_LoadedLists[ListToDelete.Identifier].TypeOfChange = Common.ChangeTypes.IsDeleted;
 						}
 
 						ClearSelection();
@@ -619,7 +619,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 			try
 			{
 				System.Windows.Forms.TreeNode ListNode;
-				foreach (KeyValuePair<string, Classes.FavoriteList> Pair in _LoadedLists.Where(x => x.Value.TypeOfChange != Common.ChangeTypes.ToDelete).OrderBy(x => x.Value.ItemName))
+				foreach (KeyValuePair<string, Classes.FavoriteList> Pair in _LoadedLists.Where(x => x.Value.TypeOfChange != Common.ChangeTypes.IsDeleted).OrderBy(x => x.Value.ItemName))
 				{
 					ListNode = GetListNode(Pair.Value);
                     // A list node stays visible when there is no search, when any of its printers
@@ -684,7 +684,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 			}
             if (List.IsActive)
             {
-                if (List.TypeOfChange != Common.ChangeTypes.None)
+                if (List.TypeOfChange != Common.ChangeTypes.UnChanged)
                 {
                     ListNode.ImageKey = Common.LMPImages.FavoriteListNodeModActive.ToString();
                     ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeModActive.ToString();
@@ -709,7 +709,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 			// or modified list icon.
 			if (string.IsNullOrWhiteSpace(ListNode.ImageKey))
 			{
-				if (List.TypeOfChange != Common.ChangeTypes.None)
+				if (List.TypeOfChange != Common.ChangeTypes.UnChanged)
 				{
 					ListNode.ImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
 					ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
@@ -1067,18 +1067,18 @@ namespace JalteRix.LMP.UI.Win.Helper
 							// Removed printers are recorded in RemovedPrinters, marked ToDelete,
 							// only for lists that already exist in storage. A New list has no
 							// stored rows to delete.
-							if (ListToEdit.TypeOfChange != Common.ChangeTypes.New)
+							if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 							{
 								Classes.FavoritePrinter Printer2Remove = item.CopyTo();
-								Printer2Remove.TypeOfChange = Common.ChangeTypes.ToDelete;
+								Printer2Remove.TypeOfChange = Common.ChangeTypes.IsDeleted;
 								ListToEdit.RemovedPrinters.Add(Printer2Remove.Copy());
 							}
 						}
 					}
 				}
-				if (ListToEdit.TypeOfChange != Common.ChangeTypes.New)
+				if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 				{
-					ListToEdit.TypeOfChange = Common.ChangeTypes.Changed;
+					ListToEdit.TypeOfChange = Common.ChangeTypes.IsChanged;
 				}
 
 				return true;
@@ -1245,7 +1245,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 						{
 							item.IsDefaultPrinter = !item.IsDefaultPrinter;
 							item.IsChanged = true;
-							item.TypeOfChange = Common.ChangeTypes.Changed;
+							item.TypeOfChange = Common.ChangeTypes.IsChanged;
 						}
 						if (ListNode != null)
 						{
@@ -1309,7 +1309,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 						if (ListToEdit.ListType != Common.ListTypes.LocalList)
 						{
 							item.IsChanged = true;
-							item.TypeOfChange = Common.ChangeTypes.Changed;
+							item.TypeOfChange = Common.ChangeTypes.IsChanged;
 						}
 						if (ListNode != null)
 						{
@@ -1361,9 +1361,9 @@ namespace JalteRix.LMP.UI.Win.Helper
 							ListNode.ImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
 							ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
 						}
-						if (ListToEdit.TypeOfChange != Common.ChangeTypes.New)
+						if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 						{
-							ListToEdit.TypeOfChange = Common.ChangeTypes.Changed;
+							ListToEdit.TypeOfChange = Common.ChangeTypes.IsChanged;
 						}
 					}
 				}

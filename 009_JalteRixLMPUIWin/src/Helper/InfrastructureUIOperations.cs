@@ -79,10 +79,10 @@ namespace JalteRix.LMP.UI.Win.Helper
           {
             tmpObject.PrinterIDs.Add(item.Identifier);
             // New objects stay New, so they are inserted when saved, not updated.
-            if (tmpObject.TypeOfChange != ChangeTypes.New)
-              tmpObject.TypeOfChange = ChangeTypes.Changed;
+            if (tmpObject.TypeOfChange != ChangeTypes.IsNew)
+              tmpObject.TypeOfChange = ChangeTypes.IsChanged;
             StaticFunctions.DataAccess.PrinterObjects[item.Identifier].InfrastructureParent = tmpObject.Identifier;
-            StaticFunctions.DataAccess.PrinterObjects[item.Identifier].TypeOfChange = ChangeTypes.Changed;
+            StaticFunctions.DataAccess.PrinterObjects[item.Identifier].TypeOfChange = ChangeTypes.IsChanged;
             // Tells the printer views that this printer's properties changed so they redraw it.
             StaticFunctions.UI2API.DisplayPrinterPropertiesChanged(null, new PrinterObjectChangedEventArgs(item.Identifier));
           }
@@ -234,10 +234,10 @@ namespace JalteRix.LMP.UI.Win.Helper
         foreach (PrinterObject item in Printers)
         {
           tmpObject.PrinterIDs.Remove(item.Identifier);
-          if (tmpObject.TypeOfChange != ChangeTypes.New)
-            tmpObject.TypeOfChange = ChangeTypes.Changed;
+          if (tmpObject.TypeOfChange != ChangeTypes.IsNew)
+            tmpObject.TypeOfChange = ChangeTypes.IsChanged;
           StaticFunctions.DataAccess.PrinterObjects[item.Identifier].InfrastructureParent = string.Empty;
-          StaticFunctions.DataAccess.PrinterObjects[item.Identifier].TypeOfChange = ChangeTypes.Changed;
+          StaticFunctions.DataAccess.PrinterObjects[item.Identifier].TypeOfChange = ChangeTypes.IsChanged;
         }
         retValue = true;
       }
@@ -255,10 +255,10 @@ namespace JalteRix.LMP.UI.Win.Helper
     void MarkAsDeleted(InfrastructureObject DeletedObject)
     {
       if (DeletedObject == null) return;
-      DeletedObject.TypeOfChange = ChangeTypes.Deleted;
+      DeletedObject.TypeOfChange = ChangeTypes.IsDeleted;
       DeletedObject.ModifiedBy = StaticFunctions.CurrentUser.LogName;
       // The registry may hold a different instance under the same identifier, so it is marked too.
-      if (_infObjects.ContainsKey(DeletedObject.Identifier)) _infObjects[DeletedObject.Identifier].TypeOfChange = ChangeTypes.Deleted;
+      if (_infObjects.ContainsKey(DeletedObject.Identifier)) _infObjects[DeletedObject.Identifier].TypeOfChange = ChangeTypes.IsDeleted;
 
       if (DeletedObject.Childs != null)
       {
@@ -314,7 +314,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         {
           // The placeholder root has Identifier "0" and type Root. It drives the type list, and
           // name checks then run against the top-level objects.
-          selObject = new InfrastructureObject() { Identifier = "0", MyType = ItemTypes.Root };
+          selObject = new InfrastructureObject() { Identifier = "0", MyType = ItemTypes.RootItem };
         }
 
 
@@ -359,7 +359,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 
             #region check name
 
-            if (selObject.MyType == ItemTypes.Root)
+            if (selObject.MyType == ItemTypes.RootItem)
             {
               CompareList = LoadedObjects.Values.ToList();
             }
@@ -395,7 +395,7 @@ namespace JalteRix.LMP.UI.Win.Helper
           {
             #region insert new object
 
-            if (selObject.MyType == ItemTypes.Root)
+            if (selObject.MyType == ItemTypes.RootItem)
             {
               // New top-level objects go into LoadedObjects, because the tree is rebuilt from
               // there.
@@ -552,7 +552,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         {//only one printerobject could be selected
           string tmpPrinterID = StaticFunctions.UI2API.MainFormInstance.AdminInfrastructureControl.SelectedNode.Tag.ToString().Substring(Constants.TYPE_PREFIX_LENGTH);
           if (StaticFunctions.DataAccess.PrinterObjects.ContainsKey(tmpPrinterID)) tmpPrinter = StaticFunctions.DataAccess.PrinterObjects[tmpPrinterID];
-          if (tmpPrinter.TypeOfChange != ChangeTypes.Deleted) Printers.Add(tmpPrinter);
+          if (tmpPrinter.TypeOfChange != ChangeTypes.IsDeleted) Printers.Add(tmpPrinter);
         }
         else
         {//infrastructureobject could contains further printerobjects
@@ -564,7 +564,7 @@ namespace JalteRix.LMP.UI.Win.Helper
               if (StaticFunctions.DataAccess.PrinterObjects.ContainsKey(item))
               {
                 tmpPrinter = StaticFunctions.DataAccess.PrinterObjects[item];
-                if (tmpPrinter.TypeOfChange != ChangeTypes.Deleted)
+                if (tmpPrinter.TypeOfChange != ChangeTypes.IsDeleted)
                   Printers.Add(StaticFunctions.DataAccess.PrinterObjects[item]);
               }
             }
@@ -587,7 +587,7 @@ namespace JalteRix.LMP.UI.Win.Helper
       List<InfrastructureObject> Childs = null;
       try
       {
-        Childs = _infObjects.Values.Where(x => x.TypeOfChange != ChangeTypes.None).ToList();
+        Childs = _infObjects.Values.Where(x => x.TypeOfChange != ChangeTypes.UnChanged).ToList();
       }
       catch (Exception ex)
       {
@@ -634,7 +634,7 @@ namespace JalteRix.LMP.UI.Win.Helper
       string currID = NewObject.Identifier;
       foreach (InfrastructureObject item in ParentObjectChilds)
       {
-        if (string.Compare(item.ItemName, NewObject.ItemName, true) == 0 && string.Compare(item.Identifier, currID, true) != 0 && item.TypeOfChange != ChangeTypes.Deleted)
+        if (string.Compare(item.ItemName, NewObject.ItemName, true) == 0 && string.Compare(item.Identifier, currID, true) != 0 && item.TypeOfChange != ChangeTypes.IsDeleted)
         {
           #region errormessage
           System.Windows.Forms.MessageBox.Show(string.Format(UIResources.GetString("MessageNameIsInUse"),
@@ -850,9 +850,9 @@ namespace JalteRix.LMP.UI.Win.Helper
           SelectedImageKey = LMPImages.EmptyRed.ToString()
         };
 
-        if (StaticFunctions.CurrentProgramSettings.ContainsKey(ProgramSetting.ProgramSettings.RootName))
+        if (StaticFunctions.CurrentProgramSettings.ContainsKey(ProgramSetting.ProgramSettings.RootItemName))
         {
-          UserRootNode.Text = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.RootName].GetStringValue();
+          UserRootNode.Text = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.RootItemName].GetStringValue();
         }
         // Uses the root name from the settings, falling back to the resource text when the setting
         // is missing or blank.
@@ -1049,13 +1049,13 @@ namespace JalteRix.LMP.UI.Win.Helper
         _infObjects.Add(item.Identifier, item);
         // Deleted objects get no node. Their children are marked Deleted as well and loaded
         // recursively, so that the whole deleted subtree still ends up in _infObjects.
-        if (item.TypeOfChange == ChangeTypes.Deleted)
+        if (item.TypeOfChange == ChangeTypes.IsDeleted)
         {
           if (item.Childs != null && item.Childs.Count > 0)
           {
             foreach (InfrastructureObject item1 in item.Childs)
             {
-              item1.TypeOfChange = ChangeTypes.Deleted;
+              item1.TypeOfChange = ChangeTypes.IsDeleted;
             }
             LoadInfrastructureChilds(UserParentNode, AdminParentNode, item.Childs, Options);
           }
@@ -1113,7 +1113,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                   }
                   // The change icon is set after the user copy has been taken, so only the admin
                   // tree marks changed printers.
-                  if (currPrinter.TypeOfChange != ChangeTypes.None)
+                  if (currPrinter.TypeOfChange != ChangeTypes.UnChanged)
                   {
                     tmpPrinterNode.SelectedImageKey = LMPImages.YellowRed.ToString();
                     tmpPrinterNode.ImageKey = LMPImages.YellowRed.ToString();
@@ -1147,14 +1147,13 @@ namespace JalteRix.LMP.UI.Win.Helper
           LMPImages tmpImageID;
           // Locations with unsaved changes get a red variant of their icon. Countries show a flag
           // instead and never get a change mark.
-          bool tmpNodeChanged = (item.TypeOfChange != ChangeTypes.None);
+          bool tmpNodeChanged = (item.TypeOfChange != ChangeTypes.UnChanged);
           switch (item.MyType)
           {
             case ItemTypes.Building:
-            case ItemTypes.City:
+            case ItemTypes.Location:
             case ItemTypes.Room:
             case ItemTypes.Floor:
-            case ItemTypes.Storey:
               if (tmpNodeChanged)
               {
                 tmpImageID = LMPImages.EmptyRedExclamation;
@@ -1170,57 +1169,6 @@ namespace JalteRix.LMP.UI.Win.Helper
               string tmpCountryName = StaticFunctions.Access2API.Resources.Countries.GetString(item.ItemName);
               if (!string.IsNullOrWhiteSpace(tmpCountryName)) tmpUserNode.Text = tmpCountryName;
               tmpImageID = LMPImages.None;
-              break;
-            case ItemTypes.Site:
-              if (tmpNodeChanged)
-              {
-                tmpImageID = LMPImages.SiteRed;
-              }
-              else
-              {
-                tmpImageID = LMPImages.Site;
-              }
-              break;
-            case ItemTypes.StreetBuilding:
-              if (tmpNodeChanged)
-              {
-                tmpImageID = LMPImages.streets_buildingRed;
-              }
-              else
-              {
-                tmpImageID = LMPImages.streets_building;
-              }
-              break;
-            case ItemTypes.Zone:
-              if (tmpNodeChanged)
-              {
-                tmpImageID = LMPImages.ZoneRed;
-              }
-              else
-              {
-                tmpImageID = LMPImages.Zone;
-              }
-              break;
-            case ItemTypes.ClusterZone:
-            case ItemTypes.ClusterZone2:
-              if (tmpNodeChanged)
-              {
-                tmpImageID = LMPImages.cluster_zoneRed;
-              }
-              else
-              {
-                tmpImageID = LMPImages.cluster_zone;
-              }
-              break;
-            case ItemTypes.TimeZone:
-              if (tmpNodeChanged)
-              {
-                tmpImageID = LMPImages.TimezoneRed;
-              }
-              else
-              {
-                tmpImageID = LMPImages.Timezone;
-              }
               break;
             default:
               tmpImageID = LMPImages.None;
@@ -1582,7 +1530,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 targetNode.NewParentIdentifier = TargetObject.Identifier;
               }
               // New objects stay New, so they are still inserted rather than updated when saved.
-              if (targetNode.TypeOfChange != ChangeTypes.New) targetNode.TypeOfChange = ChangeTypes.Changed;
+              if (targetNode.TypeOfChange != ChangeTypes.IsNew) targetNode.TypeOfChange = ChangeTypes.IsChanged;
               targetNode.NewParentIdentifier = TargetObject.Identifier;
               TargetObject.Childs.Add(targetNode);
               IsValidObject = true;
@@ -1639,14 +1587,14 @@ namespace JalteRix.LMP.UI.Win.Helper
                   if (_infObjects.ContainsKey(tmpOldAssignedInfrastructureObjectID))
                     _infObjects[tmpOldAssignedInfrastructureObjectID].PrinterIDs.Remove(strID);
                   TargetObject.PrinterIDs.Add(strID);
-                  if (TargetObject.TypeOfChange != ChangeTypes.New)
-                    TargetObject.TypeOfChange = ChangeTypes.Changed;
+                  if (TargetObject.TypeOfChange != ChangeTypes.IsNew)
+                    TargetObject.TypeOfChange = ChangeTypes.IsChanged;
                 }
               }
               // The printer's parent and change mark are updated even when the target already
               // listed it or the user declined.
               StaticFunctions.DataAccess.PrinterObjects[strID].InfrastructureParent = TargetObject.Identifier;
-              StaticFunctions.DataAccess.PrinterObjects[strID].TypeOfChange = ChangeTypes.Changed;
+              StaticFunctions.DataAccess.PrinterObjects[strID].TypeOfChange = ChangeTypes.IsChanged;
               StaticFunctions.UI2API.DisplayPrinterPropertiesChanged(null, new PrinterObjectChangedEventArgs(strID));
             }
           }

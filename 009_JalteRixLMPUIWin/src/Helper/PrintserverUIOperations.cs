@@ -32,21 +32,21 @@ namespace JalteRix.LMP.UI.Win.Helper
         internal string SearchString = string.Empty;
         internal string SearchStringPS = string.Empty;
 
-        private PrinterFilter _PrinterFilter = new PrinterFilter();
-        private PrinterFilter _PSPrinterFilter = new PrinterFilter();
+        private UIClasses.PrinterFilter _PrinterFilter = new UIClasses.PrinterFilter();
+        private UIClasses.PrinterFilter _PSPrinterFilter = new UIClasses.PrinterFilter();
 
         internal Dictionary<string, Printserver> LoadedServer
         {
             get { return _loadedObjects; }
         }
 
-        internal PrinterFilter PrinterFilterObject
+        internal UIClasses.PrinterFilter PrinterFilterObject
         {
             get { return _PrinterFilter; }
             set { _PrinterFilter = value; }
         }
 
-        internal PrinterFilter PSPrinterFilterObject
+        internal UIClasses.PrinterFilter PSPrinterFilterObject
         {
             get { return _PSPrinterFilter; }
             set { _PSPrinterFilter = value; }
@@ -265,7 +265,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     }
                     else
                     {
-                        _loadedObjects[SelectedServerObject.Identifier].TypeOfChange = ChangeTypes.Removed;
+                        _loadedObjects[SelectedServerObject.Identifier].TypeOfChange = ChangeTypes.IsDeleted;
                         _loadedObjects[SelectedServerObject.Identifier].ModifiedBy = StaticFunctions.CurrentUser.LogName;
                     }
                     return true;
@@ -303,7 +303,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     }
                     else
                     {
-                        _loadedObjects[po.Identifier].TypeOfChange = ChangeTypes.Removed;
+                        _loadedObjects[po.Identifier].TypeOfChange = ChangeTypes.IsDeleted;
                         _loadedObjects[po.Identifier].ModifiedBy = StaticFunctions.CurrentUser.LogName;
                     }
                 }
@@ -418,7 +418,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     // A Modified object replaces the entry under its original key. Any other state
                     // removes the old key and stores a copy under the object's own Identifier,
                     // together with the parent taken from the selection.
-                    if (Dialog.GetServer.TypeOfChange == ChangeTypes.Modified)
+                    if (Dialog.GetServer.TypeOfChange == ChangeTypes.IsChanged)
                     {
                         _loadedObjects[OriginalIdentifier] = Dialog.GetServer;
                     }
@@ -453,7 +453,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 list =
                     (from t in _loadedObjects
-                     where t.Value.TypeOfChange != JalteRix.LMP.Common.ChangeTypes.Unchanged
+                     where t.Value.TypeOfChange != JalteRix.LMP.Common.ChangeTypes.UnChanged
                      select t.Value).ToList();
             }
             catch (Exception ex)
@@ -596,7 +596,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 if (string.Compare(kv.Value.ItemName, ServerName, true) == 0 &&
                     string.Compare(kv.Value.Identifier, Identifier, true) != 0 &&
-                    kv.Value.TypeOfChange != ChangeTypes.Removed)
+                    kv.Value.TypeOfChange != ChangeTypes.IsDeleted)
                 {
                     MessageBox.Show(string.Format(UIResources.GetString("MessageNameIsInUse"), UIResources.GetString(ItemTypes.Printserver.ToString()), ServerName),
                         UIResources.GetString("NewPrintserverDialog"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -803,9 +803,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                 TreeNode root = new TreeNode();
                 root.Name = "RTµ0";
                 root.Tag = "RTµ0";
-                if (StaticFunctions.IsSettingAvailable(ProgramSetting.ProgramSettings.PrintServerTreeName))
+                if (StaticFunctions.IsSettingAvailable(ProgramSetting.ProgramSettings.RootItemName))
                 {
-                    root.Text = StaticFunctions.GetSettingStringValue(ProgramSetting.ProgramSettings.PrintServerTreeName);
+                    root.Text = StaticFunctions.GetSettingStringValue(ProgramSetting.ProgramSettings.RootItemName);
                 }
                 if (string.IsNullOrWhiteSpace(root.Text))
                 {
@@ -1047,7 +1047,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 }
                 // Removed items are skipped after the parent step, so they get no node and no
                 // registration.
-                if (Printserver.TypeOfChange == ChangeTypes.Removed)
+                if (Printserver.TypeOfChange == ChangeTypes.IsDeleted)
                 {
                     return;
                 }
@@ -1055,7 +1055,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 if (Printserver.IsFolder)
                 {
                     Node.Name = "PFµ" + Identifier;
-                    if (Printserver.TypeOfChange == ChangeTypes.Unchanged)
+                    if (Printserver.TypeOfChange == ChangeTypes.UnChanged)
                     {
                         Node.SelectedImageKey = LMPImages.PrintserverFolder.ToString();
                         Node.ImageKey = LMPImages.PrintserverFolder.ToString();
@@ -1069,7 +1069,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 else
                 {
                     Node.Name = "PSµ" + Identifier;
-                    if (Printserver.TypeOfChange == ChangeTypes.Unchanged)
+                    if (Printserver.TypeOfChange == ChangeTypes.UnChanged)
                     {
                         Node.SelectedImageKey = LMPImages.Printserver.ToString();
                         Node.ImageKey = LMPImages.Printserver.ToString();
@@ -1099,12 +1099,12 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         // Every id in PrinterIDs must be a key in AllPrinter.
                         po = AllPrinter[id];
-                        if (po.TypeOfChange == ChangeTypes.Removed)
+                        if (po.TypeOfChange == ChangeTypes.IsDeleted)
                         {
                             continue;
                         }
                         N = new TreeNode();
-                        if (po.TypeOfChange == ChangeTypes.Unchanged)
+                        if (po.TypeOfChange == ChangeTypes.UnChanged)
                         {
                             N.SelectedImageKey = LMPImages.Printer.ToString();
                             N.ImageKey = LMPImages.Printer.ToString();
@@ -1532,9 +1532,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                     if (_loadedObjects.ContainsKey(Identifier))
                     {
                         _loadedObjects[Identifier].ParentIdentifier = ParentIdentifier;
-                        if (_loadedObjects[Identifier].TypeOfChange != ChangeTypes.New)
+                        if (_loadedObjects[Identifier].TypeOfChange != ChangeTypes.IsNew)
                         {
-                            _loadedObjects[Identifier].TypeOfChange = ChangeTypes.Modified;
+                            _loadedObjects[Identifier].TypeOfChange = ChangeTypes.IsChanged;
                         }
                     }
 

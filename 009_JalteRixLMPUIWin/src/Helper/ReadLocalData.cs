@@ -36,7 +36,7 @@ namespace JalteRix.LMP.UI.Win.Helper
       {
         // False until ReadComputers has run, and false when no computer has a change.
         if (_compList != null)
-          return _compList.Where(x => x.Value.TypeOfChange != ChangeTypes.NoChanges).Count() > 0;
+          return _compList.Where(x => x.Value.TypeOfChange != ChangeTypes.UnChanged).Count() > 0;
         else return false;
       }
     }
@@ -46,7 +46,7 @@ namespace JalteRix.LMP.UI.Win.Helper
       get
       {
         if (_depList != null)
-          return _depList.Where(x => x.Value.TypeOfChange != ChangeTypes.NoChanges).Count()> 0;
+          return _depList.Where(x => x.Value.TypeOfChange != ChangeTypes.UnChanged).Count()> 0;
         else return false;
       }
     }
@@ -56,7 +56,7 @@ namespace JalteRix.LMP.UI.Win.Helper
       get
       {
         if (_printerList != null)
-          return _printerList.Where(x => x.Value.TypeOfChange != ChangeTypes.NoChanges).Count() > 0;
+          return _printerList.Where(x => x.Value.TypeOfChange != ChangeTypes.UnChanged).Count() > 0;
         else return false;
       }
     }
@@ -66,7 +66,7 @@ namespace JalteRix.LMP.UI.Win.Helper
       get
       {
         if (_userList != null)
-          return _userList.Where(x => x.Value.TypeOfChange != ChangeTypes.NoChanges).Count() > 0;
+          return _userList.Where(x => x.Value.TypeOfChange != ChangeTypes.UnChanged).Count() > 0;
         else return false;
       }
     }
@@ -77,7 +77,7 @@ namespace JalteRix.LMP.UI.Win.Helper
       {
         // Returns null when nothing has been read, and an empty list when nothing has changed.
         if (_compList != null)
-          return _compList.Values.Where(x => x.TypeOfChange != ChangeTypes.NoChanges).ToList();
+          return _compList.Values.Where(x => x.TypeOfChange != ChangeTypes.UnChanged).ToList();
         else
           return null;
       }
@@ -88,7 +88,7 @@ namespace JalteRix.LMP.UI.Win.Helper
       get
       {
         if (_depList != null)
-          return _depList.Values.Where(x => x.TypeOfChange != ChangeTypes.NoChanges).ToList();
+          return _depList.Values.Where(x => x.TypeOfChange != ChangeTypes.UnChanged).ToList();
         else
           return null;
       }
@@ -99,7 +99,7 @@ namespace JalteRix.LMP.UI.Win.Helper
       get
       {
         if (_printerList != null)
-          return _printerList.Values.Where(x => x.TypeOfChange != ChangeTypes.NoChanges).ToList();
+          return _printerList.Values.Where(x => x.TypeOfChange != ChangeTypes.UnChanged).ToList();
         else
           return null;
       }
@@ -110,7 +110,7 @@ namespace JalteRix.LMP.UI.Win.Helper
       get
       {
         if (_userList != null)
-          return _userList.Values.Where(x => x.TypeOfChange != ChangeTypes.NoChanges).ToList();
+          return _userList.Values.Where(x => x.TypeOfChange != ChangeTypes.UnChanged).ToList();
         else return null;
       }
     }
@@ -403,7 +403,7 @@ namespace JalteRix.LMP.UI.Win.Helper
               {
                 // These three settings keep their current local value when one is already present.
                 // They are taken from the stored settings only when missing.
-                case ProgramSetting.ProgramSettings.ProgramLanguage:
+                case ProgramSetting.ProgramSettings.SelectUILanguage:
                 case ProgramSetting.ProgramSettings.ClaimPrinterTimeCounter:
                 case ProgramSetting.ProgramSettings.UpdateInformationRefreshTime:
                   continue;

@@ -180,7 +180,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 
 				switch (Type)
 				{
-					case ItemTypes.FavoriteLists:
+					case ItemTypes.FavoriteList:
 						{
 							GetFavoriteLists();
 							if (StaticFunctions.IsUserAdmin == true)
@@ -199,19 +199,19 @@ namespace JalteRix.LMP.UI.Win.Helper
 							GetPrintserver();
 							break;
 						}
-					case ItemTypes.ProgramSettings:
+					case ItemTypes.ProgramSetting:
 						{
 							GetProgramSettings();
 							StaticFunctions.UI2API.SetLogsVisibility();
 							StaticFunctions.UI2API.MainFormInstance.SetUI4CurrentUser();
 							break;
 						}
-					case ItemTypes.Departments:
+					case ItemTypes.ACDepartment:
 						{
 							GetDepartments(this._access);
 							break;
 						}
-					case ItemTypes.Computers:
+					case ItemTypes.ACComputer:
 						{
 							GetComputers(this._access);
 							break;
@@ -221,7 +221,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 							GetProgramUsers();
 							break;
 						}
-					case ItemTypes.Infrastructure:
+					case ItemTypes.CommonInfrastructureObject:
 						{
 							GetInfrastructure();
 							break;
@@ -665,7 +665,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 				
 				this._access = new APIAccess();
 				this._access.ProgramConfig.ProduktName = StaticFunctions.ProductName;
-				this._access.StartUp(Common.BackendTypes.ConnectionString);
+				this._access.StartUp(Common.BackendTypes.WCFService);
 
 				if (StaticFunctions.CheckService(this._access) == true)
 				{
@@ -696,7 +696,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 
 				this._accessLogs = new APIAccess();
 				this._accessLogs.ProgramConfig.ProduktName = StaticFunctions.ProductName;
-				this._accessLogs.StartUp(Common.BackendTypes.ConnectionString);
+				this._accessLogs.StartUp(Common.BackendTypes.WCFService);
 
 				return this._accessLogs.GeneralOperations.IsApiExists();
 			}
@@ -715,7 +715,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 		{
 			this._access = new APIAccess();
 			this._access.ProgramConfig.ProduktName = StaticFunctions.ProductName;
-			this._access.StartUp(Common.BackendTypes.Test);
+			this._access.StartUp(Common.BackendTypes.FileSystem);
 
 			return true;
 		}
@@ -737,9 +737,9 @@ namespace JalteRix.LMP.UI.Win.Helper
 				int RefreshInSecunds = 60;
 				System.Threading.Thread.CurrentThread.CurrentUICulture = StaticFunctions.GetMainThreadCulture();
 				
-				if (StaticFunctions.IsSettingAvailable(Classes.ProgramSetting.ProgramSettings.LogViewerRefreshtime))
+				if (StaticFunctions.IsSettingAvailable(Classes.ProgramSetting.ProgramSettings.LogRefreshInterval))
 				{
-					RefreshInSecunds = StaticFunctions.GetSettingIntValue(Classes.ProgramSetting.ProgramSettings.LogViewerRefreshtime);
+					RefreshInSecunds = StaticFunctions.GetSettingIntValue(Classes.ProgramSetting.ProgramSettings.LogRefreshInterval);
 				}
 				if (RefreshInSecunds < 10)
 				{
@@ -753,9 +753,9 @@ namespace JalteRix.LMP.UI.Win.Helper
 				// Non-admins get log entries only when LogViewerPublic is absent or true.
 				if (StaticFunctions.IsUserAdmin == false)
 				{
-					if (StaticFunctions.IsSettingAvailable(Classes.ProgramSetting.ProgramSettings.LogViewerPublic))
+					if (StaticFunctions.IsSettingAvailable(Classes.ProgramSetting.ProgramSettings.Logs4UsersVisible))
 					{
-						if (StaticFunctions.GetSettingBooleanValue(Classes.ProgramSetting.ProgramSettings.LogViewerPublic) == false)
+						if (StaticFunctions.GetSettingBooleanValue(Classes.ProgramSetting.ProgramSettings.Logs4UsersVisible) == false)
 						{
 							return;
 						}
@@ -780,15 +780,15 @@ namespace JalteRix.LMP.UI.Win.Helper
 				// The look-back period is clamped to at least 5 minutes, e.g. 0 or a missing
 				// setting gives entries newer than now minus 5 minutes.
 				int TimeInMinutes = 0;
-				if (StaticFunctions.IsSettingAvailable(Classes.ProgramSetting.ProgramSettings.LogViewerPeriod))
+				if (StaticFunctions.IsSettingAvailable(Classes.ProgramSetting.ProgramSettings.LogMinutesAgo))
 				{
-					TimeInMinutes = StaticFunctions.GetSettingIntValue(Classes.ProgramSetting.ProgramSettings.LogViewerPeriod);
+					TimeInMinutes = StaticFunctions.GetSettingIntValue(Classes.ProgramSetting.ProgramSettings.LogMinutesAgo);
 				}
 				if (TimeInMinutes < 5)
 				{
 					TimeInMinutes = 5;
 				}
-				this._Logs = this._accessLogs.GeneralOperations.GetLogEntriesFromDateTime(LogEntry.LogTypes.ChangedObjects, DateTime.Now.AddMinutes(-TimeInMinutes));
+				this._Logs = this._accessLogs.GeneralOperations.GetLogEntriesFromDateTime(LogEntry.LogTypes.ChangeLog, DateTime.Now.AddMinutes(-TimeInMinutes));
 				// A non-null Result is the only signal to RunWorkerCompleted that _Logs holds
 				// fresh entries. Early returns leave it null, so nothing is shown.
 				e.Result = "OK";
@@ -869,7 +869,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 					// The local data store is refreshed and the UI redrawn only after a complete
 					// read (result End). A partial read leaves the earlier data in place.
 					StaticFunctions.DataAccess.ReadData();
-					StaticFunctions.UI2API.ShowData(ItemTypes.All);
+					StaticFunctions.UI2API.ShowData(ItemTypes.None);
 					StaticFunctions.UI2API.SetLogsVisibility();
 					StaticFunctions.UI2API.MainFormInstance.SetUI4CurrentUser();
 
@@ -1110,7 +1110,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 
                 using (APIAccess access = new APIAccess())
                 {
-                    access.StartUp(Common.BackendTypes.ConnectionString);
+                    access.StartUp(Common.BackendTypes.WCFService);
 
                     if (StaticFunctions.CheckService(access) == false)
                     {
@@ -1144,20 +1144,20 @@ namespace JalteRix.LMP.UI.Win.Helper
         /// <summary>
         /// Returns null whenever the API reports an error message, even if a list came back.
         /// </summary>
-        internal static List<License> GetLicenses()
+        internal static List<JalteRix.LMP.Classes.License> GetLicenses()
         {
             try
             {
                 using (APIAccess access = new APIAccess())
                 {
-                    access.StartUp(Common.BackendTypes.ConnectionString);
+                    access.StartUp(Common.BackendTypes.WCFService);
 
                     if (StaticFunctions.CheckService(access) == false)
                     {
                         return null;   // Fehler
                     }
 
-                    List<License> Licenses = access.GeneralOperations.GetAllLicenses();
+                    List<JalteRix.LMP.Classes.License> Licenses = access.GeneralOperations.GetAllLicenses();
 
                     if (string.IsNullOrWhiteSpace(access.GeneralOperations.GetLastError().ErrorMessage) == false)
                     {
@@ -1196,17 +1196,17 @@ namespace JalteRix.LMP.UI.Win.Helper
 
                 using (APIAccess access = new APIAccess())
                 {
-                    access.StartUp(Common.BackendTypes.ConnectionString);
+                    access.StartUp(Common.BackendTypes.WCFService);
 
                     if (StaticFunctions.CheckService(access) == false)
                     {
                         return null;   // Fehler
                     }
 
-                    List<ADGroup> Groups = access.PrinterOperations.GetPrinterPermissions(PrinterIdentifier);
+                    List<JalteRix.LMP.Classes.ADGroup> Groups = access.PrinterOperations.GetPrinterPermissions(PrinterIdentifier);
                     if (Groups != null)
                     {
-                        foreach (ADGroup Group in Groups)
+                        foreach (JalteRix.LMP.Classes.ADGroup Group in Groups)
                         {
                             Usergroups.Add(new TempItem(Group.ItemName));
                         }
@@ -1239,7 +1239,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 using (APIAccess access = new APIAccess())
                 {
-                    access.StartUp(Common.BackendTypes.ConnectionString);
+                    access.StartUp(Common.BackendTypes.WCFService);
 
                     if (access.GeneralOperations.DeleteProgramSettings(UserID))
                     {
@@ -1314,8 +1314,8 @@ namespace JalteRix.LMP.UI.Win.Helper
                     // Notadministrator einstellen, wenn keine Einstellung für AD-Gruppe vorhanden ist
                     if (StaticFunctions.IsUserAdmin == false)
                     {
-                        string ADDomain = StaticFunctions.GetSettingStringValue(Classes.ProgramSetting.ProgramSettings.ADDomain);
-                        string ADGroupName = StaticFunctions.GetSettingStringValue(Classes.ProgramSetting.ProgramSettings.ADGroup);
+                        string ADDomain = StaticFunctions.GetSettingStringValue(Classes.ProgramSetting.ProgramSettings.AdminDomain);
+                        string ADGroupName = StaticFunctions.GetSettingStringValue(Classes.ProgramSetting.ProgramSettings.AdminGroup);
 
                         // With no admin group configured at all, the current user is raised to
                         // admin so someone can still import a licence. This stays in effect for
@@ -1363,7 +1363,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     foreach (AccessAccount Account in AccessAccounts)
                     {
-                        Account.TypeOfChange = ChangeTypes.New;
+                        Account.TypeOfChange = ChangeTypes.IsNew;
                     }
 
                     StaticFunctions.Access2API.AccessAccountsOperations.SetAccessAccounts(AccessAccounts);
@@ -1650,22 +1650,22 @@ namespace JalteRix.LMP.UI.Win.Helper
                     string ADGroupName = string.Empty;
                     string ADDomain = string.Empty;
 
-                    if (Settings.ContainsKey(JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ADDomain) == true)
+                    if (Settings.ContainsKey(JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AdminDomain) == true)
                     {
-                        ADDomain = Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ADDomain].GetStringValue();
+                        ADDomain = Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AdminDomain].GetStringValue();
                     }
-                    if (Settings.ContainsKey(JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ADGroup) == true)
+                    if (Settings.ContainsKey(JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AdminGroup) == true)
                     {
-                        ADGroupName = Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ADGroup].GetStringValue();
+                        ADGroupName = Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AdminGroup].GetStringValue();
                     }
 
                     // Reset before each read so a missing DisplayPrintersFromUserGroups setting
                     // means all printers are shown, not the value left over from an earlier read.
                     this._PrinterPermissions = false;
 
-                    if (Settings.ContainsKey(JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.DisplayPrintersFromUserGroups) == true)
+                    if (Settings.ContainsKey(JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.CheckCanPrintPrinters) == true)
                     {
-                        this._PrinterPermissions = Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.DisplayPrintersFromUserGroups].GetBooleanValue();
+                        this._PrinterPermissions = Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.CheckCanPrintPrinters].GetBooleanValue();
                     }
 
                     // Admin status is taken from AD membership only when both domain and group are
@@ -1721,8 +1721,8 @@ namespace JalteRix.LMP.UI.Win.Helper
                             // Indexing the dictionary directly assumes the backend always returns
                             // the ADDomain and ADGroup entries, even though the checks above treat
                             // them as optional.
-                            Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ADDomain].SetChangedSettingValue(AdminForm.Domain, this._user.LogName);
-                            Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.ADGroup].SetChangedSettingValue(AdminForm.Group, this._user.LogName);
+                            Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AdminDomain].SetChangedSettingValue(AdminForm.Domain, this._user.LogName);
+                            Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AdminGroup].SetChangedSettingValue(AdminForm.Group, this._user.LogName);
                             this._access.GeneralOperations.SetSettings(Settings.Values.Where(ch => ch.IsChanged).ToList(), this._user.UserID);
                             // Settings are re-read after saving so the copy passed on below
                             // reflects what the backend stored, not the locally edited values.
@@ -1788,7 +1788,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     JalteRix.LMP.Common.FunctionResult result = this._access.AutoConnectOperations.GetLastError();
                     // Records whether the failure is a missing user account so the completion
                     // handler can send the user to licence import or support.
-                    this._bUserCanNotRegistered = result.Result == JalteRix.LMP.Common.FunctionResults.UserDoesNotExist;
+                    this._bUserCanNotRegistered = result.Result == JalteRix.LMP.Common.FunctionResults.LicensedUserCountIsExceededNewUser;
                     if (string.IsNullOrWhiteSpace(result.ErrorMessage) == false)
                     {
                         if (StaticFunctions.IsUserAdmin == false)
@@ -1985,7 +1985,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             using (APIAccess access = new APIAccess())
             {
                 access.ProgramConfig.ProduktName = StaticFunctions.ProductName;
-                access.StartUp(Common.BackendTypes.ConnectionString);
+                access.StartUp(Common.BackendTypes.WCFService);
 
                 if (FavoriteLists)
                 {
@@ -2089,7 +2089,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             using (APIAccess access = new APIAccess())
             {
                 access.ProgramConfig.ProduktName = StaticFunctions.ProductName;
-                access.StartUp(Common.BackendTypes.ConnectionString);
+                access.StartUp(Common.BackendTypes.WCFService);
 
                 if (FavoriteLists)
                 {

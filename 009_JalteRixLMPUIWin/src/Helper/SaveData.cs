@@ -70,7 +70,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 _access = new APIAccess();
                 _access.ProgramConfig.ProduktName = StaticFunctions.ProductName;
-                _access.StartUp(BackendTypes.SQLServer);
+                _access.StartUp(BackendTypes.WCFService);
                 if (StaticFunctions.CheckService(_access))
                     return true;
             }
@@ -89,7 +89,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         {
             _access = new APIAccess();
             _access.ProgramConfig.ProduktName = StaticFunctions.ProductName;
-            _access.StartUp(BackendTypes.XML);
+            _access.StartUp(BackendTypes.FileSystem);
             return true;
         }
 
@@ -104,7 +104,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 using (APIAccess access = new APIAccess())
                 {
-                    access.StartUp(BackendTypes.SQLServer);
+                    access.StartUp(BackendTypes.WCFService);
                     if (File.Exists(Filename))
                     {
                         // The file is read as UTF-16, so a licence saved in another encoding
@@ -157,7 +157,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 using (APIAccess access = new APIAccess())
                 {
-                    access.StartUp(BackendTypes.SQLServer);
+                    access.StartUp(BackendTypes.WCFService);
                     return access.AccessAccountsOperations.SetAccessAccounts(Accounts);
                 }
             }
@@ -183,7 +183,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 ent.InitChangeLog(LogKey,Parameter);
                 using (APIAccess access = new APIAccess())
                 {
-                    access.StartUp(BackendTypes.SQLServer);
+                    access.StartUp(BackendTypes.WCFService);
                     return access.GeneralOperations.SaveLogEntry(ent);
                 }
             }
@@ -207,11 +207,11 @@ namespace JalteRix.LMP.UI.Win.Helper
                 // The group existence check runs only when one of the two group settings was
                 // edited. This keeps unchanged settings from blocking a save when the directory is
                 // unreachable.
-                if(StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.ADGerteAuswahlGruppeDarfAlle].IsChanged || 
-                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.ADGerteAuswahlGruppe].IsChanged)
+                if(StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.AdminGroup].IsChanged || 
+                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.AdminDomain].IsChanged)
                 {
-                    string Domain = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.ADGerteAuswahlGruppe].GetStringValue();
-                    string Group = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.ADGerteAuswahlGruppeDarfAlle].GetStringValue();
+                    string Domain = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.AdminDomain].GetStringValue();
+                    string Group = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.AdminGroup].GetStringValue();
                     // An unknown group stops the whole save before anything is written, and the
                     // settings page is opened so the value can be corrected.
                     if (!ADFunctions.GroupExists(Domain, Group))
@@ -252,21 +252,21 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.FavoritenListSaveStart));
                         Failed = !_access.FavoriteListOperations.SaveChangedList(ChangedList, usr);
-                        r.ReadData(_access, ItemTypes.FavoritenListe, usr);
+                        r.ReadData(_access, ItemTypes.FavoriteList, usr);
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.FavoritenListSaveEnd));
                     }
                     if (!Failed && ChangedServer != null && ChangedServer.Count > 0)
                     {
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.PrintserverSaveStart));
                         Failed = !_access.PrintserverOperations.SetPrintserverList(ChangedServer, false);
-                        r.ReadData(_access, ItemTypes.PRINTSERVER, usr);
+                        r.ReadData(_access, ItemTypes.Printserver, usr);
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.PrintserverSaveEnd));
                     }
                     if (!Failed && Printers != null && Printers.Count > 0)
                     {
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.PrinterSaveStart));
                         Failed = !_access.PrinterOperations.SetPrinterList(Printers);
-                        r.ReadData(_access, ItemTypes.PRINTER, usr);
+                        r.ReadData(_access, ItemTypes.Printer, usr);
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.PrinterSaveEnd));
                     }
 
@@ -274,7 +274,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.InfrastructureSaveStart));
                         Failed = !_access.InfrastructureOperations.SetInfrastructureObjectList(Infrastructure);
-                        r.ReadData(_access, ItemTypes.INFRASTRUKTURZIEL, usr);
+                        r.ReadData(_access, ItemTypes.CommonInfrastructureObject, usr);
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.InfrastructureSaveEnd));
                     }
                     // Set before the departments save so that SetSettings below records the
@@ -287,7 +287,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.DepartmentsSaveStart));
                         Failed = !_access.AutoConnectOperations.SaveDepartments(StaticFunctions.DataAccess.GetChangedDepartments);
-                        r.ReadData(_access, ItemTypes.DEPARTMENT, usr);
+                        r.ReadData(_access, ItemTypes.ACDepartment, usr);
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.DepartmentsSaveEnd));
                     }
 
@@ -295,7 +295,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ComputersSaveStart));
                         Failed = !_access.AutoConnectOperations.SaveComputers(StaticFunctions.DataAccess.GetChangedComputers);
-                        r.ReadData(_access, ItemTypes.COMPUTER, usr);
+                        r.ReadData(_access, ItemTypes.ACComputer, usr);
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ComputersSaveEnd));
                     }
 
@@ -303,7 +303,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ProgramUsersSaveStart));
                         Failed = !_access.AutoConnectOperations.SaveProgramUserList(StaticFunctions.DataAccess.GetChangedProgramUsers);
-                        r.ReadData(_access, ItemTypes.PROGRAMMUSER, usr);
+                        r.ReadData(_access, ItemTypes.ProgramUser, usr);
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ProgramUsersSaveEnd));
                     }
 
@@ -311,7 +311,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     // Only settings flagged IsChanged are sent. An empty list still goes through
                     // SetSettings.
                     Failed = !_access.GeneralOperations.SetSettings(StaticFunctions.CurrentProgramSettings.Values.Where(x => x.IsChanged ==true ).ToList(),StaticFunctions.CurrentUser.UserID);
-                    r.ReadData(_access, ItemTypes.PROGRAMMEINSTELLUNG, usr);
+                    r.ReadData(_access, ItemTypes.ProgramSetting, usr);
 
                     SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ProgramSettingsSaveEnd));
                 }

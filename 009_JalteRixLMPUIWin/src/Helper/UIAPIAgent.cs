@@ -1,6 +1,6 @@
 using System;
 using JalteRix.LMP.Classes;
-using JalteRix.LMP.Classes.ProgramSetting;
+using static JalteRix.LMP.Classes.ProgramSetting;
 using JalteRix.LMP.Common;
 using JalteRix.LMP.UI.Win.Forms;
 using JalteRix.LMP.UI.Win.UIClasses;
@@ -175,20 +175,20 @@ namespace JalteRix.LMP.UI.Win.Helper
             // The comparison ignores case. If the current UI culture already matches the stored
             // setting, nothing is rebuilt.
             if (string.Compare(Thread.CurrentThread.CurrentUICulture.Name,
-                                StaticFunctions.GetSettingStringValue(ProgramSettings.CurrentUILanguage),
+                                StaticFunctions.GetSettingStringValue(ProgramSettings.SelectUILanguage),
                                 true) == 0)
             {
                 return;
             }
             // An empty or blank setting means "use the installed Windows UI language".
-            if (string.IsNullOrWhiteSpace(StaticFunctions.GetSettingStringValue(ProgramSettings.CurrentUILanguage)))
+            if (string.IsNullOrWhiteSpace(StaticFunctions.GetSettingStringValue(ProgramSettings.SelectUILanguage)))
             {
                 Thread.CurrentThread.CurrentUICulture = CultureInfo.InstalledUICulture;
             }
             else
             {
                 Thread.CurrentThread.CurrentUICulture = 
-                        new CultureInfo(StaticFunctions.GetSettingStringValue(ProgramSettings.CurrentUILanguage));
+                        new CultureInfo(StaticFunctions.GetSettingStringValue(ProgramSettings.SelectUILanguage));
             }
 
             // Update UI
@@ -692,7 +692,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     ((IDisplayFavoriteLists)this).ShowLists(StaticFunctions.DataAccess.FavoriteLists);
                 }
-                if (Type == ItemTypes.None || Type == ItemTypes.Infrastructure)
+                if (Type == ItemTypes.None || Type == ItemTypes.CommonInfrastructureObject)
                 {
                     InfrastructureUIOperations.BuildOptions op = new InfrastructureUIOperations.BuildOptions();
                     op.AdminView = true;
@@ -712,7 +712,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     _acOP.ReloadData();
                 }
 
-                if (MainFormInstance.GetSelectedWorkspace == MainForm.Workspaces.Files)
+                if (MainFormInstance.GetSelectedWorkspace == MainForm.Workspaces.File)
                 {
                     MainFormInstance.FileWorkspace.ShowData();
                 }
@@ -1208,7 +1208,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     return;
                 }
 
-                if (fav.ListType == ListTypes.Local)
+                if (fav.ListType == ListTypes.LocalList)
                 {
                     return;
                 }
@@ -1391,7 +1391,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     string name = l.ItemName;
                     // The built-in local list is stored under a fixed internal name, so the
                     // localized name is shown instead.
-                    if (l.ListType == ListTypes.Local &&
+                    if (l.ListType == ListTypes.LocalList &&
                         string.Compare(l.ItemName, "@LOCAL@", true) == 0)
                     {
                         name = StaticFunctions.Access2API.Resources.CommonStrings.GetString("LocalFavoriteListName");
@@ -1559,7 +1559,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                             return;
                         }
                         ListName = l.ItemName;
-                        if (l.ListType == ListTypes.Local &&
+                        if (l.ListType == ListTypes.LocalList &&
                             string.Compare(l.ItemName, "@LOCAL@", true) == 0)
                         {
                             ListName = StaticFunctions.Access2API.Resources.CommonStrings.GetString("LocalFavoriteListName");
@@ -2143,7 +2143,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     io = new InfrastructureObject();
                     io.ItemName = tn.Text;
-                    io.MyType = ItemTypes.InfrastructureObject;
+                    io.MyType = ItemTypes.CommonInfrastructureObject;
                 }
                 else
                 {
@@ -2214,7 +2214,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     io = new InfrastructureObject();
                     io.ItemName = tn.Text;
-                    io.MyType = ItemTypes.InfrastructureObject;
+                    io.MyType = ItemTypes.CommonInfrastructureObject;
                 }
                 else
                 {
@@ -2499,11 +2499,11 @@ namespace JalteRix.LMP.UI.Win.Helper
 
                 bool bEdit = false;
                 // Test for UserSettings - Overwrite printserver without question
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.AskReadPrintserverSaveProperties) &&
-                   !StaticFunctions.GetSettingBooleanValue(ProgramSettings.AskReadPrintserverSaveProperties) &&
-                   StaticFunctions.IsSettingAvailable(ProgramSettings.ReadPrintserverSaveProperties))
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.AskBeforeOverwritePSProperties) &&
+                   !StaticFunctions.GetSettingBooleanValue(ProgramSettings.AskBeforeOverwritePSProperties) &&
+                   StaticFunctions.IsSettingAvailable(ProgramSettings.OverwritePSProperties))
                 {
-                    bEdit = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ReadPrintserverSaveProperties);
+                    bEdit = StaticFunctions.GetSettingBooleanValue(ProgramSettings.OverwritePSProperties);
                 }
                 else
                 {
@@ -2527,32 +2527,32 @@ namespace JalteRix.LMP.UI.Win.Helper
                         if (mbn.DoNotAskAgain)
                         {
                             // Don't ask again
-                            if (StaticFunctions.IsSettingAvailable(ProgramSettings.AskReadPrintserverSaveProperties))
+                            if (StaticFunctions.IsSettingAvailable(ProgramSettings.AskBeforeOverwritePSProperties))
                             {
-                                StaticFunctions.SetSettingValue(ProgramSettings.AskReadPrintserverSaveProperties, false);
+                                StaticFunctions.SetSettingValue(ProgramSettings.AskBeforeOverwritePSProperties, false);
                             }
                             else
                             {
-                                ProgramSetting ps1 = new ProgramSetting(ProgramSettings.AskReadPrintserverSaveProperties, true, SettingTypes.BooleanSetting);
+                                ProgramSetting ps1 = new ProgramSetting(ProgramSettings.AskBeforeOverwritePSProperties, true, SettingTypes.UserSetting);
                                 ps1.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                                 ps1.IsChanged = true;
                                 ps1.SettingValue = false;
                                 ps1.OwnerID = StaticFunctions.CurrentUser.UserID;
-                                StaticFunctions.CurrentProgramSettings.Add(ProgramSettings.AskReadPrintserverSaveProperties, ps1);
+                                StaticFunctions.CurrentProgramSettings.Add(ProgramSettings.AskBeforeOverwritePSProperties, ps1);
                             }
                             // Remember save value
-                            if (StaticFunctions.IsSettingAvailable(ProgramSettings.ReadPrintserverSaveProperties))
+                            if (StaticFunctions.IsSettingAvailable(ProgramSettings.OverwritePSProperties))
                             {
-                                StaticFunctions.SetSettingValue(ProgramSettings.ReadPrintserverSaveProperties, bEdit);
+                                StaticFunctions.SetSettingValue(ProgramSettings.OverwritePSProperties, bEdit);
                             }
                             else
                             {
-                                ProgramSetting ps1 = new ProgramSetting(ProgramSettings.ReadPrintserverSaveProperties, bEdit, SettingTypes.BooleanSetting);
+                                ProgramSetting ps1 = new ProgramSetting(ProgramSettings.OverwritePSProperties, bEdit, SettingTypes.UserSetting);
                                 ps1.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                                 ps1.IsChanged = true;
                                 ps1.SettingValue = bEdit;
                                 ps1.OwnerID = StaticFunctions.CurrentUser.UserID;
-                                StaticFunctions.CurrentProgramSettings.Add(ProgramSettings.ReadPrintserverSaveProperties, ps1);
+                                StaticFunctions.CurrentProgramSettings.Add(ProgramSettings.OverwritePSProperties, ps1);
                             }
                         }
                     }
@@ -2611,7 +2611,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 if (_PSOP.IsTrashNode(MainFormInstance.PSViewPrintserverControl.SelectedNode))
                 {
                     foreach (PrinterObject po in StaticFunctions.DataAccess.PrinterObjects.Values.Where(del => del.IsRemoved).
-                                                            Where(del => del.TypeOfChange != ChangeTypes.Delete))
+                                                            Where(del => del.TypeOfChange != ChangeTypes.IsDeleted))
                     {
                         ll.Add(po);
                     }
@@ -2802,7 +2802,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                                 WorkspaceChangePrinterControl(PSWorkspace, true);
                                 ((IDisplayPrinter)this).ShowRemovedPrinter(
                                     StaticFunctions.DataAccess.PrinterObjects.Values.Where(del => del.IsRemoved).
-                                                            Where(del => del.TypeOfChange != ChangeTypes.Delete).ToDictionary(ks => ks.Identifier),
+                                                            Where(del => del.TypeOfChange != ChangeTypes.IsDeleted).ToDictionary(ks => ks.Identifier),
                                     PrinterList);
                                 break;
                             }
@@ -3097,7 +3097,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     InfrastructureObject io = new InfrastructureObject();
                     io.ItemName = tn.Text;
-                    io.MyType = ItemTypes.InfrastructureObject;
+                    io.MyType = ItemTypes.CommonInfrastructureObject;
                     io.Path = tn.FullPath;
                     ShowInfrastructureObjectProperties(io);
                     return;
@@ -3120,7 +3120,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     InfrastructureObject io = new InfrastructureObject();
                     io.ItemName = tn.Text;
-                    io.MyType = ItemTypes.InfrastructureObject;
+                    io.MyType = ItemTypes.CommonInfrastructureObject;
                     io.Path = tn.FullPath;
                     ShowInfrastructureObjectProperties(io);
                     return;
@@ -3352,7 +3352,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 if (StaticFunctions.DataAccess.PrinterObjects.ContainsKey(Identifier))
                 {
-                    StaticFunctions.DataAccess.PrinterObjects[Identifier].TypeOfChange = ChangeTypes.Delete;
+                    StaticFunctions.DataAccess.PrinterObjects[Identifier].TypeOfChange = ChangeTypes.IsDeleted;
                     StaticFunctions.DataAccess.PrinterObjects[Identifier].ModifiedBy = StaticFunctions.CurrentUser.LogName;
                 }
 
@@ -3393,7 +3393,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                                 dpo.Add(fp.Identifier, (PrinterObject)fp.Copy());
                                 if (fp.IsAdded || fp.IsChanged)
                                 {
-                                    dpo[fp.Identifier].TypeOfChange = ChangeTypes.Modified;
+                                    dpo[fp.Identifier].TypeOfChange = ChangeTypes.IsChanged;
                                 }
                             }
                         }
@@ -3420,7 +3420,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             try
             {
                 Dictionary<string, PrinterObject> dpo;
-                if (InfObject.MyType == ItemTypes.System || InfObject.MyType == ItemTypes.InfrastructureObject)
+                if (InfObject.MyType == ItemTypes.RootItem || InfObject.MyType == ItemTypes.CommonInfrastructureObject)
                 {
                     dpo = _infOP.GetAllPrinters(UserView);
                     PrinterControl.ParentObjectIdentifier = ROOT_IDENTIFIER;
@@ -3585,9 +3585,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                         if (f.PropertyGrid.PropertiesChanged)
                         {
                             DisplayPrinterPropertiesChanged(null, new PrinterObjectChangedEventArgs(Printer.Identifier));
-                            if (Printer.TypeOfChange != ChangeTypes.New)
+                            if (Printer.TypeOfChange != ChangeTypes.IsNew)
                             {
-                                Printer.TypeOfChange = ChangeTypes.Modified;
+                                Printer.TypeOfChange = ChangeTypes.IsChanged;
                                 Printer.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                             }
                         }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Resources;
 using System.Windows.Forms;
-using JalteRix.LMP.ALMPServices;
 using JalteRix.LMP.Classes;
 using JalteRix.LMP.UI.Win.Helper;
 using JalteRix.LMP.UI.Win.UIClasses;

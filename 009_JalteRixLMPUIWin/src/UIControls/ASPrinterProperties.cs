@@ -162,7 +162,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 		{
 			// The printer is marked modified and stamped with the current user before listeners
 			// are told. The event arguments carry only its identifier.
-			_Printer.TypeOfChange = ChangeTypes.Modified;
+			_Printer.TypeOfChange = ChangeTypes.IsChanged;
             _Printer.ModifiedBy = StaticFunctions.CurrentUser.LogName;
 			//Inform owner that user has changed the printer ...
 			//Good for saving etc

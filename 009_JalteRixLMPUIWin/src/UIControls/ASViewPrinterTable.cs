@@ -349,7 +349,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     }
                     // ListShowChanges is read only here and in no other method, so it must be set
                     // before ShowPrinter to affect the icons.
-                    if (this.ListShowChanges && p.TypeOfChange != ChangeTypes.None)
+                    if (this.ListShowChanges && p.TypeOfChange != ChangeTypes.UnChanged)
                     {
                         lviNew.ImageKey = LMPImages.PrinterChanged.ToString();
                     }

@@ -264,7 +264,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 					_Item = new ListViewItem();
 					// Unchanged entries get the online icon; any other change type gets the
 					// offline icon.
-					if (_ObjectItem.TypeOfChange == Common.ChangeTypes.NONE)
+					if (_ObjectItem.TypeOfChange == Common.ChangeTypes.UnChanged)
 						_Item.ImageKey = Common.LMPImages.PRINTSERVER_ONLINE.ToString();
 					else
 						_Item.ImageKey = Common.LMPImages.PRINTSERVER_OFFLINE.ToString();

@@ -1,6 +1,5 @@
 using System.Resources;
 using System.Windows.Forms;
-using JalteRix.LMP.ALMPServices;
 using JalteRix.LMP.Classes;
 using JalteRix.LMP.Common;
 using JalteRix.LMP.UI.Win.Helper;

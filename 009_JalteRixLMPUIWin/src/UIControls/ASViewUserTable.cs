@@ -276,7 +276,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     strProp = string.Empty;
                     ListViewItem lvi = new ListViewItem();
                     lvi.ImageKey = LMPImages.AdUser.ToString();
-                    if (item.TypeOfChange != ChangeTypes.None)
+                    if (item.TypeOfChange != ChangeTypes.UnChanged)
                         lvi.ImageKey = LMPImages.AdUserChanged.ToString();
 
                     // The item text belongs to the Icon column, so the sub-items line up with

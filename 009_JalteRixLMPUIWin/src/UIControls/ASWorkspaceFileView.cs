@@ -1,4 +1,4 @@
-using JalteRix.LMP.Classes.ProgramSetting;
+using static JalteRix.LMP.Classes.ProgramSetting;
 using JalteRix.LMP.Common;
 using System;
 using System.ComponentModel;
@@ -207,14 +207,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             // Settings, Support, Licenses and AccessAccounts exist only under these conditions.
             // Code that indexes them must check ContainsKey, or the lookup yields null.
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSettingsCategory))
+            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings))
             {
                 trvFileMenu.Nodes.Add(Categories.Settings.ToString("d"), "Settings", LMPImages.Settings.ToString(), LMPImages.Settings.ToString());
             }
 
             trvFileMenu.Nodes.Add(Categories.View.ToString("d"), "View", LMPImages.View.ToString(), LMPImages.View.ToString());
 
-            if (StaticFunctions.IsUserAdmin || StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSupportCategory))
+            if (StaticFunctions.IsUserAdmin || StaticFunctions.GetSettingBooleanValue(ProgramSettings.SupportCategorieVisible))
             {
                 trvFileMenu.Nodes.Add(Categories.Support.ToString("d"), "Support", LMPImages.Support.ToString(), LMPImages.Support.ToString());
             }
@@ -279,7 +279,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             // The setting is read again here, so a changed setting adds or removes the Settings
             // node. Nodes added here already get the localized, padded text.
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSettingsCategory))
+            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings))
             {
                 if (trvFileMenu.Nodes.ContainsKey(Categories.Settings.ToString("d")))
                 {
@@ -299,7 +299,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             // Unlike Initialize, this branch does not look at IsUserAdmin, so the Support node
             // exists after this point only when ShowSupportCategory is set.
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSupportCategory))
+            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.SupportCategorieVisible))
             {
                 if (trvFileMenu.Nodes.ContainsKey(Categories.Support.ToString("d")))
                 {
@@ -549,7 +549,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         internal void ShowSettingsCategorieChanged()
         {
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSettingsCategory))
+            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings))
             {
                 if (!trvFileMenu.Nodes.ContainsKey(Categories.Settings.ToString("d")))
                 {
@@ -574,7 +574,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         internal void ShowSupportCategorieChanged()
         {
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSupportCategory) || StaticFunctions.IsUserAdmin)
+            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.SupportCategorieVisible) || StaticFunctions.IsUserAdmin)
             {
                 if (!trvFileMenu.Nodes.ContainsKey(Categories.Support.ToString("d")))
                 {
@@ -780,7 +780,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                         // Assigning Checked raises CheckedChanged whenever the stored setting
                         // differs from the box. That pushes the setting on to the main form's
                         // toolbar.
-                        chkShowToolbar.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowStandardToolbar);
+                        chkShowToolbar.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowToolbar);
 
                         pnlAnsicht.Dock = DockStyle.Fill;
                         pnlAnsicht.Visible = true;
@@ -1045,40 +1045,40 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         private void SupportSelected()
         {
-            string temp = StaticFunctions.GetSettingStringValue(ProgramSettings.DeskPhoneNumber);
+            string temp = StaticFunctions.GetSettingStringValue(ProgramSettings.SupportPhoneNumber);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 lblSupportPhoneNumber.Text = temp;
             }
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.DeskEmailAddress);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.SupportMailAddress);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 llbSupportMailAddress.Text = temp;
             }
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.DeskWebAddress);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.SupportWebAddress);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 llbSupportWeb.Text = temp;
             }
 
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.AboutJalteRixAdress);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.ASSupportPhoneNumber);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 lblASSupportPhoneNumber.Text = temp;
             }
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.AboutJalteRixMail);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.ASSupportMailAddress);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 llbASSupportMailAddress.Text = temp;
             }
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.AboutJalteRixWeb);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.ASSupportWebAddress);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 llbASSupportWeb.Tag = temp;
             }
 
             // The ticket link target is taken from settings here; the link's text stays localized.
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.AboutJalteRixTicket);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.ASSupportTicketAddress);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 llbASTicket.Tag = temp;

@@ -190,10 +190,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 {
                     // Entries marked Deleted are left out of the view, and the getters and drag
                     // read only rows shown here.
-                    if (objGroup.TypeOfChange != ChangeTypes.Deleted)
+                    if (objGroup.TypeOfChange != ChangeTypes.IsDeleted)
                     {
                         ListViewItem item = new ListViewItem();
-                        if (objGroup.TypeOfChange == ChangeTypes.Added)
+                        if (objGroup.TypeOfChange == ChangeTypes.IsNew)
                         {
                             item.ImageKey = LMPImages.GroupsNew.ToString();
                         }
@@ -264,16 +264,16 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 string sChangedWS=string.Empty;
                 // For any type other than Workspace both keys stay empty and rows get no icon;
                 // only the Workspace view loads images into imgImages.
-                if (ObjectType == ItemTypes.Workspace)
+                if (ObjectType == ItemTypes.ACComputer)
                 { strChangedImage = LMPImages.Workspace.ToString(); sChangedWS = LMPImages.WorkspaceChanged.ToString(); }
                 foreach (BaseObjectClass objBase in ObjectList)
                 {
-                    if (objBase.TypeOfChange != ChangeTypes.Deleted)
+                    if (objBase.TypeOfChange != ChangeTypes.IsDeleted)
                     {
                         ListViewItem item = new ListViewItem();
                        // Added rows take the Workspace key, every other kept row takes
                        // WorkspaceChanged.
-                       if (objBase.TypeOfChange == ChangeTypes.Added)
+                       if (objBase.TypeOfChange == ChangeTypes.IsNew)
                        {item.ImageKey = strChangedImage;}
                         else
                         {item.ImageKey = sChangedWS;}
@@ -318,7 +318,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         {
             try
             {
-                _BaseObjectType = ItemTypes.Computer;
+                _BaseObjectType = ItemTypes.ACComputer;
                 this.ComputersView();
                 ListViewHelper _ResizeManager = new ListViewHelper();
                 _ResizeManager.InitColumns4Resize(lstView.Columns);
@@ -330,10 +330,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 {
                     foreach (Computer objComputer in Computers)
                     {
-                        if (objComputer.TypeOfChange != ChangeTypes.Deleted)
+                        if (objComputer.TypeOfChange != ChangeTypes.IsDeleted)
                         {
                             ListViewItem item = new ListViewItem();
-                            if (objComputer.TypeOfChange == ChangeTypes.Added)
+                            if (objComputer.TypeOfChange == ChangeTypes.IsNew)
                             { item.ImageKey = LMPImages.Computer.ToString(); }
                             else
                             { item.ImageKey = LMPImages.ComputerChanged.ToString(); }
@@ -389,10 +389,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 {
                     foreach (Department objDepartment in Departments)
                     {
-                        if (objDepartment.TypeOfChange != ChangeTypes.Deleted)
+                        if (objDepartment.TypeOfChange != ChangeTypes.IsDeleted)
                         {
                             ListViewItem item = new ListViewItem();
-                            if (objDepartment.TypeOfChange == ChangeTypes.Added)
+                            if (objDepartment.TypeOfChange == ChangeTypes.IsNew)
                             { item.ImageKey = LMPImages.DepartmentNew.ToString(); }
                             else
                             { item.ImageKey = LMPImages.Department.ToString(); }
@@ -480,7 +480,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
             cl.TextAlign = HorizontalAlignment.Left;
             cl.Text = _UIResources.GetString("Description");
             lstView.Columns.Add(cl);
-            if (BaseObjectType == ItemTypes.Workspace)
+            if (BaseObjectType == ItemTypes.ACComputer)
             {
                 imgImages.Images.Add(LMPImages.Workspace.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Workspace, 16));
                 imgImages.Images.Add(LMPImages.WorkspaceChanged.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.WorkspaceChanged, 16));
@@ -651,7 +651,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                             // Plain objects are dragged only from Workspace and Computer views;
                             // Department rows add nothing, and with no header written no drag
                             // starts at all.
-                            if ((_BaseObjectType == ItemTypes.Workspace) || (_BaseObjectType == ItemTypes.Computer))
+                            if ((_BaseObjectType == ItemTypes.ACComputer) || (_BaseObjectType == ItemTypes.ACComputer))
                             {
                                 if (builder.Length == 0)
                                 {

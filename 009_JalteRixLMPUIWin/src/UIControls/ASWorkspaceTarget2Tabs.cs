@@ -10,7 +10,6 @@ using JalteRix.LMP.Common;
 using JalteRix.LMP.UI.Win.Helper;
 using JalteRix.LMP.Interfaces;
 using JalteRix.LMP.API;
-using JalteRix.LMP.License;
 
 namespace JalteRix.LMP.UI.Win.UIControls
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using JalteRix.LMP.Classes;
 using JalteRix.LMP.Common;
-using JalteRix.LMP.Helper;
 using JalteRix.LMP.UI.Win.Forms;
 using JalteRix.LMP.UI.Win.Helper;
 using JalteRix.SharedComponents.Security;
@@ -294,7 +293,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     foreach (KeyValuePair<string, AccessAccount> acctPair in _list)
                     {
                         // only the items that were not removed
-                        if (acctPair.Value.TypeOfChange != ChangeTypes.Remove)
+                        if (acctPair.Value.TypeOfChange != ChangeTypes.IsDeleted)
                         {
 
                             ListViewItem lvi = new ListViewItem();
@@ -405,7 +404,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         {
             AccessAccount maxChanged = null;
 
-            maxChanged = _list.Values.ToList().Find(a => (a.TypeOfChange != ChangeTypes.Unchanged));
+            maxChanged = _list.Values.ToList().Find(a => (a.TypeOfChange != ChangeTypes.UnChanged));
 
             return !(maxChanged == null);
         }
@@ -428,7 +427,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 {
                     if (isChanged)
                     {
-                        if (MessageBox.Show(string.Format(UIResources.GetString("MessageQuestionSaveChangesShowArea"), UIResources.GetString(ItemTypes.Control.ToString())), UIResources.GetString("SaveButton"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                        if (MessageBox.Show(string.Format(UIResources.GetString("MessageQuestionSaveChangesShowArea"), UIResources.GetString(ItemTypes.AccessAccount.ToString())), UIResources.GetString("SaveButton"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
                             return SaveAccounts(false);
                         }
@@ -520,7 +519,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 // txtName.Tag, so keeping an entry's own name is allowed.
                 if (existingName.Key != null && existingName.Key != txtName.Tag.ToString())
                 {
-                    MessageBox.Show(string.Format(UIResources.GetString("MessageDisplayNameIsInUse"), UIResources.GetString(ItemTypes.Control.ToString()), txtDisplay.Text),
+                    MessageBox.Show(string.Format(UIResources.GetString("MessageDisplayNameIsInUse"), UIResources.GetString(ItemTypes.AccessAccount.ToString()), txtDisplay.Text),
                         UIResources.GetString("CategoryAccessAccounts"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
@@ -535,9 +534,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     acctNew = _list[listView.SelectedItems[0].Tag.ToString()];
                     // An entry added in this session stays Add rather than Modifiy, so the save
                     // still inserts it.
-                    if (acctNew.TypeOfChange != ChangeTypes.Add)
+                    if (acctNew.TypeOfChange != ChangeTypes.IsNew)
                     {
-                        acctNew.TypeOfChange = ChangeTypes.Modifiy;
+                        acctNew.TypeOfChange = ChangeTypes.IsChanged;
                     }
                 }
                 else
@@ -545,7 +544,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     // New entries have no Identifier yet, so they are keyed by their display name.
                     // The name check above keeps that name unused among display names.
                     acctNew = new AccessAccount();
-                    acctNew.TypeOfChange = ChangeTypes.Add;
+                    acctNew.TypeOfChange = ChangeTypes.IsNew;
                     _list.Add(txtDisplay.Text, acctNew);
                 }
 
@@ -581,7 +580,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     return;
                 }
 
-                if (MessageBox.Show(string.Format(UIResources.GetString("MessageQuestionDelete"), UIResources.GetString(ItemTypes.Control.ToString()), acctRemove.ItemName), btnRemove.ButtonText, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                if (MessageBox.Show(string.Format(UIResources.GetString("MessageQuestionDelete"), UIResources.GetString(ItemTypes.AccessAccount.ToString()), acctRemove.ItemName), btnRemove.ButtonText, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 {
                     return;
                 }
@@ -589,13 +588,13 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
                 // An entry added since the last load is simply dropped. Any other entry is only
                 // marked Remove, so the save still sends it and DisplayAccounts hides it.
-                if (acctRemove.TypeOfChange == ChangeTypes.Add)
+                if (acctRemove.TypeOfChange == ChangeTypes.IsNew)
                 {
                     _list.Remove(listView.SelectedItems[0].Tag.ToString());
                 }
                 else
                 {
-                    acctRemove.TypeOfChange = ChangeTypes.Remove;
+                    acctRemove.TypeOfChange = ChangeTypes.IsDeleted;
                 }
 
                 DisplayAccounts();

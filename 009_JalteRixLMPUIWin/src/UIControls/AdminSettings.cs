@@ -5,8 +5,7 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 using JalteRix.LMP.Classes;
-using JalteRix.LMP.Classes.ProgramSetting;
-using JalteRix.LMP.Helpers;
+using static JalteRix.LMP.Classes.ProgramSetting;
 using JalteRix.LMP.Interfaces;
 using JalteRix.LMP.UI.Win.Forms;
 using JalteRix.SharedComponents.ActiveDirectory;
@@ -145,23 +144,23 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 // Only the root item name has a fallback, taken from CommonResources, so that
                 // property must be set before this runs. Other entries with no stored value keep
                 // whatever the control already shows.
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_RootItemName))
-                    txtRootItemName.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.ProgramSetting_RootItemName);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.RootItemName))
+                    txtRootItemName.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.RootItemName);
                 else
                     txtRootItemName.Text = CommonResources.GetString("RootItemName");
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_AdminGroupDomain))
-                    txtAdminDomain.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.ProgramSetting_AdminGroupDomain);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.AdminDomain))
+                    txtAdminDomain.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.AdminDomain);
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_AdminGroupName))
-                    txtAdminGroup.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.ProgramSetting_AdminGroupName);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.AdminGroup))
+                    txtAdminGroup.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.AdminGroup);
 
                 // The overwrite flag is read only when the ask flag is stored. Otherwise the pair
                 // falls back to asking first and not overwriting.
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_AskBeforeOverwritePrinterProperties))
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.AskBeforeOverwritePSProperties))
                 {
-                    chkAskOverwriteProps.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ProgramSetting_AskBeforeOverwritePrinterProperties);
-                    chkOverwriteProps.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ProgramSetting_OverwritePrinterProperties);
+                    chkAskOverwriteProps.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.AskBeforeOverwritePSProperties);
+                    chkOverwriteProps.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.OverwritePSProperties);
                 }
                 else
                 {
@@ -173,52 +172,52 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 // the enabled state would stay stale.
                 chkOverwriteProps.Enabled = !chkAskOverwriteProps.Checked;
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_ShowSupportEntry))
-                    chkShowSupportCategorie.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ProgramSetting_ShowSupportEntry);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.SupportCategorieVisible))
+                    chkShowSupportCategorie.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.SupportCategorieVisible);
                 
                 // These three are read without an availability check, so they always replace the
                 // current text.
-                txtSupportPhoneNumber.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.ProgramSetting_PhoneNumber);
-                txtSupportMailAddress.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.ProgramSetting_SupportMailAddress);
-                txtSupportWebAddress.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.ProgramSetting_SupportWebAddress);
+                txtSupportPhoneNumber.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.SupportPhoneNumber);
+                txtSupportMailAddress.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.SupportMailAddress);
+                txtSupportWebAddress.Text = StaticFunctions.GetSettingStringValue(ProgramSettings.SupportWebAddress);
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_ShowLogsUserView))
-                    chkShowLogsUserView.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ProgramSetting_ShowLogsUserView);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.Logs4UsersVisible))
+                    chkShowLogsUserView.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.Logs4UsersVisible);
 
                 // NumericUpDown throws when given a value outside its Minimum..Maximum (10 to 9999
                 // here). The catch below then logs it, and the settings after this point are not
                 // read in this pass.
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_ReadLogs))
-                    nudReadLogs.Value = StaticFunctions.GetSettingIntValue(ProgramSettings.ProgramSetting_ReadLogs);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.LogRefreshInterval))
+                    nudReadLogs.Value = StaticFunctions.GetSettingIntValue(ProgramSettings.LogRefreshInterval);
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_ReadLogsMinutes))
-                    nudLogMinutesAgo.Value = StaticFunctions.GetSettingIntValue(ProgramSettings.ProgramSetting_ReadLogsMinutes);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.LogMinutesAgo))
+                    nudLogMinutesAgo.Value = StaticFunctions.GetSettingIntValue(ProgramSettings.LogMinutesAgo);
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_DeleteLogs))
-                    nudDeleteLogs.Value = StaticFunctions.GetSettingIntValue(ProgramSettings.ProgramSetting_DeleteLogs);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.DeleteLogEntriesDaysAgo))
+                    nudDeleteLogs.Value = StaticFunctions.GetSettingIntValue(ProgramSettings.DeleteLogEntriesDaysAgo);
 
                 #region Automatic printer properties
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_AutoPrinterSettings))
-                    chkReadAutoPrinterProperties.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ProgramSetting_AutoPrinterSettings);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.RefreshPrintersAutomatically))
+                    chkReadAutoPrinterProperties.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.RefreshPrintersAutomatically);
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_AutoPrinterSettingsOverwrite))
-                    chkOverwritePrinterProperties.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ProgramSetting_AutoPrinterSettingsOverwrite);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.OverwriteExistingPropertiesOnPrintersRefresh))
+                    chkOverwritePrinterProperties.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.OverwriteExistingPropertiesOnPrintersRefresh);
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_ReadPrinterPropertiesEvery))
-                    nudHoursPrinterProperties.Value = StaticFunctions.GetSettingIntValue(ProgramSettings.ProgramSetting_ReadPrinterPropertiesEvery);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.RefreshPrintersEveryHours))
+                    nudHoursPrinterProperties.Value = StaticFunctions.GetSettingIntValue(ProgramSettings.RefreshPrintersEveryHours);
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_AutoPrinterPermissions))
-                    chkReadPermissions.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ProgramSetting_AutoPrinterPermissions);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ReadPrinterPermissionsAutomatically))
+                    chkReadPermissions.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ReadPrinterPermissionsAutomatically);
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_ReadPrinterPermissionsEvery))
-                    nudHoursPermissions.Value = StaticFunctions.GetSettingIntValue(ProgramSettings.ProgramSetting_ReadPrinterPermissionsEvery);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.RefreshPrinterPermissionsEveryHours))
+                    nudHoursPermissions.Value = StaticFunctions.GetSettingIntValue(ProgramSettings.RefreshPrinterPermissionsEveryHours);
                 #endregion
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_UserCanChangeSettings))
-                    chkUserCanChangeSettings.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ProgramSetting_UserCanChangeSettings);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.UserCanChangeSettings))
+                    chkUserCanChangeSettings.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings);
 
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.ProgramSetting_RegisterComputerAtLogon))
-                    chkRegisterComputer.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ProgramSetting_RegisterComputerAtLogon);
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.RegisterComputerAtLogin))
+                    chkRegisterComputer.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.RegisterComputerAtLogin);
             }
             catch (Exception ex)
             {
@@ -246,7 +245,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     {
                         if (frm.ShowDialog() == DialogResult.OK)
                         {
-                            List<ADGroup> groups = frm.GetSelectedGroups();
+                            List<Classes.ADGroup> groups = frm.GetSelectedGroups();
                             if (groups != null && groups.Count > 0)
                             {
                                 canBreak = true;
@@ -309,67 +308,67 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     return;
 
                 if (sender == this.txtRootItemName)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_RootItemName, this.txtRootItemName.Text);
+                    StaticFunctions.SetSettingValue(ProgramSettings.RootItemName, this.txtRootItemName.Text);
 
                 if (sender == this.txtAdminDomain)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_AdminGroupDomain, this.txtAdminDomain.Text);
+                    StaticFunctions.SetSettingValue(ProgramSettings.AdminDomain, this.txtAdminDomain.Text);
 
                 if (sender == this.txtAdminGroup)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_AdminGroupName, this.txtAdminGroup.Text);
+                    StaticFunctions.SetSettingValue(ProgramSettings.AdminGroup, this.txtAdminGroup.Text);
 
                 if (sender == this.chkAskOverwriteProps)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_AskBeforeOverwritePrinterProperties, this.chkAskOverwriteProps.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.AskBeforeOverwritePSProperties, this.chkAskOverwriteProps.Checked);
 
                 if (sender == this.chkOverwriteProps)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_OverwritePrinterProperties, this.chkOverwriteProps.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.OverwritePSProperties, this.chkOverwriteProps.Checked);
 
                 if (sender == this.chkShowSupportCategorie)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_ShowSupportEntry, this.chkShowSupportCategorie.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.SupportCategorieVisible, this.chkShowSupportCategorie.Checked);
 
                 if (sender == this.txtSupportPhoneNumber)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_PhoneNumber, this.txtSupportPhoneNumber.Text);
+                    StaticFunctions.SetSettingValue(ProgramSettings.SupportPhoneNumber, this.txtSupportPhoneNumber.Text);
 
                 if (sender == this.txtSupportMailAddress)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_SupportMailAddress, this.txtSupportMailAddress.Text);
+                    StaticFunctions.SetSettingValue(ProgramSettings.SupportMailAddress, this.txtSupportMailAddress.Text);
 
                 if (sender == this.txtSupportWebAddress)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_SupportWebAddress, this.txtSupportWebAddress.Text);
+                    StaticFunctions.SetSettingValue(ProgramSettings.SupportWebAddress, this.txtSupportWebAddress.Text);
 
                 if (sender == this.chkShowLogsUserView)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_ShowLogsUserView, this.chkShowLogsUserView.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.Logs4UsersVisible, this.chkShowLogsUserView.Checked);
 
                 // NumericUpDown.Value is a decimal and is stored as given.
                 if (sender == this.nudReadLogs)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_ReadLogs, this.nudReadLogs.Value);
+                    StaticFunctions.SetSettingValue(ProgramSettings.LogRefreshInterval, this.nudReadLogs.Value);
 
                 if (sender == this.nudLogMinutesAgo)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_ReadLogsMinutes, this.nudLogMinutesAgo.Value);
+                    StaticFunctions.SetSettingValue(ProgramSettings.LogMinutesAgo, this.nudLogMinutesAgo.Value);
 
                 if (sender == this.nudDeleteLogs)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_DeleteLogs, this.nudDeleteLogs.Value);
+                    StaticFunctions.SetSettingValue(ProgramSettings.DeleteLogEntriesDaysAgo, this.nudDeleteLogs.Value);
 
                 #region Automatic printer properties
                 if (sender == this.chkReadAutoPrinterProperties)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_AutoPrinterSettings, this.chkReadAutoPrinterProperties.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.RefreshPrintersAutomatically, this.chkReadAutoPrinterProperties.Checked);
 
                 if (sender == this.chkOverwritePrinterProperties)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_AutoPrinterSettingsOverwrite, this.chkOverwritePrinterProperties.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.OverwriteExistingPropertiesOnPrintersRefresh, this.chkOverwritePrinterProperties.Checked);
 
                 if (sender == this.nudHoursPrinterProperties)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_ReadPrinterPropertiesEvery, this.nudHoursPrinterProperties.Value);
+                    StaticFunctions.SetSettingValue(ProgramSettings.RefreshPrintersEveryHours, this.nudHoursPrinterProperties.Value);
 
                 if (sender == this.chkReadPermissions)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_AutoPrinterPermissions, this.chkReadPermissions.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.ReadPrinterPermissionsAutomatically, this.chkReadPermissions.Checked);
 
                 if (sender == this.nudHoursPermissions)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_ReadPrinterPermissionsEvery, this.nudHoursPermissions.Value);
+                    StaticFunctions.SetSettingValue(ProgramSettings.RefreshPrinterPermissionsEveryHours, this.nudHoursPermissions.Value);
 
                 if (sender == this.chkUserCanChangeSettings)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_UserCanChangeSettings, this.chkUserCanChangeSettings.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.UserCanChangeSettings, this.chkUserCanChangeSettings.Checked);
                 #endregion
 
                 if (sender == this.chkRegisterComputer)
-                    StaticFunctions.SetSettingValue(ProgramSettings.ProgramSetting_RegisterComputerAtLogon, this.chkRegisterComputer.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.RegisterComputerAtLogin, this.chkRegisterComputer.Checked);
             }
             catch (Exception ex)
             {

@@ -26,7 +26,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// Last non-null list shown. The valid-only checkbox re-filters it without querying again;
         /// it stays null until the first non-null load.
         /// </summary>
-        private List<License> _Licenses;
+        private List<JalteRix.LMP.Classes.License> _Licenses;
 
         private IContainer components = null;
         private ListView listView;
@@ -230,7 +230,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// <summary>
         /// A null list clears the view and keeps the previously cached list.
         /// </summary>
-        void DisplayLicenses(List<License> Licenses)
+        void DisplayLicenses(List<JalteRix.LMP.Classes.License> Licenses)
         {            
             this.Cursor = Cursors.WaitCursor;
             ListViewHelper lvwHelper = new ListViewHelper();
@@ -249,7 +249,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 {
                     this._Licenses = Licenses;
                     //add row to the grid
-                    foreach (License lic in Licenses)
+                    foreach (JalteRix.LMP.Classes.License lic in Licenses)
                     {
                         ListViewItem item = new ListViewItem();
                         

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
 using JalteRix.LMP.Classes;
-using JalteRix.LMP.Classes.ProgramSetting;
+using static JalteRix.LMP.Classes.ProgramSetting;
 using JalteRix.LMP.Common;
 using JalteRix.LMP.Interfaces;
 using JalteRix.LMP.UI.Win;
@@ -44,9 +44,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
             cboTargetAlign.Items.Add(new KeyValuePair<string, string>("Right", string.Empty));
             cboTargetAlign.DisplayMember = "Value";
             cboTargetAlign.ValueMember = "Key";
-            cboAutoLogonPriority.Items.Add(new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.ActiveList, string.Empty));
-            cboAutoLogonPriority.Items.Add(new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.Computers, string.Empty));
-            cboAutoLogonPriority.Items.Add(new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.ProgramUsers, string.Empty));
+            cboAutoLogonPriority.Items.Add(new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.PrivateList, string.Empty));
+            cboAutoLogonPriority.Items.Add(new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.Computer, string.Empty));
+            cboAutoLogonPriority.Items.Add(new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.ProgramUser, string.Empty));
             cboAutoLogonPriority.Items.Add(new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.Departments, string.Empty));
             cboAutoLogonPriority.DisplayMember = "Value";
             cboAutoLogonPriority.ValueMember = "Key";
@@ -73,9 +73,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
             cboUILanguage.Items[2] = new KeyValuePair<string, string>("de-DE", UIResources.GetString("German"));
             cboTargetAlign.Items[0] = new KeyValuePair<string, string>("Left", UIResources.GetString("Left"));
             cboTargetAlign.Items[1] = new KeyValuePair<string, string>("Right", UIResources.GetString("Right"));
-            cboAutoLogonPriority.Items[0] = new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.ActiveList, UIResources.GetString("ActiveList"));
-            cboAutoLogonPriority.Items[1] = new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.Computers, UIResources.GetString("Computers"));
-            cboAutoLogonPriority.Items[2] = new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.ProgramUsers, UIResources.GetString("ProgramUsers"));
+            cboAutoLogonPriority.Items[0] = new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.PrivateList, UIResources.GetString("ActiveList"));
+            cboAutoLogonPriority.Items[1] = new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.Computer, UIResources.GetString("Computers"));
+            cboAutoLogonPriority.Items[2] = new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.ProgramUser, UIResources.GetString("ProgramUsers"));
             cboAutoLogonPriority.Items[3] = new KeyValuePair<AutoLogonCategories, string>(AutoLogonCategories.Departments, UIResources.GetString("Departments"));
         }
 
@@ -109,12 +109,12 @@ namespace JalteRix.LMP.UI.Win.UIControls
             // Each combo needs a selected item, from ReadSettings or SetDefaultSettings, or the
             // cast of a null SelectedItem throws. Alignment is stored as a bool, true meaning
             // Left.
-            result.Add(ProgramSettings.UILanguage, ((KeyValuePair<string, string>)cboUILanguage.SelectedItem).Key);
-            result.Add(ProgramSettings.UITargetAreaAlignment, ((KeyValuePair<string, string>)cboTargetAlign.SelectedItem).Key == "Left");
-            result.Add(ProgramSettings.InstallDriver, chkInstallDriver.Checked);
-            result.Add(ProgramSettings.CloseApplyFavListWindow, chkCloseApplyFavListWindow.Checked);
-            result.Add(ProgramSettings.ExecuteDirectly, chkExecuteDirectly.Checked);
-            result.Add(ProgramSettings.KeepExistingConnections, chkKeepExistingConnections.Checked);
+            result.Add(ProgramSettings.SelectUILanguage, ((KeyValuePair<string, string>)cboUILanguage.SelectedItem).Key);
+            result.Add(ProgramSettings.TargetAreaRightToLeft, ((KeyValuePair<string, string>)cboTargetAlign.SelectedItem).Key == "Left");
+            result.Add(ProgramSettings.InstallPrinterDriver, chkInstallDriver.Checked);
+            result.Add(ProgramSettings.CloseSuccessfulConnectPrinterDialog, chkCloseApplyFavListWindow.Checked);
+            result.Add(ProgramSettings.ExecuteConnectPrinterDirectly, chkExecuteDirectly.Checked);
+            result.Add(ProgramSettings.KeepExistingPrinterConnections, chkKeepExistingConnections.Checked);
             return result;
         }
 
@@ -139,28 +139,28 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 cboUILanguage.SelectedIndex = 0;
                 cboTargetAlign.SelectedIndex = 0;
                 cboAutoLogonPriority.SelectedIndex = 0;
-                if (Settings.ContainsKey(ProgramSettings.InstallDriver))
+                if (Settings.ContainsKey(ProgramSettings.InstallPrinterDriver))
                 {
-                    chkInstallDriver.Checked = Settings[ProgramSettings.InstallDriver].GetBooleanValue();
+                    chkInstallDriver.Checked = Settings[ProgramSettings.InstallPrinterDriver].GetBooleanValue();
                 }
-                if (Settings.ContainsKey(ProgramSettings.CloseApplyFavListWindow))
+                if (Settings.ContainsKey(ProgramSettings.CloseSuccessfulConnectPrinterDialog))
                 {
-                    chkCloseApplyFavListWindow.Checked = Settings[ProgramSettings.CloseApplyFavListWindow].GetBooleanValue();
+                    chkCloseApplyFavListWindow.Checked = Settings[ProgramSettings.CloseSuccessfulConnectPrinterDialog].GetBooleanValue();
                 }
 
-                if (Settings.ContainsKey(ProgramSettings.ExecuteDirectly))
+                if (Settings.ContainsKey(ProgramSettings.ExecuteConnectPrinterDirectly))
                 {
-                    chkExecuteDirectly.Checked = Settings[ProgramSettings.ExecuteDirectly].GetBooleanValue();
+                    chkExecuteDirectly.Checked = Settings[ProgramSettings.ExecuteConnectPrinterDirectly].GetBooleanValue();
                 }
-                if (Settings.ContainsKey(ProgramSettings.KeepExistingConnections))
+                if (Settings.ContainsKey(ProgramSettings.KeepExistingPrinterConnections))
                 {
-                    chkKeepExistingConnections.Checked = Settings[ProgramSettings.KeepExistingConnections].GetBooleanValue();
+                    chkKeepExistingConnections.Checked = Settings[ProgramSettings.KeepExistingPrinterConnections].GetBooleanValue();
 					
                 }
                 string cboUILanguageValue = string.Empty;
-                if (Settings.ContainsKey(ProgramSettings.UILanguage))
+                if (Settings.ContainsKey(ProgramSettings.SelectUILanguage))
                 {
-                    cboUILanguageValue = Settings[ProgramSettings.UILanguage].GetStringValue();
+                    cboUILanguageValue = Settings[ProgramSettings.SelectUILanguage].GetStringValue();
                 }
                 // The match is a case-insensitive prefix: "EN-gb" selects English, "de-AT" German.
                 // Any other value, including empty, stays on automatic.
@@ -175,23 +175,23 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
                 // The stored flag is true for Left. Only an explicit false selects Right; a
                 // missing key keeps Left.
-                if (Settings.ContainsKey(ProgramSettings.UITargetAreaAlignment) && ! Settings[ProgramSettings.UITargetAreaAlignment].GetBooleanValue())
+                if (Settings.ContainsKey(ProgramSettings.TargetAreaRightToLeft) && ! Settings[ProgramSettings.TargetAreaRightToLeft].GetBooleanValue())
                 {
                     cboTargetAlign.SelectedIndex = 1;
                 }
-                if (Settings.ContainsKey(ProgramSettings.AutoLogonPrio))
+                if (Settings.ContainsKey(ProgramSettings.AutoLogOnHighestPriority))
                 {
                     // The setting holds the enum cast to int. Any value other than the three
                     // cases, ActiveList included, maps to index 0.
-                    switch (Settings[ProgramSettings.AutoLogonPrio].GetInt32Value())
+                    switch (Settings[ProgramSettings.AutoLogOnHighestPriority].GetInt32Value())
                     {
-                        case (int)AutoLogonCategories.Computers:
+                        case (int)AutoLogonCategories.Computer:
                             cboAutoLogonPriority.SelectedIndex = 1;
                         break;
                         case (int)AutoLogonCategories.Departments:
                             cboAutoLogonPriority.SelectedIndex = 3;
                         break;
-                        case (int)AutoLogonCategories.ProgramUsers:
+                        case (int)AutoLogonCategories.ProgramUser:
                             cboAutoLogonPriority.SelectedIndex = 2;
                         break;
                         default:
@@ -235,47 +235,47 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     { return; }
                 if (sender == chkInstallDriver)
                 {
-                    StaticFunctions.SetSettingValue(ProgramSettings.InstallDriver, chkInstallDriver.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.InstallPrinterDriver, chkInstallDriver.Checked);
                 }
                 if (sender == chkCloseApplyFavListWindow)
                 {
-                    StaticFunctions.SetSettingValue(ProgramSettings.CloseApplyFavListWindow, chkCloseApplyFavListWindow.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.CloseSuccessfulConnectPrinterDialog, chkCloseApplyFavListWindow.Checked);
                 }
                 if (sender == chkExecuteDirectly)
                 {
-                    StaticFunctions.SetSettingValue(ProgramSettings.ExecuteDirectly, chkExecuteDirectly.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.ExecuteConnectPrinterDirectly, chkExecuteDirectly.Checked);
                 }
                 if(sender == chkKeepExistingConnections)
                 {
-                    StaticFunctions.SetSettingValue(ProgramSettings.KeepExistingConnections, chkKeepExistingConnections.Checked);
+                    StaticFunctions.SetSettingValue(ProgramSettings.KeepExistingPrinterConnections, chkKeepExistingConnections.Checked);
                 }
                 if (sender == cboUILanguage)
                 {
-                    string SAppLang = StaticFunctions.GetSettingStringValue(ProgramSettings.UILanguage);
+                    string SAppLang = StaticFunctions.GetSettingStringValue(ProgramSettings.SelectUILanguage);
                     string SCboLang = ((KeyValuePair<string, string>)cboUILanguage.SelectedItem).Key;
                     // Combos write only when the selection differs from the stored value; check
                     // boxes save on every change.
                     if (string.Compare(SAppLang, SCboLang) != 0)
                     {
-                        StaticFunctions.SetSettingValue(ProgramSettings.UILanguage, SCboLang);
+                        StaticFunctions.SetSettingValue(ProgramSettings.SelectUILanguage, SCboLang);
                     }
                 }
                 if (sender == cboTargetAlign)
                 {
                     bool cboTargetAlignSelectedItem = ((KeyValuePair<string, string>) cboTargetAlign.SelectedItem).Key == "Left";
-                    bool settingsUseLeft = StaticFunctions.GetSettingBooleanValue(ProgramSettings.UITargetAreaAlignment);
+                    bool settingsUseLeft = StaticFunctions.GetSettingBooleanValue(ProgramSettings.TargetAreaRightToLeft);
                     if (settingsUseLeft != cboTargetAlignSelectedItem)
                     {
-                        StaticFunctions.SetSettingValue(ProgramSettings.UITargetAreaAlignment, cboTargetAlignSelectedItem);
+                        StaticFunctions.SetSettingValue(ProgramSettings.TargetAreaRightToLeft, cboTargetAlignSelectedItem);
                     }
                 }
                 if (sender == cboAutoLogonPriority)
                 {
                     var cboAutoLogonPrio = (int)((KeyValuePair<AutoLogonCategories,string>)cboAutoLogonPriority.SelectedItem).Key;
-                    var settingsAutoLogonPrio = StaticFunctions.GetSettingIntValue(ProgramSettings.AutoLogonPrio);
+                    var settingsAutoLogonPrio = StaticFunctions.GetSettingIntValue(ProgramSettings.AutoLogOnHighestPriority);
                     if (settingsAutoLogonPrio != cboAutoLogonPrio)
                     {
-                        StaticFunctions.SetSettingValue(ProgramSettings.AutoLogonPrio, cboAutoLogonPrio);
+                        StaticFunctions.SetSettingValue(ProgramSettings.AutoLogOnHighestPriority, cboAutoLogonPrio);
                     }
                 }
             }
