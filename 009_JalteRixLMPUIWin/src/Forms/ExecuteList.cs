@@ -67,10 +67,10 @@ namespace JalteRix.LMP.UI.Win.Forms
             try
             {
                 imgImages.Images.Clear();
-                imgImages.Images.Add(LMPImages.Empty.ToString(), CommonFunctions.GetImage(LMPImages.Empty, 16));
-                imgImages.Images.Add(LMPImages.Information.ToString(), CommonFunctions.GetImage(LMPImages.Information, 16));
-                imgImages.Images.Add(LMPImages.Error.ToString(), CommonFunctions.GetImage(LMPImages.Error, 16));
-                imgImages.Images.Add(LMPImages.Tick.ToString(), CommonFunctions.GetImage(LMPImages.Tick, 16));
+                imgImages.Images.Add(LMPImages.None.ToString(), CommonFunctions.GetImage(LMPImages.None, 16));
+                imgImages.Images.Add(LMPImages.ImportantWhite.ToString(), CommonFunctions.GetImage(LMPImages.ImportantWhite, 16));
+                imgImages.Images.Add(LMPImages.CancelWhite.ToString(), CommonFunctions.GetImage(LMPImages.CancelWhite, 16));
+                imgImages.Images.Add(LMPImages.OKWhite.ToString(), CommonFunctions.GetImage(LMPImages.OKWhite, 16));
 
                 lvwJobs.HeaderStyle = ColumnHeaderStyle.Clickable;
                 lvwJobs.View = View.Details;
@@ -114,7 +114,7 @@ namespace JalteRix.LMP.UI.Win.Forms
                 foreach (KeyValuePair<string, ExecuteItem> _Job in _jobs.OrderBy(a => a.Key))
                 {
                     lItem = new ListViewItem();
-                    lItem.ImageKey = LMPImages.Empty.ToString();
+                    lItem.ImageKey = LMPImages.None.ToString();
                     lItem.Text = String.Empty;
                     lItem.Tag = _Job.Key;
 
@@ -143,14 +143,14 @@ namespace JalteRix.LMP.UI.Win.Forms
                                 _Job.Value.Jobtype = JobTypes.InstallAndConnect;
                                 // The Information icon marks install rows, and CheckJobs leaves
                                 // such rows and their results untouched between runs.
-                                lItem.ImageKey = LMPImages.Information.ToString();
+                                lItem.ImageKey = LMPImages.ImportantWhite.ToString();
                                 sDescription = "JobInstallAndConnectDescription";
                             }
                             break;
 
                         case JobTypes.InstallAndConnect:
                             sDescription = "JobInstallAndConnectDescription";
-                            lItem.ImageKey = LMPImages.Information.ToString();
+                            lItem.ImageKey = LMPImages.ImportantWhite.ToString();
                             break;
 
                         case JobTypes.SetDefault:
@@ -358,12 +358,12 @@ namespace JalteRix.LMP.UI.Win.Forms
 
                     if (bOpSuccessfull)
                     {
-                        _item.ImageKey = LMPImages.Tick.ToString();
+                        _item.ImageKey = LMPImages.OKWhite.ToString();
                         _OpSuccessfully = true;
                     }
                     else
                     {
-                        _item.ImageKey = LMPImages.Error.ToString();
+                        _item.ImageKey = LMPImages.CancelWhite.ToString();
                         bErrorsFound = true;
                     }
 
@@ -414,14 +414,14 @@ namespace JalteRix.LMP.UI.Win.Forms
             {
                 for (int i = lvwJobs.Items.Count - 1; i >= 0; i--)
                 {
-                    if (lvwJobs.Items[i].ImageKey == LMPImages.Tick.ToString())
+                    if (lvwJobs.Items[i].ImageKey == LMPImages.OKWhite.ToString())
                         lvwJobs.Items[i].Remove();
                     else
                     {
-                        if (lvwJobs.Items[i].ImageKey != LMPImages.Information.ToString())
+                        if (lvwJobs.Items[i].ImageKey != LMPImages.ImportantWhite.ToString())
                         {
                             lvwJobs.Items[i].SubItems["Result"].Text = string.Empty;
-                            lvwJobs.Items[i].ImageKey = LMPImages.Empty.ToString();
+                            lvwJobs.Items[i].ImageKey = LMPImages.None.ToString();
                         }
                     }
                 }

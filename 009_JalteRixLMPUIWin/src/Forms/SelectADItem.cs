@@ -61,8 +61,8 @@ namespace JalteRix.LMP.UI.Win.Forms
         // The image keys are the LMPImages names. They must match the ImageKey strings set on the
         // tree nodes.
         imgTree.Images.Clear();
-        imgTree.Images.Add(Common.LMPImages.OuSmall.ToString(),     Common.CommonFunctions.GetImage(Common.LMPImages.OuSmall,16));
-        imgTree.Images.Add(Common.LMPImages.Domain.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.Domain, 16));
+        imgTree.Images.Add(Common.LMPImages.OUDefault.ToString(),     Common.CommonFunctions.GetImage(Common.LMPImages.OUDefault,16));
+        imgTree.Images.Add(Common.LMPImages.RootDefault.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.RootDefault, 16));
         // One sorter serves every reload of the list, so a column the user picked stays sorted
         // after another unit is selected.
         _lvwColumnSorter = new ListViewColumnSorter();
@@ -206,7 +206,7 @@ namespace JalteRix.LMP.UI.Win.Forms
             {            
               // Domain nodes are keyed by name. This lets both the start-domain lookup and the OU
               // loader find them with Nodes.Find.
-              var tn = trvAD.Nodes.Add(item.Name, item.Name, Common.LMPImages.Domain.ToString(), Common.LMPImages.Domain.ToString()); 
+              var tn = trvAD.Nodes.Add(item.Name, item.Name, Common.LMPImages.RootDefault.ToString(), Common.LMPImages.RootDefault.ToString()); 
               tn.Tag = item;
               // Each domain gets an empty-text placeholder child so that it shows an expand arrow.
               // trvAD_BeforeExpand swaps the placeholder for the real OUs.
@@ -313,7 +313,7 @@ namespace JalteRix.LMP.UI.Win.Forms
             {
               // Nodes below a domain are keyed by AdsPath so that later lookups by path can find
               // them anywhere in the tree.
-              tnOU = tnParrent.Nodes.Add(item.AdsPath, item.Name, Common.LMPImages.OuSmall.ToString(), Common.LMPImages.OuSmall.ToString()); 
+              tnOU = tnParrent.Nodes.Add(item.AdsPath, item.Name, Common.LMPImages.OUDefault.ToString(), Common.LMPImages.OUDefault.ToString()); 
               tnOU.Tag = item;
               // Only OUs that have sub-OUs get a placeholder, so leaf OUs show no expand arrow.
               if (item.HasChild(ADCategory.OrganizationalUnit))
@@ -408,7 +408,7 @@ namespace JalteRix.LMP.UI.Win.Forms
             tnParrent.Nodes.Clear();
             foreach (var item in result)
             {
-              tnOU = tnParrent.Nodes.Add(item.AdsPath, item.Name, Common.LMPImages.OuSmall.ToString(), Common.LMPImages.OuSmall.ToString()); 
+              tnOU = tnParrent.Nodes.Add(item.AdsPath, item.Name, Common.LMPImages.OUDefault.ToString(), Common.LMPImages.OUDefault.ToString()); 
               tnOU.Tag = item;
               if (item.HasChild(ADCategory.OrganizationalUnit))
                 tnOU.Nodes.Add((TreeNode)tnDummyOUNode.Clone());
@@ -447,7 +447,7 @@ namespace JalteRix.LMP.UI.Win.Forms
               cGroup.ItemName    = ((ADComputer)item).DNSHostName;
               cGroup.NetbiosName = item.Name;
               lvGroup           = new ListViewItem();
-              lvGroup.ImageKey  = Common.LMPImages.Computer.ToString();
+              lvGroup.ImageKey  = Common.LMPImages.MachineDefault.ToString();
               lvGroup.Text      = string.Empty; 
               // cGroup is cleared and refilled for every item, so each row is tagged with Copy()
               // rather than the shared instance.
@@ -518,7 +518,7 @@ namespace JalteRix.LMP.UI.Win.Forms
         listView.Columns.Add(Header);
         // This registers the computer icon under the same key that FindComputers sets as each
         // row's ImageKey.
-        imgIcons.Images.Add(Common.LMPImages.Computer.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.Computer, 16));
+        imgIcons.Images.Add(Common.LMPImages.MachineDefault.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.MachineDefault, 16));
         listView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
       }
       #endregion find computers
@@ -549,7 +549,7 @@ namespace JalteRix.LMP.UI.Win.Forms
                lmpGroup.Domain = item.Domain;
                lmpGroup.SID    = ((ADGroup)item).SDDL;
                lvGroup          = new ListViewItem();
-               lvGroup.ImageKey = Common.LMPImages.Group.ToString();
+               lvGroup.ImageKey = Common.LMPImages.ProgramUsersDefault.ToString();
                lvGroup.Text     = string.Empty;
                // lmpGroup is reused across the loop, so each row keeps its own Copy() as its tag.
                lvGroup.Tag      = lmpGroup.Copy();
@@ -621,7 +621,7 @@ namespace JalteRix.LMP.UI.Win.Forms
         listView.Columns.Add(Header);
         // This registers the group icon under the same key that FindGroups sets as each row's
         // ImageKey.
-        imgIcons.Images.Add(Common.LMPImages.Group.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.Group, 16));
+        imgIcons.Images.Add(Common.LMPImages.ProgramUsersDefault.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.ProgramUsersDefault, 16));
         listView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
       }
       #endregion find groups
@@ -652,7 +652,7 @@ namespace JalteRix.LMP.UI.Win.Forms
                pUser.Domain = user.Domain;
                pUser.UserName = user.SAMAccountName;
                lvItem          = new ListViewItem();
-               lvItem.ImageKey = Common.LMPImages.User.ToString();
+               lvItem.ImageKey = Common.LMPImages.ProgramUserDefault.ToString();
                lvItem.Text     = string.Empty;
                // pUser is reused across the loop, so each row keeps its own Copy() as its tag.
                lvItem.Tag      = pUser.Copy();
@@ -735,7 +735,7 @@ namespace JalteRix.LMP.UI.Win.Forms
         listView.Columns.Add(Header);
         // This registers the user icon under the same key that FindUsers sets as each row's
         // ImageKey.
-        imgIcons.Images.Add(Common.LMPImages.User.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.User, 16));
+        imgIcons.Images.Add(Common.LMPImages.ProgramUserDefault.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.ProgramUserDefault, 16));
         listView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
       }
       #endregion find users

@@ -39,7 +39,7 @@ internal class SelectCountry : Form
       this.lstCountries.Items.Clear();
       this.imgIcons.Images.Clear();
 
-      this.imgIcons.Images.Add("None", CommonFunctions.GetImage(LMPImages.BlankImage, 16));
+      this.imgIcons.Images.Add("None", CommonFunctions.GetImage(LMPImages.None, 16));
 
       foreach (Country item in StaticFunctions.Access2API.GeneralOperations.GetCountries())
       {

@@ -26,22 +26,22 @@ namespace JalteRix.LMP.UI.Win.Helper
 				// own image set, keyed by the enum name.
 				if (StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Count == 0)
 				{
-					StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.Active_Directory.ToString(), CommonFunctions.GetImage(LMPImages.Active_Directory, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.CompanyObject.ToString(), CommonFunctions.GetImage(LMPImages.CompanyObject, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.ADGroup.ToString(), CommonFunctions.GetImage(LMPImages.ADGroup, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.ADGroups.ToString(), CommonFunctions.GetImage(LMPImages.ADGroups, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.DepartmentComputer.ToString(), CommonFunctions.GetImage(LMPImages.DepartmentComputer, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.DepartmentUser.ToString(), CommonFunctions.GetImage(LMPImages.DepartmentUser, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.FavoriteLists.ToString(), CommonFunctions.GetImage(LMPImages.FavoriteLists, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.Folder_FavoriteList.ToString(), CommonFunctions.GetImage(LMPImages.Folder_FavoriteList, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.FavoriteList.ToString(), CommonFunctions.GetImage(LMPImages.FavoriteList, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.Printer.ToString(), CommonFunctions.GetImage(LMPImages.Printer, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.PrinterDriver.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDriver, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.PrinterQueue.ToString(), CommonFunctions.GetImage(LMPImages.PrinterQueue, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.Source.ToString(), CommonFunctions.GetImage(LMPImages.Source, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.Port.ToString(), CommonFunctions.GetImage(LMPImages.Port, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.Location.ToString(), CommonFunctions.GetImage(LMPImages.Location, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.Department.ToString(), CommonFunctions.GetImage(LMPImages.Department, 16));
+					StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.RootDefault.ToString(), CommonFunctions.GetImage(LMPImages.RootDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.RootDefault.ToString(), CommonFunctions.GetImage(LMPImages.RootDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.ProgramUsersDefault.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUsersDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.ProgramUsersDefault.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUsersDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.MachineDefault.ToString(), CommonFunctions.GetImage(LMPImages.MachineDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.ProgramUserDefault.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUserDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.PrinterAction.ToString(), CommonFunctions.GetImage(LMPImages.PrinterAction, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.PrintserverDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.LocationDefault.ToString(), CommonFunctions.GetImage(LMPImages.LocationDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectDepartmentsTree.TreenodeImages.Add(LMPImages.OUDefault.ToString(), CommonFunctions.GetImage(LMPImages.OUDefault, 16));
 				}
 			    
 				// The image keys must be added before the tree is built, so that new nodes can
@@ -53,21 +53,21 @@ namespace JalteRix.LMP.UI.Win.Helper
 				#region  [Computer Tree ]
 				if (StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Count == 0)
 				{
-					StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.Active_Directory.ToString(), CommonFunctions.GetImage(LMPImages.Active_Directory, 16));
+					StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.RootDefault.ToString(), CommonFunctions.GetImage(LMPImages.RootDefault, 16));
 			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.Computers.ToString(), CommonFunctions.GetImage(LMPImages.Computers, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.DepartmentComputerObject.ToString(), CommonFunctions.GetImage(LMPImages.DepartmentComputerObject, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.CompanyObject.ToString(), CommonFunctions.GetImage(LMPImages.CompanyObject, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.Computer.ToString(), CommonFunctions.GetImage(LMPImages.Computer, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.FavoriteLists.ToString(), CommonFunctions.GetImage(LMPImages.FavoriteLists, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.Folder_FavoriteList.ToString(), CommonFunctions.GetImage(LMPImages.Folder_FavoriteList, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.FavoriteList.ToString(), CommonFunctions.GetImage(LMPImages.FavoriteList, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.Printer.ToString(), CommonFunctions.GetImage(LMPImages.Printer, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.PrinterDriver.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDriver, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.PrinterQueue.ToString(), CommonFunctions.GetImage(LMPImages.PrinterQueue, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.Source.ToString(), CommonFunctions.GetImage(LMPImages.Source, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.Port.ToString(), CommonFunctions.GetImage(LMPImages.Port, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.Location.ToString(), CommonFunctions.GetImage(LMPImages.Location, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.Department.ToString(), CommonFunctions.GetImage(LMPImages.Department, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.MachineDefault.ToString(), CommonFunctions.GetImage(LMPImages.MachineDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.RootDefault.ToString(), CommonFunctions.GetImage(LMPImages.RootDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.MachineDefault.ToString(), CommonFunctions.GetImage(LMPImages.MachineDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.PrinterAction.ToString(), CommonFunctions.GetImage(LMPImages.PrinterAction, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.PrintserverDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.LocationDefault.ToString(), CommonFunctions.GetImage(LMPImages.LocationDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.TreenodeImages.Add(LMPImages.OUDefault.ToString(), CommonFunctions.GetImage(LMPImages.OUDefault, 16));
 				}
 				
 				BuildComputerTree();
@@ -77,20 +77,20 @@ namespace JalteRix.LMP.UI.Win.Helper
 				#region  [User Tree ]
 				if (StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Count == 0)
 				{
-					StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.Active_Directory.ToString(), CommonFunctions.GetImage(LMPImages.Active_Directory, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.LDAPProfile.ToString(), CommonFunctions.GetImage(LMPImages.LDAPProfile, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.LDAPProfiles.ToString(), CommonFunctions.GetImage(LMPImages.LDAPProfiles, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.CompanyObject.ToString(), CommonFunctions.GetImage(LMPImages.CompanyObject, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.FavoriteLists.ToString(), CommonFunctions.GetImage(LMPImages.FavoriteLists, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.Folder_FavoriteList.ToString(), CommonFunctions.GetImage(LMPImages.Folder_FavoriteList, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.FavoriteList.ToString(), CommonFunctions.GetImage(LMPImages.FavoriteList, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.Printer.ToString(), CommonFunctions.GetImage(LMPImages.Printer, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.PrinterDriver.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDriver, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.PrinterQueue.ToString(), CommonFunctions.GetImage(LMPImages.PrinterQueue, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.Source.ToString(), CommonFunctions.GetImage(LMPImages.Source, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.Port.ToString(), CommonFunctions.GetImage(LMPImages.Port, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.Location.ToString(), CommonFunctions.GetImage(LMPImages.Location, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.Department.ToString(), CommonFunctions.GetImage(LMPImages.Department, 16));
+					StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.RootDefault.ToString(), CommonFunctions.GetImage(LMPImages.RootDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.ProgramUserDefault.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUserDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.ProgramUsersDefault.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUsersDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.RootDefault.ToString(), CommonFunctions.GetImage(LMPImages.RootDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.PrinterAction.ToString(), CommonFunctions.GetImage(LMPImages.PrinterAction, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.PrintserverDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.LocationDefault.ToString(), CommonFunctions.GetImage(LMPImages.LocationDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectUsersTree.TreenodeImages.Add(LMPImages.OUDefault.ToString(), CommonFunctions.GetImage(LMPImages.OUDefault, 16));
 				}
 				
 				BuildUserTree();
@@ -100,17 +100,17 @@ namespace JalteRix.LMP.UI.Win.Helper
 				#region  [List Tree ]
 				if (StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Count == 0)
 				{
-					StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.Active_Directory.ToString(), CommonFunctions.GetImage(LMPImages.Active_Directory, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.FavoriteLists.ToString(), CommonFunctions.GetImage(LMPImages.FavoriteLists, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.Folder_FavoriteList.ToString(), CommonFunctions.GetImage(LMPImages.Folder_FavoriteList, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.FavoriteList.ToString(), CommonFunctions.GetImage(LMPImages.FavoriteList, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.Printer.ToString(), CommonFunctions.GetImage(LMPImages.Printer, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.PrinterDriver.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDriver, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.PrinterQueue.ToString(), CommonFunctions.GetImage(LMPImages.PrinterQueue, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.Source.ToString(), CommonFunctions.GetImage(LMPImages.Source, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.Port.ToString(), CommonFunctions.GetImage(LMPImages.Port, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.Location.ToString(), CommonFunctions.GetImage(LMPImages.Location, 16));
-			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.Department.ToString(), CommonFunctions.GetImage(LMPImages.Department, 16));
+					StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.RootDefault.ToString(), CommonFunctions.GetImage(LMPImages.RootDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.PrinterAction.ToString(), CommonFunctions.GetImage(LMPImages.PrinterAction, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.PrintserverDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.LocationDefault.ToString(), CommonFunctions.GetImage(LMPImages.LocationDefault, 16));
+			    	StaticFunctions.UI2API.MainFormInstance.AutoConnectListTree.TreenodeImages.Add(LMPImages.OUDefault.ToString(), CommonFunctions.GetImage(LMPImages.OUDefault, 16));
 				}
 				
 				BuildListTree();

@@ -265,7 +265,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 TreeNode dptNode;
                 TreeNode nodeRoot;
                 TreeNode nodeList;
-                var imageKey = LMPImages.Komputer.ToString();
+                var imageKey = LMPImages.RootDefault.ToString();
                 t.Cursor = Cursors.WaitCursor;
                 t.TreeviewBeginUpdate();
                 t.TreeviewClearBuffer();
@@ -284,11 +284,11 @@ namespace JalteRix.LMP.UI.Win.Helper
                         // load department
                         if (d.TypeOfChange == ChangeTypes.UnChanged)
                         {
-                            imageKey = LMPImages.orgEinheit.ToString();
+                            imageKey = LMPImages.OUDefault.ToString();
                         }
                         else
                         {
-                            imageKey = LMPImages.FavoritListFolder_New.ToString();
+                            imageKey = LMPImages.OUChanged.ToString();
                         }
                         dptNode = nodeRoot.Nodes.Add(DEPARTMENT_ID + d.Identifier, d.ItemName, imageKey, imageKey);
                         dptNode.ToolTipText = d.Description;
@@ -301,12 +301,12 @@ namespace JalteRix.LMP.UI.Win.Helper
                                 dptNode.BackColor = UIAPIAgent.SEARCH_HIT;
                             }
                         }
-                        imageKey = LMPImages.AD_Gruppen.ToString();
+                        imageKey = LMPImages.ProgramUsersDefault.ToString();
                         // The groups node gets a different icon when any group has a pending
                         // change (added, modified or deleted).
                         if (d.Groups.Count(group => group.TypeOfChange != ChangeTypes.UnChanged) > 0)
                         {
-                            imageKey = LMPImages.AD_Domain.ToString();
+                            imageKey = LMPImages.ProgramUsersChanged.ToString();
                         }
                         dptNode.Nodes.Add(ADGROUPS_ID, StaticFunctions.Access2API.Resources.WinUIStrings.GetString("ADGroups"), imageKey, imageKey);
                         // load lists of department

@@ -34,7 +34,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 TreeNode tn, tnAssigned, parentNode, tn_list;
 
                 //Computers
-                string OpenFolder = LMPImages.StructureOpen.ToString();
+                string OpenFolder = LMPImages.RootDefault.ToString();
                 ComputerTreeview.Cursor = Cursors.WaitCursor;
                 // Updates are suspended until the finally block so the tree is repainted once, and
                 // EndUpdate and the cursor reset run even when building throws.
@@ -48,7 +48,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 tn = ComputerTreeview.TreeViewNodes.Add("RTµ0", StaticFunctions.GetRootItemName(), OpenFolder, OpenFolder);
                 // Computers whose parent is empty or cannot be found in the tree are placed under
                 // this folder.
-                tnAssigned = tn.Nodes.Add(ORGANIZATION_FOLDER_ID, StaticFunctions.Access2API.Resources.WinUIStrings.GetString("NotAssignedMachines"), LMPImages.StructureClosed.ToString(), LMPImages.StructureClosed.ToString());
+                tnAssigned = tn.Nodes.Add(ORGANIZATION_FOLDER_ID, StaticFunctions.Access2API.Resources.WinUIStrings.GetString("NotAssignedMachines"), LMPImages.FolderDefault.ToString(), LMPImages.FolderDefault.ToString());
 
                 //Images
                 SortedDictionary<string, Image> UsedImageList = new SortedDictionary<string, Image>();
@@ -77,12 +77,12 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         if (co.TypeOfChange != ChangeTypes.IsDeleted)
                         {
-                            myimage = LMPImages.Desktop.ToString();
+                            myimage = LMPImages.MachineDefault.ToString();
                             // Any pending change other than Unchanged (New or Modified) gets the
                             // related icon to mark unsaved edits.
                             if (co.TypeOfChange != ChangeTypes.UnChanged)
                             {
-                                myimage = LMPImages.DesktopRelated.ToString();
+                                myimage = LMPImages.MachineChanged.ToString();
                             }
 
                             if (String.IsNullOrWhiteSpace(co.ParentIdentifier))

@@ -53,15 +53,15 @@ namespace JalteRix.LMP.UI.Win.Helper
                     // nothing.
                     NodeMyComputer.Name = "IOµ" + fol.Identifier;
                     NodeMyComputer.Tag = "IOµ" + fol.Identifier;//For Double Clicks
-                    LMPImages MyImage = LMPImages.NONE;
+                    LMPImages MyImage = LMPImages.None;
                     switch (fol.MyType)
                     {
                         case ItemTypes.Location:
                         case ItemTypes.State:
                             if (fol.TypeOfChange == ChangeTypes.UnChanged)
-                                MyImage = LMPImages.LOCATION;
+                                MyImage = LMPImages.LocationDefault;
                             else
-                                MyImage = LMPImages.LOCATION_YELLOW;
+                                MyImage = LMPImages.LocationChanged;
                             break;
                         case ItemTypes.Country:
                             // The localized country name replaces the raw ItemName only when the
@@ -70,35 +70,35 @@ namespace JalteRix.LMP.UI.Win.Helper
                             if (!string.IsNullOrWhiteSpace(CountryName))
                                 NodeMyComputer.Text = CountryName;
 
-                            MyImage = LMPImages.NONE;
+                            MyImage = LMPImages.None;
                             break;
                         case ItemTypes.Building:
                             if (fol.TypeOfChange == ChangeTypes.UnChanged)
-                                MyImage = LMPImages.Building;
+                                MyImage = LMPImages.BuildingDefault;
                             else
-                                MyImage = LMPImages.BuildingYellow;
+                                MyImage = LMPImages.BuildingChanged;
                             break;
                         case ItemTypes.Floor:
                             if (fol.TypeOfChange == ChangeTypes.UnChanged)
-                                MyImage = LMPImages.Floor;
+                                MyImage = LMPImages.FloorDefault;
                             else
-                                MyImage = LMPImages.FloorYellow;
+                                MyImage = LMPImages.FloorChanged;
                             break;
                         case ItemTypes.Room:
                         case ItemTypes.Section:
                             if (fol.TypeOfChange == ChangeTypes.UnChanged)
-                                MyImage = LMPImages.Room;
+                                MyImage = LMPImages.RoomDefault;
                             else
-                                MyImage = LMPImages.Room_Yellow;
+                                MyImage = LMPImages.RoomChanged;
                             break;
                         case ItemTypes.Department:
                             if (fol.TypeOfChange == ChangeTypes.UnChanged)
-                                MyImage = LMPImages.Win_Area_Group;
+                                MyImage = LMPImages.OUDefault;
                             else
-                                MyImage = LMPImages.Win_Area_Group_Red;
+                                MyImage = LMPImages.OUChanged;
                             break;
                         default:
-                            MyImage = LMPImages.NONE;
+                            MyImage = LMPImages.None;
                             break;
                     }
                     if (fol.MyType == ItemTypes.Country)
@@ -115,7 +115,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                         NodeMyComputer.ImageKey = fol.ItemName.ToUpper();
                         NodeMyComputer.SelectedImageKey = fol.ItemName.ToUpper();
                     }
-                    else if (MyImage != LMPImages.NONE && 
+                    else if (MyImage != LMPImages.None && 
                             !Images.ContainsKey(MyImage.ToString()))
                     {
                         // Type icons are cached under the enum name in the shared dictionary. Each
@@ -126,7 +126,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     }
 
                     //All icons
-                    if (MyImage != LMPImages.NONE && 
+                    if (MyImage != LMPImages.None && 
                         fol.MyType != ItemTypes.Country)
                     {
                         NodeMyComputer.ImageKey = MyImage.ToString();

@@ -201,7 +201,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                             if ((domains == null) || (domains.Count() == 0))
                             {
                                 nodeDomain = userTree.TreeViewNodes.Add(DOMAIN_ID + UserObj.Domain, UserObj.Domain,
-                                                                        LMPImages.ADGroup.ToString(), LMPImages.ADGroup.ToString());
+                                                                        LMPImages.ProgramUsersDefault.ToString(), LMPImages.ProgramUsersDefault.ToString());
                                 if (!String.IsNullOrWhiteSpace(_TargetSearch) && (UserObj.Domain.IndexOf(_TargetSearch, StringComparison.OrdinalIgnoreCase) >= 0)) nodeDomain.BackColor = UIAPIAgent.SEARCH_HIT;
                             }
                             else
@@ -211,8 +211,8 @@ namespace JalteRix.LMP.UI.Win.Helper
 
                             // Any change state other than Unchanged, including New, gets the
                             // changed-user image.
-                            if ((UserObj.TypeOfChange == ChangeTypes.UnChanged)) _search = LMPImages.User.ToString();
-                            else _search = LMPImages.UserChanged.ToString();
+                            if ((UserObj.TypeOfChange == ChangeTypes.UnChanged)) _search = LMPImages.ProgramUserDefault.ToString();
+                            else _search = LMPImages.ProgramUserChanged.ToString();
 
                             nodeProgramUser = nodeDomain.Nodes.Add(PROGRAMUSER_ID + UserObj.UserID, UserObj.UserName, _search, _search);
                             if (!String.IsNullOrWhiteSpace(_TargetSearch) && (UserObj.UserName.IndexOf(_TargetSearch, StringComparison.OrdinalIgnoreCase) >= 0)) nodeProgramUser.BackColor = UIAPIAgent.SEARCH_HIT;

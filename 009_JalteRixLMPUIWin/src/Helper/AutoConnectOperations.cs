@@ -394,13 +394,13 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 if (ChangeType != ChangeTypes.UnChanged)
                 {
-                    _FavoriteListNode.ImageKey = LMPImages.TreeList_LIST_EDIT_32.ToString();
-                    _FavoriteListNode.SelectedImageKey = LMPImages.TreeList_LIST_EDIT_32.ToString();
+                    _FavoriteListNode.ImageKey = LMPImages.ListChanged.ToString();
+                    _FavoriteListNode.SelectedImageKey = LMPImages.ListChanged.ToString();
                 }
                 else
                 {
-                    _FavoriteListNode.ImageKey = LMPImages.TreeList_LIST_32.ToString();
-                    _FavoriteListNode.SelectedImageKey = LMPImages.TreeList_LIST_32.ToString();
+                    _FavoriteListNode.ImageKey = LMPImages.ListDefault.ToString();
+                    _FavoriteListNode.SelectedImageKey = LMPImages.ListDefault.ToString();
                 }
             }
             if (List.Printers != null)
@@ -430,17 +430,17 @@ namespace JalteRix.LMP.UI.Win.Helper
                         {
                             _FavoritePrinterNode = new TreeNode();
                             _FavoritePrinterNode.Name = "POµ" + Printer.Identifier;
-                            _FavoritePrinterNode.ImageKey = LMPImages.Printer32.ToString();
-                            _FavoritePrinterNode.SelectedImageKey = LMPImages.Printer32.ToString();
+                            _FavoritePrinterNode.ImageKey = LMPImages.PrinterDefault.ToString();
+                            _FavoritePrinterNode.SelectedImageKey = LMPImages.PrinterDefault.ToString();
                             if (Printer.IsDefaultPrinter)
                             {
-                                _FavoritePrinterNode.ImageKey = LMPImages.Printer_Default32.ToString();
-                                _FavoritePrinterNode.SelectedImageKey = LMPImages.Printer_Default32.ToString();
+                                _FavoritePrinterNode.ImageKey = LMPImages.PrinterActive.ToString();
+                                _FavoritePrinterNode.SelectedImageKey = LMPImages.PrinterActive.ToString();
                             }
                             else
                             {
-                                _FavoritePrinterNode.ImageKey = LMPImages.Printer_Normal32.ToString();
-                                _FavoritePrinterNode.SelectedImageKey = LMPImages.Printer_Normal32.ToString();
+                                _FavoritePrinterNode.ImageKey = LMPImages.PrinterDefault.ToString();
+                                _FavoritePrinterNode.SelectedImageKey = LMPImages.PrinterDefault.ToString();
                             }
 
                             _FavoritePrinterNode.Text = Printer.ItemName;

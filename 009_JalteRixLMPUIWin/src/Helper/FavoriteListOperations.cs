@@ -686,13 +686,13 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 if (List.TypeOfChange != Common.ChangeTypes.UnChanged)
                 {
-                    ListNode.ImageKey = Common.LMPImages.FavoriteListNodeModActive.ToString();
-                    ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeModActive.ToString();
+                    ListNode.ImageKey = Common.LMPImages.ListActiveChanged.ToString();
+                    ListNode.SelectedImageKey = Common.LMPImages.ListActiveChanged.ToString();
                 }
                 else
                 {
-                    ListNode.ImageKey = Common.LMPImages.FavoriteListNodeActive.ToString();
-                    ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeActive.ToString();
+                    ListNode.ImageKey = Common.LMPImages.ListActive.ToString();
+                    ListNode.SelectedImageKey = Common.LMPImages.ListActive.ToString();
                 }
             }
 			// The local list icon overrides the active icon set above.
@@ -702,8 +702,8 @@ namespace JalteRix.LMP.UI.Win.Helper
 				{
 					ListNode.Text = StaticFunctions.Access2API.Resources.CommonStrings.GetString("LocalFavoriteListName");
 				}
-				ListNode.ImageKey = Common.LMPImages.FavoriteListNodeLocal.ToString();
-				ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeLocal.ToString();
+				ListNode.ImageKey = Common.LMPImages.ListPrivate.ToString();
+				ListNode.SelectedImageKey = Common.LMPImages.ListPrivate.ToString();
 			}
 			// Only lists that got no icon from the active or local branches fall back to the plain
 			// or modified list icon.
@@ -711,13 +711,13 @@ namespace JalteRix.LMP.UI.Win.Helper
 			{
 				if (List.TypeOfChange != Common.ChangeTypes.UnChanged)
 				{
-					ListNode.ImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
-					ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
+					ListNode.ImageKey = Common.LMPImages.ListChanged.ToString();
+					ListNode.SelectedImageKey = Common.LMPImages.ListChanged.ToString();
 				}
 				else
 				{
-					ListNode.ImageKey = Common.LMPImages.FavoriteListNode.ToString();
-					ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNode.ToString();
+					ListNode.ImageKey = Common.LMPImages.ListDefault.ToString();
+					ListNode.SelectedImageKey = Common.LMPImages.ListDefault.ToString();
 				}
 			}
 			if (List.Printers != null)
@@ -731,40 +731,40 @@ namespace JalteRix.LMP.UI.Win.Helper
 						{
 							PrinterNode = new System.Windows.Forms.TreeNode();
 							PrinterNode.Name = Common.TreeNodePrefix.PRINTER_OBJECT + Printer.Identifier;
-							PrinterNode.ImageKey = Common.LMPImages.PrinterNode.ToString();
-							PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNode.ToString();
+							PrinterNode.ImageKey = Common.LMPImages.PrinterDefault.ToString();
+							PrinterNode.SelectedImageKey = Common.LMPImages.PrinterDefault.ToString();
 							if (!Printer.IsLocal)
 							{
 								if (Printer.IsDefaultPrinter)
 								{
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeNetDef.ToString();
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeNetDef.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterNetworkActive.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNetworkActive.ToString();
 								}
 								else
 								{
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeNet.ToString();
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeNet.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
 								}
 							}
 							if (Printer.IsDefaultPrinter && Printer.IsLocal)
 							{
 								if (Printer.IsAdded || Printer.IsChanged)
 								{
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeModA.ToString();
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeModA.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterActiveChanged.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterActiveChanged.ToString();
 								}
 								else
 								{
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeLocA.ToString();
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeLocA.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterActive.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterActive.ToString();
 								}
 							}
 							else if (Printer.IsLocal)
 							{
 								if (Printer.IsAdded || Printer.IsChanged)
 								{
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeMod.ToString();
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeMod.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterChanged.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterChanged.ToString();
 								}
 							}
 							PrinterNode.Text = Printer.ItemName;
@@ -1265,19 +1265,19 @@ namespace JalteRix.LMP.UI.Win.Helper
 								{
 									if (item.IsLocal)
 									{
-										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeLocA.ToString();
-										PrinterNode.ImageKey = Common.LMPImages.PrinterNodeLocA.ToString(); ;
+										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterActive.ToString();
+										PrinterNode.ImageKey = Common.LMPImages.PrinterActive.ToString(); ;
 									}
 									else
 									{
-										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeNetDef.ToString();
-										PrinterNode.ImageKey = Common.LMPImages.PrinterNodeNetDef.ToString();
+										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNetworkActive.ToString();
+										PrinterNode.ImageKey = Common.LMPImages.PrinterNetworkActive.ToString();
 									}
 								}
 								else
 								{
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeModA.ToString();
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeModA.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterActiveChanged.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterActiveChanged.ToString();
 								}
 							}
 							else
@@ -1286,19 +1286,19 @@ namespace JalteRix.LMP.UI.Win.Helper
 								{
 									if (item.IsLocal)
 									{
-										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNode.ToString();
-										PrinterNode.ImageKey = Common.LMPImages.PrinterNode.ToString();
+										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterDefault.ToString();
+										PrinterNode.ImageKey = Common.LMPImages.PrinterDefault.ToString();
 									}
 									else
 									{
-										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeNet.ToString();
-										PrinterNode.ImageKey = Common.LMPImages.PrinterNodeNet.ToString();
+										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
+										PrinterNode.ImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
 									}
 								}
 								else
 								{
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeMod.ToString();
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeMod.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterChanged.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterChanged.ToString();
 								}
 							}
 						}
@@ -1324,19 +1324,19 @@ namespace JalteRix.LMP.UI.Win.Helper
 							{
 								if (item.IsLocal)
 								{
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNode.ToString();
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNode.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterDefault.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterDefault.ToString();
 								}
 								else
 								{
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeNet.ToString();
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeNet.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
 								}
 							}
 							else
 							{
-								PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeMod.ToString();
-								PrinterNode.ImageKey = Common.LMPImages.PrinterNodeMod.ToString();
+								PrinterNode.SelectedImageKey = Common.LMPImages.PrinterChanged.ToString();
+								PrinterNode.ImageKey = Common.LMPImages.PrinterChanged.ToString();
 							}
 						}
 					}
@@ -1353,13 +1353,13 @@ namespace JalteRix.LMP.UI.Win.Helper
 					{
 						if (ListToEdit.IsActive)
 						{
-							ListNode.ImageKey = Common.LMPImages.FavoriteListNodeModActive.ToString();
-							ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeModActive.ToString();
+							ListNode.ImageKey = Common.LMPImages.ListActiveChanged.ToString();
+							ListNode.SelectedImageKey = Common.LMPImages.ListActiveChanged.ToString();
 						}
 						else
 						{
-							ListNode.ImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
-							ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
+							ListNode.ImageKey = Common.LMPImages.ListChanged.ToString();
+							ListNode.SelectedImageKey = Common.LMPImages.ListChanged.ToString();
 						}
 						if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 						{

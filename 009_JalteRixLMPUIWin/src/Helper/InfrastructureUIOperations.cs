@@ -828,11 +828,11 @@ namespace JalteRix.LMP.UI.Win.Helper
         Images.Clear();
         Image tmpImage = CommonFunctions.GetImage(LMPImages.None, 16);
         if (tmpImage != null) Images.Add(LMPImages.None.ToString(), tmpImage);
-        Images.Add(LMPImages.EmptyRed.ToString(), CommonFunctions.GetImage(LMPImages.EmptyRed, 16));
-        Images.Add(LMPImages.Trash.ToString(), CommonFunctions.GetImage(LMPImages.Trash, 16));
-        Images.Add(LMPImages.Printer.ToString(), CommonFunctions.GetImage(LMPImages.Printer, 16));
-        Images.Add(LMPImages.PrinterRemoved.ToString(), CommonFunctions.GetImage(LMPImages.PrinterRemoved, 16));
-        Images.Add(LMPImages.YellowRed.ToString(), CommonFunctions.GetImage(LMPImages.YellowRed, 16));
+        Images.Add(LMPImages.TrashDefault.ToString(), CommonFunctions.GetImage(LMPImages.TrashDefault, 16));
+        Images.Add(LMPImages.TrashOrange.ToString(), CommonFunctions.GetImage(LMPImages.TrashOrange, 16));
+        Images.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+        Images.Add(LMPImages.PrinterRed.ToString(), CommonFunctions.GetImage(LMPImages.PrinterRed, 16));
+        Images.Add(LMPImages.PrinterChanged.ToString(), CommonFunctions.GetImage(LMPImages.PrinterChanged, 16));
         UserRootNode = new TreeNode()
         {
           Name = Constants.ROOT_ID,
@@ -846,8 +846,8 @@ namespace JalteRix.LMP.UI.Win.Helper
           Name = Constants.TRASH_ID,
           Tag = Constants.TRASH_ID,
           Text = StaticFunctions.Access2API.Resources.CommonStrings.GetString("DeletedPrinter"),
-          ImageKey = LMPImages.EmptyRed.ToString(),
-          SelectedImageKey = LMPImages.EmptyRed.ToString()
+          ImageKey = LMPImages.TrashDefault.ToString(),
+          SelectedImageKey = LMPImages.TrashDefault.ToString()
         };
 
         if (StaticFunctions.CurrentProgramSettings.ContainsKey(ProgramSetting.ProgramSettings.RootItemName))
@@ -858,12 +858,12 @@ namespace JalteRix.LMP.UI.Win.Helper
         // is missing or blank.
         if (string.IsNullOrWhiteSpace(UserRootNode.Text)) UserRootNode.Text = StaticFunctions.Access2API.Resources.CommonStrings.GetString("RootItemName");
 
-        tmpImage = CommonFunctions.GetImage(LMPImages.SpaceTreeSmall, 16);
+        tmpImage = CommonFunctions.GetImage(LMPImages.RootDefault, 16);
         if (tmpImage != null)
         {
-          Images.Add(LMPImages.SpaceTreeSmall.ToString(), tmpImage);
-          UserRootNode.ImageKey = LMPImages.SpaceTreeSmall.ToString();
-          UserRootNode.SelectedImageKey = LMPImages.SpaceTreeSmall.ToString();
+          Images.Add(LMPImages.RootDefault.ToString(), tmpImage);
+          UserRootNode.ImageKey = LMPImages.RootDefault.ToString();
+          UserRootNode.SelectedImageKey = LMPImages.RootDefault.ToString();
         }
         AdminRootNode = (TreeNode)UserRootNode.Clone();
       }
@@ -879,8 +879,8 @@ namespace JalteRix.LMP.UI.Win.Helper
       {
         TreeNode[] array = StaticFunctions.UI2API.MainFormInstance.AdminInfrastructureControl.TreeViewNodes.Find(Constants.ID_TYP_PRINTEROBJECT + PrinterIdentifier, true);
         if (array == null || array.Length == 0) return;
-        array[0].ImageKey = LMPImages.YellowRed.ToString();
-        array[0].SelectedImageKey = LMPImages.YellowRed.ToString();
+        array[0].ImageKey = LMPImages.PrinterChanged.ToString();
+        array[0].SelectedImageKey = LMPImages.PrinterChanged.ToString();
       }
       catch (Exception ex)
       {
@@ -904,8 +904,8 @@ namespace JalteRix.LMP.UI.Win.Helper
         InfTree.TreeviewClearBuffer();
         if (TrashNode.Nodes.Count > 0)
         {
-          TrashNode.ImageKey = LMPImages.Trash.ToString();
-          TrashNode.SelectedImageKey = LMPImages.Trash.ToString();
+          TrashNode.ImageKey = LMPImages.TrashOrange.ToString();
+          TrashNode.SelectedImageKey = LMPImages.TrashOrange.ToString();
         }
         string tmpNodeName = string.Empty;
         // The selected name is read before clearing, because clearing drops the selection.
@@ -1084,8 +1084,8 @@ namespace JalteRix.LMP.UI.Win.Helper
               if (currPrinter != null)
               {
                 TreeNode tmpPrinterNode = new TreeNode();
-                tmpPrinterNode.SelectedImageKey = LMPImages.Printer.ToString();
-                tmpPrinterNode.ImageKey = LMPImages.Printer.ToString();
+                tmpPrinterNode.SelectedImageKey = LMPImages.PrinterDefault.ToString();
+                tmpPrinterNode.ImageKey = LMPImages.PrinterDefault.ToString();
                 tmpPrinterNode.Text = currPrinter.ItemName;
                 tmpPrinterNode.ToolTipText = currPrinter.Description;
                 tmpPrinterNode.Name = Constants.ID_TYP_PRINTEROBJECT + currPrinter.Identifier;
@@ -1094,8 +1094,8 @@ namespace JalteRix.LMP.UI.Win.Helper
                 // location.
                 if (currPrinter.IsRemoved)
                 {
-                  tmpPrinterNode.SelectedImageKey = LMPImages.PrinterRemoved.ToString();
-                  tmpPrinterNode.ImageKey = LMPImages.PrinterRemoved.ToString();
+                  tmpPrinterNode.SelectedImageKey = LMPImages.PrinterRed.ToString();
+                  tmpPrinterNode.ImageKey = LMPImages.PrinterRed.ToString();
                   Options.TrashNode.Nodes.Add((TreeNode)tmpPrinterNode.Clone());
                 }
                 else
@@ -1115,8 +1115,8 @@ namespace JalteRix.LMP.UI.Win.Helper
                   // tree marks changed printers.
                   if (currPrinter.TypeOfChange != ChangeTypes.UnChanged)
                   {
-                    tmpPrinterNode.SelectedImageKey = LMPImages.YellowRed.ToString();
-                    tmpPrinterNode.ImageKey = LMPImages.YellowRed.ToString();
+                    tmpPrinterNode.SelectedImageKey = LMPImages.PrinterChanged.ToString();
+                    tmpPrinterNode.ImageKey = LMPImages.PrinterChanged.ToString();
                   }
                   if (Options.AdminView && _APrinterFilter.IsValidPrinter(currPrinter))
                   {
@@ -1156,11 +1156,11 @@ namespace JalteRix.LMP.UI.Win.Helper
             case ItemTypes.Floor:
               if (tmpNodeChanged)
               {
-                tmpImageID = LMPImages.EmptyRedExclamation;
+                tmpImageID = LMPImages.FolderChanged;
               }
               else
               {
-                tmpImageID = LMPImages.Empty;
+                tmpImageID = LMPImages.None;
               }
               break;
             case ItemTypes.Country:

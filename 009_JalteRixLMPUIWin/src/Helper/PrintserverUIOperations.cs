@@ -113,29 +113,29 @@ namespace JalteRix.LMP.UI.Win.Helper
                 // both lists are always filled together.
                 if (StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Count == 0)
                 {
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.RUMPrinter.ToString(), CommonFunctions.GetImage(LMPImages.RUMPrinter, 16));
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverRoot.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverRoot, 16));
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverFolder.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverFolder, 16));
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverNew.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverNew, 16));
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.Printer.ToString(), CommonFunctions.GetImage(LMPImages.Printer, 16));
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrinterDeleted.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDeleted, 16));
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrinterModified.ToString(), CommonFunctions.GetImage(LMPImages.PrinterModified, 16));
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.Printserver.ToString(), CommonFunctions.GetImage(LMPImages.Printserver, 16));
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverModified.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverModified, 16));
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.RecycleBin.ToString(), CommonFunctions.GetImage(LMPImages.RecycleBin, 16));
-                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.ConnectedWorkstation.ToString(), CommonFunctions.GetImage(LMPImages.ConnectedWorkstation, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.RootDefault.ToString(), CommonFunctions.GetImage(LMPImages.RootDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverAdd.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverAdd, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrinterRed.ToString(), CommonFunctions.GetImage(LMPImages.PrinterRed, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrinterChanged.ToString(), CommonFunctions.GetImage(LMPImages.PrinterChanged, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverChanged.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverChanged, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.TrashDefault.ToString(), CommonFunctions.GetImage(LMPImages.TrashDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.AdminPrintserverControl.TreenodeImages.Add(LMPImages.MachineDefault.ToString(), CommonFunctions.GetImage(LMPImages.MachineDefault, 16));
 
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.RUMPrinter.ToString(), CommonFunctions.GetImage(LMPImages.RUMPrinter, 16));
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverRoot.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverRoot, 16));
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverFolder.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverFolder, 16));
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverNew.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverNew, 16));
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.Printer.ToString(), CommonFunctions.GetImage(LMPImages.Printer, 16));
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrinterDeleted.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDeleted, 16));
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrinterModified.ToString(), CommonFunctions.GetImage(LMPImages.PrinterModified, 16));
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.Printserver.ToString(), CommonFunctions.GetImage(LMPImages.Printserver, 16));
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverModified.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverModified, 16));
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.RecycleBin.ToString(), CommonFunctions.GetImage(LMPImages.RecycleBin, 16));
-                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.ConnectedWorkstation.ToString(), CommonFunctions.GetImage(LMPImages.ConnectedWorkstation, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.RootDefault.ToString(), CommonFunctions.GetImage(LMPImages.RootDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverAdd.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverAdd, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrinterRed.ToString(), CommonFunctions.GetImage(LMPImages.PrinterRed, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrinterChanged.ToString(), CommonFunctions.GetImage(LMPImages.PrinterChanged, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.PrintserverChanged.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverChanged, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.TrashDefault.ToString(), CommonFunctions.GetImage(LMPImages.TrashDefault, 16));
+                    StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreenodeImages.Add(LMPImages.MachineDefault.ToString(), CommonFunctions.GetImage(LMPImages.MachineDefault, 16));
                 }
                 #endregion
 
@@ -797,8 +797,8 @@ namespace JalteRix.LMP.UI.Win.Helper
                 deleted.Name = "RPµ";
                 deleted.Tag = deleted.Name;
                 deleted.Text = StaticFunctions.Access2API.Resources.CommonStrings.GetString("DeletedPrinter");
-                deleted.ImageKey = LMPImages.RecycleBin.ToString();
-                deleted.SelectedImageKey = LMPImages.RecycleBin.ToString();
+                deleted.ImageKey = LMPImages.TrashDefault.ToString();
+                deleted.SelectedImageKey = LMPImages.TrashDefault.ToString();
 
                 TreeNode root = new TreeNode();
                 root.Name = "RTµ0";
@@ -811,8 +811,8 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     root.Text = StaticFunctions.Access2API.Resources.CommonStrings.GetString("RootItemName");
                 }
-                root.ImageKey = LMPImages.PrintserverRoot.ToString();
-                root.SelectedImageKey = LMPImages.PrintserverRoot.ToString();
+                root.ImageKey = LMPImages.RootDefault.ToString();
+                root.SelectedImageKey = LMPImages.RootDefault.ToString();
 
                 // The clone is taken while root still has no children. The two trees never share
                 // nodes and can be filtered independently.
@@ -846,8 +846,8 @@ namespace JalteRix.LMP.UI.Win.Helper
                 // The recycle node gets another icon when it holds at least one printer.
                 if (deleted.Nodes.Count > 0)
                 {
-                    deleted.ImageKey = LMPImages.ConnectedWorkstation.ToString();
-                    deleted.SelectedImageKey = LMPImages.ConnectedWorkstation.ToString();
+                    deleted.ImageKey = LMPImages.MachineDefault.ToString();
+                    deleted.SelectedImageKey = LMPImages.MachineDefault.ToString();
                 }
 
                 InfView.Add(root);
@@ -911,16 +911,16 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     return;
                 }
-                tmplist[0].ImageKey = LMPImages.PrinterModified.ToString();
-                tmplist[0].SelectedImageKey = LMPImages.PrinterModified.ToString();
+                tmplist[0].ImageKey = LMPImages.PrinterChanged.ToString();
+                tmplist[0].SelectedImageKey = LMPImages.PrinterChanged.ToString();
 
                 tmplist = StaticFunctions.UI2API.MainFormInstance.PSViewPrintserverControl.TreeViewNodes.Find("POµ" + PrinterIdentifier, true);
                 if (tmplist == null || tmplist.Length == 0)
                 {
                     return;
                 }
-                tmplist[0].ImageKey = LMPImages.PrinterModified.ToString();
-                tmplist[0].SelectedImageKey = LMPImages.PrinterModified.ToString();
+                tmplist[0].ImageKey = LMPImages.PrinterChanged.ToString();
+                tmplist[0].SelectedImageKey = LMPImages.PrinterChanged.ToString();
             }
             catch (Exception ex)
             {
@@ -1057,13 +1057,13 @@ namespace JalteRix.LMP.UI.Win.Helper
                     Node.Name = "PFµ" + Identifier;
                     if (Printserver.TypeOfChange == ChangeTypes.UnChanged)
                     {
-                        Node.SelectedImageKey = LMPImages.PrintserverFolder.ToString();
-                        Node.ImageKey = LMPImages.PrintserverFolder.ToString();
+                        Node.SelectedImageKey = LMPImages.FolderDefault.ToString();
+                        Node.ImageKey = LMPImages.FolderDefault.ToString();
                     }
                     else
                     {
-                        Node.SelectedImageKey = LMPImages.PrintserverNew.ToString();
-                        Node.ImageKey = LMPImages.PrintserverNew.ToString();
+                        Node.SelectedImageKey = LMPImages.PrintserverAdd.ToString();
+                        Node.ImageKey = LMPImages.PrintserverAdd.ToString();
                     }
                 }
                 else
@@ -1071,13 +1071,13 @@ namespace JalteRix.LMP.UI.Win.Helper
                     Node.Name = "PSµ" + Identifier;
                     if (Printserver.TypeOfChange == ChangeTypes.UnChanged)
                     {
-                        Node.SelectedImageKey = LMPImages.Printserver.ToString();
-                        Node.ImageKey = LMPImages.Printserver.ToString();
+                        Node.SelectedImageKey = LMPImages.PrintserverDefault.ToString();
+                        Node.ImageKey = LMPImages.PrintserverDefault.ToString();
                     }
                     else
                     {
-                        Node.SelectedImageKey = LMPImages.PrintserverModified.ToString();
-                        Node.ImageKey = LMPImages.PrintserverModified.ToString();
+                        Node.SelectedImageKey = LMPImages.PrintserverChanged.ToString();
+                        Node.ImageKey = LMPImages.PrintserverChanged.ToString();
                     }
                 }
                 Node.Tag = Node.Name;
@@ -1106,13 +1106,13 @@ namespace JalteRix.LMP.UI.Win.Helper
                         N = new TreeNode();
                         if (po.TypeOfChange == ChangeTypes.UnChanged)
                         {
-                            N.SelectedImageKey = LMPImages.Printer.ToString();
-                            N.ImageKey = LMPImages.Printer.ToString();
+                            N.SelectedImageKey = LMPImages.PrinterDefault.ToString();
+                            N.ImageKey = LMPImages.PrinterDefault.ToString();
                         }
                         else
                         {
-                            N.SelectedImageKey = LMPImages.PrinterModified.ToString();
-                            N.ImageKey = LMPImages.PrinterModified.ToString();
+                            N.SelectedImageKey = LMPImages.PrinterChanged.ToString();
+                            N.ImageKey = LMPImages.PrinterChanged.ToString();
                         }
                         N.Text = po.ItemName;
                         N.ToolTipText = po.Description;
@@ -1122,8 +1122,8 @@ namespace JalteRix.LMP.UI.Win.Helper
                         // admin tree, never under their server.
                         if (po.IsRemoved)
                         {
-                            N.SelectedImageKey = LMPImages.PrinterDeleted.ToString();
-                            N.ImageKey = LMPImages.PrinterDeleted.ToString();
+                            N.SelectedImageKey = LMPImages.PrinterRed.ToString();
+                            N.ImageKey = LMPImages.PrinterRed.ToString();
                             Nodes["-1"].Nodes.Add((TreeNode)N.Clone());
                             continue;
                         }

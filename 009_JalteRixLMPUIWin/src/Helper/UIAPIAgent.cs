@@ -151,7 +151,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         {
             try
             {
-                MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_Refresh_Status);
+                MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshOrange);
 
                 // Pending changes are saved only while still online, because once IsReadOnly is
                 // set, Check4Save no longer offers saving and the changes would be lost on the
@@ -838,14 +838,14 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 // The refresh button shows a busy image while reading and an online or offline
                 // image afterwards, so every exit path must set one of them.
-                MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_Refresh_BG);
+                MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshOrange);
                 if (!StaticFunctions.IsReadOnly)
                 {
                     using (RetrieveData rd = new RetrieveData())
                     {
                         if (!rd.ReadData())
                         {
-                            MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_offline_sml);
+                            MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshRed);
                             StaticFunctions.IsReadOnly = true;
                             return false;
                         }
@@ -854,12 +854,12 @@ namespace JalteRix.LMP.UI.Win.Helper
                 StaticFunctions.DataAccess.ReadData();
                 ShowData(ItemTypes.None);
 
-                MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_Online_sml);
+                MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshGreen);
                 return true;
             }
             catch (Exception e)
             {
-                MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_offline_sml);
+                MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshRed);
                 StaticFunctions.LogError(e);
             }
             return false;
@@ -878,7 +878,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         {
             try
             {
-                MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_Refresh_Status);
+                MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshOrange);
 
                 if (SaveChangedData())
                 {
@@ -1764,31 +1764,31 @@ namespace JalteRix.LMP.UI.Win.Helper
                 // keys, and node image keys are the enum names.
                 if (MainFormInstance.UserPrivateListControl.TreenodeImages.Count == 0)
                 {
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_NoImage.ToString(), CommonFunctions.GetImage(LMPImages.LMP_NoImage, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Trigger.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Trigger, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Lists.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Lists, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Group.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Group, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Action_17_icon.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Action_17_icon, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_SubMenu_8_icon_n.ToString(), CommonFunctions.GetImage(LMPImages.LMP_SubMenu_8_icon_n, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Network_Rendering.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Network_Rendering, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Admin.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Admin, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_arrow_blue_right.ToString(), CommonFunctions.GetImage(LMPImages.LMP_arrow_blue_right, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_arrow_blue_up_right.ToString(), CommonFunctions.GetImage(LMPImages.LMP_arrow_blue_up_right, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_print_32.ToString(), CommonFunctions.GetImage(LMPImages.LMP_print_32, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_sphere_red.ToString(), CommonFunctions.GetImage(LMPImages.LMP_sphere_red, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.None.ToString(), CommonFunctions.GetImage(LMPImages.None, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.ListAction.ToString(), CommonFunctions.GetImage(LMPImages.ListAction, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.ProgramUsersDefault.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUsersDefault, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.PrinterAction.ToString(), CommonFunctions.GetImage(LMPImages.PrinterAction, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.AccessAccountUser.ToString(), CommonFunctions.GetImage(LMPImages.AccessAccountUser, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.ListActive.ToString(), CommonFunctions.GetImage(LMPImages.ListActive, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.ListGreen.ToString(), CommonFunctions.GetImage(LMPImages.ListGreen, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.PrinterRed.ToString(), CommonFunctions.GetImage(LMPImages.PrinterRed, 16));
 
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_NoImage.ToString(), CommonFunctions.GetImage(LMPImages.LMP_NoImage, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Trigger.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Trigger, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Lists.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Lists, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Group.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Group, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Action_17_icon.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Action_17_icon, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_SubMenu_8_icon_n.ToString(), CommonFunctions.GetImage(LMPImages.LMP_SubMenu_8_icon_n, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Network_Rendering.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Network_Rendering, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Admin.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Admin, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_arrow_blue_right.ToString(), CommonFunctions.GetImage(LMPImages.LMP_arrow_blue_right, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_arrow_blue_up_right.ToString(), CommonFunctions.GetImage(LMPImages.LMP_arrow_blue_up_right, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_print_32.ToString(), CommonFunctions.GetImage(LMPImages.LMP_print_32, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_sphere_red.ToString(), CommonFunctions.GetImage(LMPImages.LMP_sphere_red, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.None.ToString(), CommonFunctions.GetImage(LMPImages.None, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.ListAction.ToString(), CommonFunctions.GetImage(LMPImages.ListAction, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.ProgramUsersDefault.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUsersDefault, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.PrinterAction.ToString(), CommonFunctions.GetImage(LMPImages.PrinterAction, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.AccessAccountUser.ToString(), CommonFunctions.GetImage(LMPImages.AccessAccountUser, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.ListActive.ToString(), CommonFunctions.GetImage(LMPImages.ListActive, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.ListGreen.ToString(), CommonFunctions.GetImage(LMPImages.ListGreen, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.PrinterRed.ToString(), CommonFunctions.GetImage(LMPImages.PrinterRed, 16));
                 }
 
                 // When the build failed, the trees stay empty rather than showing the old nodes,

@@ -118,9 +118,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
             this.listView.Columns.Add(chDesc);
             // Images are keyed by the enum name, which is the same string the rows use as
             // ImageKey.
-            this.imgIcons.Images.Add(LMPImages.PrinterOther.ToString(), CommonFunctions.GetImage(LMPImages.PrinterOther, 16));
-            this.imgIcons.Images.Add(LMPImages.PrinterDefaultNetwork.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefaultNetwork, 16));
-            this.imgIcons.Images.Add(LMPImages.PrinterStdNetwork.ToString(), CommonFunctions.GetImage(LMPImages.PrinterStdNetwork, 16));
+            this.imgIcons.Images.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+            this.imgIcons.Images.Add(LMPImages.PrinterNetworkActive.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkActive, 16));
+            this.imgIcons.Images.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
             this.imgIcons.Images.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
             this.imgIcons.Images.Add(LMPImages.PrinterChanged.ToString(), CommonFunctions.GetImage(LMPImages.PrinterChanged, 16));
         }
@@ -331,11 +331,11 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     ListViewItem lviNew = new ListViewItem();
                     if (!p.IsLocal)
                     {
-                        lviNew.ImageKey = LMPImages.PrinterStdNetwork.ToString();
+                        lviNew.ImageKey = LMPImages.PrinterNetworkDefault.ToString();
                     }
                     if (!p.IsLocal && p.IsDefaultPrinter)
                     {
-                        lviNew.ImageKey = LMPImages.PrinterDefaultNetwork.ToString();
+                        lviNew.ImageKey = LMPImages.PrinterNetworkActive.ToString();
                     }
                     if (p.IsDefaultPrinter && p.IsLocal)
                     {
@@ -345,7 +345,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     // non-default printers.
                     if (string.IsNullOrWhiteSpace(lviNew.ImageKey))
                     {
-                        lviNew.ImageKey = LMPImages.PrinterOther.ToString();
+                        lviNew.ImageKey = LMPImages.PrinterDefault.ToString();
                     }
                     // ListShowChanges is read only here and in no other method, so it must be set
                     // before ShowPrinter to affect the icons.

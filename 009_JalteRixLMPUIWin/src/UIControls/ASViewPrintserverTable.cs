@@ -88,8 +88,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
 			ch.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
 
 			// The keys are the enum names, which ShowPrintserver assigns as ImageKey.
-			imgIcons.Images.Add(Common.LMPImages.PRINTSERVER_ONLINE.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.PRINTSERVER_ONLINE, 16));
-			imgIcons.Images.Add(Common.LMPImages.PRINTSERVER_OFFLINE.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.PRINTSERVER_OFFLINE, 16));
+			imgIcons.Images.Add(Common.LMPImages.PrintserverDefault.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.PrintserverDefault, 16));
+			imgIcons.Images.Add(Common.LMPImages.OnlineRed.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.OnlineRed, 16));
 		}
 
 		public void Initialize(System.Globalization.CultureInfo currentCulture)
@@ -265,9 +265,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
 					// Unchanged entries get the online icon; any other change type gets the
 					// offline icon.
 					if (_ObjectItem.TypeOfChange == Common.ChangeTypes.UnChanged)
-						_Item.ImageKey = Common.LMPImages.PRINTSERVER_ONLINE.ToString();
+						_Item.ImageKey = Common.LMPImages.PrintserverDefault.ToString();
 					else
-						_Item.ImageKey = Common.LMPImages.PRINTSERVER_OFFLINE.ToString();
+						_Item.ImageKey = Common.LMPImages.OnlineRed.ToString();
 					// The Tag holds a copy, so callers of GetSelectedPrintserver never get the
 					// objects passed in here.
 					_Item.Tag = _ObjectItem.Copy();

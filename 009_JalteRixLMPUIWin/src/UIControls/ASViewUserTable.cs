@@ -136,8 +136,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
             this.listView.Columns.Add(ch);
             ch.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
             // The image keys are the enum names, which ShowUser and UserIsChanged set as ImageKey.
-            imgIcons.Images.Add(LMPImages.AdUser.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.AdUser, 16));
-            imgIcons.Images.Add(LMPImages.AdUserChanged.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.AdUserChanged, 16));
+            imgIcons.Images.Add(LMPImages.ProgramUserDefault.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.ProgramUserDefault, 16));
+            imgIcons.Images.Add(LMPImages.ProgramUserChanged.ToString(), Common.CommonFunctions.GetImage(Common.LMPImages.ProgramUserChanged, 16));
         }
 
 
@@ -239,7 +239,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 if (lvi == null)
                     return;
                 else
-                    lvi.ImageKey = LMPImages.AdUserChanged.ToString();
+                    lvi.ImageKey = LMPImages.ProgramUserChanged.ToString();
 
             }
             catch (Exception ex)
@@ -275,9 +275,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 {
                     strProp = string.Empty;
                     ListViewItem lvi = new ListViewItem();
-                    lvi.ImageKey = LMPImages.AdUser.ToString();
+                    lvi.ImageKey = LMPImages.ProgramUserDefault.ToString();
                     if (item.TypeOfChange != ChangeTypes.UnChanged)
-                        lvi.ImageKey = LMPImages.AdUserChanged.ToString();
+                        lvi.ImageKey = LMPImages.ProgramUserChanged.ToString();
 
                     // The item text belongs to the Icon column, so the sub-items line up with
                     // Name, Domain and InstallAccount. A user with no install account gets an

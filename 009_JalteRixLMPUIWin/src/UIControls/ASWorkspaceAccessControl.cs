@@ -559,9 +559,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
             ctrlTarget3Tabs.Tab1ResKey = "Departments";
             ctrlTarget3Tabs.Tab2ResKey = "Computers";
             ctrlTarget3Tabs.Tab3ResKey = "ProgramUsers";
-            ctrlTarget3Tabs.Tab1ImageKey = LMPImages.IMG_OU;
-            ctrlTarget3Tabs.Tab2ImageKey = LMPImages.IMG_COMP;
-            ctrlTarget3Tabs.Tab3ImageKey = LMPImages.IMG_USER;
+            ctrlTarget3Tabs.Tab1ImageKey = LMPImages.OUDefault;
+            ctrlTarget3Tabs.Tab2ImageKey = LMPImages.MachineDefault;
+            ctrlTarget3Tabs.Tab3ImageKey = LMPImages.ProgramUserDefault;
 
 
             asListSource.Initialize();
@@ -580,10 +580,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
             splitWorkspaceRight.Panel2.Controls.Add(_SourcePrinterProps);
 
             // Because it can be changed in runtime Set the Button Image here
-            picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.IMG_FIND, 16);
-            picSearchRight.Image = CommonFunctions.GetImage(LMPImages.IMG_FIND, 16);
-            picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.IMG_DELETE, 16);
-            picCancelRight.Image = CommonFunctions.GetImage(LMPImages.IMG_DELETE, 16);
+            picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.FindDefault, 16);
+            picSearchRight.Image = CommonFunctions.GetImage(LMPImages.FindDefault, 16);
+            picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 16);
+            picCancelRight.Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 16);
         }
 
         /// <summary>
@@ -875,14 +875,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 if (picCancelLeft.Enabled)
                 {
                     txtInputLeft.BackColor = UIAPIAgent.BUTTON_HIHGLIGHT_COLOR;
-                    picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.IMG_STOP, 16);
-                    picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.IMG_ARROW_BREAK, 16);
+                    picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.CancelWhite, 16);
+                    picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.FindOrange, 16);
                 }
                 else
                 {
                     txtInputLeft.BackColor = SystemColors.Window;
-                    picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.IMG_DELETE, 16);
-                    picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.IMG_FIND, 16);
+                    picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 16);
+                    picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.FindDefault, 16);
                 }
 
                 // The left search box feeds the target search when the target is on the left, and
@@ -921,14 +921,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 if (picCancelRight.Enabled)
                 {
                     txtInputRight.BackColor = UIAPIAgent.BUTTON_HIHGLIGHT_COLOR;
-                    picSearchRight.Image = CommonFunctions.GetImage(LMPImages.IMG_ARROW_BREAK, 16);
-                    picCancelRight.Image = CommonFunctions.GetImage(LMPImages.IMG_STOP, 16);
+                    picSearchRight.Image = CommonFunctions.GetImage(LMPImages.FindOrange, 16);
+                    picCancelRight.Image = CommonFunctions.GetImage(LMPImages.CancelWhite, 16);
                 }
                 else
                 {
                     txtInputRight.BackColor = SystemColors.Window;
-                    picSearchRight.Image = CommonFunctions.GetImage(LMPImages.IMG_FIND, 16);
-                    picCancelRight.Image = CommonFunctions.GetImage(LMPImages.IMG_DELETE, 16);
+                    picSearchRight.Image = CommonFunctions.GetImage(LMPImages.FindDefault, 16);
+                    picCancelRight.Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 16);
                 }
                 // The right search box feeds the source search when the source is on the right.
                 EventHandler<StringValueChangedEventArgs> TXTchangedEvent = null;

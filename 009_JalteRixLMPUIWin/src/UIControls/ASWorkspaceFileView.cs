@@ -164,26 +164,26 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         public void Initialize()
         {
-            btnRefreshData.ButtonImage = CommonFunctions.GetImage(LMPImages.Refresh, 32);
-            btnSaveData.ButtonImage = CommonFunctions.GetImage(LMPImages.Save, 32);
-            btnResetSettings.ButtonImage = CommonFunctions.GetImage(LMPImages.Reset, 32);
-            btnExport.ButtonImage = CommonFunctions.GetImage(LMPImages.Export, 32);
-            btnImport.ButtonImage = CommonFunctions.GetImage(LMPImages.Import, 32);
-            btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.Online, 32);
-            btnCloseProgram.ButtonImage = CommonFunctions.GetImage(LMPImages.Close, 32);
+            btnRefreshData.ButtonImage = CommonFunctions.GetImage(LMPImages.RefreshDefault, 32);
+            btnSaveData.ButtonImage = CommonFunctions.GetImage(LMPImages.SaveDefault, 32);
+            btnResetSettings.ButtonImage = CommonFunctions.GetImage(LMPImages.ResetView, 32);
+            btnExport.ButtonImage = CommonFunctions.GetImage(LMPImages.ExportDefault, 32);
+            btnImport.ButtonImage = CommonFunctions.GetImage(LMPImages.ImportOrange, 32);
+            btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.OnlineDefault, 32);
+            btnCloseProgram.ButtonImage = CommonFunctions.GetImage(LMPImages.CancelGrey, 32);
 
             // Keys equal the LMPImages names that the tree nodes use as ImageKey, so an image must
             // be added under the same name for its node to show an icon.
-            imgMenu.Images.Add(LMPImages.Auswahl.ToString(), CommonFunctions.GetImage(LMPImages.Auswahl, 24));
+            imgMenu.Images.Add(LMPImages.ChapterDefault.ToString(), CommonFunctions.GetImage(LMPImages.ChapterDefault, 24));
             imgMenu.Images.Add(LMPImages.Data.ToString(), CommonFunctions.GetImage(LMPImages.Data, 24));
             imgMenu.Images.Add(LMPImages.ExportImport.ToString(), CommonFunctions.GetImage(LMPImages.ExportImport, 24));
             imgMenu.Images.Add(LMPImages.Settings.ToString(), CommonFunctions.GetImage(LMPImages.Settings, 24));
             imgMenu.Images.Add(LMPImages.Connections.ToString(), CommonFunctions.GetImage(LMPImages.Connections, 24));
-            imgMenu.Images.Add(LMPImages.AccessAccounts.ToString(), CommonFunctions.GetImage(LMPImages.AccessAccounts, 24));
-            imgMenu.Images.Add(LMPImages.View.ToString(), CommonFunctions.GetImage(LMPImages.View, 24));
+            imgMenu.Images.Add(LMPImages.AccessAccountDefault.ToString(), CommonFunctions.GetImage(LMPImages.AccessAccountDefault, 24));
+            imgMenu.Images.Add(LMPImages.ViewDefault.ToString(), CommonFunctions.GetImage(LMPImages.ViewDefault, 24));
             imgMenu.Images.Add(LMPImages.Support.ToString(), CommonFunctions.GetImage(LMPImages.Support, 24));
-            imgMenu.Images.Add(LMPImages.Licence.ToString(), CommonFunctions.GetImage(LMPImages.Licence, 24));
-            imgMenu.Images.Add(LMPImages.Info.ToString(), CommonFunctions.GetImage(LMPImages.Info, 24));
+            imgMenu.Images.Add(LMPImages.LicensesDefault.ToString(), CommonFunctions.GetImage(LMPImages.LicensesDefault, 24));
+            imgMenu.Images.Add(LMPImages.ImportantWhite.ToString(), CommonFunctions.GetImage(LMPImages.ImportantWhite, 24));
 
             accessAccounts1.Initialize();
             asConnections1.Initialize();
@@ -212,7 +212,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 trvFileMenu.Nodes.Add(Categories.Settings.ToString("d"), "Settings", LMPImages.Settings.ToString(), LMPImages.Settings.ToString());
             }
 
-            trvFileMenu.Nodes.Add(Categories.View.ToString("d"), "View", LMPImages.View.ToString(), LMPImages.View.ToString());
+            trvFileMenu.Nodes.Add(Categories.View.ToString("d"), "View", LMPImages.ViewDefault.ToString(), LMPImages.ViewDefault.ToString());
 
             if (StaticFunctions.IsUserAdmin || StaticFunctions.GetSettingBooleanValue(ProgramSettings.SupportCategorieVisible))
             {
@@ -225,11 +225,11 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 chkExportInfStructure.Visible = true;
                 chkExportPrintserver.Visible = true;
 
-                trvFileMenu.Nodes.Add(Categories.Licenses.ToString("d"), "Licenses", LMPImages.Licence.ToString(), LMPImages.Licence.ToString());
+                trvFileMenu.Nodes.Add(Categories.Licenses.ToString("d"), "Licenses", LMPImages.LicensesDefault.ToString(), LMPImages.LicensesDefault.ToString());
 
-                trvFileMenu.Nodes.Add(Categories.AccessAccounts.ToString("d"), "AccessAccounts", LMPImages.AccessAccounts.ToString(), LMPImages.AccessAccounts.ToString());
+                trvFileMenu.Nodes.Add(Categories.AccessAccounts.ToString("d"), "AccessAccounts", LMPImages.AccessAccountDefault.ToString(), LMPImages.AccessAccountDefault.ToString());
             }
-            trvFileMenu.Nodes.Add(Categories.Info.ToString("d"), "Info", LMPImages.Info.ToString(), LMPImages.Info.ToString());
+            trvFileMenu.Nodes.Add(Categories.Info.ToString("d"), "Info", LMPImages.ImportantWhite.ToString(), LMPImages.ImportantWhite.ToString());
 
             // Shows the data page when initialization finishes.
             CategorieChanged(Categories.Data);
@@ -322,11 +322,11 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 // localized below.
                 if (!trvFileMenu.Nodes.ContainsKey(Categories.Licenses.ToString("d")))
                 {
-                    trvFileMenu.Nodes.Add(Categories.Licenses.ToString("d"), "Licenses", LMPImages.Licence.ToString(), LMPImages.Licence.ToString());
+                    trvFileMenu.Nodes.Add(Categories.Licenses.ToString("d"), "Licenses", LMPImages.LicensesDefault.ToString(), LMPImages.LicensesDefault.ToString());
                 }
                 if (!trvFileMenu.Nodes.ContainsKey(Categories.AccessAccounts.ToString("d")))
                 {
-                    trvFileMenu.Nodes.Add(Categories.AccessAccounts.ToString("d"), "AccessAccounts", LMPImages.AccessAccounts.ToString(), LMPImages.AccessAccounts.ToString());
+                    trvFileMenu.Nodes.Add(Categories.AccessAccounts.ToString("d"), "AccessAccounts", LMPImages.AccessAccountDefault.ToString(), LMPImages.AccessAccountDefault.ToString());
                 }
 
                 trvFileMenu.Nodes[Categories.Licenses.ToString("d")].Text = UIResources.GetString("CategoryLicenses").PadLeft((UIResources.GetString("CategoryLicenses").Length + 2));
@@ -425,13 +425,13 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             if (IsOnline)
             {
-                btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.Offline, 32);
+                btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.OnlineRed, 32);
                 btnOnlineStatus.ButtonText = UIResources.GetString("OfflineButton");
                 lblOnlineDescription.Text = UIResources.GetString("OfflineDescription");
             }
             else
             {
-                btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.Online, 32);
+                btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.OnlineDefault, 32);
                 btnOnlineStatus.ButtonText = UIResources.GetString("OnlineButton");
                 lblOnlineDescription.Text = UIResources.GetString("OnlineDescription");
             }
@@ -498,7 +498,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 // Insert at the found index pushes Support (or View) down, so Licenses shows
                 // directly above it. The View node must exist when Support does not.
                 trvFileMenu.Nodes.Insert(index,Categories.Licenses.ToString("d"), UIResources.GetString("CategoryLicenses").PadLeft((UIResources.GetString("CategoryLicenses").Length + 2)),
-                                                                                                                LMPImages.Licence.ToString(), LMPImages.Licence.ToString());
+                                                                                                                LMPImages.LicensesDefault.ToString(), LMPImages.LicensesDefault.ToString());
             }
             // Setting SelectedNode raises AfterSelect, which runs CategorieChanged(Licenses) and
             // sets licCtrl.IsActive. That has to happen before ActivateImport.
@@ -638,7 +638,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
             {
                 // Every page switch restores the default refresh icon, whatever
                 // SetRefreshButtonImage set before.
-                SetRefreshButtonImage(LMPImages.Refresh);
+                SetRefreshButtonImage(LMPImages.RefreshDefault);
                 Categories cate = SelectedCategorie;
                 switch (cate)
                 {

@@ -31,7 +31,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
             {
                 this.trvItems.Nodes.Clear();
                 // The root's key is "0", so selecting it shows HelpItems[0] if that key exists.
-                TreeNode root = this.trvItems.Nodes.Add("0", string.Format(StaticFunctions.Access2API.Resources.CommonStrings.GetString("ProductName"), StaticFunctions.GetVersionString()), LMPImages.Core.ToString(),LMPImages.Core.ToString());
+                TreeNode root = this.trvItems.Nodes.Add("0", string.Format(StaticFunctions.Access2API.Resources.CommonStrings.GetString("ProductName"), StaticFunctions.GetVersionString()), LMPImages.HelpGrey.ToString(),LMPImages.HelpGrey.ToString());
                 if (this._prov.HelpItems != null)
                 {
                     foreach (KeyValuePair<int, JalteRix.LMP.UI.Win.Helper.HelpProvider.HelpItem> item in this._prov.HelpItems)
@@ -46,9 +46,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
                                 // reaches this point.
                                 if ((item.Value.IsAdmins == false && StaticFunctions.IsUserAdmin) == false)
                                 {
-                                    string icon = LMPImages.Help.ToString();
+                                    string icon = LMPImages.FileDefault.ToString();
                                     if (item.Value.IsChapter == true)
-                                        icon = LMPImages.Wizard.ToString();
+                                        icon = LMPImages.ChapterDefault.ToString();
 
                                     if (item.Value.Parent == 0)                                        
                                         root.Nodes.Add(item.Value.Index.ToString(), item.Value.Title, icon, icon);                                    
@@ -71,7 +71,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
                 // The handler matches this key by name before trying to parse it as a number.
                 if (StaticFunctions.IsUserAdmin == true)
-                    root.Nodes.Add("Eula", "EULA", LMPImages.Help.ToString(), LMPImages.Help.ToString());
+                    root.Nodes.Add("Eula", "EULA", LMPImages.FileDefault.ToString(), LMPImages.FileDefault.ToString());
 
                 root.Expand();
                 // Setting SelectedNode raises AfterSelect, so the root's page loads right away.
@@ -174,11 +174,11 @@ namespace JalteRix.LMP.UI.Win.UIControls
             // Cleared first so a repeated Initialize does not add duplicate keys. BuildTree looks
             // these images up by the same key strings.
             this.imgImages.Images.Clear();
-            this.imgImages.Images.Add(LMPImages.Environment.ToString(), CommonFunctions.GetImage(LMPImages.Environment, 16));
-            this.imgImages.Images.Add(LMPImages.Core.ToString(), CommonFunctions.GetImage(LMPImages.Core, 16));
-            this.imgImages.Images.Add(LMPImages.Help.ToString(), CommonFunctions.GetImage(LMPImages.Help, 16));
-            this.imgImages.Images.Add(LMPImages.Wizard.ToString(), CommonFunctions.GetImage(LMPImages.Wizard, 16));
-            this.imgImages.Images.Add(LMPImages.Website.ToString(), CommonFunctions.GetImage(LMPImages.Website, 16));
+            this.imgImages.Images.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+            this.imgImages.Images.Add(LMPImages.HelpGrey.ToString(), CommonFunctions.GetImage(LMPImages.HelpGrey, 16));
+            this.imgImages.Images.Add(LMPImages.FileDefault.ToString(), CommonFunctions.GetImage(LMPImages.FileDefault, 16));
+            this.imgImages.Images.Add(LMPImages.ChapterDefault.ToString(), CommonFunctions.GetImage(LMPImages.ChapterDefault, 16));
+            this.imgImages.Images.Add(LMPImages.FileDefault.ToString(), CommonFunctions.GetImage(LMPImages.FileDefault, 16));
 
             // This overrides the designer's splitter distance of 320.
             this.splitContainer1.SplitterDistance = 40;

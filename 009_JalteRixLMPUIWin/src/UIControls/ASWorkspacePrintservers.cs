@@ -302,10 +302,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
 			_SourcePrinterProps = new ASPrinterProperties();
 			_SourcePrinterProps.Initialize();
 			splitWorkspaceRight.Panel2.Controls.Add(_SourcePrinterProps);
-            this.picSearchLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.EnvelopeAddress, 16);
-            this.picSearchRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.EnvelopeAddress, 16);
-            this.picCancelLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Circle, 16);
-            this.picCancelRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Circle, 16);
+            this.picSearchLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.FindDefault, 16);
+            this.picSearchRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.FindDefault, 16);
+            this.picCancelLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.CancelGrey, 16);
+            this.picCancelRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.CancelGrey, 16);
 		}
 
 		public void Initialize(CultureInfo currentCulture)
@@ -732,13 +732,13 @@ namespace JalteRix.LMP.UI.Win.UIControls
 				{
 					txtInputLeft.BackColor = LMP.UI.Win.Helper.UIAPIAgent.BUTTON_HIHGLIGHT_COLOR;
 					this.picSearchLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Filter, 16);
-					this.picCancelLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.CancelAction, 16);
+					this.picCancelLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.CancelWhite, 16);
 				}
 				else
 				{
 					txtInputLeft.BackColor = SystemColors.Window;
-					this.picSearchLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.EnvelopeAddress, 16);
-					this.picCancelLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Circle, 16);
+					this.picSearchLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.FindDefault, 16);
+					this.picCancelLeft.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.CancelGrey, 16);
 				}
 
                 // The left box filters the target in the default mode and the source otherwise.
@@ -776,13 +776,13 @@ namespace JalteRix.LMP.UI.Win.UIControls
 				{
 					txtInputRight.BackColor = LMP.UI.Win.Helper.UIAPIAgent.BUTTON_HIHGLIGHT_COLOR;
 					this.picSearchRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Filter, 16);
-					this.picCancelRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.CancelAction, 16);
+					this.picCancelRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.CancelWhite, 16);
 				}
 				else
 				{
 					txtInputRight.BackColor = SystemColors.Window;
-					this.picSearchRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.EnvelopeAddress, 16);
-					this.picCancelRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Circle, 16);
+					this.picSearchRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.FindDefault, 16);
+					this.picCancelRight.Image = JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.CancelGrey, 16);
 				}
 
 				// The right box filters the source in the default mode and the target otherwise.

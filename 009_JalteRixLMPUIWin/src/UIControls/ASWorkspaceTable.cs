@@ -195,11 +195,11 @@ namespace JalteRix.LMP.UI.Win.UIControls
                         ListViewItem item = new ListViewItem();
                         if (objGroup.TypeOfChange == ChangeTypes.IsNew)
                         {
-                            item.ImageKey = LMPImages.GroupsNew.ToString();
+                            item.ImageKey = LMPImages.ProgramUsersAdd.ToString();
                         }
                         else
                         {
-                            item.ImageKey = LMPImages.Groups.ToString();
+                            item.ImageKey = LMPImages.ProgramUsersDefault.ToString();
                         }
                         item.Text = string.Empty;
                         // Tag is what the getters, double-click and drag read; every shown row has
@@ -265,7 +265,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 // For any type other than Workspace both keys stay empty and rows get no icon;
                 // only the Workspace view loads images into imgImages.
                 if (ObjectType == ItemTypes.ACComputer)
-                { strChangedImage = LMPImages.Workspace.ToString(); sChangedWS = LMPImages.WorkspaceChanged.ToString(); }
+                { strChangedImage = LMPImages.MachineDefault.ToString(); sChangedWS = LMPImages.MachineChanged.ToString(); }
                 foreach (BaseObjectClass objBase in ObjectList)
                 {
                     if (objBase.TypeOfChange != ChangeTypes.IsDeleted)
@@ -334,9 +334,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
                         {
                             ListViewItem item = new ListViewItem();
                             if (objComputer.TypeOfChange == ChangeTypes.IsNew)
-                            { item.ImageKey = LMPImages.Computer.ToString(); }
+                            { item.ImageKey = LMPImages.MachineDefault.ToString(); }
                             else
-                            { item.ImageKey = LMPImages.ComputerChanged.ToString(); }
+                            { item.ImageKey = LMPImages.MachineChanged.ToString(); }
                             item.Text = string.Empty;
                             item.Tag = objComputer.Copy();
                             //Computer Name
@@ -393,9 +393,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
                         {
                             ListViewItem item = new ListViewItem();
                             if (objDepartment.TypeOfChange == ChangeTypes.IsNew)
-                            { item.ImageKey = LMPImages.DepartmentNew.ToString(); }
+                            { item.ImageKey = LMPImages.OUAdd.ToString(); }
                             else
-                            { item.ImageKey = LMPImages.Department.ToString(); }
+                            { item.ImageKey = LMPImages.OUDefault.ToString(); }
                             item.Text = string.Empty;
                             item.Tag = objDepartment.Copy();
                             // ItemName
@@ -455,8 +455,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             // The images are keyed by the same LMPImages names the rows use as ImageKey, so the
             // keys must stay in step.
-            imgImages.Images.Add(LMPImages.GroupsNew.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.GroupsNew, 16));
-            imgImages.Images.Add(LMPImages.Groups.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Groups, 16));
+            imgImages.Images.Add(LMPImages.ProgramUsersAdd.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.ProgramUsersAdd, 16));
+            imgImages.Images.Add(LMPImages.ProgramUsersDefault.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.ProgramUsersDefault, 16));
         }
 
         private void BaseObjectsView(ItemTypes BaseObjectType)
@@ -482,8 +482,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
             lstView.Columns.Add(cl);
             if (BaseObjectType == ItemTypes.ACComputer)
             {
-                imgImages.Images.Add(LMPImages.Workspace.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Workspace, 16));
-                imgImages.Images.Add(LMPImages.WorkspaceChanged.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.WorkspaceChanged, 16));
+                imgImages.Images.Add(LMPImages.MachineDefault.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.MachineDefault, 16));
+                imgImages.Images.Add(LMPImages.MachineChanged.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.MachineChanged, 16));
             }
         }
 
@@ -509,8 +509,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
             cl.Text = _UIResources.GetString("IPv4");
             lstView.Columns.Add(cl);
 
-            imgImages.Images.Add(LMPImages.Computer.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Computer, 16));
-            imgImages.Images.Add(LMPImages.ComputerChanged.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.ComputerChanged, 16));
+            imgImages.Images.Add(LMPImages.MachineDefault.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.MachineDefault, 16));
+            imgImages.Images.Add(LMPImages.MachineChanged.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.MachineChanged, 16));
         }
 
         private void DepartmentsView()
@@ -535,8 +535,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
             cl.Text = _UIResources.GetString("Description");
             lstView.Columns.Add(cl);
 
-            imgImages.Images.Add(LMPImages.DepartmentNew.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.DepartmentNew, 16));
-            imgImages.Images.Add(LMPImages.Department.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Department, 16));
+            imgImages.Images.Add(LMPImages.OUAdd.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.OUAdd, 16));
+            imgImages.Images.Add(LMPImages.OUDefault.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.OUDefault, 16));
         }
 
         private void Column_Click(Object sender, ColumnClickEventArgs e)

@@ -301,8 +301,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
 		public void Initialize()
 		{
-			this.TargetCtrl.Tab1ImageKey = LMPImages.CountryFlag_DE;
-			this.TargetCtrl.Tab2ImageKey = LMPImages.CountryFlag_SE;
+			this.TargetCtrl.Tab1ImageKey = LMPImages.ListPrivate;
+			this.TargetCtrl.Tab2ImageKey = LMPImages.ListPublic;
 			this.TargetCtrl.Initialize();
 			this.trvCtrlSource.Initialize();
 			this.asViewPrinterTarget.Initialize();
@@ -319,10 +319,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
 			this._SourcePrinterProps.Initialize();
 			this.splitWorkspaceRight.Panel2.Controls.Add(this._SourcePrinterProps);
 
-			picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.SEARCH, 16);
-			picSearchRight.Image = CommonFunctions.GetImage(LMPImages.SEARCH, 16);
-			picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.CANCEL, 16);
-			picCancelRight.Image = CommonFunctions.GetImage(LMPImages.CANCEL, 16);
+			picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.FindDefault, 16);
+			picSearchRight.Image = CommonFunctions.GetImage(LMPImages.FindDefault, 16);
+			picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 16);
+			picCancelRight.Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 16);
 		}
         public void Initialize(CultureInfo currentCulture)
 		{
@@ -743,14 +743,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
 				if (picCancelLeft.Enabled)
 				{
 					this.txtInputLeft.BackColor = UIAPIAgent.BUTTON_HIHGLIGHT_COLOR;
-					this.picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.RECORDEDIT, 16);
-					this.picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.DELETE, 16);
+					this.picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.FindOrange, 16);
+					this.picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.CancelWhite, 16);
 				}
 				else
 				{
 					this.txtInputLeft.BackColor = SystemColors.Window;
-					this.picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.SEARCH, 16);
-					this.picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.CANCEL, 16);
+					this.picSearchLeft.Image = CommonFunctions.GetImage(LMPImages.FindDefault, 16);
+					this.picCancelLeft.Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 16);
 				}
 
 				// When _RightToLeft is true the left box filters the target, otherwise the source.
@@ -794,14 +794,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
 				if (picCancelRight.Enabled)
 				{
 					this.txtInputRight.BackColor = UIAPIAgent.BUTTON_HIHGLIGHT_COLOR;
-					this.picSearchRight.Image = CommonFunctions.GetImage(LMPImages.RECORDEDIT, 16);
-					this.picCancelRight.Image = CommonFunctions.GetImage(LMPImages.DELETE, 16);
+					this.picSearchRight.Image = CommonFunctions.GetImage(LMPImages.FindOrange, 16);
+					this.picCancelRight.Image = CommonFunctions.GetImage(LMPImages.CancelWhite, 16);
 				}
 				else
 				{
 					this.txtInputRight.BackColor = SystemColors.Window;
-					this.picSearchRight.Image = CommonFunctions.GetImage(LMPImages.SEARCH, 16);
-					this.picCancelRight.Image = CommonFunctions.GetImage(LMPImages.CANCEL, 16);
+					this.picSearchRight.Image = CommonFunctions.GetImage(LMPImages.FindDefault, 16);
+					this.picCancelRight.Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 16);
 				}
 
 				// When _RightToLeft is true the right box filters the source, otherwise the

@@ -286,10 +286,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
             _SourcePrinterProps.Initialize();
             splitWorkspaceRight.Panel2.Controls.Add(_SourcePrinterProps);
 
-            this.picSearchLeft.Image = CommonFunctions.GetImage(Common.LMPImages.Search, 16);
-            this.picSearchRight.Image = CommonFunctions.GetImage(Common.LMPImages.Search, 16);
-            this.picCancelLeft.Image = CommonFunctions.GetImage(Common.LMPImages.Remove, 16);
-            this.picCancelRight.Image = CommonFunctions.GetImage(Common.LMPImages.Remove, 16);
+            this.picSearchLeft.Image = CommonFunctions.GetImage(Common.LMPImages.FindDefault, 16);
+            this.picSearchRight.Image = CommonFunctions.GetImage(Common.LMPImages.FindDefault, 16);
+            this.picCancelLeft.Image = CommonFunctions.GetImage(Common.LMPImages.CancelGrey, 16);
+            this.picCancelRight.Image = CommonFunctions.GetImage(Common.LMPImages.CancelGrey, 16);
         }
 
         /// <summary>
@@ -693,14 +693,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 if (picCancelLeft.Enabled)
                 {
                     this.txtInputLeft.BackColor = UIAPIAgent.BUTTON_HIHGLIGHT_COLOR;
-                    this.picSearchLeft.Image = CommonFunctions.GetImage(Common.LMPImages.SearchHighlight, 16);
-                    this.picCancelLeft.Image = CommonFunctions.GetImage(Common.LMPImages.RemoveHighlight, 16);
+                    this.picSearchLeft.Image = CommonFunctions.GetImage(Common.LMPImages.FindOrange, 16);
+                    this.picCancelLeft.Image = CommonFunctions.GetImage(Common.LMPImages.CancelWhite, 16);
                 }
                 else
                 {
                     this.txtInputLeft.BackColor = System.Drawing.SystemColors.Window;
-                    this.picSearchLeft.Image = CommonFunctions.GetImage(Common.LMPImages.Search, 16);
-                    this.picCancelLeft.Image = CommonFunctions.GetImage(Common.LMPImages.Remove, 16);
+                    this.picSearchLeft.Image = CommonFunctions.GetImage(Common.LMPImages.FindDefault, 16);
+                    this.picCancelLeft.Image = CommonFunctions.GetImage(Common.LMPImages.CancelGrey, 16);
                 }
                 // The left box is the target search when _RightToLeft is true. The event fires on
                 // every change, including clears.
@@ -733,14 +733,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 if (picCancelRight.Enabled)
                 {
                     this.txtInputRight.BackColor = UIAPIAgent.BUTTON_HIHGLIGHT_COLOR;
-                    this.picSearchRight.Image = CommonFunctions.GetImage(Common.LMPImages.SearchHighlight, 16);
-                    this.picCancelRight.Image = CommonFunctions.GetImage(Common.LMPImages.RemoveHighlight, 16);
+                    this.picSearchRight.Image = CommonFunctions.GetImage(Common.LMPImages.FindOrange, 16);
+                    this.picCancelRight.Image = CommonFunctions.GetImage(Common.LMPImages.CancelWhite, 16);
                 }
                 else
                 {
                     this.txtInputRight.BackColor = System.Drawing.SystemColors.Window;
-                    this.picSearchRight.Image = CommonFunctions.GetImage(Common.LMPImages.Search, 16);
-                    this.picCancelRight.Image = CommonFunctions.GetImage(Common.LMPImages.Remove, 16);
+                    this.picSearchRight.Image = CommonFunctions.GetImage(Common.LMPImages.FindDefault, 16);
+                    this.picCancelRight.Image = CommonFunctions.GetImage(Common.LMPImages.CancelGrey, 16);
                 }
                 // The right box is the source search when _RightToLeft is true.
                 EventHandler<StringValueChangedEventArgs> evHandler = null;

@@ -174,14 +174,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
             this.listView.Columns.Add(colHeader);
             colHeader.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
 
-            imgIcons.Images.Add("Account", Common.CommonFunctions.GetImage(LMPImages.Category, 16));
+            imgIcons.Images.Add("Account", Common.CommonFunctions.GetImage(LMPImages.AccessAccountDefault, 16));
 
-            btnNew.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.Add, 32);
-            btnEdit.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.Edit, 32);
-            btnRemove.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.Remove, 32);
-            btnSave.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.Save, 32);
-            btnOK.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.Refresh, 32);
-            btnCancel.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.Stop, 32);
+            btnNew.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.AccessAccountAdd, 32);
+            btnEdit.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.AccessAccountEdit, 32);
+            btnRemove.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.AccessAccountDelete, 32);
+            btnSave.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.SaveDefault, 32);
+            btnOK.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.RefreshDefault, 32);
+            btnCancel.ButtonImage = Common.CommonFunctions.GetImage(LMPImages.CancelGrey, 32);
         }
 
         public void Initialize(System.Globalization.CultureInfo currentCulture)

@@ -113,7 +113,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         public void Initialize()
         {
-            this.btnImport.ButtonImage = CommonFunctions.GetImage(LMPImages.Import32x32, 32);
+            this.btnImport.ButtonImage = CommonFunctions.GetImage(LMPImages.LicensesAdd, 32);
 
             this._lvwColumnSorter = new ListViewColumnSorter();
             this.listView.ListViewItemSorter = this._lvwColumnSorter;
@@ -159,10 +159,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
 
             // Invalid
-            this.imgIcons.Images.Add(LMPImages.ErrorLog.ToString(), CommonFunctions.GetImage(LMPImages.ErrorLog, 16));
+            this.imgIcons.Images.Add(LMPImages.CancelWhite.ToString(), CommonFunctions.GetImage(LMPImages.CancelWhite, 16));
 
             // Expired
-            this.imgIcons.Images.Add(LMPImages.Logfile.ToString(), CommonFunctions.GetImage(LMPImages.Logfile, 16));
+            this.imgIcons.Images.Add(LMPImages.ImportantWhite.ToString(), CommonFunctions.GetImage(LMPImages.ImportantWhite, 16));
 
         }
 
@@ -258,7 +258,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                       if (lic.ExpirationDate.ToFileTimeUtc() < DateTime.Now.Date.ToFileTimeUtc())
                         {
                             if (this.chkValidLicenses.Checked) continue; // Ablaufende Lizenzen nicht anzeigen
-                            item.ImageKey = LMPImages.Logfile.ToString();
+                            item.ImageKey = LMPImages.ImportantWhite.ToString();
                         }
                         item.Text = string.Empty;
 

@@ -82,7 +82,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
 
         /// <summary>
-        /// LMPImages.Empty means the tab shows no icon.
+        /// LMPImages.None means the tab shows no icon.
         /// </summary>
         internal LMPImages Tab1ImageKey
         {
@@ -219,18 +219,18 @@ namespace JalteRix.LMP.UI.Win.UIControls
             imgTabs.Images.Clear();
 
             // The Empty image is added without a key and sits at index 0.
-            imgTabs.Images.Add(JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Empty, 16));
-            if (_imgT1 != LMPImages.Empty)
+            imgTabs.Images.Add(JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.None, 16));
+            if (_imgT1 != LMPImages.None)
             {
                 imgTabs.Images.Add(_imgT1.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(_imgT1, 16));
                 tabOne.ImageKey = _imgT1.ToString();
             }
-            if (_imgT2 != LMPImages.Empty)
+            if (_imgT2 != LMPImages.None)
             {
                 imgTabs.Images.Add(_imgT2.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(_imgT2, 16));
                 tabTwo.ImageKey = _imgT2.ToString();
             }
-            if (_imgT3 != LMPImages.Empty)
+            if (_imgT3 != LMPImages.None)
             {
                 imgTabs.Images.Add(_imgT3.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(_imgT3, 16));
                 tabThree.ImageKey = _imgT3.ToString();
