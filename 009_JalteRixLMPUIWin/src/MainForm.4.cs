@@ -263,8 +263,7 @@ namespace JalteRix.LMP.UI.Win
         {
             //  'Online/Offline' 
             this.tsmOnline.Click += new System.EventHandler(this.ChangeOnlineStatus_Click);
-            // Go online and go offline share one handler, which must tell the direction from the
-            // clicked item.
+            // Go online and go offline share one handler: the state changes to the other one.
             this.tsmOffline.Click += new System.EventHandler(this.ChangeOnlineStatus_Click);
 
             this.tsmACGLOffline.Click += new System.EventHandler(this.ChangeOnlineStatus_Click);
@@ -276,8 +275,7 @@ namespace JalteRix.LMP.UI.Win
             this.tsmUIPGoOffline.Click += new System.EventHandler(this.ChangeOnlineStatus_Click);
             this.tsmUFLGoOffline.Click += new System.EventHandler(this.ChangeOnlineStatus_Click);
             this.tsmUFPGoOffline.Click += new System.EventHandler(this.ChangeOnlineStatus_Click);
-            // tsmPSGoOnline sits among the offline entries but uses the same handler, so it relies
-            // on the same sender check.
+            // tsmPSGoOnline sits among the offline entries and uses the same handler.
             this.tsmPSGoOnline.Click += new System.EventHandler(this.ChangeOnlineStatus_Click);
 
             this.tsmAISGoOffline.Click += new System.EventHandler(this.ChangeOnlineStatus_Click);

@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using JalteRix.LMP.Common;
 using System.Resources;
 using System.Threading;
-using JalteRix.LMP.Api;
 using System.Globalization;
-using JalteRix.LMP.Classes.ProgramSetting;
+using static JalteRix.LMP.Classes.ProgramSetting;
 using JalteRix.LMP.Interfaces;
-using ASSC.Sec.SpellCheckTool;
 using IO = System.IO;
 
 namespace JalteRix.LMP.UI.Win
@@ -20,7 +18,7 @@ namespace JalteRix.LMP.UI.Win
 
         /// <summary>
         /// Puts the form back to its start view. The toolbar is shown whatever the saved
-        /// MiniToolbarVisible setting says, and the workspaces and both printer filters are reset.
+        /// ShowToolbar setting says, and the workspaces and all printer filters are reset.
         /// Then the log panel is reopened for administrators, or the user log is shown for others.
         /// </summary>
         internal void SetViewToInitialState()
@@ -32,10 +30,14 @@ namespace JalteRix.LMP.UI.Win
             this.workspaceDatei.ResetUIView();
             this.workspaceAdmin.ResetUIView();
             this.workspaceUser.ResetUIView();
+            this.workspacePrintservers.ResetUIView();
+            this.workspaceAccessControl.ResetUIView();
 
-            //reset both printerfilter
+            //reset all printerfilter
             this.ucAdminFilter.ResetUIView();
             this.ucUserPrinterFilter.ResetUIView();
+            this.ucPrintserverFilter.ResetUIView();
+            this.ucAutoConnectFilter.ResetUIView();
 
             if (StaticFunctions.IsUserAdmin)
             {
@@ -252,10 +254,10 @@ namespace JalteRix.LMP.UI.Win
             try
             {
                 // Load Settings
-                MiniToolbarVisible = StaticFunctions.GetSettingBooleanValue(ProgramSettings.MiniToolbarVisible);
-                this.Width = StaticFunctions.GetSettingIntValue(ProgramSettings.WindowWidth);
-                this.Height = StaticFunctions.GetSettingIntValue(ProgramSettings.WindowHeight);
-                int s = StaticFunctions.GetSettingIntValue(ProgramSettings.WindowState);
+                MiniToolbarVisible = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowToolbar);
+                this.Width = StaticFunctions.GetSettingIntValue(ProgramSettings.MainWindowWidth);
+                this.Height = StaticFunctions.GetSettingIntValue(ProgramSettings.MainWindowHeight);
+                int s = StaticFunctions.GetSettingIntValue(ProgramSettings.MainWindowState);
                 // Only the three FormWindowState values are applied. Any other stored number
                 // leaves WindowState unchanged.
                 switch (s)
@@ -546,6 +548,64 @@ namespace JalteRix.LMP.UI.Win
             // Initialize logs its own errors instead of throwing them. The culture layout is
             // therefore applied even when Initialize stopped partway.
             this.InitUILayout(currentCulture);
+        }
+
+        public void InitUILayout(CultureInfo currentCulture)
+        {
+            _currentCulture = currentCulture;
+
+            // the ribbon controls, workspaces and the log view take their texts from the form's
+            // resources in the given culture
+            foreach (IWinUIControl control in new IWinUIControl[] {
+                ucFileActions, ucCloseProgram,
+                ucFavoriteList, ucPrinter, ucUserPrinterFilter, ucUserProperties, ucUserSourceShowHide,
+                ucInfrastructure, ucAdminPrinter, ucAdminFilter, ucAdminProperties, ucAdminSourceShowHide,
+                ucPrintserverActions, ucPrintserverPrinter, ucPrintserverFilter, ucPrintserverHideShow, ucPrintserverProperties,
+                ucListContainers, ucAutoConnectListActions, ucAutoConnectActions, ucAutoConnectFilter, ucAutoConnectHideShow, ucAutoConnectProperties,
+                workspaceDatei, workspaceUser, workspaceAdmin, workspacePrintservers, workspaceAccessControl, workspaceHelp, _LogView })
+            {
+                control.UIResources = UIResources;
+                control.InitUILayout(currentCulture);
+            }
+        }
+
+        public void SetOnlineState(bool IsOnline)
+        {
+            _IsOnline = IsOnline;
+
+            this.workspaceDatei.SetOnlineState(IsOnline);
+            this.workspaceUser.SetOnlineState(IsOnline);
+            this.workspaceAdmin.SetOnlineState(IsOnline);
+            this.workspacePrintservers.SetOnlineState(IsOnline);
+            this.workspaceAccessControl.SetOnlineState(IsOnline);
+
+            // online each view offers its own context menu, offline only the way back online
+            UserPrivateListControl.ContextMenuStrip = IsOnline ? cmsUserFavoriteList : cmsOffline;
+            UserPublicListControl.ContextMenuStrip = IsOnline ? cmsUserFavoriteList : cmsOffline;
+            UserListPrinterControl.ContextMenuStrip = IsOnline ? cmsUserFavoriteListPrinter : cmsOffline;
+            UserInfrastructureControl.ContextMenuStrip = IsOnline ? cmsUserInf : cmsOffline;
+            UserInfrastructurePrinterControl.ContextMenuStrip = IsOnline ? cmsUserInf : cmsOffline;
+
+            AdminInfrastructureControl.ContextMenuStrip = IsOnline ? cmsAdminInfTree : cmsOffline;
+            AdminInfrastructurePrinterListControl.ContextMenuStrip = IsOnline ? cmsAdminInfTree : cmsOffline;
+            AdminPrintserverControl.ContextMenuStrip = IsOnline ? cmsInfPSTree : cmsOffline;
+            AdminPrintserverPrinterListControl.ContextMenuStrip = IsOnline ? cmsInfPSTree : cmsOffline;
+            AdminPrintserverListControl.ContextMenuStrip = IsOnline ? cmsDefaultX : cmsOffline;
+
+            PSViewPrintserverControl.ContextMenuStrip = IsOnline ? cmsPSTree : cmsOffline;
+            PSViewPrintserverPrinterListControl.ContextMenuStrip = IsOnline ? cmsPSTree : cmsOffline;
+            PSViewPrintserverListControl.ContextMenuStrip = IsOnline ? cmsDefaultX : cmsOffline;
+
+            AutoConnectListTree.ContextMenuStrip = IsOnline ? cmsAutoConnectSourceTree : cmsOffline;
+            AutoConnectSourcePrinterTable.ContextMenuStrip = IsOnline ? cmsAutoConnectSourceTree : cmsOffline;
+            AutoConnectDepartmentsTree.ContextMenuStrip = IsOnline ? cmsAutoConnectTargetTree : cmsOffline;
+            AutoConnectComputersTree.ContextMenuStrip = IsOnline ? cmsAutoConnectTargetTree : cmsOffline;
+            AutoConnectUsersTree.ContextMenuStrip = IsOnline ? cmsAutoConnectTargetTree : cmsOffline;
+            AutoConnectTargetPrinterTable.ContextMenuStrip = IsOnline ? cmsAutoConnectTargetTree : cmsOffline;
+            AutoConnectCommonTable.ContextMenuStrip = IsOnline ? cmsDefaultX : cmsOffline;
+            AutoConnectTargetUserTable.ContextMenuStrip = IsOnline ? cmsAutoConnectUserList : cmsOffline;
+
+            _LogView.ContextMenuStrip = IsOnline ? cmsDefault : cmsOffline;
         }
 
         #endregion

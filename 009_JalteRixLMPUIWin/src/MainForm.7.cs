@@ -1,6 +1,5 @@
 #region Using references
 
-using PELRELOR.Sec.SpellCheckTool;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -41,7 +40,7 @@ namespace JalteRix.LMP.UI.Win
       DepartmentCollectionEventArgs messageEventArg
         = new DepartmentCollectionEventArgs(departments);
 
-      EventHandler<DepartmentCollectionEventArgs> handler = go;
+      EventHandler<DepartmentCollectionEventArgs> handler = DepartmentAddGroups;
       if (handler != null) handler(this, messageEventArg);
     }
 
@@ -67,7 +66,7 @@ namespace JalteRix.LMP.UI.Win
       ProgramUserCollectionEventArgs messageEventArg =
         new ProgramUserCollectionEventArgs(programUserList);
 
-      EventHandler<ProgramUserCollectionEventArgs> handler = gn;
+      EventHandler<ProgramUserCollectionEventArgs> handler = ProgramUserAssignSettings;
       if (handler != null) handler(this, messageEventArg);
     }
 
@@ -89,7 +88,7 @@ namespace JalteRix.LMP.UI.Win
       ProgramUserCollectionEventArgs messageEventArg =
         new ProgramUserCollectionEventArgs(programUserList);
 
-      EventHandler<ProgramUserCollectionEventArgs> handler = gm;
+      EventHandler<ProgramUserCollectionEventArgs> handler = ProgramUserAssignAccount;
       if (handler != null) handler(this, messageEventArg);
     }
 
@@ -264,7 +263,7 @@ namespace JalteRix.LMP.UI.Win
       StringValueChangedEventArgs e
       )
     {
-      EventHandler<StringValueChangedEventArgs> handler = hb;
+      EventHandler<StringValueChangedEventArgs> handler = AutoConnectTargetSearchStringChanged;
       if (handler != null) handler(this, e);
     }
 
@@ -276,7 +275,7 @@ namespace JalteRix.LMP.UI.Win
       StringValueChangedEventArgs e
       )
     {
-      EventHandler<StringValueChangedEventArgs> handler = hc;
+      EventHandler<StringValueChangedEventArgs> handler = AutoConnectSourceSearchStringChanged;
       if (handler != null) handler(this, e);
     }
 
@@ -514,7 +513,7 @@ namespace JalteRix.LMP.UI.Win
             CommonFunctions.GetImage(LMPImages.FilterInactive, 32);
         }
 
-        EventHandler<PrinterFilterChangedEventArgs> handler = gu;
+        EventHandler<PrinterFilterChangedEventArgs> handler = AutoConnectPrinterFilterChanged;
         if (handler != null) handler(this, e);
       }
       catch (Exception ex)

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using JalteRix.LMP.CommonLibrary;
 using JalteRix.LMP.UI.Win.UIControls;
 using JalteRix.LMP.Interfaces;
-using PELRELOR.Dir.Functions;
-using PELRELOR.Env.CommonLib;
-using PELRELOR.Sec.SpellCheckTool;
 
 namespace JalteRix.LMP.UI.Win
 {

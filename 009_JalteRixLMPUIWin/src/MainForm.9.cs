@@ -1,14 +1,8 @@
-using JalteRix.LMP.Classes.File;
-using JalteRix.LMP.Classes.Language;
-using JalteRix.LMP.Classes.ProgramSetting;
-using JalteRix.LMP.Classes.UI;
+using static JalteRix.LMP.Classes.ProgramSetting;
 using JalteRix.LMP.Common;
 using JalteRix.LMP.Interfaces;
 using JalteRix.LMP.UI.Win.Properties;
 using JalteRix.SharedComponents;
-using JalteRix.SharedComponents.DirFun;
-using JalteRix.SharedComponents.PrintServer;
-using JalteRix.SharedComponents.UpdateCheck;
 using System.IO;
 using System.Resources;
 using System.Windows.Forms;

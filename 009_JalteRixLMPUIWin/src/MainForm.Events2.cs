@@ -34,6 +34,101 @@ namespace JalteRix.LMP.UI.Win
 
         #endregion
 
+        #region MainForm_KeyDown()
+
+        private void MainForm_KeyDown(object sender, KeyEventArgs e)
+        {
+            // The shortcuts of the file actions' tooltips; Alt+F4 closes the form by itself.
+            if (e.Control && e.KeyCode == Keys.S)
+            {
+                e.Handled = true;
+                SaveData_Click(this, e);
+            }
+            else if (e.KeyCode == Keys.F9)
+            {
+                e.Handled = true;
+                RefreshData_Click(this, e);
+            }
+        }
+
+        #endregion
+
+        #region btnCollapseLog_Click()
+
+        /// <summary>
+        /// Collapse the log panel to its button or open it again at the remembered size
+        /// </summary>
+        private void btnCollapseLog_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (_logPanelCollapsed)
+                {
+                    _logPanelCollapsed = false;
+                    splitMainForm.SplitterDistance = _logPanelHistorySize;
+                    btnCollapseLog.Text = "v";
+                }
+                else
+                {
+                    _logPanelHistorySize = splitMainForm.SplitterDistance;
+                    _logPanelCollapsed = true;
+                    UpdateSplitterDistance();
+                    btnCollapseLog.Text = "^";
+                }
+            }
+            catch (Exception ex)
+            {
+                StaticFunctions.LogError(ex);
+            }
+        }
+
+        #endregion
+
+        #endregion
+
+        #region Common Events
+
+        #region SaveData_Click() RefreshData_Click() ChangeOnlineStatus_Click()
+
+        private void SaveData_Click(object sender, EventArgs e)
+        {
+            if (this.fv != null)
+                fv(this, e);
+        }
+
+        private void RefreshData_Click(object sender, EventArgs e)
+        {
+            if (this.fw != null)
+                fw(this, e);
+        }
+
+        /// <summary>
+        /// Go online or offline: the state changes to the other one
+        /// </summary>
+        private void ChangeOnlineStatus_Click(object sender, EventArgs e)
+        {
+            if (this.fx != null)
+                fx(this, e);
+        }
+
+        #endregion
+
+        #region ResetView() CloseProgram()
+
+        private void ResetView(object sender, EventArgs e)
+        {
+            if (this.fz != null)
+                fz(this, e);
+        }
+
+        private void CloseProgram(object sender, EventArgs e)
+        {
+            if (this.fy != null)
+                fy(this, e);
+        }
+
+        #endregion
+
         #endregion
 
         #region User Control Events
@@ -44,8 +139,8 @@ namespace JalteRix.LMP.UI.Win
         {
             // Forwarders like this re-raise the control's event with the form as sender, and only
             // if there are subscribers.
-            if (this.TargetSearchChanged != null)
-                TargetSearchChanged(this, e);
+            if (this.UserViewTargetSearchStringChanged != null)
+                UserViewTargetSearchStringChanged(this, e);
         }
 
         #endregion
@@ -54,8 +149,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void UserSourceSearchChanged(object sender, StringValueChangedEventArgs e)
         {
-            if (this.SourceSearchChanged != null)
-                SourceSearchChanged(this, e);
+            if (this.UserViewSourceSearchStringChanged != null)
+                UserViewSourceSearchStringChanged(this, e);
         }
 
         #endregion
@@ -67,8 +162,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void FavoriteListApply(object sender, EventArgs e)
         {
-            if (this.FavApplyToUser != null)
-				FavApplyToUser(this, e);
+            if (this.ExecuteFavoriteList != null)
+				ExecuteFavoriteList(this, e);
         }
 
         #endregion
@@ -86,9 +181,9 @@ namespace JalteRix.LMP.UI.Win
 			EventHandler handler = null;
             try
             {
-                handler = this.FavAssignInfPrinter;
+                handler = this.AssignPrinterFromTreeToList;
                 if (UserInfrastructureControl.LastFocusTimeStamp < UserInfrastructurePrinterControl.LastFocusTimeStamp)
-                    handler = this.FavAssignPrinter;
+                    handler = this.AssignPrinterToList;
             }
             catch (Exception ex)
             {
@@ -107,8 +202,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void FavoriteListDeletePrinter(object sender, EventArgs e)
         {
-            if (this.FavDeletePrinter != null)
-                FavDeletePrinter(this, e);
+            if (this.RemovePrinterFromList != null)
+                RemovePrinterFromList(this, e);
         }
 
         #endregion
@@ -123,8 +218,8 @@ namespace JalteRix.LMP.UI.Win
             // The trees are refreshed only when the favourite operation returns true.
             if (_favOp.NewFavoriteList(UIResources, UserLists.IsTabTwoSelected))
             {
-                if (this.FavRefreshTrees != null)
-                    FavRefreshTrees(this, e);
+                if (this.RefreshFavoriteListData != null)
+                    RefreshFavoriteListData(this, e);
             }
         }
 
@@ -139,8 +234,8 @@ namespace JalteRix.LMP.UI.Win
         {
             if (_favOp.EditFavoriteList(UIResources))
             {
-                if (this.FavRefreshTrees != null)
-                    FavRefreshTrees(this, e);
+                if (this.RefreshFavoriteListData != null)
+                    RefreshFavoriteListData(this, e);
             }
         }
 
@@ -155,8 +250,8 @@ namespace JalteRix.LMP.UI.Win
         {
             if (_favOp.DeleteFavoriteList(UIResources))
             {
-                if (this.FavRefreshTrees != null)
-                    FavRefreshTrees(this, e);
+                if (this.RefreshFavoriteListData != null)
+                    RefreshFavoriteListData(this, e);
             }
         }
 
@@ -169,8 +264,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void FavoriteListSetDefaultPrinter(object sender, EventArgs e)
 		{
-			if (this.FavSetDefaultPrinter != null)
-				FavSetDefaultPrinter(this, e);
+			if (this.SetListDefaultPrinter != null)
+				SetListDefaultPrinter(this, e);
 			// Rerun the selection logic so the default-printer menu text and image flip to match
 			// the new state.
 			FavListNodeChanged(sender, e);
@@ -398,7 +493,7 @@ namespace JalteRix.LMP.UI.Win
                     tsmUIPAssignPrinter.Enabled = isRootNode ? true : isPrinterObject ? true : _infOp.GetInfObjectPrintersCount(true) > 0;
 
                 // The button copies the menu state, so it has to be set after the menu item.
-                ucPrinter.Button2Enabled = tsmUIPAssignPrinter.Enabled;
+                ucPrinter.Button1Enabled = tsmUIPAssignPrinter.Enabled;
 
                 tsmUIPProperties.Enabled = !isPrinterObject && !isTrashNode;
                 ucUserProperties.Button1Enabled = tsmUIPProperties.Enabled;
@@ -429,8 +524,63 @@ namespace JalteRix.LMP.UI.Win
                 StaticFunctions.LogError(ex);
             }
 
-            if (this.PrinterFilterChanged != null)
-                PrinterFilterChanged(this, e);
+            if (this.UserViewPrinterFilterChanged != null)
+                UserViewPrinterFilterChanged(this, e);
+        }
+
+        #endregion
+
+        #region btnProperties_Click() ShowProperties_Click()
+
+        /// <summary>
+        /// Show properties of the selection in the control of the user workspace focused last
+        /// </summary>
+        private void btnProperties_Click(object sender, EventArgs e)
+        {
+            // As in AutoConnectProperties_Click, a later focus wins.
+            EventHandler handler = this.ShowInfrastructureProperties;
+            long ctrlLastFocus = UserInfrastructureControl.LastFocusTimeStamp;
+            if (UserInfrastructurePrinterControl.LastFocusTimeStamp > ctrlLastFocus)
+            {
+                handler = this.ex;
+                ctrlLastFocus = UserInfrastructurePrinterControl.LastFocusTimeStamp;
+            }
+            if (UserPrivateListControl.LastFocusTimeStamp > ctrlLastFocus)
+            {
+                handler = this.ShowListProperties;
+                ctrlLastFocus = UserPrivateListControl.LastFocusTimeStamp;
+            }
+            if (UserPublicListControl.LastFocusTimeStamp > ctrlLastFocus)
+            {
+                handler = this.ShowListProperties;
+                ctrlLastFocus = UserPublicListControl.LastFocusTimeStamp;
+            }
+            if (UserListPrinterControl.LastFocusTimeStamp > ctrlLastFocus)
+                handler = this.ShowListPrinterProperties;
+
+            if (handler != null)
+                handler(this, e);
+        }
+
+        /// <summary>
+        /// Show properties from the context menus of the user workspace
+        /// </summary>
+        private void ShowProperties_Click(object sender, EventArgs e)
+        {
+            // The list menus name their object; the infrastructure menu serves the tree and its
+            // printer list, so the focus decides there.
+            EventHandler handler;
+            if (sender == tsmUFLProperties)
+                handler = this.ShowListProperties;
+            else if (sender == tsmUFPProperties)
+                handler = this.ShowListPrinterProperties;
+            else
+            {
+                btnProperties_Click(sender, e);
+                return;
+            }
+            if (handler != null)
+                handler(this, e);
         }
 
         #endregion
@@ -470,8 +620,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void InfrastructureObjectNew(object sender, EventArgs e)
         {
-            if (this.InfObjectAdd != null)
-                InfObjectAdd(this, e);
+            if (this.ey != null)
+                ey(this, e);
         }
 
         #endregion
@@ -483,8 +633,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void InfrastructureObjectEdit(object sender, EventArgs e)
         {
-            if (this.InfObjectEdit != null)
-                InfObjectEdit(this, e);
+            if (this.ez != null)
+                ez(this, e);
         }
 
         #endregion
@@ -496,8 +646,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void InfrastructureObjectDelete(object sender, EventArgs e)
         {
-            if (this.InfObjectDelete != null)
-                InfObjectDelete(this, e);
+            if (this.fa != null)
+                fa(this, e);
         }
 
         #endregion
@@ -524,8 +674,8 @@ namespace JalteRix.LMP.UI.Win
                     PrinterObject p = _PSOp.GetSelectedPrinter(false);
                     if (p != null) ce.PrinterCollection.Add(p.Copy());
                 }
-                if (this.InfAssignPrinters != null)
-                    InfAssignPrinters(sender, ce);
+                if (this.gk != null)
+                    gk(sender, ce);
             }
             catch (Exception ex)
             {
@@ -554,8 +704,8 @@ namespace JalteRix.LMP.UI.Win
                     ce.PrinterCollection.Clear();
                     ce.PrinterCollection = _infOp.GetSelectedPrinterAdminView();
                 }
-                if (this.InfRemovePrinters != null)
-                    InfRemovePrinters(sender, ce);
+                if (this.RemovePrintersFromObject != null)
+                    RemovePrintersFromObject(sender, ce);
             }
             catch (Exception ex)
             {
@@ -628,6 +778,52 @@ namespace JalteRix.LMP.UI.Win
             {
                 StaticFunctions.LogError(ex);
             }
+        }
+
+        #endregion
+
+        #region btnAdminProperties_Click()
+
+        /// <summary>
+        /// Show properties of the selection in the control of the admin workspace focused last
+        /// </summary>
+        private void btnAdminProperties_Click(object sender, EventArgs e)
+        {
+            // The menus of the print server and auto connect views use this handler too.
+            if (GetSelectedWorkspace == Workspaces.Printserver)
+            {
+                btnPSViewProperties_Click(sender, e);
+                return;
+            }
+            if (GetSelectedWorkspace == Workspaces.AutoConnect)
+            {
+                AutoConnectProperties_Click(sender, e);
+                return;
+            }
+
+            EventHandler handler = this.fb;
+            long ctrlLastFocus = AdminInfrastructureControl.LastFocusTimeStamp;
+            if (AdminInfrastructurePrinterListControl.LastFocusTimeStamp > ctrlLastFocus)
+            {
+                handler = this.fc;
+                ctrlLastFocus = AdminInfrastructurePrinterListControl.LastFocusTimeStamp;
+            }
+            if (AdminPrintserverControl.LastFocusTimeStamp > ctrlLastFocus)
+            {
+                // a printer node shows the printer, any other node its print server
+                handler = _PSOp.IsPrinterObjectNode(AdminPrintserverControl.SelectedNode) ? this.fn : this.fl;
+                ctrlLastFocus = AdminPrintserverControl.LastFocusTimeStamp;
+            }
+            if (AdminPrintserverListControl.LastFocusTimeStamp > ctrlLastFocus)
+            {
+                handler = this.fm;
+                ctrlLastFocus = AdminPrintserverListControl.LastFocusTimeStamp;
+            }
+            if (AdminPrintserverPrinterListControl.LastFocusTimeStamp > ctrlLastFocus)
+                handler = this.fp;
+
+            if (handler != null)
+                handler(this, e);
         }
 
         #endregion
@@ -705,15 +901,15 @@ namespace JalteRix.LMP.UI.Win
 
         private void AdminTargetSearchChanged(object sender, StringValueChangedEventArgs e)
         {
-            if (this.AdminTargetSearchTextChanged != null)
-                AdminTargetSearchTextChanged(this, e);
+            if (this.AdminViewTargetSearchStringChanged != null)
+                AdminViewTargetSearchStringChanged(this, e);
 
         }
 
         private void AdminSourceSearchChanged(object sender, StringValueChangedEventArgs e)
         {
-            if (this.AdminSourceSearchTextChanged != null)
-                AdminSourceSearchTextChanged(this, e);
+            if (this.AdminViewSourceSearchStringChanged != null)
+                AdminViewSourceSearchStringChanged(this, e);
         }
 
         #endregion
@@ -731,8 +927,8 @@ namespace JalteRix.LMP.UI.Win
 
                 // Here the event is raised inside the try block, so a failure while setting the
                 // image skips forwarding.
-                if (this.AdminFilterChanged != null)
-                    AdminFilterChanged(this, e);
+                if (this.AdminViewPrinterFilterChanged != null)
+                    AdminViewPrinterFilterChanged(this, e);
             }
             catch (Exception ex)
             {
@@ -822,14 +1018,14 @@ namespace JalteRix.LMP.UI.Win
 
         private void PSViewTargetSearchChanged(object sender, StringValueChangedEventArgs e)
         {
-            if (this.PSViewTargetSearchTextChanged != null)
-                PSViewTargetSearchTextChanged(this, e);
+            if (this.PSViewTargetSearchStringChanged != null)
+                PSViewTargetSearchStringChanged(this, e);
         }
 
         private void PSViewSourceSearchChanged(object sender, StringValueChangedEventArgs e)
         {
-            if (this.PSViewSourceSearchTextChanged != null)
-                PSViewSourceSearchTextChanged(this, e);
+            if (this.PSViewSourceSearchStringChanged != null)
+                PSViewSourceSearchStringChanged(this, e);
         }
 
         #endregion
@@ -844,8 +1040,8 @@ namespace JalteRix.LMP.UI.Win
                     ucPrintserverFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
                 else
                     ucPrintserverFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.NoFilter, 32);
-                if (this.PrintserverFilterChanged != null)
-                    PrintserverFilterChanged(this, e);
+                if (this.PSViewPrinterFilterChanged != null)
+                    PSViewPrinterFilterChanged(this, e);
             }
             catch (Exception ex)
             {
@@ -918,8 +1114,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void PrintserverNew(object sender, EventArgs e)
         {
-            if (this.AddPrintserver != null)
-                AddPrintserver(this, e);
+            if (this.fd != null)
+                fd(this, e);
         }
 
         #endregion
@@ -955,8 +1151,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void PrintserverRead(object sender, EventArgs e)
         {
-            if (this.ReadPrintserverInf != null)
-                ReadPrintserverInf(this, e);
+            if (this.ff != null)
+                ff(this, e);
         }
 
         #endregion
@@ -968,8 +1164,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void PrintserverDelete(object sender, EventArgs e)
         {
-            if (this.DeletePrintserver != null)
-                DeletePrintserver(this, e);
+            if (this.fe != null)
+                fe(this, e);
         }
 
         #endregion
@@ -981,8 +1177,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void PrintserverDeleteFromList(object sender, EventArgs e)
         {
-            if (this.DeletePrintserverList != null)
-                DeletePrintserverList(this, e);
+            if (this.fg != null)
+                fg(this, e);
         }
 
         #endregion
@@ -1017,8 +1213,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void PrinterDelete(object sender, EventArgs e)
         {
-            if (this.DeletePrintserverPrinter != null)
-                DeletePrintserverPrinter(this, e);
+            if (this.fj != null)
+                fj(this, e);
         }
 
         #endregion
@@ -1030,8 +1226,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void PrinterDeleteFromList(object sender, EventArgs e)
         {
-            if (this.DeletePrintserverPrinterList != null)
-                DeletePrintserverPrinterList(this, e);
+            if (this.fk != null)
+                fk(this, e);
         }
 
         #endregion
@@ -1104,6 +1300,29 @@ namespace JalteRix.LMP.UI.Win
 
         #endregion
 
+        #region btnPSViewProperties_Click()
+
+        /// <summary>
+        /// Show properties of the selection in the control of the print server workspace focused last
+        /// </summary>
+        private void btnPSViewProperties_Click(object sender, EventArgs e)
+        {
+            EventHandler handler = _PSOp.IsPrinterObjectNode(PSViewPrintserverControl.SelectedNode) ? this.fq : this.fr;
+            long ctrlLastFocus = PSViewPrintserverControl.LastFocusTimeStamp;
+            if (PSViewPrintserverListControl.LastFocusTimeStamp > ctrlLastFocus)
+            {
+                handler = this.fs;
+                ctrlLastFocus = PSViewPrintserverListControl.LastFocusTimeStamp;
+            }
+            if (PSViewPrintserverPrinterListControl.LastFocusTimeStamp > ctrlLastFocus)
+                handler = this.ft;
+
+            if (handler != null)
+                handler(this, e);
+        }
+
+        #endregion
+
         #region PSViewDeletePrinter()
 
         /// <summary>
@@ -1117,10 +1336,10 @@ namespace JalteRix.LMP.UI.Win
                 // delete. If the print server printer list was focused more recently than the
                 // tree, the list's delete is used instead. Both infrastructure controls are
                 // compared against the print server tree only, not against the printer list.
-                EventHandler handler = this.DeletePrintserverPrinter;
+                EventHandler handler = this.fj;
                 long ctrlLastFocus = AdminPrintserverControl.LastFocusTimeStamp;
                 if (AdminPrintserverPrinterListControl.LastFocusTimeStamp > ctrlLastFocus)
-                    handler = this.DeletePrintserverPrinterList;
+                    handler = this.fk;
                 // If either infrastructure control was focused after the print server tree, the
                 // request becomes an infrastructure printer removal and returns early. This
                 // applies even when the printer list was focused later still.
@@ -1147,8 +1366,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void ReadPrinterPermissions(object sender, EventArgs e)
         {
-            if (this.ReadPrinterPermissionList != null)
-                ReadPrinterPermissionList(this, e);
+            if (this.fh != null)
+                fh(this, e);
         }
 
         #endregion
@@ -1166,34 +1385,34 @@ namespace JalteRix.LMP.UI.Win
             // far. On a tie the earlier check keeps the handler, because the comparison is
             // strictly greater.
             EventHandler handler = null;
-            handler = this.OpenAutoConnectGroupPropertyDialog;
+            handler = this.gg;
             long ctrlLastFocus = workspaceAccessControl.TargetCtrl.LastFocusTimeStamp;
             
             if (workspaceAccessControl.TargetCommonTable.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.OpenAutoConnectListTreePropertyDialog;
+                handler = this.gh;
                 ctrlLastFocus = workspaceAccessControl.TargetCommonTable.LastFocusTimeStamp;
             }
             if (workspaceAccessControl.TargetPrinterList.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.OpenAutoConnectListTreePropertyDialog;
+                handler = this.gh;
                 ctrlLastFocus = workspaceAccessControl.TargetPrinterList.LastFocusTimeStamp;
             }
             if (workspaceAccessControl.ProgramUserList.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.OpenAutoConnectListTreePropertyDialog;
+                handler = this.gh;
                 ctrlLastFocus = workspaceAccessControl.ProgramUserList.LastFocusTimeStamp;
             }
             // A focused AutoConnectListTree opens the item dialog. The common table, target
             // printer list and user list all share the list-tree dialog.
             if (AutoConnectListTree.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.OpenAutoConnectItemPropertyDialog;
+                handler = this.gi;
                 ctrlLastFocus = AutoConnectListTree.LastFocusTimeStamp;
             }
             if (workspaceAccessControl.SourcePrinterList.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.OpenAutoConnectPrinterPropertyDialog;
+                handler = this.gj;
                 ctrlLastFocus = workspaceAccessControl.SourcePrinterList.LastFocusTimeStamp;
             }
 
@@ -1207,8 +1426,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void AutoConnectItemAdd(object sender, EventArgs e)
         {
-            if (this.AddAutoConnectItem != null)
-                AddAutoConnectItem(this, e);
+            if (this.gb != null)
+                gb(this, e);
         }
 
         #endregion
@@ -1217,8 +1436,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void AutoConnectItemDelete(object sender, EventArgs e)
         {
-            if (this.DeleteAutoConnectItem != null)
-                DeleteAutoConnectItem(this, e);
+            if (this.gd != null)
+                gd(this, e);
         }
 
         #endregion
@@ -1227,8 +1446,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void AutoConnectItemEdit(object sender, EventArgs e)
         {
-            if (this.EditAutoConnectItem != null)
-                EditAutoConnectItem(this, e);
+            if (this.gc != null)
+                gc(this, e);
         }
 
         #endregion
@@ -1237,8 +1456,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void AutoConnectListAdd(object sender, EventArgs e)
         {
-            if (this.AddAutoConnectList != null)
-                AddAutoConnectList(this, e);
+            if (this.ge != null)
+                ge(this, e);
         }
 
         #endregion
@@ -1247,8 +1466,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void AutoConnectListRemove(object sender, EventArgs e)
         {
-            if (this.RemoveAutoConnectList != null)
-                RemoveAutoConnectList(this, e);
+            if (this.gf != null)
+                gf(this, e);
         }
 
         #endregion

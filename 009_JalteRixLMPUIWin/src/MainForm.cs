@@ -4,13 +4,9 @@ using System.Globalization;
 using System.Management;
 using System.Resources;
 using System.Windows.Forms;
-using JalteRix.Core.Functions.Directory;
-using JalteRix.LMP.CommonLibrary;
 using JalteRix.LMP.Interfaces;
 using JalteRix.LMP.UI.Win.Helper;
-using JalteRix.LMP.UI.Win.PermissioDialog;
 using JalteRix.LMP.UI.Win.UIControls;
-using Environment = JalteRix.LMP.CommonLibrary.ClassData.Environment;
 
 namespace JalteRix.LMP.UI.Win
 {
