@@ -24,147 +24,147 @@ namespace JalteRix.LMP.UI.Win
             imgMain.Images.Clear();
             // Keys come from LMPImages.ToString(), and the lookups below use the same call, so
             // renaming an enum member keeps both sides in step.
-            imgMain.Images.Add(LMPImages.SetPermissions.ToString(), CommonFunctions.GetImage(LMPImages.SetPermissions, 16));
-            imgMain.Images.Add(LMPImages.Testpage.ToString(), CommonFunctions.GetImage(LMPImages.Testpage, 16));
-            imgMain.Images.Add(LMPImages.ManualAddSmall.ToString(), CommonFunctions.GetImage(LMPImages.ManualAddSmall, 16));
-            imgMain.Images.Add(LMPImages.ManualRemoveSmall.ToString(), CommonFunctions.GetImage(LMPImages.ManualRemoveSmall, 16));
-            imgMain.Images.Add(LMPImages.ManualEditSmall.ToString(), CommonFunctions.GetImage(LMPImages.ManualEditSmall, 16));
-            imgMain.Images.Add(LMPImages.ListExecute.ToString(), CommonFunctions.GetImage(LMPImages.ListExecute, 16));
+            imgMain.Images.Add(LMPImages.AccessAccountDefault.ToString(), CommonFunctions.GetImage(LMPImages.AccessAccountDefault, 16));
+            imgMain.Images.Add(LMPImages.PrinterPage.ToString(), CommonFunctions.GetImage(LMPImages.PrinterPage, 16));
+            imgMain.Images.Add(LMPImages.InfrastructureAdd.ToString(), CommonFunctions.GetImage(LMPImages.InfrastructureAdd, 16));
+            imgMain.Images.Add(LMPImages.InfrastructureDelete.ToString(), CommonFunctions.GetImage(LMPImages.InfrastructureDelete, 16));
+            imgMain.Images.Add(LMPImages.InfrastructureEdit.ToString(), CommonFunctions.GetImage(LMPImages.InfrastructureEdit, 16));
+            imgMain.Images.Add(LMPImages.ListAction.ToString(), CommonFunctions.GetImage(LMPImages.ListAction, 16));
 
-            imgMain.Images.Add(LMPImages.List.ToString(), CommonFunctions.GetImage(LMPImages.List, 16));
-            imgMain.Images.Add(LMPImages.ListRemove.ToString(), CommonFunctions.GetImage(LMPImages.ListRemove, 16));
+            imgMain.Images.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+            imgMain.Images.Add(LMPImages.ListDelete.ToString(), CommonFunctions.GetImage(LMPImages.ListDelete, 16));
             imgMain.Images.Add(LMPImages.ListEdit.ToString(), CommonFunctions.GetImage(LMPImages.ListEdit, 16));
 
-            imgMain.Images.Add(LMPImages.ObjectAdd.ToString(), CommonFunctions.GetImage(LMPImages.ObjectAdd, 16));
-            imgMain.Images.Add(LMPImages.ObjectRemove.ToString(), CommonFunctions.GetImage(LMPImages.ObjectRemove, 16));
-            imgMain.Images.Add(LMPImages.ObjectEdit.ToString(), CommonFunctions.GetImage(LMPImages.ObjectEdit, 16));
+            imgMain.Images.Add(LMPImages.InfrastructureAdd.ToString(), CommonFunctions.GetImage(LMPImages.InfrastructureAdd, 16));
+            imgMain.Images.Add(LMPImages.InfrastructureDelete.ToString(), CommonFunctions.GetImage(LMPImages.InfrastructureDelete, 16));
+            imgMain.Images.Add(LMPImages.InfrastructureEdit.ToString(), CommonFunctions.GetImage(LMPImages.InfrastructureEdit, 16));
 
-            imgMain.Images.Add(LMPImages.GoOnline.ToString(), CommonFunctions.GetImage(LMPImages.GoOnline, 16));
-            imgMain.Images.Add(LMPImages.GoOffline.ToString(), CommonFunctions.GetImage(LMPImages.GoOffline, 16));
-            imgMain.Images.Add(LMPImages.GroupItem.ToString(), CommonFunctions.GetImage(LMPImages.GroupItem, 16));
-            imgMain.Images.Add(LMPImages.GroupItemSettings.ToString(), CommonFunctions.GetImage(LMPImages.GroupItemSettings, 16));
-            imgMain.Images.Add(LMPImages.GroupItemRemove.ToString(), CommonFunctions.GetImage(LMPImages.GroupItemRemove, 16));
+            imgMain.Images.Add(LMPImages.OnlineDefault.ToString(), CommonFunctions.GetImage(LMPImages.OnlineDefault, 16));
+            imgMain.Images.Add(LMPImages.OnlineRed.ToString(), CommonFunctions.GetImage(LMPImages.OnlineRed, 16));
+            imgMain.Images.Add(LMPImages.OUAdd.ToString(), CommonFunctions.GetImage(LMPImages.OUAdd, 16));
+            imgMain.Images.Add(LMPImages.OUEdit.ToString(), CommonFunctions.GetImage(LMPImages.OUEdit, 16));
+            imgMain.Images.Add(LMPImages.OUDelete.ToString(), CommonFunctions.GetImage(LMPImages.OUDelete, 16));
 
-            imgMain.Images.Add(LMPImages.DefaultPrinter.ToString(), CommonFunctions.GetImage(LMPImages.DefaultPrinter, 16));
-            imgMain.Images.Add(LMPImages.PrinterPermissions.ToString(), CommonFunctions.GetImage(LMPImages.PrinterPermissions, 16));
-            imgMain.Images.Add(LMPImages.Printer.ToString(), CommonFunctions.GetImage(LMPImages.Printer, 16));
-            imgMain.Images.Add(LMPImages.RemovePrinter.ToString(), CommonFunctions.GetImage(LMPImages.RemovePrinter, 16));
-            imgMain.Images.Add(LMPImages.Hotfolder.ToString(), CommonFunctions.GetImage(LMPImages.Hotfolder, 16));
+            imgMain.Images.Add(LMPImages.PrinterActive.ToString(), CommonFunctions.GetImage(LMPImages.PrinterActive, 16));
+            imgMain.Images.Add(LMPImages.AccessAccountUsers.ToString(), CommonFunctions.GetImage(LMPImages.AccessAccountUsers, 16));
+            imgMain.Images.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+            imgMain.Images.Add(LMPImages.PrinterDelete.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDelete, 16));
+            imgMain.Images.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
 
-            imgMain.Images.Add(LMPImages.PrinterRead.ToString(), CommonFunctions.GetImage(LMPImages.PrinterRead, 16));
-            imgMain.Images.Add(LMPImages.ManualAddBig.ToString(), CommonFunctions.GetImage(LMPImages.ManualAddBig, 16));
-            imgMain.Images.Add(LMPImages.ManualRemoveBig.ToString(), CommonFunctions.GetImage(LMPImages.ManualRemoveBig, 16));
-            imgMain.Images.Add(LMPImages.ManualEditBig.ToString(), CommonFunctions.GetImage(LMPImages.ManualEditBig, 16));
-            imgMain.Images.Add(LMPImages.Bannerfile.ToString(), CommonFunctions.GetImage(LMPImages.Bannerfile, 16));
-            imgMain.Images.Add(LMPImages.UserdefinedFilter.ToString(), CommonFunctions.GetImage(LMPImages.UserdefinedFilter, 16));
-            imgMain.Images.Add(LMPImages.GroupList.ToString(), CommonFunctions.GetImage(LMPImages.GroupList, 16));
-            imgMain.Images.Add(LMPImages.GroupAdd.ToString(), CommonFunctions.GetImage(LMPImages.GroupAdd, 16));
-            imgMain.Images.Add(LMPImages.GroupRemove.ToString(), CommonFunctions.GetImage(LMPImages.GroupRemove, 16));
+            imgMain.Images.Add(LMPImages.PrintserverAction.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverAction, 16));
+            imgMain.Images.Add(LMPImages.PrintserverAdd.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverAdd, 16));
+            imgMain.Images.Add(LMPImages.PrintserverDelete.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverDelete, 16));
+            imgMain.Images.Add(LMPImages.PrintserverEdit.ToString(), CommonFunctions.GetImage(LMPImages.PrintserverEdit, 16));
+            imgMain.Images.Add(LMPImages.FileDefault.ToString(), CommonFunctions.GetImage(LMPImages.FileDefault, 16));
+            imgMain.Images.Add(LMPImages.Filter.ToString(), CommonFunctions.GetImage(LMPImages.Filter, 16));
+            imgMain.Images.Add(LMPImages.ProgramUsersDefault.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUsersDefault, 16));
+            imgMain.Images.Add(LMPImages.ProgramUsersAdd.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUsersAdd, 16));
+            imgMain.Images.Add(LMPImages.ProgramUsersDelete.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUsersDelete, 16));
             imgMain.Images.Add(LMPImages.Settings.ToString(), CommonFunctions.GetImage(LMPImages.Settings, 16));
 
-            imgMain.Images.Add(LMPImages.Properties.ToString(), CommonFunctions.GetImage(LMPImages.Properties, 16));
-            imgMain.Images.Add(LMPImages.Refresh.ToString(), CommonFunctions.GetImage(LMPImages.Refresh, 16));
-            imgMain.Images.Add(LMPImages.SaveChanges.ToString(), CommonFunctions.GetImage(LMPImages.SaveChanges, 16));
-            imgMain.Images.Add(LMPImages.PrinterOpenQueueWindow.ToString(), CommonFunctions.GetImage(LMPImages.PrinterOpenQueueWindow, 16));
+            imgMain.Images.Add(LMPImages.PropertiesDefault.ToString(), CommonFunctions.GetImage(LMPImages.PropertiesDefault, 16));
+            imgMain.Images.Add(LMPImages.RefreshDefault.ToString(), CommonFunctions.GetImage(LMPImages.RefreshDefault, 16));
+            imgMain.Images.Add(LMPImages.SaveDefault.ToString(), CommonFunctions.GetImage(LMPImages.SaveDefault, 16));
+            imgMain.Images.Add(LMPImages.PrinterAction.ToString(), CommonFunctions.GetImage(LMPImages.PrinterAction, 16));
 
             // The lookups must come after all Add calls. A key that is not in the list returns
             // null, and the item then shows no image. Adding a menu item with a new icon means
             // adding its Add line above as well.
-            tsmAISGoOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmAISRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmAISNewObject.Image = imgMain.Images[LMPImages.ManualAddSmall.ToString()];
-            tsmAISEditObject.Image = imgMain.Images[LMPImages.ManualEditSmall.ToString()];
-            tsmAISRemoveObject.Image = imgMain.Images[LMPImages.ManualRemoveSmall.ToString()];
-            tsmAISSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
-            tsmAISRemovePrinter.Image = imgMain.Images[LMPImages.RemovePrinter.ToString()];
-            tsmAISProps.Image = imgMain.Images[LMPImages.Properties.ToString()];
+            tsmAISGoOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmAISRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmAISNewObject.Image = imgMain.Images[LMPImages.InfrastructureAdd.ToString()];
+            tsmAISEditObject.Image = imgMain.Images[LMPImages.InfrastructureEdit.ToString()];
+            tsmAISRemoveObject.Image = imgMain.Images[LMPImages.InfrastructureDelete.ToString()];
+            tsmAISSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
+            tsmAISRemovePrinter.Image = imgMain.Images[LMPImages.PrinterDelete.ToString()];
+            tsmAISProps.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
 
-            tsmRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
-            tsmOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
+            tsmRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
+            tsmOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
 
-            tsmDefXOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmDefXRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmDefXSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
-            tsmDefXProps.Image = imgMain.Images[LMPImages.Properties.ToString()];
+            tsmDefXOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmDefXRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmDefXSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
+            tsmDefXProps.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
 
-            tsmOnline.Image = imgMain.Images[LMPImages.GoOnline.ToString()];
+            tsmOnline.Image = imgMain.Images[LMPImages.OnlineDefault.ToString()];
 
-            tsmPSGoOnline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmPSRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmPSSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
-            tsmPSReadPS.Image = imgMain.Images[LMPImages.PrinterRead.ToString()];
-            tsmPSNewPS.Image = imgMain.Images[LMPImages.ManualAddBig.ToString()];
-            tsmPSEditPS.Image = imgMain.Images[LMPImages.ManualEditBig.ToString()];
-            tsmPSRemovePS.Image = imgMain.Images[LMPImages.ManualRemoveBig.ToString()];
-            tsmPSReadPrinterPermissions.Image = imgMain.Images[LMPImages.PrinterPermissions.ToString()];
-            tsmPSPrintTestPage.Image = imgMain.Images[LMPImages.Testpage.ToString()];
-            tsmPSRemovePrinter.Image = imgMain.Images[LMPImages.RemovePrinter.ToString()];
-            tsmPSProps.Image = imgMain.Images[LMPImages.Properties.ToString()];
+            tsmPSGoOnline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmPSRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmPSSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
+            tsmPSReadPS.Image = imgMain.Images[LMPImages.PrintserverAction.ToString()];
+            tsmPSNewPS.Image = imgMain.Images[LMPImages.PrintserverAdd.ToString()];
+            tsmPSEditPS.Image = imgMain.Images[LMPImages.PrintserverEdit.ToString()];
+            tsmPSRemovePS.Image = imgMain.Images[LMPImages.PrintserverDelete.ToString()];
+            tsmPSReadPrinterPermissions.Image = imgMain.Images[LMPImages.AccessAccountUsers.ToString()];
+            tsmPSPrintTestPage.Image = imgMain.Images[LMPImages.PrinterPage.ToString()];
+            tsmPSRemovePrinter.Image = imgMain.Images[LMPImages.PrinterDelete.ToString()];
+            tsmPSProps.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
 
-            tsmUFLGoOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmUFLRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmUFLSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
-            tsmUFLExecuteList.Image = imgMain.Images[LMPImages.ListExecute.ToString()];
-            tsmUFLNewList.Image = imgMain.Images[LMPImages.List.ToString()];
+            tsmUFLGoOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmUFLRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmUFLSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
+            tsmUFLExecuteList.Image = imgMain.Images[LMPImages.ListAction.ToString()];
+            tsmUFLNewList.Image = imgMain.Images[LMPImages.ListDefault.ToString()];
             tsmUFLRenameList.Image = imgMain.Images[LMPImages.ListEdit.ToString()];
-            tsmUFLRemoveList.Image = imgMain.Images[LMPImages.ListRemove.ToString()];
-            tsmUFLSetDefaultPrinter.Image = imgMain.Images[LMPImages.DefaultPrinter.ToString()];
-            tsmUFLOpenPrinterQueue.Image = imgMain.Images[LMPImages.PrinterOpenQueueWindow.ToString()];
-            tsmUFLPrintTestpage.Image = imgMain.Images[LMPImages.Testpage.ToString()];
-            tsmUFLRemovePrinter.Image = imgMain.Images[LMPImages.RemovePrinter.ToString()];
-            tsmUFLProperties.Image = imgMain.Images[LMPImages.Properties.ToString()];
+            tsmUFLRemoveList.Image = imgMain.Images[LMPImages.ListDelete.ToString()];
+            tsmUFLSetDefaultPrinter.Image = imgMain.Images[LMPImages.PrinterActive.ToString()];
+            tsmUFLOpenPrinterQueue.Image = imgMain.Images[LMPImages.PrinterAction.ToString()];
+            tsmUFLPrintTestpage.Image = imgMain.Images[LMPImages.PrinterPage.ToString()];
+            tsmUFLRemovePrinter.Image = imgMain.Images[LMPImages.PrinterDelete.ToString()];
+            tsmUFLProperties.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
 
-            tsmUFPGoOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmUFPRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmUFPSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
-            tsmUFPExecuteList.Image = imgMain.Images[LMPImages.ListExecute.ToString()];
-            tsmUFPSetDefaultPrinter.Image = imgMain.Images[LMPImages.DefaultPrinter.ToString()];
-            tsmUFPRemovePrinter.Image = imgMain.Images[LMPImages.RemovePrinter.ToString()];
-            tsmUFPProperties.Image = imgMain.Images[LMPImages.Properties.ToString()];
+            tsmUFPGoOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmUFPRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmUFPSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
+            tsmUFPExecuteList.Image = imgMain.Images[LMPImages.ListAction.ToString()];
+            tsmUFPSetDefaultPrinter.Image = imgMain.Images[LMPImages.PrinterActive.ToString()];
+            tsmUFPRemovePrinter.Image = imgMain.Images[LMPImages.PrinterDelete.ToString()];
+            tsmUFPProperties.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
 
-            tsmUIPGoOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmUIPRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmUIPSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
-            tsmUIPAssignPrinter.Image = imgMain.Images[LMPImages.Printer.ToString()];
-            tsmUIPProperties.Image = imgMain.Images[LMPImages.Properties.ToString()];
+            tsmUIPGoOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmUIPRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmUIPSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
+            tsmUIPAssignPrinter.Image = imgMain.Images[LMPImages.PrinterDefault.ToString()];
+            tsmUIPProperties.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
 
-            tsmIPTAssignPrinter.Image = imgMain.Images[LMPImages.Printer.ToString()];
-            tsmIPTGoOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmIPTProps.Image = imgMain.Images[LMPImages.Properties.ToString()];
-            tsmIPTRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmIPTSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
+            tsmIPTAssignPrinter.Image = imgMain.Images[LMPImages.PrinterDefault.ToString()];
+            tsmIPTGoOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmIPTProps.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
+            tsmIPTRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmIPTSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
 
-            tsmACSTAssignList.Image = imgMain.Images[LMPImages.List.ToString()];
-            tsmACSTOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmACSTProps.Image = imgMain.Images[LMPImages.Properties.ToString()];
-            tsmACSTRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmACSTSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
+            tsmACSTAssignList.Image = imgMain.Images[LMPImages.ListDefault.ToString()];
+            tsmACSTOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmACSTProps.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
+            tsmACSTRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmACSTSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
 
-            tsmACTTNewItem.Image = imgMain.Images[LMPImages.GroupItem.ToString()];
-            tsmACTTEditItem.Image = imgMain.Images[LMPImages.GroupItemSettings.ToString()];
-            tsmACTTRemoveItem.Image = imgMain.Images[LMPImages.GroupItemRemove.ToString()];
-            tsmACTTRemoveList.Image = imgMain.Images[LMPImages.ListRemove.ToString()];
-            tsmACTTAddGroup.Image = imgMain.Images[LMPImages.GroupAdd.ToString()];
-            tsmACTTAssignAccount.Image = imgMain.Images[LMPImages.SetPermissions.ToString()];
+            tsmACTTNewItem.Image = imgMain.Images[LMPImages.OUAdd.ToString()];
+            tsmACTTEditItem.Image = imgMain.Images[LMPImages.OUEdit.ToString()];
+            tsmACTTRemoveItem.Image = imgMain.Images[LMPImages.OUDelete.ToString()];
+            tsmACTTRemoveList.Image = imgMain.Images[LMPImages.ListDelete.ToString()];
+            tsmACTTAddGroup.Image = imgMain.Images[LMPImages.ProgramUsersAdd.ToString()];
+            tsmACTTAssignAccount.Image = imgMain.Images[LMPImages.AccessAccountDefault.ToString()];
             tsmACTTSetSettings.Image = imgMain.Images[LMPImages.Settings.ToString()];
-            tsmACTTOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmACTTProps.Image = imgMain.Images[LMPImages.Properties.ToString()];
-            tsmACTTRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmACTTSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
+            tsmACTTOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmACTTProps.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
+            tsmACTTRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmACTTSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
 
-            tsmACGLRemoveGroup.Image = imgMain.Images[LMPImages.GroupRemove.ToString()];
-            tsmACGLOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmACGLProps.Image = imgMain.Images[LMPImages.Properties.ToString()];
-            tsmACGLRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmACGLSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
+            tsmACGLRemoveGroup.Image = imgMain.Images[LMPImages.ProgramUsersDelete.ToString()];
+            tsmACGLOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmACGLProps.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
+            tsmACGLRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmACGLSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
 
-            tsmACULAssignAccount.Image = imgMain.Images[LMPImages.SetPermissions.ToString()];
+            tsmACULAssignAccount.Image = imgMain.Images[LMPImages.AccessAccountDefault.ToString()];
             tsmACULSetSettings.Image = imgMain.Images[LMPImages.Settings.ToString()];
-            tsmACULOffline.Image = imgMain.Images[LMPImages.GoOffline.ToString()];
-            tsmACULProps.Image = imgMain.Images[LMPImages.Properties.ToString()];
-            tsmACULRefresh.Image = imgMain.Images[LMPImages.Refresh.ToString()];
-            tsmACULSave.Image = imgMain.Images[LMPImages.SaveChanges.ToString()];
+            tsmACULOffline.Image = imgMain.Images[LMPImages.OnlineRed.ToString()];
+            tsmACULProps.Image = imgMain.Images[LMPImages.PropertiesDefault.ToString()];
+            tsmACULRefresh.Image = imgMain.Images[LMPImages.RefreshDefault.ToString()];
+            tsmACULSave.Image = imgMain.Images[LMPImages.SaveDefault.ToString()];
         }
         /// <summary>
         /// Sets text keys, tooltips and 32 px images for the ribbon groups. Click handlers are
@@ -174,32 +174,32 @@ namespace JalteRix.LMP.UI.Win
         {
             ucFileActions.Button1ResKey = "SaveButton";
             ucFileActions.Button1Tooltip = UIResources.GetString("CtrlS");
-            ucFileActions.Button1Image = CommonFunctions.GetImage(LMPImages.SaveChanges, 32);
+            ucFileActions.Button1Image = CommonFunctions.GetImage(LMPImages.SaveDefault, 32);
 
             ucFileActions.Button2ResKey = "RefreshButton";
             // This tooltip is a literal, unlike the save and close tooltips, which come from
             // UIResources.
             ucFileActions.Button2Tooltip = "F9";
-            ucFileActions.Button2Image = CommonFunctions.GetImage(LMPImages.Refresh, 32);
+            ucFileActions.Button2Image = CommonFunctions.GetImage(LMPImages.RefreshDefault, 32);
 
             ucFileActions.Button3ResKey = "ResetButton";
             // The reset button gets no tooltip, and no handler for it is attached in
             // InitializeRibbonEvents.
-            ucFileActions.Button3Image = CommonFunctions.GetImage(LMPImages.DefaultValues, 32);
+            ucFileActions.Button3Image = CommonFunctions.GetImage(LMPImages.ResetView, 32);
 
             ucFileActions.LabelText = string.Empty;
 
             ucCloseProgram.Button1ResKey = "CloseProgramButton";
-            ucCloseProgram.Button1Image = CommonFunctions.GetImage(LMPImages.CloseProgram, 32);
+            ucCloseProgram.Button1Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 32);
             ucCloseProgram.Button1Tooltip = UIResources.GetString("AltF4");
             ucCloseProgram.LabelText = string.Empty;
 
             ucUserSourceShowHide.Button1ResKey = "HideButton";
-            ucUserSourceShowHide.Button1Image = CommonFunctions.GetImage(LMPImages.HideSourceArea, 32);
+            ucUserSourceShowHide.Button1Image = CommonFunctions.GetImage(LMPImages.ShowHideDefault, 32);
             ucUserSourceShowHide.LabelResKey = "Infrastructure";
 
             ucAdminSourceShowHide.Button1ResKey = "HideButton";
-            ucAdminSourceShowHide.Button1Image = CommonFunctions.GetImage(LMPImages.HideSourceArea, 32);
+            ucAdminSourceShowHide.Button1Image = CommonFunctions.GetImage(LMPImages.ShowHideDefault, 32);
             ucAdminSourceShowHide.LabelResKey = "Printserver";
 
             // Initialize runs on every control of this group before any of its properties are
@@ -211,37 +211,37 @@ namespace JalteRix.LMP.UI.Win
             ucPrintserverProperties.Initialize();
 
             ucPrintserverActions.Button1ResKey = "ReadButton";
-            ucPrintserverActions.Button1Image = CommonFunctions.GetImage(LMPImages.PrinterRead, 32);
+            ucPrintserverActions.Button1Image = CommonFunctions.GetImage(LMPImages.PrintserverAction, 32);
 
             ucPrintserverActions.Button2ResKey = "NewButton";
-            ucPrintserverActions.Button2Image = CommonFunctions.GetImage(LMPImages.ManualAddBig, 32);
+            ucPrintserverActions.Button2Image = CommonFunctions.GetImage(LMPImages.PrintserverAdd, 32);
 
             ucPrintserverActions.Button3ResKey = "EditButton";
-            ucPrintserverActions.Button3Image = CommonFunctions.GetImage(LMPImages.ManualEditBig, 32);
+            ucPrintserverActions.Button3Image = CommonFunctions.GetImage(LMPImages.PrintserverEdit, 32);
 
             ucPrintserverActions.Button4ResKey = "RemoveButton";
-            ucPrintserverActions.Button4Image = CommonFunctions.GetImage(LMPImages.ManualRemoveBig, 32);
+            ucPrintserverActions.Button4Image = CommonFunctions.GetImage(LMPImages.PrintserverDelete, 32);
             ucPrintserverActions.LabelResKey = "Printserver";
 
             ucPrintserverPrinter.Button1ResKey = "ReadPermissionsButton";
-            ucPrintserverPrinter.Button1Image = CommonFunctions.GetImage(LMPImages.PrinterPermissions, 32);
+            ucPrintserverPrinter.Button1Image = CommonFunctions.GetImage(LMPImages.AccessAccountUsers, 32);
 
             ucPrintserverPrinter.Button2ResKey = "RemoveButton";
-            ucPrintserverPrinter.Button2Image = CommonFunctions.GetImage(LMPImages.RemovePrinter, 32);
+            ucPrintserverPrinter.Button2Image = CommonFunctions.GetImage(LMPImages.PrinterDelete, 32);
             ucPrintserverPrinter.LabelResKey = "Printer";
 
             // Only a target key is set and the source option is hidden, so this filter shows one
             // side. The auto-connect filter below sets both SourceResKey and TargetResKey.
             ucPrintserverFilter.TargetResKey = "Printserver";
             ucPrintserverFilter.HideShowSourceOption(false);
-            ucPrintserverFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.FilterExecute, 32);
+            ucPrintserverFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.Filter, 32);
 
             ucPrintserverHideShow.Button1ResKey = "HideButton";
-            ucPrintserverHideShow.Button1Image = CommonFunctions.GetImage(LMPImages.HideSourceArea, 32);
+            ucPrintserverHideShow.Button1Image = CommonFunctions.GetImage(LMPImages.ShowHideDefault, 32);
             ucPrintserverHideShow.LabelResKey = string.Empty;
 
             ucPrintserverProperties.Button1ResKey = "Properties";
-            ucPrintserverProperties.Button1Image = CommonFunctions.GetImage(LMPImages.Properties, 32);
+            ucPrintserverProperties.Button1Image = CommonFunctions.GetImage(LMPImages.PropertiesDefault, 32);
             ucPrintserverProperties.LabelText = string.Empty;
 
             ucListContainers.Initialize();
@@ -252,30 +252,30 @@ namespace JalteRix.LMP.UI.Win
             ucAutoConnectProperties.Initialize();
 
             ucListContainers.Button1ResKey = "AddButton";
-            ucListContainers.Button1Image = CommonFunctions.GetImage(LMPImages.GroupItem, 32);
+            ucListContainers.Button1Image = CommonFunctions.GetImage(LMPImages.OUAdd, 32);
 
             ucListContainers.Button2ResKey = "EditButton";
-            ucListContainers.Button2Image = CommonFunctions.GetImage(LMPImages.GroupItemSettings, 32);
+            ucListContainers.Button2Image = CommonFunctions.GetImage(LMPImages.OUEdit, 32);
 
             ucListContainers.Button3ResKey = "RemoveButton";
-            ucListContainers.Button3Image = CommonFunctions.GetImage(LMPImages.GroupItemRemove, 32);
+            ucListContainers.Button3Image = CommonFunctions.GetImage(LMPImages.OUDelete, 32);
             ucListContainers.LabelResKey = "Departments";
 
             ucAutoConnectListActions.Button1ResKey = "AssignButton";
-            ucAutoConnectListActions.Button1Image = CommonFunctions.GetImage(LMPImages.List, 32);
+            ucAutoConnectListActions.Button1Image = CommonFunctions.GetImage(LMPImages.ListDefault, 32);
 
             ucAutoConnectListActions.Button2ResKey = "RemoveButton";
-            ucAutoConnectListActions.Button2Image = CommonFunctions.GetImage(LMPImages.ListRemove, 32);
+            ucAutoConnectListActions.Button2Image = CommonFunctions.GetImage(LMPImages.ListDelete, 32);
             ucAutoConnectListActions.LabelResKey = "FavoriteLists";
 
             ucAutoConnectActions.Button1ResKey = "AddADGroup";
-            ucAutoConnectActions.Button1Image = CommonFunctions.GetImage(LMPImages.GroupAdd, 32);
+            ucAutoConnectActions.Button1Image = CommonFunctions.GetImage(LMPImages.ProgramUsersAdd, 32);
 
             ucAutoConnectActions.Button2ResKey = "DeleteADGroup";
-            ucAutoConnectActions.Button2Image = CommonFunctions.GetImage(LMPImages.GroupRemove, 32);
+            ucAutoConnectActions.Button2Image = CommonFunctions.GetImage(LMPImages.ProgramUsersDelete, 32);
 
             ucAutoConnectActions.Button3ResKey = "AssignAccessAccount";
-            ucAutoConnectActions.Button3Image = CommonFunctions.GetImage(LMPImages.SetPermissions, 32);
+            ucAutoConnectActions.Button3Image = CommonFunctions.GetImage(LMPImages.AccessAccountDefault, 32);
             // Buttons 3 and 4 start disabled, and nothing in this method enables them.
             ucAutoConnectActions.Button3Enabled = false;
 
@@ -286,14 +286,14 @@ namespace JalteRix.LMP.UI.Win
 
             ucAutoConnectFilter.SourceResKey = "FavoriteLists";
             ucAutoConnectFilter.TargetResKey = "AutoConnectObjects";
-            ucAutoConnectFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.FilterExecute, 32);
+            ucAutoConnectFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.Filter, 32);
 
             ucAutoConnectHideShow.Button1ResKey = "HideButton";
-            ucAutoConnectHideShow.Button1Image = CommonFunctions.GetImage(LMPImages.HideSourceArea, 32);
+            ucAutoConnectHideShow.Button1Image = CommonFunctions.GetImage(LMPImages.ShowHideDefault, 32);
             ucAutoConnectHideShow.LabelResKey = "FavoriteLists";
 
             ucAutoConnectProperties.Button1ResKey = "Properties";
-            ucAutoConnectProperties.Button1Image = CommonFunctions.GetImage(LMPImages.Properties, 32);
+            ucAutoConnectProperties.Button1Image = CommonFunctions.GetImage(LMPImages.PropertiesDefault, 32);
             ucAutoConnectProperties.LabelText = string.Empty;
         }
 
@@ -354,9 +354,9 @@ namespace JalteRix.LMP.UI.Win
             // ShowMessageLogsForUsers setting exists and is false. When the setting is missing,
             // the default of true stands.
             bool showLogs = true;
-            if (!StaticFunctions.IsUserAdmin && StaticFunctions.IsSettingAvailable(Classes.ProgramSetting.ProgramSettings.ShowMessageLogsForUsers))
+            if (!StaticFunctions.IsUserAdmin && StaticFunctions.IsSettingAvailable(Classes.ProgramSetting.ProgramSettings.Logs4UsersVisible))
             {
-                showLogs = StaticFunctions.GetSettingBooleanValue(Classes.ProgramSetting.ProgramSettings.ShowMessageLogsForUsers);
+                showLogs = StaticFunctions.GetSettingBooleanValue(Classes.ProgramSetting.ProgramSettings.Logs4UsersVisible);
             }
 
             // The panel, its collapse button and its control strip are switched together, so a

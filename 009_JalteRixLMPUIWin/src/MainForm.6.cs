@@ -87,8 +87,8 @@ namespace JalteRix.LMP.UI.Win
                     case Workspaces.File:
                         // The refresh images are set again every time the File workspace is
                         // chosen.
-                        this.ucFileActions.Button2Image = CommonFunctions.GetImage(LMPImages.imgRefresh, 32);
-                        this.workspaceDatei.SetRefreshButtonImage(LMPImages.imgRefresh);
+                        this.ucFileActions.Button2Image = CommonFunctions.GetImage(LMPImages.RefreshDefault, 32);
+                        this.workspaceDatei.SetRefreshButtonImage(LMPImages.RefreshDefault);
 
                         this.tabRibbon.Height = this._TabHeight;
                         this.panSeparator.Visible = false;
@@ -274,10 +274,10 @@ namespace JalteRix.LMP.UI.Win
                 }
 
                 // setzen die Buttons des allgemeinen Toolbars
-                tsbSave.Image = CommonFunctions.GetImage(LMPImages.imgSave, 16);
-                tsbRefresh.Image = CommonFunctions.GetImage(LMPImages.imgRefresh, 16);
-                tsbReset.Image = CommonFunctions.GetImage(LMPImages.imgNew, 16);
-                tsbExit.Image = CommonFunctions.GetImage(LMPImages.imgExit, 16);
+                tsbSave.Image = CommonFunctions.GetImage(LMPImages.SaveDefault, 16);
+                tsbRefresh.Image = CommonFunctions.GetImage(LMPImages.RefreshDefault, 16);
+                tsbReset.Image = CommonFunctions.GetImage(LMPImages.ResetView, 16);
+                tsbExit.Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 16);
 
                 // setze allg. Eigenschaften der TreeViews und Tabellen (z.B. Bilder, Bez.)
                 this.workspaceAdmin.Initialize();
@@ -334,51 +334,51 @@ namespace JalteRix.LMP.UI.Win
                 this.ucCloseProgram.Initialize();
 
                 this.ucFavoriteList.Button1ResKey = "ApplyButton";
-                this.ucFavoriteList.Button1Image = CommonFunctions.GetImage(LMPImages.imgGesicherterListe, 32);
+                this.ucFavoriteList.Button1Image = CommonFunctions.GetImage(LMPImages.ListAction, 32);
                 this.ucFavoriteList.Button2ResKey = "NewButton";
-                this.ucFavoriteList.Button2Image = CommonFunctions.GetImage(LMPImages.imgGelberOrdner, 32);
+                this.ucFavoriteList.Button2Image = CommonFunctions.GetImage(LMPImages.ListAdd, 32);
                 this.ucFavoriteList.Button3ResKey = "EditButton";
-                this.ucFavoriteList.Button3Image = CommonFunctions.GetImage(LMPImages.imgGelberOrdnerBearbeiten, 32);
+                this.ucFavoriteList.Button3Image = CommonFunctions.GetImage(LMPImages.ListEdit, 32);
                 this.ucFavoriteList.Button4ResKey = "RemoveButton";
-                this.ucFavoriteList.Button4Image = CommonFunctions.GetImage(LMPImages.imgGelberOrdnerRotesKreuz, 32);
+                this.ucFavoriteList.Button4Image = CommonFunctions.GetImage(LMPImages.ListDelete, 32);
                 this.ucFavoriteList.LabelResKey = "FavoriteList";
 
                 this.ucPrinter.Button1ResKey = "AssignButton";
-                this.ucPrinter.Button1Image = CommonFunctions.GetImage(LMPImages.imgAdd, 32);
+                this.ucPrinter.Button1Image = CommonFunctions.GetImage(LMPImages.PrinterAdd, 32);
                 this.ucPrinter.Button2ResKey = "RemoveButton";
-                this.ucPrinter.Button2Image = CommonFunctions.GetImage(LMPImages.imgMinus, 32);
+                this.ucPrinter.Button2Image = CommonFunctions.GetImage(LMPImages.PrinterDelete, 32);
                 this.ucPrinter.Button3ResKey = "SetDefaultPrinterButton";
-                this.ucPrinter.Button3Image = CommonFunctions.GetImage(LMPImages.imgDefault, 32);
+                this.ucPrinter.Button3Image = CommonFunctions.GetImage(LMPImages.PrinterActive, 32);
                 this.ucPrinter.LabelResKey = "Printer";
 
                 this.ucUserPrinterFilter.SourceResKey = "Infrastructure";
                 this.ucUserPrinterFilter.TargetResKey = "FavoriteLists";
-                this.ucUserPrinterFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.imgTrichter, 32);
+                this.ucUserPrinterFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.Filter, 32);
 
                 this.ucUserProperties.Button1ResKey = "Properties";
-                this.ucUserProperties.Button1Image = CommonFunctions.GetImage(LMPImages.imgTreeview, 32);
+                this.ucUserProperties.Button1Image = CommonFunctions.GetImage(LMPImages.PropertiesDefault, 32);
                 this.ucUserProperties.LabelText = string.Empty;
 
                 this.ucInfrastructure.Button1ResKey = "NewButton";
-                this.ucInfrastructure.Button1Image = CommonFunctions.GetImage(LMPImages.imgGelberOrderSule, 32);
+                this.ucInfrastructure.Button1Image = CommonFunctions.GetImage(LMPImages.InfrastructureAdd, 32);
                 this.ucInfrastructure.Button2ResKey = "EditButton";
-                this.ucInfrastructure.Button2Image = CommonFunctions.GetImage(LMPImages.imgGelberOrderSuleBearbeiten, 32);
+                this.ucInfrastructure.Button2Image = CommonFunctions.GetImage(LMPImages.InfrastructureEdit, 32);
                 this.ucInfrastructure.Button3ResKey = "RemoveButton";
-                this.ucInfrastructure.Button3Image = CommonFunctions.GetImage(LMPImages.imgGelberOrderSuleRotesKreuz, 32);
+                this.ucInfrastructure.Button3Image = CommonFunctions.GetImage(LMPImages.InfrastructureDelete, 32);
                 this.ucInfrastructure.LabelResKey = "Infrastructure";
 
                 this.ucAdminPrinter.Button1ResKey = "AssignButton";
-                this.ucAdminPrinter.Button1Image = CommonFunctions.GetImage(LMPImages.imgAdd, 32);
+                this.ucAdminPrinter.Button1Image = CommonFunctions.GetImage(LMPImages.PrinterAdd, 32);
                 this.ucAdminPrinter.Button2ResKey = "RemoveButton";
-                this.ucAdminPrinter.Button2Image = CommonFunctions.GetImage(LMPImages.imgMinus, 32);
+                this.ucAdminPrinter.Button2Image = CommonFunctions.GetImage(LMPImages.PrinterDelete, 32);
                 this.ucAdminPrinter.LabelResKey = "Printer";
 
                 this.ucAdminFilter.SourceResKey = "Printserver";
                 this.ucAdminFilter.TargetResKey = "Infrastructure";
-                this.ucAdminFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.imgTrichter, 32);
+                this.ucAdminFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.Filter, 32);
 
                 this.ucAdminProperties.Button1ResKey = "Properties";
-                this.ucAdminProperties.Button1Image = CommonFunctions.GetImage(LMPImages.imgTreeview, 32);
+                this.ucAdminProperties.Button1Image = CommonFunctions.GetImage(LMPImages.PropertiesDefault, 32);
                 this.ucAdminProperties.LabelText = string.Empty;
 
                 // setze allg. Eigenschaften des rechten Maustastenmenüs

@@ -113,18 +113,18 @@ namespace JalteRix.LMP.UI.Win
             UIResources.GetString("RemoveDepartmentCMenu");
 
           ucListContainers.Button1Image =
-            CommonFunctions.GetImage(LMPImages.DepartmentAdd, 32);
+            CommonFunctions.GetImage(LMPImages.OUAdd, 32);
           ucListContainers.Button2Image =
-            CommonFunctions.GetImage(LMPImages.DepartmentEdit, 32);
+            CommonFunctions.GetImage(LMPImages.OUEdit, 32);
           ucListContainers.Button3Image =
-            CommonFunctions.GetImage(LMPImages.DepartmentRemove, 32);
+            CommonFunctions.GetImage(LMPImages.OUDelete, 32);
           ucListContainers.LabelResKey = "Departments";
 
           // The ImageList is looked up by the enum member's name, so its keys must match those
           // names.
-          tsmACTTNewItem.Image = imgMain.Images[LMPImages.DepartmentAdd.ToString()];
-          tsmACTTEditItem.Image = imgMain.Images[LMPImages.DepartmentEdit.ToString()];
-          tsmACTTRemoveItem.Image = imgMain.Images[LMPImages.DepartmentRemove.ToString()];
+          tsmACTTNewItem.Image = imgMain.Images[LMPImages.OUAdd.ToString()];
+          tsmACTTEditItem.Image = imgMain.Images[LMPImages.OUEdit.ToString()];
+          tsmACTTRemoveItem.Image = imgMain.Images[LMPImages.OUDelete.ToString()];
 
           // Departments show add-group; users show assign-account and settings; computers hide all
           // of them, including the separator.
@@ -147,16 +147,16 @@ namespace JalteRix.LMP.UI.Win
             UIResources.GetString("RemoveComputerCMenu");
 
           ucListContainers.Button1Image =
-            CommonFunctions.GetImage(LMPImages.ComputerAdd, 32);
+            CommonFunctions.GetImage(LMPImages.MachineAdd, 32);
           ucListContainers.Button2Image =
-            CommonFunctions.GetImage(LMPImages.ComputerEdit, 32);
+            CommonFunctions.GetImage(LMPImages.MachineEdit, 32);
           ucListContainers.Button3Image =
-            CommonFunctions.GetImage(LMPImages.ComputerRemove, 32);
+            CommonFunctions.GetImage(LMPImages.MachineDelete, 32);
           ucListContainers.LabelResKey = "Computers";
 
-          tsmACTTNewItem.Image = imgMain.Images[LMPImages.ComputerAdd.ToString()];
-          tsmACTTEditItem.Image = imgMain.Images[LMPImages.ComputerEdit.ToString()];
-          tsmACTTRemoveItem.Image = imgMain.Images[LMPImages.ComputerRemove.ToString()];
+          tsmACTTNewItem.Image = imgMain.Images[LMPImages.MachineAdd.ToString()];
+          tsmACTTEditItem.Image = imgMain.Images[LMPImages.MachineEdit.ToString()];
+          tsmACTTRemoveItem.Image = imgMain.Images[LMPImages.MachineDelete.ToString()];
 
           tsmACTTAddGroup.Visible = false;
           tsmACTTAssignAccount.Visible = false;
@@ -179,12 +179,12 @@ namespace JalteRix.LMP.UI.Win
           ucListContainers.Button2Image =
             CommonFunctions.GetImage(LMPImages.ProgramUserEdit, 32);
           ucListContainers.Button3Image =
-            CommonFunctions.GetImage(LMPImages.ProgramUserRemove, 32);
+            CommonFunctions.GetImage(LMPImages.ProgramUserDelete, 32);
           ucListContainers.LabelResKey = "ProgramUsers";
 
           tsmACTTNewItem.Image = imgMain.Images[LMPImages.ProgramUserAdd.ToString()];
           tsmACTTEditItem.Image = imgMain.Images[LMPImages.ProgramUserEdit.ToString()];
-          tsmACTTRemoveItem.Image = imgMain.Images[LMPImages.ProgramUserRemove.ToString()];
+          tsmACTTRemoveItem.Image = imgMain.Images[LMPImages.ProgramUserDelete.ToString()];
 
           tsmACTTAddGroup.Visible = false;
           tsmACTTAssignAccount.Visible = true;
@@ -224,13 +224,13 @@ namespace JalteRix.LMP.UI.Win
       {
         ucAutoConnectHideShow.Button1ResKey = "ShowButton";
         ucAutoConnectHideShow.Button1Image =
-          CommonFunctions.GetImage(LMPImages.ShowArea, 32);
+          CommonFunctions.GetImage(LMPImages.ShowHideDefault, 32);
       }
       else
       {
         ucAutoConnectHideShow.Button1ResKey = "HideButton";
         ucAutoConnectHideShow.Button1Image =
-          CommonFunctions.GetImage(LMPImages.HideArea, 32);
+          CommonFunctions.GetImage(LMPImages.ShowHideDefault, 32);
       }
 
       // The resources are assigned before InitUILayout so the key set above can be resolved.
@@ -245,13 +245,13 @@ namespace JalteRix.LMP.UI.Win
         workspaceAccessControl.ExpandSourceArea();
         // The image shows the next action, the opposite of the state just applied.
         ucAutoConnectHideShow.Button1Image =
-          CommonFunctions.GetImage(LMPImages.HideArea, 32);
+          CommonFunctions.GetImage(LMPImages.ShowHideDefault, 32);
       }
       else
       {
         workspaceAccessControl.CollapseSourceArea();
         ucAutoConnectHideShow.Button1Image =
-          CommonFunctions.GetImage(LMPImages.ShowArea, 32);
+          CommonFunctions.GetImage(LMPImages.ShowHideDefault, 32);
       }
     }
 
@@ -510,7 +510,7 @@ namespace JalteRix.LMP.UI.Win
         else
         {
           ucAutoConnectFilter.ButtonImage =
-            CommonFunctions.GetImage(LMPImages.FilterInactive, 32);
+            CommonFunctions.GetImage(LMPImages.Filter, 32);
         }
 
         EventHandler<PrinterFilterChangedEventArgs> handler = AutoConnectPrinterFilterChanged;

@@ -27,7 +27,7 @@ namespace JalteRix.LMP.UI.Win
             this.asRibbonSeperator13 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.tabMeineDrucker = new System.Windows.Forms.TabPage();
             this.tlpDrucker = new System.Windows.Forms.TableLayoutPanel();
-            this.ucFavoriteList = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount4();
+            this.ucFavoriteList = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount3();
             this.asRibbonSeperator2 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.asRibbonSeperator3 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.asRibbonSeperator4 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
@@ -58,7 +58,7 @@ namespace JalteRix.LMP.UI.Win
             this.ucPrintserverFilter = new JalteRix.LMP.UI.Win.UIControls.PrinterFilter();
             this.asRibbonSeperator17 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.ucPrintserverProperties = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount1();
-            this.ucPrintserverActions = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount4();
+            this.ucPrintserverActions = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount3();
             this.ucPrintserverHideShow = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount1();
             this.asRibbonSeperator18 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.asRibbonSeperator19 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
@@ -70,7 +70,7 @@ namespace JalteRix.LMP.UI.Win
             this.asRibbonSeperator7 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.asRibbonSeperator14 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.picAccessControl = new PictureBox();
-            this.ucAutoConnectActions = new ASButtonCount4();
+            this.ucAutoConnectActions = new ASButtonCount3();
             this.ucAutoConnectListActions = new ASButtonCount2();
             this.asRibbonSeperator20 = new ASRibbonSeperator();
             this.ucAutoConnectProperties = new ASButtonCount1();

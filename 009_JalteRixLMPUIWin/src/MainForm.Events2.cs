@@ -311,12 +311,12 @@ namespace JalteRix.LMP.UI.Win
                     if (_favOp.IsPrinterMarkedAsDefault(node))
                     {
                         tsmUFLSetDefaultPrinter.Text = this.UIResources.GetString("DeMarkDefaultPrinterCMenu");
-                        tsmUFLSetDefaultPrinter.Image = imgMain.Images[LMPImages.UFLSetDefaultPrinter_Do.ToString()];
+                        tsmUFLSetDefaultPrinter.Image = imgMain.Images[LMPImages.PrinterDefault.ToString()];
                     }
                     else
                     {
                         tsmUFLSetDefaultPrinter.Text = this.UIResources.GetString("MarkDefaultPrinterCMenu");
-                        tsmUFLSetDefaultPrinter.Image = imgMain.Images[LMPImages.UFLSetDefaultPrinter_Undo.ToString()];
+                        tsmUFLSetDefaultPrinter.Image = imgMain.Images[LMPImages.PrinterActive.ToString()];
                     }
                 }
                 ucPrinter.Button1Enabled = isLocalTree ? false : isEditAllowed;
@@ -380,12 +380,12 @@ namespace JalteRix.LMP.UI.Win
                     if (printers[0].IsDefaultPrinter)
                     {
                         tsmUFPSetDefaultPrinter.Text = this.UIResources.GetString("DeMarkDefaultPrinterCMenu");
-                        tsmUFPSetDefaultPrinter.Image = imgMain.Images[LMPImages.UFLSetDefaultPrinter_Do.ToString()];
+                        tsmUFPSetDefaultPrinter.Image = imgMain.Images[LMPImages.PrinterDefault.ToString()];
                     }
                     else
                     {
                         tsmUFPSetDefaultPrinter.Text = this.UIResources.GetString("MarkDefaultPrinterCMenu");
-                        tsmUFPSetDefaultPrinter.Image = imgMain.Images[LMPImages.UFLSetDefaultPrinter_Undo.ToString()];
+                        tsmUFPSetDefaultPrinter.Image = imgMain.Images[LMPImages.PrinterActive.ToString()];
                     }
                 }
                 // Enabled only for exactly one selected printer while online. The mark or unmark
@@ -412,12 +412,12 @@ namespace JalteRix.LMP.UI.Win
                 // The button image shows the next action: Hide after expanding, Show after
                 // collapsing.
                 workspaceUser.ExpandSourceArea();
-                ucUserSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.HideSource, 32);
+                ucUserSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
             else
             {
                 workspaceUser.CollapseSourceArea();
-                ucUserSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowSource, 32);
+                ucUserSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
         }
 
@@ -448,12 +448,12 @@ namespace JalteRix.LMP.UI.Win
                 // The resource key drives the button text. Assigning UIResources before
                 // InitUILayout reloads the text for the current UI culture.
                 ucUserSourceShowHide.Button1ResKey = "ShowButton";
-                ucUserSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowSource, 32);
+                ucUserSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
             else
             {
                 ucUserSourceShowHide.Button1ResKey = "HideButton";
-                ucUserSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.HideSource, 32);
+                ucUserSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
             ucUserSourceShowHide.UIResources = this.UIResources;
             ucUserSourceShowHide.InitUILayout(System.Threading.Thread.CurrentThread.CurrentUICulture);
@@ -517,7 +517,7 @@ namespace JalteRix.LMP.UI.Win
                 if (e.CurrentPrinterFilter.IsActive)
                     ucUserPrinterFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
                 else
-                    ucUserPrinterFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.NoFilter, 32);
+                    ucUserPrinterFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
             }
             catch (System.Exception ex)
             {
@@ -886,12 +886,12 @@ namespace JalteRix.LMP.UI.Win
             if (workspaceAdmin.IsSourceAreaCollapsed)
             {
                 workspaceAdmin.ExpandSourceArea();
-                ucAdminSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.HideSource, 32);
+                ucAdminSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
             else
             {
                 workspaceAdmin.CollapseSourceArea();
-                ucAdminSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowSource, 32);
+                ucAdminSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
         }
 
@@ -923,7 +923,7 @@ namespace JalteRix.LMP.UI.Win
                 if (e.CurrentPrinterFilter.IsActive)
                     ucAdminFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
                 else
-                    ucAdminFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.NoFilter, 32);
+                    ucAdminFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
 
                 // Here the event is raised inside the try block, so a failure while setting the
                 // image skips forwarding.
@@ -985,12 +985,12 @@ namespace JalteRix.LMP.UI.Win
             if (workspaceAdmin.IsSourceAreaCollapsed)
             {
                 ucAdminSourceShowHide.Button1ResKey = "ShowButton";
-                ucAdminSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowSource, 32);
+                ucAdminSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
             else
             {
                 ucAdminSourceShowHide.Button1ResKey = "HideButton";
-                ucAdminSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.HideSource, 32);
+                ucAdminSourceShowHide.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
             ucAdminSourceShowHide.UIResources = this.UIResources;
             ucAdminSourceShowHide.InitUILayout(System.Threading.Thread.CurrentThread.CurrentUICulture);
@@ -1039,7 +1039,7 @@ namespace JalteRix.LMP.UI.Win
                 if (e.CurrentPrinterFilter.IsActive)
                     ucPrintserverFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
                 else
-                    ucPrintserverFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.NoFilter, 32);
+                    ucPrintserverFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
                 if (this.PSViewPrinterFilterChanged != null)
                     PSViewPrinterFilterChanged(this, e);
             }
@@ -1061,12 +1061,12 @@ namespace JalteRix.LMP.UI.Win
             if (workspacePrintservers.IsSourceAreaCollapsed)
             {
                 ucPrintserverHideShow.Button1ResKey = "ShowButton";
-                ucPrintserverHideShow.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowSource, 32);
+                ucPrintserverHideShow.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
             else
             {
                 ucPrintserverHideShow.Button1ResKey = "HideButton";
-                ucPrintserverHideShow.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.HideSource, 32);
+                ucPrintserverHideShow.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
             ucPrintserverHideShow.UIResources = this.UIResources;
             ucPrintserverHideShow.InitUILayout(System.Threading.Thread.CurrentThread.CurrentUICulture);
@@ -1096,12 +1096,12 @@ namespace JalteRix.LMP.UI.Win
             if (workspacePrintservers.IsSourceAreaCollapsed)
             {
                 workspacePrintservers.ExpandSourceArea();
-                ucPrintserverHideShow.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.HideSource, 32);
+                ucPrintserverHideShow.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
             else
             {
                 workspacePrintservers.CollapseSourceArea();
-                ucPrintserverHideShow.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowSource, 32);
+                ucPrintserverHideShow.Button1Image = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.ShowHideDefault, 32);
             }
         }
 

@@ -84,7 +84,7 @@ namespace JalteRix.LMP.UI.Win
         private Panel pnlWorkspace;
         private Button btnCollapseLog;
         private TableLayoutPanel tlpDrucker;
-        private ASButtonCount4 ucFavoriteList;
+        private ASButtonCount3 ucFavoriteList;
         private TableLayoutPanel tlpDatei;
         private ASRibbonSeperator asRibbonSeperator2;
         private ASRibbonSeperator asRibbonSeperator3;
@@ -225,7 +225,7 @@ namespace JalteRix.LMP.UI.Win
         private PrinterFilter ucPrintserverFilter;
         private ASRibbonSeperator asRibbonSeperator17;
         private ASButtonCount1 ucPrintserverProperties;
-        private ASButtonCount4 ucPrintserverActions;
+        private ASButtonCount3 ucPrintserverActions;
         private ASButtonCount1 ucPrintserverHideShow;
         private ASRibbonSeperator asRibbonSeperator18;
         private ASRibbonSeperator asRibbonSeperator19;
@@ -247,7 +247,7 @@ namespace JalteRix.LMP.UI.Win
         private ASRibbonSeperator asRibbonSeperator7;
         private ASRibbonSeperator asRibbonSeperator14;
         private PictureBox picAccessControl;
-        private ASButtonCount4 ucAutoConnectActions;
+        private ASButtonCount3 ucAutoConnectActions;
         private ASButtonCount2 ucAutoConnectListActions;
         private ASRibbonSeperator asRibbonSeperator20;
         private ASButtonCount1 ucAutoConnectProperties;
