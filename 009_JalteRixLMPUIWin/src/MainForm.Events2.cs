@@ -515,7 +515,7 @@ namespace JalteRix.LMP.UI.Win
                 // The filter image shows whether a filter is active. The event is raised outside
                 // the try block, so it is forwarded even if loading the image fails.
                 if (e.CurrentPrinterFilter.IsActive)
-                    ucUserPrinterFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
+                    ucUserPrinterFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.FilterActive, 32);
                 else
                     ucUserPrinterFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
             }
@@ -921,7 +921,7 @@ namespace JalteRix.LMP.UI.Win
             try
             {
                 if (e.CurrentPrinterFilter.IsActive)
-                    ucAdminFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
+                    ucAdminFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.FilterActive, 32);
                 else
                     ucAdminFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
 
@@ -1037,7 +1037,7 @@ namespace JalteRix.LMP.UI.Win
             try
             {
                 if (e.CurrentPrinterFilter.IsActive)
-                    ucPrintserverFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
+                    ucPrintserverFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.FilterActive, 32);
                 else
                     ucPrintserverFilter.ButtonImage = LMP.Common.CommonFunctions.GetImage(LMP.Common.LMPImages.Filter, 32);
                 if (this.PSViewPrinterFilterChanged != null)
