@@ -13,7 +13,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 	{
 		#region "UI-Controls"
 		private TableLayoutPanel tableLayoutPanel1;
-		private ASButtonRibbon asButtonRibbon1;
+		private ASButtonWorkspace asButtonRibbon1;
 
 		#endregion
 		internal event System.EventHandler Button1Clicked;
@@ -65,11 +65,11 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
 		/// <summary>
 		/// Opens the menu just below the lower-left corner of the clicked button. The sender must
-		/// be an ASButtonRibbon.
+		/// be an ASButtonWorkspace.
 		/// </summary>
 		private void showCMSLeftClick(object sender, ContextMenuStrip cms)
 		{
-			ASButtonRibbon _clicked = (ASButtonRibbon)sender;
+			ASButtonWorkspace _clicked = (ASButtonWorkspace)sender;
 			Point _pnt = new Point(0, _clicked.Height);
 			_pnt = _clicked.PointToScreen(_pnt);
 			cms.Show(_pnt);
@@ -163,7 +163,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 		{
 			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
 			this.lblContent = new System.Windows.Forms.Label();
-			this.asButtonRibbon1 = new JalteRix.LMP.UI.Win.UIControls.ASButtonRibbon();
+			this.asButtonRibbon1 = new JalteRix.LMP.UI.Win.UIControls.ASButtonWorkspace();
 			this.tableLayoutPanel1.SuspendLayout();
 			this.SuspendLayout();
 			// 

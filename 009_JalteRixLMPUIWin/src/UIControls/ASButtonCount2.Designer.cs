@@ -18,8 +18,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
         private void InitializeComponent()
         {
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-            this.asButtonRibbon2 = new ASButtonRibbon();
-            this.asButtonRibbon1 = new ASButtonRibbon();
+            this.asButtonRibbon2 = new ASButtonWorkspace();
+            this.asButtonRibbon1 = new ASButtonWorkspace();
             this.lblContent = new System.Windows.Forms.Label();
             this.tableLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
@@ -89,8 +89,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
         #endregion
 
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private ASButtonRibbon asButtonRibbon2;
-        private ASButtonRibbon asButtonRibbon1;
+        private ASButtonWorkspace asButtonRibbon2;
+        private ASButtonWorkspace asButtonRibbon1;
         private System.Windows.Forms.Label lblContent;
     }
 }

@@ -128,11 +128,11 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
         /// <summary>
         /// Opens the menu just below the sender, aligned to its left edge, in screen coordinates.
-        /// The sender must be an ASButtonRibbon or the cast throws.
+        /// The sender must be an ASButtonWorkspace or the cast throws.
         /// </summary>
         private void showCMSLeftClick(object sender, ContextMenuStrip cms)
         {
-            ASButtonRibbon sButton = (ASButtonRibbon)sender;
+            ASButtonWorkspace sButton = (ASButtonWorkspace)sender;
 
             Point pnt = new Point(0, sButton.Height);
             pnt = sButton.PointToScreen(pnt);

@@ -19,9 +19,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
         {
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.lblContent = new System.Windows.Forms.Label();
-            this.asButtonRibbon3 = new ASButtonRibbon();
-            this.asButtonRibbon2 = new ASButtonRibbon();
-            this.asButtonRibbon1 = new ASButtonRibbon();
+            this.asButtonRibbon4 = new ASButtonWorkspace();
+            this.asButtonRibbon3 = new ASButtonWorkspace();
+            this.asButtonRibbon2 = new ASButtonWorkspace();
+            this.asButtonRibbon1 = new ASButtonWorkspace();
             this.tableLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -29,10 +30,12 @@ namespace JalteRix.LMP.UI.Win.UIControls
             // 
             this.tableLayoutPanel1.AutoSize = true;
             this.tableLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.tableLayoutPanel1.ColumnCount = 3;
+            this.tableLayoutPanel1.ColumnCount = 4;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.tableLayoutPanel1.Controls.Add(this.asButtonRibbon4, 3, 0);
             this.tableLayoutPanel1.Controls.Add(this.asButtonRibbon3, 2, 0);
             this.tableLayoutPanel1.Controls.Add(this.asButtonRibbon2, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.asButtonRibbon1, 0, 0);
@@ -55,6 +58,16 @@ namespace JalteRix.LMP.UI.Win.UIControls
             this.lblContent.TabIndex = 7;
             this.lblContent.Text = "label1";
             this.lblContent.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // asButtonRibbon4
+            // 
+            this.asButtonRibbon4.AutoSize = true;
+            this.asButtonRibbon4.ButtonText = "button1";
+            this.asButtonRibbon4.Location = new System.Drawing.Point(189, 3);
+            this.asButtonRibbon4.Name = "asButtonRibbon4";
+            this.asButtonRibbon4.Size = new System.Drawing.Size(56, 68);
+            this.asButtonRibbon4.TabIndex = 3;
+            this.asButtonRibbon4.Visible = false;
             // 
             // asButtonRibbon3
             // 
@@ -103,9 +116,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
         #endregion
 
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private ASButtonRibbon asButtonRibbon3;
-        private ASButtonRibbon asButtonRibbon2;
-        private ASButtonRibbon asButtonRibbon1;
+        private ASButtonWorkspace asButtonRibbon4;
+        private ASButtonWorkspace asButtonRibbon3;
+        private ASButtonWorkspace asButtonRibbon2;
+        private ASButtonWorkspace asButtonRibbon1;
         private System.Windows.Forms.Label lblContent;
     }
 }

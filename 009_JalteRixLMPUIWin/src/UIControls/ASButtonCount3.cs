@@ -12,15 +12,17 @@ namespace JalteRix.LMP.UI.Win.UIControls
     partial class ASButtonCount3 : UserControl, IWinUIControl
     {
         /// <summary>
-        /// The resource keys are read only by InitUILayout. Setting a key after it ran has no
+        /// Three ribbon buttons, and a fourth one that stays hidden until its image or resource key
+        /// is set (the panels of four buttons). The resource keys are read only by InitUILayout. Setting a key after it ran has no
         /// effect until it runs again.
         /// </summary>
-        private string _KeyB1, _KeyB2, _KeyB3, _Lbl;
+        private string _KeyB1, _KeyB2, _KeyB3, _KeyB4, _Lbl;
         ResourceManager _UIResources;
 
         internal event EventHandler Button1Clicked;
         internal event EventHandler Button2Clicked;
         internal event EventHandler Button3Clicked;
+        internal event EventHandler Button4Clicked;
 
         /// <summary>
         /// The events are hooked after InitializeComponent, which creates the three ribbon buttons.
@@ -31,6 +33,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
             asButtonRibbon1.ButtonClicked += FireClickButton1;
             asButtonRibbon2.ButtonClicked += FireClickButton2;
             asButtonRibbon3.ButtonClicked += FireClickButton3;
+            asButtonRibbon4.ButtonClicked += FireClickButton4;
 
         }
 
@@ -58,6 +61,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
         internal Image Button3Image
         {
             set { asButtonRibbon3.ButtonImage = value; }
+        }
+
+        /// <summary>
+        /// Set Button 4 Image; shows the fourth button
+        /// </summary>
+        internal Image Button4Image
+        {
+            set { asButtonRibbon4.ButtonImage = value; asButtonRibbon4.Visible = true; }
         }
 
         /// <summary>
@@ -137,6 +148,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
         }
 
         /// <summary>
+        /// Set ResoueceKey for Button 4; shows the fourth button
+        /// </summary>
+        internal string Button4ResKey
+        {
+            set { _KeyB4 = value; asButtonRibbon4.Visible = true; }
+        }
+
+        /// <summary>
         /// Set Button 1 Tooltip
         /// </summary>
         internal string Button1Tooltip
@@ -202,9 +221,24 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         internal bool Button3Enabled
         {
+            get
+            {
+                return asButtonRibbon3.Enabled;
+            }
             set
             {
                 asButtonRibbon3.Enabled = value;
+            }
+        }
+
+        /// <summary>
+        /// Button 4 Enabled
+        /// </summary>
+        internal bool Button4Enabled
+        {
+            set
+            {
+                asButtonRibbon4.Enabled = value;
             }
         }
 
@@ -225,11 +259,11 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
         /// <summary>
         /// Opens the menu just below the sender, aligned to its left edge, in screen coordinates.
-        /// The sender must be an ASButtonRibbon or the cast throws.
+        /// The sender must be an ASButtonWorkspace or the cast throws.
         /// </summary>
         private void showCMSLeftClick(object sender, ContextMenuStrip cms)
         {
-            ASButtonRibbon sButton = (ASButtonRibbon)sender;
+            ASButtonWorkspace sButton = (ASButtonWorkspace)sender;
 
             Point pnt = new Point(0, sButton.Height);
             pnt = sButton.PointToScreen(pnt);
@@ -261,6 +295,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
             if (Button3Clicked != null)
             {
                 Button3Clicked(this, e);
+            }
+        }
+
+        internal void FireClickButton4(object sender, EventArgs e)
+        {
+            if (Button4Clicked != null)
+            {
+                Button4Clicked(this, e);
             }
         }
 
@@ -311,6 +353,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             if (!string.IsNullOrWhiteSpace(_KeyB3))
                 this.asButtonRibbon3.ButtonText = UIResources.GetString(_KeyB3);
+
+            if (!string.IsNullOrWhiteSpace(_KeyB4))
+                this.asButtonRibbon4.ButtonText = UIResources.GetString(_KeyB4);
 
             if (!string.IsNullOrWhiteSpace(_Lbl))
                 this.lblContent.Text = UIResources.GetString(_Lbl);

@@ -7,14 +7,15 @@ using JalteRix.LMP.Interfaces;
 namespace JalteRix.LMP.UI.Win.UIControls
 {
     /// <summary>
-    /// Fixed 80x80 workspace button. Its clicks are re-raised as ButtonClicked with this control as
-    /// sender, not the inner button.
+    /// Fixed 80x80 workspace button, also the ribbon button of the ASButtonCount panels. Its clicks
+    /// are re-raised as ButtonClicked with this control as sender, not the inner button.
     /// </summary>
     internal class ASButtonWorkspace : UserControl
     {
         internal event EventHandler ButtonClicked;
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Button btnWorkspace;
+        private System.Windows.Forms.ToolTip ttpWorkspace;
         public ASButtonWorkspace()
         {
             InitializeComponent();
@@ -38,6 +39,13 @@ namespace JalteRix.LMP.UI.Win.UIControls
             set
             {
                 btnWorkspace.Image = value;
+            }
+        }
+        internal string ButtonToolTip
+        {
+            set
+            {
+                ttpWorkspace.SetToolTip(btnWorkspace, value);
             }
         }
         internal bool ButtonEnabled
@@ -68,7 +76,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.btnWorkspace = new System.Windows.Forms.Button();
+            this.ttpWorkspace = new System.Windows.Forms.ToolTip(this.components);
             this.SuspendLayout();
             // 
             // btnWorkspace
