@@ -210,6 +210,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         internal bool Button2Enabled
         {
+            get
+            {
+                return asButtonRibbon2.Enabled;
+            }
             set
             {
                 asButtonRibbon2.Enabled = value;
