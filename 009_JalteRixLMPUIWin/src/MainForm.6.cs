@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using JalteRix.LMP.Common;
 using System.Resources;
 using System.Threading;
-using JalteRix.LMP.Api;
 using System.Globalization;
-using JalteRix.LMP.Classes.ProgramSetting;
+using static JalteRix.LMP.Classes.ProgramSetting;
 using JalteRix.LMP.Interfaces;
-using ASSC.Sec.SpellCheckTool;
 using IO = System.IO;
 
 namespace JalteRix.LMP.UI.Win
@@ -20,7 +18,7 @@ namespace JalteRix.LMP.UI.Win
 
         /// <summary>
         /// Puts the form back to its start view. The toolbar is shown whatever the saved
-        /// MiniToolbarVisible setting says, and the workspaces and both printer filters are reset.
+        /// ShowToolbar setting says, and the workspaces and all printer filters are reset.
         /// Then the log panel is reopened for administrators, or the user log is shown for others.
         /// </summary>
         internal void SetViewToInitialState()
@@ -32,10 +30,14 @@ namespace JalteRix.LMP.UI.Win
             this.workspaceDatei.ResetUIView();
             this.workspaceAdmin.ResetUIView();
             this.workspaceUser.ResetUIView();
+            this.workspacePrintservers.ResetUIView();
+            this.workspaceAccessControl.ResetUIView();
 
-            //reset both printerfilter
+            //reset all printerfilter
             this.ucAdminFilter.ResetUIView();
             this.ucUserPrinterFilter.ResetUIView();
+            this.ucPrintserverFilter.ResetUIView();
+            this.ucAutoConnectFilter.ResetUIView();
 
             if (StaticFunctions.IsUserAdmin)
             {
@@ -85,8 +87,8 @@ namespace JalteRix.LMP.UI.Win
                     case Workspaces.File:
                         // The refresh images are set again every time the File workspace is
                         // chosen.
-                        this.ucFileActions.Button2Image = CommonFunctions.GetImage(LMPImages.imgRefresh, 32);
-                        this.workspaceDatei.SetRefreshButtonImage(LMPImages.imgRefresh);
+                        this.ucFileActions.Button2Image = CommonFunctions.GetImage(LMPImages.RefreshDefault, 32);
+                        this.workspaceDatei.SetRefreshButtonImage(LMPImages.RefreshDefault);
 
                         this.tabRibbon.Height = this._TabHeight;
                         this.panSeparator.Visible = false;
@@ -252,10 +254,10 @@ namespace JalteRix.LMP.UI.Win
             try
             {
                 // Load Settings
-                MiniToolbarVisible = StaticFunctions.GetSettingBooleanValue(ProgramSettings.MiniToolbarVisible);
-                this.Width = StaticFunctions.GetSettingIntValue(ProgramSettings.WindowWidth);
-                this.Height = StaticFunctions.GetSettingIntValue(ProgramSettings.WindowHeight);
-                int s = StaticFunctions.GetSettingIntValue(ProgramSettings.WindowState);
+                MiniToolbarVisible = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowToolbar);
+                this.Width = StaticFunctions.GetSettingIntValue(ProgramSettings.MainWindowWidth);
+                this.Height = StaticFunctions.GetSettingIntValue(ProgramSettings.MainWindowHeight);
+                int s = StaticFunctions.GetSettingIntValue(ProgramSettings.MainWindowState);
                 // Only the three FormWindowState values are applied. Any other stored number
                 // leaves WindowState unchanged.
                 switch (s)
@@ -272,10 +274,10 @@ namespace JalteRix.LMP.UI.Win
                 }
 
                 // setzen die Buttons des allgemeinen Toolbars
-                tsbSave.Image = CommonFunctions.GetImage(LMPImages.imgSave, 16);
-                tsbRefresh.Image = CommonFunctions.GetImage(LMPImages.imgRefresh, 16);
-                tsbReset.Image = CommonFunctions.GetImage(LMPImages.imgNew, 16);
-                tsbExit.Image = CommonFunctions.GetImage(LMPImages.imgExit, 16);
+                tsbSave.Image = CommonFunctions.GetImage(LMPImages.SaveDefault, 16);
+                tsbRefresh.Image = CommonFunctions.GetImage(LMPImages.RefreshDefault, 16);
+                tsbReset.Image = CommonFunctions.GetImage(LMPImages.ResetView, 16);
+                tsbExit.Image = CommonFunctions.GetImage(LMPImages.CancelGrey, 16);
 
                 // setze allg. Eigenschaften der TreeViews und Tabellen (z.B. Bilder, Bez.)
                 this.workspaceAdmin.Initialize();
@@ -332,51 +334,51 @@ namespace JalteRix.LMP.UI.Win
                 this.ucCloseProgram.Initialize();
 
                 this.ucFavoriteList.Button1ResKey = "ApplyButton";
-                this.ucFavoriteList.Button1Image = CommonFunctions.GetImage(LMPImages.imgGesicherterListe, 32);
+                this.ucFavoriteList.Button1Image = CommonFunctions.GetImage(LMPImages.ListAction, 32);
                 this.ucFavoriteList.Button2ResKey = "NewButton";
-                this.ucFavoriteList.Button2Image = CommonFunctions.GetImage(LMPImages.imgGelberOrdner, 32);
+                this.ucFavoriteList.Button2Image = CommonFunctions.GetImage(LMPImages.ListAdd, 32);
                 this.ucFavoriteList.Button3ResKey = "EditButton";
-                this.ucFavoriteList.Button3Image = CommonFunctions.GetImage(LMPImages.imgGelberOrdnerBearbeiten, 32);
+                this.ucFavoriteList.Button3Image = CommonFunctions.GetImage(LMPImages.ListEdit, 32);
                 this.ucFavoriteList.Button4ResKey = "RemoveButton";
-                this.ucFavoriteList.Button4Image = CommonFunctions.GetImage(LMPImages.imgGelberOrdnerRotesKreuz, 32);
+                this.ucFavoriteList.Button4Image = CommonFunctions.GetImage(LMPImages.ListDelete, 32);
                 this.ucFavoriteList.LabelResKey = "FavoriteList";
 
                 this.ucPrinter.Button1ResKey = "AssignButton";
-                this.ucPrinter.Button1Image = CommonFunctions.GetImage(LMPImages.imgAdd, 32);
+                this.ucPrinter.Button1Image = CommonFunctions.GetImage(LMPImages.PrinterAdd, 32);
                 this.ucPrinter.Button2ResKey = "RemoveButton";
-                this.ucPrinter.Button2Image = CommonFunctions.GetImage(LMPImages.imgMinus, 32);
+                this.ucPrinter.Button2Image = CommonFunctions.GetImage(LMPImages.PrinterDelete, 32);
                 this.ucPrinter.Button3ResKey = "SetDefaultPrinterButton";
-                this.ucPrinter.Button3Image = CommonFunctions.GetImage(LMPImages.imgDefault, 32);
+                this.ucPrinter.Button3Image = CommonFunctions.GetImage(LMPImages.PrinterActive, 32);
                 this.ucPrinter.LabelResKey = "Printer";
 
                 this.ucUserPrinterFilter.SourceResKey = "Infrastructure";
                 this.ucUserPrinterFilter.TargetResKey = "FavoriteLists";
-                this.ucUserPrinterFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.imgTrichter, 32);
+                this.ucUserPrinterFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.Filter, 32);
 
                 this.ucUserProperties.Button1ResKey = "Properties";
-                this.ucUserProperties.Button1Image = CommonFunctions.GetImage(LMPImages.imgTreeview, 32);
+                this.ucUserProperties.Button1Image = CommonFunctions.GetImage(LMPImages.PropertiesDefault, 32);
                 this.ucUserProperties.LabelText = string.Empty;
 
                 this.ucInfrastructure.Button1ResKey = "NewButton";
-                this.ucInfrastructure.Button1Image = CommonFunctions.GetImage(LMPImages.imgGelberOrderSule, 32);
+                this.ucInfrastructure.Button1Image = CommonFunctions.GetImage(LMPImages.InfrastructureAdd, 32);
                 this.ucInfrastructure.Button2ResKey = "EditButton";
-                this.ucInfrastructure.Button2Image = CommonFunctions.GetImage(LMPImages.imgGelberOrderSuleBearbeiten, 32);
+                this.ucInfrastructure.Button2Image = CommonFunctions.GetImage(LMPImages.InfrastructureEdit, 32);
                 this.ucInfrastructure.Button3ResKey = "RemoveButton";
-                this.ucInfrastructure.Button3Image = CommonFunctions.GetImage(LMPImages.imgGelberOrderSuleRotesKreuz, 32);
+                this.ucInfrastructure.Button3Image = CommonFunctions.GetImage(LMPImages.InfrastructureDelete, 32);
                 this.ucInfrastructure.LabelResKey = "Infrastructure";
 
                 this.ucAdminPrinter.Button1ResKey = "AssignButton";
-                this.ucAdminPrinter.Button1Image = CommonFunctions.GetImage(LMPImages.imgAdd, 32);
+                this.ucAdminPrinter.Button1Image = CommonFunctions.GetImage(LMPImages.PrinterAdd, 32);
                 this.ucAdminPrinter.Button2ResKey = "RemoveButton";
-                this.ucAdminPrinter.Button2Image = CommonFunctions.GetImage(LMPImages.imgMinus, 32);
+                this.ucAdminPrinter.Button2Image = CommonFunctions.GetImage(LMPImages.PrinterDelete, 32);
                 this.ucAdminPrinter.LabelResKey = "Printer";
 
                 this.ucAdminFilter.SourceResKey = "Printserver";
                 this.ucAdminFilter.TargetResKey = "Infrastructure";
-                this.ucAdminFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.imgTrichter, 32);
+                this.ucAdminFilter.ButtonImage = CommonFunctions.GetImage(LMPImages.Filter, 32);
 
                 this.ucAdminProperties.Button1ResKey = "Properties";
-                this.ucAdminProperties.Button1Image = CommonFunctions.GetImage(LMPImages.imgTreeview, 32);
+                this.ucAdminProperties.Button1Image = CommonFunctions.GetImage(LMPImages.PropertiesDefault, 32);
                 this.ucAdminProperties.LabelText = string.Empty;
 
                 // setze allg. Eigenschaften des rechten Maustastenmenüs
@@ -546,6 +548,64 @@ namespace JalteRix.LMP.UI.Win
             // Initialize logs its own errors instead of throwing them. The culture layout is
             // therefore applied even when Initialize stopped partway.
             this.InitUILayout(currentCulture);
+        }
+
+        public void InitUILayout(CultureInfo currentCulture)
+        {
+            _currentCulture = currentCulture;
+
+            // the ribbon controls, workspaces and the log view take their texts from the form's
+            // resources in the given culture
+            foreach (IWinUIControl control in new IWinUIControl[] {
+                ucFileActions, ucCloseProgram,
+                ucFavoriteList, ucPrinter, ucUserPrinterFilter, ucUserProperties, ucUserSourceShowHide,
+                ucInfrastructure, ucAdminPrinter, ucAdminFilter, ucAdminProperties, ucAdminSourceShowHide,
+                ucPrintserverActions, ucPrintserverPrinter, ucPrintserverFilter, ucPrintserverHideShow, ucPrintserverProperties,
+                ucListContainers, ucAutoConnectListActions, ucAutoConnectActions, ucAutoConnectFilter, ucAutoConnectHideShow, ucAutoConnectProperties,
+                workspaceDatei, workspaceUser, workspaceAdmin, workspacePrintservers, workspaceAccessControl, workspaceHelp, _LogView })
+            {
+                control.UIResources = UIResources;
+                control.InitUILayout(currentCulture);
+            }
+        }
+
+        public void SetOnlineState(bool IsOnline)
+        {
+            _IsOnline = IsOnline;
+
+            this.workspaceDatei.SetOnlineState(IsOnline);
+            this.workspaceUser.SetOnlineState(IsOnline);
+            this.workspaceAdmin.SetOnlineState(IsOnline);
+            this.workspacePrintservers.SetOnlineState(IsOnline);
+            this.workspaceAccessControl.SetOnlineState(IsOnline);
+
+            // online each view offers its own context menu, offline only the way back online
+            UserPrivateListControl.ContextMenuStrip = IsOnline ? cmsUserFavoriteList : cmsOffline;
+            UserPublicListControl.ContextMenuStrip = IsOnline ? cmsUserFavoriteList : cmsOffline;
+            UserListPrinterControl.ContextMenuStrip = IsOnline ? cmsUserFavoriteListPrinter : cmsOffline;
+            UserInfrastructureControl.ContextMenuStrip = IsOnline ? cmsUserInf : cmsOffline;
+            UserInfrastructurePrinterControl.ContextMenuStrip = IsOnline ? cmsUserInf : cmsOffline;
+
+            AdminInfrastructureControl.ContextMenuStrip = IsOnline ? cmsAdminInfTree : cmsOffline;
+            AdminInfrastructurePrinterListControl.ContextMenuStrip = IsOnline ? cmsAdminInfTree : cmsOffline;
+            AdminPrintserverControl.ContextMenuStrip = IsOnline ? cmsInfPSTree : cmsOffline;
+            AdminPrintserverPrinterListControl.ContextMenuStrip = IsOnline ? cmsInfPSTree : cmsOffline;
+            AdminPrintserverListControl.ContextMenuStrip = IsOnline ? cmsDefaultX : cmsOffline;
+
+            PSViewPrintserverControl.ContextMenuStrip = IsOnline ? cmsPSTree : cmsOffline;
+            PSViewPrintserverPrinterListControl.ContextMenuStrip = IsOnline ? cmsPSTree : cmsOffline;
+            PSViewPrintserverListControl.ContextMenuStrip = IsOnline ? cmsDefaultX : cmsOffline;
+
+            AutoConnectListTree.ContextMenuStrip = IsOnline ? cmsAutoConnectSourceTree : cmsOffline;
+            AutoConnectSourcePrinterTable.ContextMenuStrip = IsOnline ? cmsAutoConnectSourceTree : cmsOffline;
+            AutoConnectDepartmentsTree.ContextMenuStrip = IsOnline ? cmsAutoConnectTargetTree : cmsOffline;
+            AutoConnectComputersTree.ContextMenuStrip = IsOnline ? cmsAutoConnectTargetTree : cmsOffline;
+            AutoConnectUsersTree.ContextMenuStrip = IsOnline ? cmsAutoConnectTargetTree : cmsOffline;
+            AutoConnectTargetPrinterTable.ContextMenuStrip = IsOnline ? cmsAutoConnectTargetTree : cmsOffline;
+            AutoConnectCommonTable.ContextMenuStrip = IsOnline ? cmsDefaultX : cmsOffline;
+            AutoConnectTargetUserTable.ContextMenuStrip = IsOnline ? cmsAutoConnectUserList : cmsOffline;
+
+            _LogView.ContextMenuStrip = IsOnline ? cmsDefault : cmsOffline;
         }
 
         #endregion

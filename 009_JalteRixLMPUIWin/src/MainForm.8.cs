@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using JalteRix.LMP.CommonLibrary;
 using JalteRix.LMP.UI.Win.UIControls;
 using JalteRix.LMP.Interfaces;
-using PELRELOR.Dir.Functions;
-using PELRELOR.Env.CommonLib;
-using PELRELOR.Sec.SpellCheckTool;
 
 namespace JalteRix.LMP.UI.Win
 {
@@ -31,7 +27,7 @@ namespace JalteRix.LMP.UI.Win
             this.asRibbonSeperator13 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.tabMeineDrucker = new System.Windows.Forms.TabPage();
             this.tlpDrucker = new System.Windows.Forms.TableLayoutPanel();
-            this.ucFavoriteList = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount4();
+            this.ucFavoriteList = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount3();
             this.asRibbonSeperator2 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.asRibbonSeperator3 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.asRibbonSeperator4 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
@@ -62,7 +58,7 @@ namespace JalteRix.LMP.UI.Win
             this.ucPrintserverFilter = new JalteRix.LMP.UI.Win.UIControls.PrinterFilter();
             this.asRibbonSeperator17 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.ucPrintserverProperties = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount1();
-            this.ucPrintserverActions = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount4();
+            this.ucPrintserverActions = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount3();
             this.ucPrintserverHideShow = new JalteRix.LMP.UI.Win.UIControls.ASButtonCount1();
             this.asRibbonSeperator18 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.asRibbonSeperator19 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
@@ -74,7 +70,7 @@ namespace JalteRix.LMP.UI.Win
             this.asRibbonSeperator7 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.asRibbonSeperator14 = new JalteRix.LMP.UI.Win.UIControls.ASRibbonSeperator();
             this.picAccessControl = new PictureBox();
-            this.ucAutoConnectActions = new ASButtonCount4();
+            this.ucAutoConnectActions = new ASButtonCount3();
             this.ucAutoConnectListActions = new ASButtonCount2();
             this.asRibbonSeperator20 = new ASRibbonSeperator();
             this.ucAutoConnectProperties = new ASButtonCount1();
