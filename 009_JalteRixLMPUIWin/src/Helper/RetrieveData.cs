@@ -121,7 +121,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 
 			try
 			{
-				System.Windows.Forms.MessageBox.Show(string.Format(StaticFunctions.Access2API.Resources.WinUIStrings.GetString("MessageMissingServiceConfig"), "\\JalteRix.LMP.config".Replace("\\", string.Empty), Environment.CurrentDirectory), StaticFunctions.Access2API.Resources.WinUIStrings.GetString("MessageboxWarning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				System.Windows.Forms.MessageBox.Show(string.Format(StaticFunctions.Access2API.Resources.WinUIStrings.GetString("MessageMissingServiceConfig"), StaticFunctions.ExeName + ".config", Environment.CurrentDirectory), StaticFunctions.Access2API.Resources.WinUIStrings.GetString("MessageboxWarning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 			
 			catch (Exception ex)
