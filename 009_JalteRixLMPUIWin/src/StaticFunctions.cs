@@ -518,8 +518,8 @@ namespace JalteRix.LMP.UI.Win
                         UI2API.ChangeUILanguage();
                         break;
                     case ProgramSetting.ProgramSettings.TargetAreaRightToLeft:
-                        // TargetArea must be passed as a boxed bool. Any other type fails the
-                        // cast, and the failure is only logged.
+                        // TargetAreaRightToLeft must be passed as a boxed bool. Any other type fails
+                        // the cast, and the failure is only logged.
                         UI2API.ChangeTargetArea((bool)Value);
                         break;
                     case ProgramSetting.ProgramSettings.RootItemName:
@@ -659,8 +659,8 @@ namespace JalteRix.LMP.UI.Win
 
                 CurrentProgramSettings = new Dictionary<JalteRix.LMP.Classes.ProgramSetting.ProgramSettings, JalteRix.LMP.Classes.ProgramSetting>();
 
-                // ShowSupportPage is never read from the file. It is always true and shared by all
-                // users.
+                // SupportCategorieVisible is never read from the file. It is always true and shared
+                // by all users.
                 JalteRix.LMP.Classes.ProgramSetting setting = new JalteRix.LMP.Classes.ProgramSetting (JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.SupportCategorieVisible);
                 setting.SettingType = JalteRix.LMP.Classes.ProgramSetting.SettingTypes.GlobalSetting;
                 setting.ValueType = JalteRix.LMP.Classes.ProgramSetting.SettingValueTypes.IsBoolean;
@@ -891,8 +891,8 @@ namespace JalteRix.LMP.UI.Win
                 return;
             }
             // Each present setting is pushed to the UI in this order, and absent ones are skipped.
-            // TargetArea, RootItemName and SettingsPageHeader are never added by ReadUserSettings,
-            // so those notifications only happen after they are set elsewhere.
+            // TargetAreaRightToLeft, RootItemName and UserCanChangeSettings are never added by
+            // ReadUserSettings, so those notifications only happen after they are set elsewhere.
             if (IsSettingAvailable(ProgramSetting.ProgramSettings.SelectUILanguage))
             {
                 UI2API.ChangeUILanguage();

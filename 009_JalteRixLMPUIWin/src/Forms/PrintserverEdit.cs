@@ -83,7 +83,7 @@ namespace JalteRix.LMP.UI.Win.Forms
                     _Server.IPv6String = txtIPv6.Text;
                     _Server.UseFQDN4ShareName = chkUseFQDN.Checked;
                 }
-                // An Add stays Add, and a NoChange becomes Change once the dialog hands the entry
+                // An IsNew stays IsNew, and an UnChanged becomes IsChanged once the dialog hands the entry
                 // back.
                 if (_Server.TypeOfChange == ChangeTypes.UnChanged) _Server.TypeOfChange = ChangeTypes.IsChanged;
 

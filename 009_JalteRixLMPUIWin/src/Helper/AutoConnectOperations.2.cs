@@ -490,7 +490,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 						// search the FavoriteList in the public favorites and copy it to the department.
 						bool res = false;
 						// Only keys found in PublicFavoriteLists are dropped, and each one is
-						// added as a copy marked NewObject. The public list itself is never
+						// added as a copy marked IsNew. The public list itself is never
 						// attached to the department.
 						if (StaticFunctions.DataAccess.PublicFavoriteLists.ContainsKey(DaDarr[i]))
 						{

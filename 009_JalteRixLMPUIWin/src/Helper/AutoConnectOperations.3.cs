@@ -113,7 +113,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 var grCopy = Group.Copy();
                 ((BaseObjectClass)grCopy).TypeOfChange = ChangeTypes.IsNew;
                 StaticFunctions.DataAccess.Departments[((BaseObjectClass)Department).Identifier].Groups.Add(grCopy);
-                // A department that is itself still new stays AddedObject, so a later save inserts
+                // A department that is itself still new stays IsNew, so a later save inserts
                 // it instead of updating it.
                 if (StaticFunctions.DataAccess.Departments[((BaseObjectClass)Department).Identifier].TypeOfChange != ChangeTypes.IsNew)
                 {

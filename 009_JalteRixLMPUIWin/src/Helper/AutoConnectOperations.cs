@@ -23,7 +23,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         private ItemTypes DaDGetItemType(String DaDData)
         {
             ItemTypes _ReturnData = ItemTypes.NotSet;
-            // Null, empty or whitespace-only payloads give Unknow without any parsing.
+            // Null, empty or whitespace-only payloads give NotSet without any parsing.
             if (string.IsNullOrWhiteSpace(DaDData)) 
                 return _ReturnData;
             try
@@ -34,7 +34,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     int _pos = _SplitedData[0].IndexOf("|");
                     // Requires at least one character before the "|". Text that starts with "|" or
-                    // has no "|" leaves the result at Unknow.
+                    // has no "|" leaves the result at NotSet.
                     if (_pos > 0)
                     {
                         // Enum.TryParse accepts the numeric form written by

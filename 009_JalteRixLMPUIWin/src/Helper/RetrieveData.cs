@@ -750,7 +750,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 				#endregion
 
 				#region Ausführen
-				// Non-admins get log entries only when LogViewerPublic is absent or true.
+				// Non-admins get log entries only when Logs4UsersVisible is absent or true.
 				if (StaticFunctions.IsUserAdmin == false)
 				{
 					if (StaticFunctions.IsSettingAvailable(Classes.ProgramSetting.ProgramSettings.Logs4UsersVisible))
@@ -1659,7 +1659,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                         ADGroupName = Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AdminGroup].GetStringValue();
                     }
 
-                    // Reset before each read so a missing DisplayPrintersFromUserGroups setting
+                    // Reset before each read so a missing CheckCanPrintPrinters setting
                     // means all printers are shown, not the value left over from an earlier read.
                     this._PrinterPermissions = false;
 
@@ -1719,7 +1719,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                             }
 
                             // Indexing the dictionary directly assumes the backend always returns
-                            // the ADDomain and ADGroup entries, even though the checks above treat
+                            // the AdminDomain and AdminGroup entries, even though the checks above treat
                             // them as optional.
                             Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AdminDomain].SetChangedSettingValue(AdminForm.Domain, this._user.LogName);
                             Settings[JalteRix.LMP.Classes.ProgramSetting.ProgramSettings.AdminGroup].SetChangedSettingValue(AdminForm.Group, this._user.LogName);

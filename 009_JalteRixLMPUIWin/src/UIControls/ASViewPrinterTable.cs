@@ -323,9 +323,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
                                             select sort)
                 {
                     // Icon precedence follows the order of the assignments below, each later one
-                    // overwriting the earlier. A network printer gets PrinterStdNetwork, or
-                    // PrinterDefaultNetwork if it is the default. A local default printer gets
-                    // PrinterDefault. Anything else gets PrinterOther. PrinterChanged overrides
+                    // overwriting the earlier. A network printer gets PrinterNetworkDefault, or
+                    // PrinterNetworkActive if it is the default. A local default printer gets
+                    // PrinterDefault. Anything else gets PrinterDefault too. PrinterChanged overrides
                     // all of them when ListShowChanges is set.
                     string DriverName = string.Empty;
                     ListViewItem lviNew = new ListViewItem();

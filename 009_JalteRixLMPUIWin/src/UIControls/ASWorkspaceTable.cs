@@ -262,8 +262,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 lstView.Items.Clear();
                 string strChangedImage = string.Empty;
                 string sChangedWS=string.Empty;
-                // For any type other than Workspace both keys stay empty and rows get no icon;
-                // only the Workspace view loads images into imgImages.
+                // For any type other than ACComputer both keys stay empty and rows get no icon;
+                // only the computer view loads images into imgImages.
                 if (ObjectType == ItemTypes.ACComputer)
                 { strChangedImage = LMPImages.MachineDefault.ToString(); sChangedWS = LMPImages.MachineChanged.ToString(); }
                 foreach (BaseObjectClass objBase in ObjectList)
@@ -271,8 +271,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     if (objBase.TypeOfChange != ChangeTypes.IsDeleted)
                     {
                         ListViewItem item = new ListViewItem();
-                       // Added rows take the Workspace key, every other kept row takes
-                       // WorkspaceChanged.
+                       // Added rows take the MachineDefault key, every other kept row takes
+                       // MachineChanged.
                        if (objBase.TypeOfChange == ChangeTypes.IsNew)
                        {item.ImageKey = strChangedImage;}
                         else
@@ -648,10 +648,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
                         if (item.Tag is BaseObjectClass)
                         {
-                            // Plain objects are dragged only from Workspace and Computer views;
+                            // Plain objects are dragged only from computer views;
                             // Department rows add nothing, and with no header written no drag
                             // starts at all.
-                            if ((_BaseObjectType == ItemTypes.ACComputer) || (_BaseObjectType == ItemTypes.ACComputer))
+                            if (_BaseObjectType == ItemTypes.ACComputer)
                             {
                                 if (builder.Length == 0)
                                 {

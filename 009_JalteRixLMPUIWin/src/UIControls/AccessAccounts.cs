@@ -397,7 +397,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         }
 
         /// <summary>
-        /// An entry counts as a change when it is marked Add, Modifiy or Remove. Removed entries
+        /// An entry counts as a change when it is marked IsNew, IsChanged or IsDeleted. Removed entries
         /// are hidden from the view but still count.
         /// </summary>
         internal bool IsAccountsChanged()
@@ -532,7 +532,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     // panel is open, so the selection is still the entry that was opened for
                     // editing.
                     acctNew = _list[listView.SelectedItems[0].Tag.ToString()];
-                    // An entry added in this session stays Add rather than Modifiy, so the save
+                    // An entry added in this session stays IsNew rather than IsChanged, so the save
                     // still inserts it.
                     if (acctNew.TypeOfChange != ChangeTypes.IsNew)
                     {
