@@ -125,7 +125,8 @@ namespace JalteRix.LMP.API.Helper
 			else
 				return false;
 
-			this.Printers = PSFunctions.GetPrinters(this.PSObject);
+			// The file backend gives null for a server whose printers were never stored.
+			this.Printers = PSFunctions.GetPrinters(this.PSObject) ?? new List<PrinterObject>();
 
 			this.WMIClass = new WMIAccess();
 
