@@ -48,7 +48,7 @@ namespace System.Management
 
         private static readonly object mLock = new object();
 
-        private static XElement mRoot;
+        private static XDocument mDocument;
         private static string mLoadedPath;
         private static DateTime mLoadedTime;
 
@@ -67,19 +67,19 @@ namespace System.Management
                 if (string.IsNullOrEmpty(path))
                     path = Path.Combine(Path.GetDirectoryName(typeof(WmiData).Assembly.Location), "Wmi.xml");
                 DateTime time = File.GetLastWriteTimeUtc(path);
-                if (mRoot == null || path != mLoadedPath || time != mLoadedTime)
+                if (mDocument == null || path != mLoadedPath || time != mLoadedTime)
                 {
-                    mRoot = XElement.Parse(File.ReadAllText(path).Replace("$(MachineName)", Environment.MachineName));
+                    mDocument = XDocument.Parse(File.ReadAllText(path).Replace("$(MachineName)", Environment.MachineName));
                     mLoadedPath = path;
                     mLoadedTime = time;
                 }
-                return mRoot;
+                return mDocument.Root;
             }
         }
 
         private static void Save()
         {
-            mRoot.Save(mLoadedPath);
+            mDocument.Save(mLoadedPath);
             mLoadedTime = File.GetLastWriteTimeUtc(mLoadedPath);
         }
 
