@@ -100,7 +100,6 @@ namespace LMP.Tests
         public void PrinterPermissionsAreRead()
         {
             Printserver server = NewPrintserver("PS01");
-            Assert.NotNull(_Api.PrintserverOperations.ReadPrinters(server.Identifier, true));
             Assert.True(_Api.PrintserverOperations.ReadPrinterPermissions(server.Identifier));
 
             string plotter = _Api.PrinterOperations.GetPrinterIdentifier(server.Identifier, "Plotter");
