@@ -84,7 +84,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             try
             {
                 string adspath = WIN_NT_PREFIX
-                   + Environment.MachineName + WIN_NT_POSTFIX;
+                   + System.Environment.MachineName + WIN_NT_POSTFIX;
                 de = new DirectoryEntry(adspath);
             }
             catch (Exception ex)
@@ -1226,7 +1226,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
         {
             if (!string.IsNullOrWhiteSpace(theDomain) && !string.IsNullOrWhiteSpace(theGroupName))
             {
-                if (string.Compare(theDomain, Environment.MachineName, StringComparison.OrdinalIgnoreCase) != 0)
+                if (string.Compare(theDomain, System.Environment.MachineName, StringComparison.OrdinalIgnoreCase) != 0)
                 {
                     if (theDomain.IndexOf('.') == -1)
                     {
@@ -1251,7 +1251,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             if (!string.IsNullOrWhiteSpace(theDomain)
                 && !string.IsNullOrWhiteSpace(theUserName))
             {
-                if (string.Compare(theDomain, Environment.MachineName, StringComparison.OrdinalIgnoreCase) != 0)
+                if (string.Compare(theDomain, System.Environment.MachineName, StringComparison.OrdinalIgnoreCase) != 0)
                 {
                     if (GetUserAdsPath(theDomain, theUserName) != null)
                     {
@@ -1268,7 +1268,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
 
         public static bool IsUserMemberOfGroup(string theDomain, string theGroupName)
         {
-            return IsUserMemberOfGroup(theDomain, theGroupName, Environment.UserDomainName, Environment.UserName);
+            return IsUserMemberOfGroup(theDomain, theGroupName, System.Environment.UserDomainName, System.Environment.UserName);
         }
 
         public static bool IsUserMemberOfGroup(string theDomain, string theGroupName, string theUserName)
@@ -1283,7 +1283,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                 && !string.IsNullOrWhiteSpace(theUserName)
                 && !string.IsNullOrWhiteSpace(theUserDomain))
             {
-                if (string.Compare(Environment.UserDomainName, Environment.MachineName, StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare(System.Environment.UserDomainName, System.Environment.MachineName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     return LocalSearchUserInGroup(theGroupName, theUserName);
                 }
