@@ -68,7 +68,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 		{
 			foreach (KeyValuePair<string, Classes.FavoriteList> PItem in _LoadedLists)
 			{
-				if (string.Compare(PItem.Value.ItemName, ListName, true) == 0 && string.Compare(PItem.Value.Identifier, Identifier, true) != 0 && PItem.Value.ListType == ListType && PItem.Value.TypeOfChange != Common.ChangeTypes.ToDelete)
+				if (string.Compare(PItem.Value.ItemName, ListName, true) == 0 && string.Compare(PItem.Value.Identifier, Identifier, true) != 0 && PItem.Value.ListType == ListType && PItem.Value.TypeOfChange != Common.ChangeTypes.IsDeleted)
 				{
 					MessageBox.Show(string.Format(UIResources.GetString("MessageNameIsInUse"), UIResources.GetString(Common.ItemTypes.FavoriteList.ToString()), ListName), UIResources.GetString("NewFavoriteListDialog"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return false;
@@ -102,7 +102,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 			{
 				if (_LoadedLists != null)
 				{
-					ChangedLists = _LoadedLists.Where(x => x.Value.TypeOfChange != Common.ChangeTypes.None).Select(x => x.Value).ToList();
+					ChangedLists = _LoadedLists.Where(x => x.Value.TypeOfChange != Common.ChangeTypes.UnChanged).Select(x => x.Value).ToList();
 				}
 			}
 			catch (Exception OpEx)
@@ -160,9 +160,9 @@ namespace JalteRix.LMP.UI.Win.Helper
 				}
 				// A list still marked New keeps that state so that it is saved as an insert. Any
 				// other list becomes Changed.
-				if (ListToEdit.TypeOfChange != Common.ChangeTypes.New)
+				if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 				{
-					ListToEdit.TypeOfChange = Common.ChangeTypes.Changed;
+					ListToEdit.TypeOfChange = Common.ChangeTypes.IsChanged;
 				}
 
 				// Remembers the drop target and the first dragged printer so the selection can be
@@ -278,12 +278,12 @@ namespace JalteRix.LMP.UI.Win.Helper
 							if (item.Identifier == ListIdentifier)
 							{
 								item.IsActive = true;
-								item.TypeOfChange = Common.ChangeTypes.Changed;
+								item.TypeOfChange = Common.ChangeTypes.IsChanged;
 							}
 							else if (item.IsActive)
 							{
 								item.IsActive = false;
-								item.TypeOfChange = Common.ChangeTypes.Changed;
+								item.TypeOfChange = Common.ChangeTypes.IsChanged;
 							}
 						}
 						return true;
@@ -330,7 +330,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 					NewFavoriteList.IsChanged = true;
 					if (FormToOpen.IsPublicList) { NewFavoriteList.ListType = Common.ListTypes.PublicList; }
 					else { NewFavoriteList.ListType = Common.ListTypes.PrivateList; }
-					NewFavoriteList.TypeOfChange = Common.ChangeTypes.New;
+					NewFavoriteList.TypeOfChange = Common.ChangeTypes.IsNew;
 					NewFavoriteList.ItemName = FormToOpen.TextName;
 					NewFavoriteList.Description = FormToOpen.TextDescription;
 					NewFavoriteList.IsSelected = true;
@@ -406,9 +406,9 @@ namespace JalteRix.LMP.UI.Win.Helper
 					// OldName keeps that key for the re-keying below.
 					ListToEdit.ItemName = FormToOpen.TextName;
 					ListToEdit.Description = FormToOpen.TextDescription;
-					if (ListToEdit.TypeOfChange != Common.ChangeTypes.New)
+					if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 					{
-						ListToEdit.TypeOfChange = Common.ChangeTypes.Changed;
+						ListToEdit.TypeOfChange = Common.ChangeTypes.IsChanged;
 					}
 
 					// A list without an Identifier has not been saved yet and is keyed by its
@@ -472,7 +472,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 						}
 						else
 						{
-							_LoadedLists[ListToDelete.Identifier].TypeOfChange = Common.ChangeTypes.ToDelete;
+							_LoadedLists[ListToDelete.Identifier].TypeOfChange = Common.ChangeTypes.IsDeleted;
 						}
 
 						ClearSelection();
@@ -619,7 +619,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 			try
 			{
 				System.Windows.Forms.TreeNode ListNode;
-				foreach (KeyValuePair<string, Classes.FavoriteList> Pair in _LoadedLists.Where(x => x.Value.TypeOfChange != Common.ChangeTypes.ToDelete).OrderBy(x => x.Value.ItemName))
+				foreach (KeyValuePair<string, Classes.FavoriteList> Pair in _LoadedLists.Where(x => x.Value.TypeOfChange != Common.ChangeTypes.IsDeleted).OrderBy(x => x.Value.ItemName))
 				{
 					ListNode = GetListNode(Pair.Value);
                     // A list node stays visible when there is no search, when any of its printers
@@ -684,15 +684,15 @@ namespace JalteRix.LMP.UI.Win.Helper
 			}
             if (List.IsActive)
             {
-                if (List.TypeOfChange != Common.ChangeTypes.None)
+                if (List.TypeOfChange != Common.ChangeTypes.UnChanged)
                 {
-                    ListNode.ImageKey = Common.LMPImages.FavoriteListNodeModActive.ToString();
-                    ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeModActive.ToString();
+                    ListNode.ImageKey = Common.LMPImages.ListActiveChanged.ToString();
+                    ListNode.SelectedImageKey = Common.LMPImages.ListActiveChanged.ToString();
                 }
                 else
                 {
-                    ListNode.ImageKey = Common.LMPImages.FavoriteListNodeActive.ToString();
-                    ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeActive.ToString();
+                    ListNode.ImageKey = Common.LMPImages.ListActive.ToString();
+                    ListNode.SelectedImageKey = Common.LMPImages.ListActive.ToString();
                 }
             }
 			// The local list icon overrides the active icon set above.
@@ -702,22 +702,22 @@ namespace JalteRix.LMP.UI.Win.Helper
 				{
 					ListNode.Text = StaticFunctions.Access2API.Resources.CommonStrings.GetString("LocalFavoriteListName");
 				}
-				ListNode.ImageKey = Common.LMPImages.FavoriteListNodeLocal.ToString();
-				ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeLocal.ToString();
+				ListNode.ImageKey = Common.LMPImages.ListPrivate.ToString();
+				ListNode.SelectedImageKey = Common.LMPImages.ListPrivate.ToString();
 			}
 			// Only lists that got no icon from the active or local branches fall back to the plain
 			// or modified list icon.
 			if (string.IsNullOrWhiteSpace(ListNode.ImageKey))
 			{
-				if (List.TypeOfChange != Common.ChangeTypes.None)
+				if (List.TypeOfChange != Common.ChangeTypes.UnChanged)
 				{
-					ListNode.ImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
-					ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
+					ListNode.ImageKey = Common.LMPImages.ListChanged.ToString();
+					ListNode.SelectedImageKey = Common.LMPImages.ListChanged.ToString();
 				}
 				else
 				{
-					ListNode.ImageKey = Common.LMPImages.FavoriteListNode.ToString();
-					ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNode.ToString();
+					ListNode.ImageKey = Common.LMPImages.ListDefault.ToString();
+					ListNode.SelectedImageKey = Common.LMPImages.ListDefault.ToString();
 				}
 			}
 			if (List.Printers != null)
@@ -731,40 +731,40 @@ namespace JalteRix.LMP.UI.Win.Helper
 						{
 							PrinterNode = new System.Windows.Forms.TreeNode();
 							PrinterNode.Name = Common.TreeNodePrefix.PRINTER_OBJECT + Printer.Identifier;
-							PrinterNode.ImageKey = Common.LMPImages.PrinterNode.ToString();
-							PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNode.ToString();
+							PrinterNode.ImageKey = Common.LMPImages.PrinterDefault.ToString();
+							PrinterNode.SelectedImageKey = Common.LMPImages.PrinterDefault.ToString();
 							if (!Printer.IsLocal)
 							{
 								if (Printer.IsDefaultPrinter)
 								{
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeNetDef.ToString();
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeNetDef.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterNetworkActive.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNetworkActive.ToString();
 								}
 								else
 								{
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeNet.ToString();
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeNet.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
 								}
 							}
 							if (Printer.IsDefaultPrinter && Printer.IsLocal)
 							{
 								if (Printer.IsAdded || Printer.IsChanged)
 								{
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeModA.ToString();
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeModA.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterActiveChanged.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterActiveChanged.ToString();
 								}
 								else
 								{
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeLocA.ToString();
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeLocA.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterActive.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterActive.ToString();
 								}
 							}
 							else if (Printer.IsLocal)
 							{
 								if (Printer.IsAdded || Printer.IsChanged)
 								{
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeMod.ToString();
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeMod.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterChanged.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterChanged.ToString();
 								}
 							}
 							PrinterNode.Text = Printer.ItemName;
@@ -1067,18 +1067,18 @@ namespace JalteRix.LMP.UI.Win.Helper
 							// Removed printers are recorded in RemovedPrinters, marked ToDelete,
 							// only for lists that already exist in storage. A New list has no
 							// stored rows to delete.
-							if (ListToEdit.TypeOfChange != Common.ChangeTypes.New)
+							if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 							{
 								Classes.FavoritePrinter Printer2Remove = item.CopyTo();
-								Printer2Remove.TypeOfChange = Common.ChangeTypes.ToDelete;
+								Printer2Remove.TypeOfChange = Common.ChangeTypes.IsDeleted;
 								ListToEdit.RemovedPrinters.Add(Printer2Remove.Copy());
 							}
 						}
 					}
 				}
-				if (ListToEdit.TypeOfChange != Common.ChangeTypes.New)
+				if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 				{
-					ListToEdit.TypeOfChange = Common.ChangeTypes.Changed;
+					ListToEdit.TypeOfChange = Common.ChangeTypes.IsChanged;
 				}
 
 				return true;
@@ -1245,7 +1245,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 						{
 							item.IsDefaultPrinter = !item.IsDefaultPrinter;
 							item.IsChanged = true;
-							item.TypeOfChange = Common.ChangeTypes.Changed;
+							item.TypeOfChange = Common.ChangeTypes.IsChanged;
 						}
 						if (ListNode != null)
 						{
@@ -1265,19 +1265,19 @@ namespace JalteRix.LMP.UI.Win.Helper
 								{
 									if (item.IsLocal)
 									{
-										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeLocA.ToString();
-										PrinterNode.ImageKey = Common.LMPImages.PrinterNodeLocA.ToString(); ;
+										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterActive.ToString();
+										PrinterNode.ImageKey = Common.LMPImages.PrinterActive.ToString(); ;
 									}
 									else
 									{
-										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeNetDef.ToString();
-										PrinterNode.ImageKey = Common.LMPImages.PrinterNodeNetDef.ToString();
+										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNetworkActive.ToString();
+										PrinterNode.ImageKey = Common.LMPImages.PrinterNetworkActive.ToString();
 									}
 								}
 								else
 								{
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeModA.ToString();
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeModA.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterActiveChanged.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterActiveChanged.ToString();
 								}
 							}
 							else
@@ -1286,19 +1286,19 @@ namespace JalteRix.LMP.UI.Win.Helper
 								{
 									if (item.IsLocal)
 									{
-										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNode.ToString();
-										PrinterNode.ImageKey = Common.LMPImages.PrinterNode.ToString();
+										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterDefault.ToString();
+										PrinterNode.ImageKey = Common.LMPImages.PrinterDefault.ToString();
 									}
 									else
 									{
-										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeNet.ToString();
-										PrinterNode.ImageKey = Common.LMPImages.PrinterNodeNet.ToString();
+										PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
+										PrinterNode.ImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
 									}
 								}
 								else
 								{
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeMod.ToString();
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeMod.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterChanged.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterChanged.ToString();
 								}
 							}
 						}
@@ -1309,7 +1309,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 						if (ListToEdit.ListType != Common.ListTypes.LocalList)
 						{
 							item.IsChanged = true;
-							item.TypeOfChange = Common.ChangeTypes.Changed;
+							item.TypeOfChange = Common.ChangeTypes.IsChanged;
 						}
 						if (ListNode != null)
 						{
@@ -1324,19 +1324,19 @@ namespace JalteRix.LMP.UI.Win.Helper
 							{
 								if (item.IsLocal)
 								{
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNode.ToString();
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNode.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterDefault.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterDefault.ToString();
 								}
 								else
 								{
-									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeNet.ToString();
-									PrinterNode.ImageKey = Common.LMPImages.PrinterNodeNet.ToString();
+									PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
+									PrinterNode.ImageKey = Common.LMPImages.PrinterNetworkDefault.ToString();
 								}
 							}
 							else
 							{
-								PrinterNode.SelectedImageKey = Common.LMPImages.PrinterNodeMod.ToString();
-								PrinterNode.ImageKey = Common.LMPImages.PrinterNodeMod.ToString();
+								PrinterNode.SelectedImageKey = Common.LMPImages.PrinterChanged.ToString();
+								PrinterNode.ImageKey = Common.LMPImages.PrinterChanged.ToString();
 							}
 						}
 					}
@@ -1353,17 +1353,17 @@ namespace JalteRix.LMP.UI.Win.Helper
 					{
 						if (ListToEdit.IsActive)
 						{
-							ListNode.ImageKey = Common.LMPImages.FavoriteListNodeModActive.ToString();
-							ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeModActive.ToString();
+							ListNode.ImageKey = Common.LMPImages.ListActiveChanged.ToString();
+							ListNode.SelectedImageKey = Common.LMPImages.ListActiveChanged.ToString();
 						}
 						else
 						{
-							ListNode.ImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
-							ListNode.SelectedImageKey = Common.LMPImages.FavoriteListNodeMod.ToString();
+							ListNode.ImageKey = Common.LMPImages.ListChanged.ToString();
+							ListNode.SelectedImageKey = Common.LMPImages.ListChanged.ToString();
 						}
-						if (ListToEdit.TypeOfChange != Common.ChangeTypes.New)
+						if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 						{
-							ListToEdit.TypeOfChange = Common.ChangeTypes.Changed;
+							ListToEdit.TypeOfChange = Common.ChangeTypes.IsChanged;
 						}
 					}
 				}

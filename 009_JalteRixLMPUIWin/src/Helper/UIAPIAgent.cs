@@ -1,6 +1,6 @@
 using System;
 using JalteRix.LMP.Classes;
-using JalteRix.LMP.Classes.ProgramSetting;
+using static JalteRix.LMP.Classes.ProgramSetting;
 using JalteRix.LMP.Common;
 using JalteRix.LMP.UI.Win.Forms;
 using JalteRix.LMP.UI.Win.UIClasses;
@@ -151,7 +151,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         {
             try
             {
-                MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_Refresh_Status);
+                MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshOrange);
 
                 // Pending changes are saved only while still online, because once IsReadOnly is
                 // set, Check4Save no longer offers saving and the changes would be lost on the
@@ -175,20 +175,20 @@ namespace JalteRix.LMP.UI.Win.Helper
             // The comparison ignores case. If the current UI culture already matches the stored
             // setting, nothing is rebuilt.
             if (string.Compare(Thread.CurrentThread.CurrentUICulture.Name,
-                                StaticFunctions.GetSettingStringValue(ProgramSettings.CurrentUILanguage),
+                                StaticFunctions.GetSettingStringValue(ProgramSettings.SelectUILanguage),
                                 true) == 0)
             {
                 return;
             }
             // An empty or blank setting means "use the installed Windows UI language".
-            if (string.IsNullOrWhiteSpace(StaticFunctions.GetSettingStringValue(ProgramSettings.CurrentUILanguage)))
+            if (string.IsNullOrWhiteSpace(StaticFunctions.GetSettingStringValue(ProgramSettings.SelectUILanguage)))
             {
                 Thread.CurrentThread.CurrentUICulture = CultureInfo.InstalledUICulture;
             }
             else
             {
                 Thread.CurrentThread.CurrentUICulture = 
-                        new CultureInfo(StaticFunctions.GetSettingStringValue(ProgramSettings.CurrentUILanguage));
+                        new CultureInfo(StaticFunctions.GetSettingStringValue(ProgramSettings.SelectUILanguage));
             }
 
             // Update UI
@@ -692,7 +692,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     ((IDisplayFavoriteLists)this).ShowLists(StaticFunctions.DataAccess.FavoriteLists);
                 }
-                if (Type == ItemTypes.None || Type == ItemTypes.Infrastructure)
+                if (Type == ItemTypes.None || Type == ItemTypes.CommonInfrastructureObject)
                 {
                     InfrastructureUIOperations.BuildOptions op = new InfrastructureUIOperations.BuildOptions();
                     op.AdminView = true;
@@ -712,7 +712,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     _acOP.ReloadData();
                 }
 
-                if (MainFormInstance.GetSelectedWorkspace == MainForm.Workspaces.Files)
+                if (MainFormInstance.GetSelectedWorkspace == MainForm.Workspaces.File)
                 {
                     MainFormInstance.FileWorkspace.ShowData();
                 }
@@ -838,14 +838,14 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 // The refresh button shows a busy image while reading and an online or offline
                 // image afterwards, so every exit path must set one of them.
-                MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_Refresh_BG);
+                MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshOrange);
                 if (!StaticFunctions.IsReadOnly)
                 {
                     using (RetrieveData rd = new RetrieveData())
                     {
                         if (!rd.ReadData())
                         {
-                            MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_offline_sml);
+                            MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshRed);
                             StaticFunctions.IsReadOnly = true;
                             return false;
                         }
@@ -854,12 +854,12 @@ namespace JalteRix.LMP.UI.Win.Helper
                 StaticFunctions.DataAccess.ReadData();
                 ShowData(ItemTypes.None);
 
-                MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_Online_sml);
+                MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshGreen);
                 return true;
             }
             catch (Exception e)
             {
-                MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_offline_sml);
+                MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshRed);
                 StaticFunctions.LogError(e);
             }
             return false;
@@ -878,7 +878,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         {
             try
             {
-                MainFormInstance.ChangeRefreshButtonImage(LMPImages.LMP_Refresh_Status);
+                MainFormInstance.ChangeRefreshButtonImage(LMPImages.RefreshOrange);
 
                 if (SaveChangedData())
                 {
@@ -1208,7 +1208,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     return;
                 }
 
-                if (fav.ListType == ListTypes.Local)
+                if (fav.ListType == ListTypes.LocalList)
                 {
                     return;
                 }
@@ -1391,7 +1391,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     string name = l.ItemName;
                     // The built-in local list is stored under a fixed internal name, so the
                     // localized name is shown instead.
-                    if (l.ListType == ListTypes.Local &&
+                    if (l.ListType == ListTypes.LocalList &&
                         string.Compare(l.ItemName, "@LOCAL@", true) == 0)
                     {
                         name = StaticFunctions.Access2API.Resources.CommonStrings.GetString("LocalFavoriteListName");
@@ -1559,7 +1559,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                             return;
                         }
                         ListName = l.ItemName;
-                        if (l.ListType == ListTypes.Local &&
+                        if (l.ListType == ListTypes.LocalList &&
                             string.Compare(l.ItemName, "@LOCAL@", true) == 0)
                         {
                             ListName = StaticFunctions.Access2API.Resources.CommonStrings.GetString("LocalFavoriteListName");
@@ -1764,31 +1764,31 @@ namespace JalteRix.LMP.UI.Win.Helper
                 // keys, and node image keys are the enum names.
                 if (MainFormInstance.UserPrivateListControl.TreenodeImages.Count == 0)
                 {
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_NoImage.ToString(), CommonFunctions.GetImage(LMPImages.LMP_NoImage, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Trigger.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Trigger, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Lists.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Lists, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Group.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Group, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Action_17_icon.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Action_17_icon, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_SubMenu_8_icon_n.ToString(), CommonFunctions.GetImage(LMPImages.LMP_SubMenu_8_icon_n, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Network_Rendering.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Network_Rendering, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_Admin.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Admin, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_arrow_blue_right.ToString(), CommonFunctions.GetImage(LMPImages.LMP_arrow_blue_right, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_arrow_blue_up_right.ToString(), CommonFunctions.GetImage(LMPImages.LMP_arrow_blue_up_right, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_print_32.ToString(), CommonFunctions.GetImage(LMPImages.LMP_print_32, 16));
-                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.LMP_sphere_red.ToString(), CommonFunctions.GetImage(LMPImages.LMP_sphere_red, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.None.ToString(), CommonFunctions.GetImage(LMPImages.None, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.ListAction.ToString(), CommonFunctions.GetImage(LMPImages.ListAction, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.ProgramUsersDefault.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUsersDefault, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.PrinterAction.ToString(), CommonFunctions.GetImage(LMPImages.PrinterAction, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.AccessAccountUser.ToString(), CommonFunctions.GetImage(LMPImages.AccessAccountUser, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.ListActive.ToString(), CommonFunctions.GetImage(LMPImages.ListActive, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.ListGreen.ToString(), CommonFunctions.GetImage(LMPImages.ListGreen, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+                    MainFormInstance.UserPrivateListControl.TreenodeImages.Add(LMPImages.PrinterRed.ToString(), CommonFunctions.GetImage(LMPImages.PrinterRed, 16));
 
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_NoImage.ToString(), CommonFunctions.GetImage(LMPImages.LMP_NoImage, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Trigger.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Trigger, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Lists.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Lists, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Group.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Group, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Action_17_icon.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Action_17_icon, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_SubMenu_8_icon_n.ToString(), CommonFunctions.GetImage(LMPImages.LMP_SubMenu_8_icon_n, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Network_Rendering.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Network_Rendering, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_Admin.ToString(), CommonFunctions.GetImage(LMPImages.LMP_Admin, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_arrow_blue_right.ToString(), CommonFunctions.GetImage(LMPImages.LMP_arrow_blue_right, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_arrow_blue_up_right.ToString(), CommonFunctions.GetImage(LMPImages.LMP_arrow_blue_up_right, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_print_32.ToString(), CommonFunctions.GetImage(LMPImages.LMP_print_32, 16));
-                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.LMP_sphere_red.ToString(), CommonFunctions.GetImage(LMPImages.LMP_sphere_red, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.None.ToString(), CommonFunctions.GetImage(LMPImages.None, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.ListAction.ToString(), CommonFunctions.GetImage(LMPImages.ListAction, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.ListDefault.ToString(), CommonFunctions.GetImage(LMPImages.ListDefault, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.ProgramUsersDefault.ToString(), CommonFunctions.GetImage(LMPImages.ProgramUsersDefault, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.PrinterAction.ToString(), CommonFunctions.GetImage(LMPImages.PrinterAction, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.FolderDefault.ToString(), CommonFunctions.GetImage(LMPImages.FolderDefault, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.PrinterNetworkDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterNetworkDefault, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.AccessAccountUser.ToString(), CommonFunctions.GetImage(LMPImages.AccessAccountUser, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.ListActive.ToString(), CommonFunctions.GetImage(LMPImages.ListActive, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.ListGreen.ToString(), CommonFunctions.GetImage(LMPImages.ListGreen, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.PrinterDefault.ToString(), CommonFunctions.GetImage(LMPImages.PrinterDefault, 16));
+                    MainFormInstance.UserPublicListControl.TreenodeImages.Add(LMPImages.PrinterRed.ToString(), CommonFunctions.GetImage(LMPImages.PrinterRed, 16));
                 }
 
                 // When the build failed, the trees stay empty rather than showing the old nodes,
@@ -2143,7 +2143,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     io = new InfrastructureObject();
                     io.ItemName = tn.Text;
-                    io.MyType = ItemTypes.InfrastructureObject;
+                    io.MyType = ItemTypes.CommonInfrastructureObject;
                 }
                 else
                 {
@@ -2214,7 +2214,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     io = new InfrastructureObject();
                     io.ItemName = tn.Text;
-                    io.MyType = ItemTypes.InfrastructureObject;
+                    io.MyType = ItemTypes.CommonInfrastructureObject;
                 }
                 else
                 {
@@ -2499,11 +2499,11 @@ namespace JalteRix.LMP.UI.Win.Helper
 
                 bool bEdit = false;
                 // Test for UserSettings - Overwrite printserver without question
-                if (StaticFunctions.IsSettingAvailable(ProgramSettings.AskReadPrintserverSaveProperties) &&
-                   !StaticFunctions.GetSettingBooleanValue(ProgramSettings.AskReadPrintserverSaveProperties) &&
-                   StaticFunctions.IsSettingAvailable(ProgramSettings.ReadPrintserverSaveProperties))
+                if (StaticFunctions.IsSettingAvailable(ProgramSettings.AskBeforeOverwritePSProperties) &&
+                   !StaticFunctions.GetSettingBooleanValue(ProgramSettings.AskBeforeOverwritePSProperties) &&
+                   StaticFunctions.IsSettingAvailable(ProgramSettings.OverwritePSProperties))
                 {
-                    bEdit = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ReadPrintserverSaveProperties);
+                    bEdit = StaticFunctions.GetSettingBooleanValue(ProgramSettings.OverwritePSProperties);
                 }
                 else
                 {
@@ -2527,32 +2527,32 @@ namespace JalteRix.LMP.UI.Win.Helper
                         if (mbn.DoNotAskAgain)
                         {
                             // Don't ask again
-                            if (StaticFunctions.IsSettingAvailable(ProgramSettings.AskReadPrintserverSaveProperties))
+                            if (StaticFunctions.IsSettingAvailable(ProgramSettings.AskBeforeOverwritePSProperties))
                             {
-                                StaticFunctions.SetSettingValue(ProgramSettings.AskReadPrintserverSaveProperties, false);
+                                StaticFunctions.SetSettingValue(ProgramSettings.AskBeforeOverwritePSProperties, false);
                             }
                             else
                             {
-                                ProgramSetting ps1 = new ProgramSetting(ProgramSettings.AskReadPrintserverSaveProperties, true, SettingTypes.BooleanSetting);
+                                ProgramSetting ps1 = new ProgramSetting(ProgramSettings.AskBeforeOverwritePSProperties, true, SettingTypes.UserSetting);
                                 ps1.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                                 ps1.IsChanged = true;
                                 ps1.SettingValue = false;
                                 ps1.OwnerID = StaticFunctions.CurrentUser.UserID;
-                                StaticFunctions.CurrentProgramSettings.Add(ProgramSettings.AskReadPrintserverSaveProperties, ps1);
+                                StaticFunctions.CurrentProgramSettings.Add(ProgramSettings.AskBeforeOverwritePSProperties, ps1);
                             }
                             // Remember save value
-                            if (StaticFunctions.IsSettingAvailable(ProgramSettings.ReadPrintserverSaveProperties))
+                            if (StaticFunctions.IsSettingAvailable(ProgramSettings.OverwritePSProperties))
                             {
-                                StaticFunctions.SetSettingValue(ProgramSettings.ReadPrintserverSaveProperties, bEdit);
+                                StaticFunctions.SetSettingValue(ProgramSettings.OverwritePSProperties, bEdit);
                             }
                             else
                             {
-                                ProgramSetting ps1 = new ProgramSetting(ProgramSettings.ReadPrintserverSaveProperties, bEdit, SettingTypes.BooleanSetting);
+                                ProgramSetting ps1 = new ProgramSetting(ProgramSettings.OverwritePSProperties, bEdit, SettingTypes.UserSetting);
                                 ps1.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                                 ps1.IsChanged = true;
                                 ps1.SettingValue = bEdit;
                                 ps1.OwnerID = StaticFunctions.CurrentUser.UserID;
-                                StaticFunctions.CurrentProgramSettings.Add(ProgramSettings.ReadPrintserverSaveProperties, ps1);
+                                StaticFunctions.CurrentProgramSettings.Add(ProgramSettings.OverwritePSProperties, ps1);
                             }
                         }
                     }
@@ -2611,7 +2611,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 if (_PSOP.IsTrashNode(MainFormInstance.PSViewPrintserverControl.SelectedNode))
                 {
                     foreach (PrinterObject po in StaticFunctions.DataAccess.PrinterObjects.Values.Where(del => del.IsRemoved).
-                                                            Where(del => del.TypeOfChange != ChangeTypes.Delete))
+                                                            Where(del => del.TypeOfChange != ChangeTypes.IsDeleted))
                     {
                         ll.Add(po);
                     }
@@ -2802,7 +2802,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                                 WorkspaceChangePrinterControl(PSWorkspace, true);
                                 ((IDisplayPrinter)this).ShowRemovedPrinter(
                                     StaticFunctions.DataAccess.PrinterObjects.Values.Where(del => del.IsRemoved).
-                                                            Where(del => del.TypeOfChange != ChangeTypes.Delete).ToDictionary(ks => ks.Identifier),
+                                                            Where(del => del.TypeOfChange != ChangeTypes.IsDeleted).ToDictionary(ks => ks.Identifier),
                                     PrinterList);
                                 break;
                             }
@@ -3097,7 +3097,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     InfrastructureObject io = new InfrastructureObject();
                     io.ItemName = tn.Text;
-                    io.MyType = ItemTypes.InfrastructureObject;
+                    io.MyType = ItemTypes.CommonInfrastructureObject;
                     io.Path = tn.FullPath;
                     ShowInfrastructureObjectProperties(io);
                     return;
@@ -3120,7 +3120,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 {
                     InfrastructureObject io = new InfrastructureObject();
                     io.ItemName = tn.Text;
-                    io.MyType = ItemTypes.InfrastructureObject;
+                    io.MyType = ItemTypes.CommonInfrastructureObject;
                     io.Path = tn.FullPath;
                     ShowInfrastructureObjectProperties(io);
                     return;
@@ -3352,7 +3352,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 if (StaticFunctions.DataAccess.PrinterObjects.ContainsKey(Identifier))
                 {
-                    StaticFunctions.DataAccess.PrinterObjects[Identifier].TypeOfChange = ChangeTypes.Delete;
+                    StaticFunctions.DataAccess.PrinterObjects[Identifier].TypeOfChange = ChangeTypes.IsDeleted;
                     StaticFunctions.DataAccess.PrinterObjects[Identifier].ModifiedBy = StaticFunctions.CurrentUser.LogName;
                 }
 
@@ -3393,7 +3393,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                                 dpo.Add(fp.Identifier, (PrinterObject)fp.Copy());
                                 if (fp.IsAdded || fp.IsChanged)
                                 {
-                                    dpo[fp.Identifier].TypeOfChange = ChangeTypes.Modified;
+                                    dpo[fp.Identifier].TypeOfChange = ChangeTypes.IsChanged;
                                 }
                             }
                         }
@@ -3420,7 +3420,7 @@ namespace JalteRix.LMP.UI.Win.Helper
             try
             {
                 Dictionary<string, PrinterObject> dpo;
-                if (InfObject.MyType == ItemTypes.System || InfObject.MyType == ItemTypes.InfrastructureObject)
+                if (InfObject.MyType == ItemTypes.RootItem || InfObject.MyType == ItemTypes.CommonInfrastructureObject)
                 {
                     dpo = _infOP.GetAllPrinters(UserView);
                     PrinterControl.ParentObjectIdentifier = ROOT_IDENTIFIER;
@@ -3585,9 +3585,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                         if (f.PropertyGrid.PropertiesChanged)
                         {
                             DisplayPrinterPropertiesChanged(null, new PrinterObjectChangedEventArgs(Printer.Identifier));
-                            if (Printer.TypeOfChange != ChangeTypes.New)
+                            if (Printer.TypeOfChange != ChangeTypes.IsNew)
                             {
-                                Printer.TypeOfChange = ChangeTypes.Modified;
+                                Printer.TypeOfChange = ChangeTypes.IsChanged;
                                 Printer.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                             }
                         }

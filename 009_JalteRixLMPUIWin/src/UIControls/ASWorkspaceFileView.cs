@@ -1,4 +1,4 @@
-using JalteRix.LMP.Classes.ProgramSetting;
+using static JalteRix.LMP.Classes.ProgramSetting;
 using JalteRix.LMP.Common;
 using System;
 using System.ComponentModel;
@@ -164,26 +164,26 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         public void Initialize()
         {
-            btnRefreshData.ButtonImage = CommonFunctions.GetImage(LMPImages.Refresh, 32);
-            btnSaveData.ButtonImage = CommonFunctions.GetImage(LMPImages.Save, 32);
-            btnResetSettings.ButtonImage = CommonFunctions.GetImage(LMPImages.Reset, 32);
-            btnExport.ButtonImage = CommonFunctions.GetImage(LMPImages.Export, 32);
-            btnImport.ButtonImage = CommonFunctions.GetImage(LMPImages.Import, 32);
-            btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.Online, 32);
-            btnCloseProgram.ButtonImage = CommonFunctions.GetImage(LMPImages.Close, 32);
+            btnRefreshData.ButtonImage = CommonFunctions.GetImage(LMPImages.RefreshDefault, 32);
+            btnSaveData.ButtonImage = CommonFunctions.GetImage(LMPImages.SaveDefault, 32);
+            btnResetSettings.ButtonImage = CommonFunctions.GetImage(LMPImages.ResetView, 32);
+            btnExport.ButtonImage = CommonFunctions.GetImage(LMPImages.ExportDefault, 32);
+            btnImport.ButtonImage = CommonFunctions.GetImage(LMPImages.ImportOrange, 32);
+            btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.OnlineDefault, 32);
+            btnCloseProgram.ButtonImage = CommonFunctions.GetImage(LMPImages.CancelGrey, 32);
 
             // Keys equal the LMPImages names that the tree nodes use as ImageKey, so an image must
             // be added under the same name for its node to show an icon.
-            imgMenu.Images.Add(LMPImages.Auswahl.ToString(), CommonFunctions.GetImage(LMPImages.Auswahl, 24));
+            imgMenu.Images.Add(LMPImages.ChapterDefault.ToString(), CommonFunctions.GetImage(LMPImages.ChapterDefault, 24));
             imgMenu.Images.Add(LMPImages.Data.ToString(), CommonFunctions.GetImage(LMPImages.Data, 24));
             imgMenu.Images.Add(LMPImages.ExportImport.ToString(), CommonFunctions.GetImage(LMPImages.ExportImport, 24));
             imgMenu.Images.Add(LMPImages.Settings.ToString(), CommonFunctions.GetImage(LMPImages.Settings, 24));
             imgMenu.Images.Add(LMPImages.Connections.ToString(), CommonFunctions.GetImage(LMPImages.Connections, 24));
-            imgMenu.Images.Add(LMPImages.AccessAccounts.ToString(), CommonFunctions.GetImage(LMPImages.AccessAccounts, 24));
-            imgMenu.Images.Add(LMPImages.View.ToString(), CommonFunctions.GetImage(LMPImages.View, 24));
+            imgMenu.Images.Add(LMPImages.AccessAccountDefault.ToString(), CommonFunctions.GetImage(LMPImages.AccessAccountDefault, 24));
+            imgMenu.Images.Add(LMPImages.ViewDefault.ToString(), CommonFunctions.GetImage(LMPImages.ViewDefault, 24));
             imgMenu.Images.Add(LMPImages.Support.ToString(), CommonFunctions.GetImage(LMPImages.Support, 24));
-            imgMenu.Images.Add(LMPImages.Licence.ToString(), CommonFunctions.GetImage(LMPImages.Licence, 24));
-            imgMenu.Images.Add(LMPImages.Info.ToString(), CommonFunctions.GetImage(LMPImages.Info, 24));
+            imgMenu.Images.Add(LMPImages.LicensesDefault.ToString(), CommonFunctions.GetImage(LMPImages.LicensesDefault, 24));
+            imgMenu.Images.Add(LMPImages.ImportantWhite.ToString(), CommonFunctions.GetImage(LMPImages.ImportantWhite, 24));
 
             accessAccounts1.Initialize();
             asConnections1.Initialize();
@@ -207,14 +207,14 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             // Settings, Support, Licenses and AccessAccounts exist only under these conditions.
             // Code that indexes them must check ContainsKey, or the lookup yields null.
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSettingsCategory))
+            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings))
             {
                 trvFileMenu.Nodes.Add(Categories.Settings.ToString("d"), "Settings", LMPImages.Settings.ToString(), LMPImages.Settings.ToString());
             }
 
-            trvFileMenu.Nodes.Add(Categories.View.ToString("d"), "View", LMPImages.View.ToString(), LMPImages.View.ToString());
+            trvFileMenu.Nodes.Add(Categories.View.ToString("d"), "View", LMPImages.ViewDefault.ToString(), LMPImages.ViewDefault.ToString());
 
-            if (StaticFunctions.IsUserAdmin || StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSupportCategory))
+            if (StaticFunctions.IsUserAdmin || StaticFunctions.GetSettingBooleanValue(ProgramSettings.SupportCategorieVisible))
             {
                 trvFileMenu.Nodes.Add(Categories.Support.ToString("d"), "Support", LMPImages.Support.ToString(), LMPImages.Support.ToString());
             }
@@ -225,11 +225,11 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 chkExportInfStructure.Visible = true;
                 chkExportPrintserver.Visible = true;
 
-                trvFileMenu.Nodes.Add(Categories.Licenses.ToString("d"), "Licenses", LMPImages.Licence.ToString(), LMPImages.Licence.ToString());
+                trvFileMenu.Nodes.Add(Categories.Licenses.ToString("d"), "Licenses", LMPImages.LicensesDefault.ToString(), LMPImages.LicensesDefault.ToString());
 
-                trvFileMenu.Nodes.Add(Categories.AccessAccounts.ToString("d"), "AccessAccounts", LMPImages.AccessAccounts.ToString(), LMPImages.AccessAccounts.ToString());
+                trvFileMenu.Nodes.Add(Categories.AccessAccounts.ToString("d"), "AccessAccounts", LMPImages.AccessAccountDefault.ToString(), LMPImages.AccessAccountDefault.ToString());
             }
-            trvFileMenu.Nodes.Add(Categories.Info.ToString("d"), "Info", LMPImages.Info.ToString(), LMPImages.Info.ToString());
+            trvFileMenu.Nodes.Add(Categories.Info.ToString("d"), "Info", LMPImages.ImportantWhite.ToString(), LMPImages.ImportantWhite.ToString());
 
             // Shows the data page when initialization finishes.
             CategorieChanged(Categories.Data);
@@ -279,7 +279,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             // The setting is read again here, so a changed setting adds or removes the Settings
             // node. Nodes added here already get the localized, padded text.
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSettingsCategory))
+            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings))
             {
                 if (trvFileMenu.Nodes.ContainsKey(Categories.Settings.ToString("d")))
                 {
@@ -299,7 +299,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             // Unlike Initialize, this branch does not look at IsUserAdmin, so the Support node
             // exists after this point only when ShowSupportCategory is set.
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSupportCategory))
+            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.SupportCategorieVisible))
             {
                 if (trvFileMenu.Nodes.ContainsKey(Categories.Support.ToString("d")))
                 {
@@ -322,11 +322,11 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 // localized below.
                 if (!trvFileMenu.Nodes.ContainsKey(Categories.Licenses.ToString("d")))
                 {
-                    trvFileMenu.Nodes.Add(Categories.Licenses.ToString("d"), "Licenses", LMPImages.Licence.ToString(), LMPImages.Licence.ToString());
+                    trvFileMenu.Nodes.Add(Categories.Licenses.ToString("d"), "Licenses", LMPImages.LicensesDefault.ToString(), LMPImages.LicensesDefault.ToString());
                 }
                 if (!trvFileMenu.Nodes.ContainsKey(Categories.AccessAccounts.ToString("d")))
                 {
-                    trvFileMenu.Nodes.Add(Categories.AccessAccounts.ToString("d"), "AccessAccounts", LMPImages.AccessAccounts.ToString(), LMPImages.AccessAccounts.ToString());
+                    trvFileMenu.Nodes.Add(Categories.AccessAccounts.ToString("d"), "AccessAccounts", LMPImages.AccessAccountDefault.ToString(), LMPImages.AccessAccountDefault.ToString());
                 }
 
                 trvFileMenu.Nodes[Categories.Licenses.ToString("d")].Text = UIResources.GetString("CategoryLicenses").PadLeft((UIResources.GetString("CategoryLicenses").Length + 2));
@@ -425,13 +425,13 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             if (IsOnline)
             {
-                btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.Offline, 32);
+                btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.OnlineRed, 32);
                 btnOnlineStatus.ButtonText = UIResources.GetString("OfflineButton");
                 lblOnlineDescription.Text = UIResources.GetString("OfflineDescription");
             }
             else
             {
-                btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.Online, 32);
+                btnOnlineStatus.ButtonImage = CommonFunctions.GetImage(LMPImages.OnlineDefault, 32);
                 btnOnlineStatus.ButtonText = UIResources.GetString("OnlineButton");
                 lblOnlineDescription.Text = UIResources.GetString("OnlineDescription");
             }
@@ -498,7 +498,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 // Insert at the found index pushes Support (or View) down, so Licenses shows
                 // directly above it. The View node must exist when Support does not.
                 trvFileMenu.Nodes.Insert(index,Categories.Licenses.ToString("d"), UIResources.GetString("CategoryLicenses").PadLeft((UIResources.GetString("CategoryLicenses").Length + 2)),
-                                                                                                                LMPImages.Licence.ToString(), LMPImages.Licence.ToString());
+                                                                                                                LMPImages.LicensesDefault.ToString(), LMPImages.LicensesDefault.ToString());
             }
             // Setting SelectedNode raises AfterSelect, which runs CategorieChanged(Licenses) and
             // sets licCtrl.IsActive. That has to happen before ActivateImport.
@@ -549,7 +549,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         internal void ShowSettingsCategorieChanged()
         {
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSettingsCategory))
+            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings))
             {
                 if (!trvFileMenu.Nodes.ContainsKey(Categories.Settings.ToString("d")))
                 {
@@ -574,7 +574,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         internal void ShowSupportCategorieChanged()
         {
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowSupportCategory) || StaticFunctions.IsUserAdmin)
+            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.SupportCategorieVisible) || StaticFunctions.IsUserAdmin)
             {
                 if (!trvFileMenu.Nodes.ContainsKey(Categories.Support.ToString("d")))
                 {
@@ -638,7 +638,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
             {
                 // Every page switch restores the default refresh icon, whatever
                 // SetRefreshButtonImage set before.
-                SetRefreshButtonImage(LMPImages.Refresh);
+                SetRefreshButtonImage(LMPImages.RefreshDefault);
                 Categories cate = SelectedCategorie;
                 switch (cate)
                 {
@@ -780,7 +780,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                         // Assigning Checked raises CheckedChanged whenever the stored setting
                         // differs from the box. That pushes the setting on to the main form's
                         // toolbar.
-                        chkShowToolbar.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowStandardToolbar);
+                        chkShowToolbar.Checked = StaticFunctions.GetSettingBooleanValue(ProgramSettings.ShowToolbar);
 
                         pnlAnsicht.Dock = DockStyle.Fill;
                         pnlAnsicht.Visible = true;
@@ -1045,40 +1045,40 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         private void SupportSelected()
         {
-            string temp = StaticFunctions.GetSettingStringValue(ProgramSettings.DeskPhoneNumber);
+            string temp = StaticFunctions.GetSettingStringValue(ProgramSettings.SupportPhoneNumber);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 lblSupportPhoneNumber.Text = temp;
             }
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.DeskEmailAddress);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.SupportMailAddress);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 llbSupportMailAddress.Text = temp;
             }
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.DeskWebAddress);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.SupportWebAddress);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 llbSupportWeb.Text = temp;
             }
 
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.AboutJalteRixAdress);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.ASSupportPhoneNumber);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 lblASSupportPhoneNumber.Text = temp;
             }
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.AboutJalteRixMail);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.ASSupportMailAddress);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 llbASSupportMailAddress.Text = temp;
             }
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.AboutJalteRixWeb);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.ASSupportWebAddress);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 llbASSupportWeb.Tag = temp;
             }
 
             // The ticket link target is taken from settings here; the link's text stays localized.
-            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.AboutJalteRixTicket);
+            temp = StaticFunctions.GetSettingStringValue(ProgramSettings.ASSupportTicketAddress);
             if (!string.IsNullOrWhiteSpace(temp))
             {
                 llbASTicket.Tag = temp;

@@ -190,16 +190,16 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 {
                     // Entries marked Deleted are left out of the view, and the getters and drag
                     // read only rows shown here.
-                    if (objGroup.TypeOfChange != ChangeTypes.Deleted)
+                    if (objGroup.TypeOfChange != ChangeTypes.IsDeleted)
                     {
                         ListViewItem item = new ListViewItem();
-                        if (objGroup.TypeOfChange == ChangeTypes.Added)
+                        if (objGroup.TypeOfChange == ChangeTypes.IsNew)
                         {
-                            item.ImageKey = LMPImages.GroupsNew.ToString();
+                            item.ImageKey = LMPImages.ProgramUsersAdd.ToString();
                         }
                         else
                         {
-                            item.ImageKey = LMPImages.Groups.ToString();
+                            item.ImageKey = LMPImages.ProgramUsersDefault.ToString();
                         }
                         item.Text = string.Empty;
                         // Tag is what the getters, double-click and drag read; every shown row has
@@ -264,16 +264,16 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 string sChangedWS=string.Empty;
                 // For any type other than Workspace both keys stay empty and rows get no icon;
                 // only the Workspace view loads images into imgImages.
-                if (ObjectType == ItemTypes.Workspace)
-                { strChangedImage = LMPImages.Workspace.ToString(); sChangedWS = LMPImages.WorkspaceChanged.ToString(); }
+                if (ObjectType == ItemTypes.ACComputer)
+                { strChangedImage = LMPImages.MachineDefault.ToString(); sChangedWS = LMPImages.MachineChanged.ToString(); }
                 foreach (BaseObjectClass objBase in ObjectList)
                 {
-                    if (objBase.TypeOfChange != ChangeTypes.Deleted)
+                    if (objBase.TypeOfChange != ChangeTypes.IsDeleted)
                     {
                         ListViewItem item = new ListViewItem();
                        // Added rows take the Workspace key, every other kept row takes
                        // WorkspaceChanged.
-                       if (objBase.TypeOfChange == ChangeTypes.Added)
+                       if (objBase.TypeOfChange == ChangeTypes.IsNew)
                        {item.ImageKey = strChangedImage;}
                         else
                         {item.ImageKey = sChangedWS;}
@@ -318,7 +318,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         {
             try
             {
-                _BaseObjectType = ItemTypes.Computer;
+                _BaseObjectType = ItemTypes.ACComputer;
                 this.ComputersView();
                 ListViewHelper _ResizeManager = new ListViewHelper();
                 _ResizeManager.InitColumns4Resize(lstView.Columns);
@@ -330,13 +330,13 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 {
                     foreach (Computer objComputer in Computers)
                     {
-                        if (objComputer.TypeOfChange != ChangeTypes.Deleted)
+                        if (objComputer.TypeOfChange != ChangeTypes.IsDeleted)
                         {
                             ListViewItem item = new ListViewItem();
-                            if (objComputer.TypeOfChange == ChangeTypes.Added)
-                            { item.ImageKey = LMPImages.Computer.ToString(); }
+                            if (objComputer.TypeOfChange == ChangeTypes.IsNew)
+                            { item.ImageKey = LMPImages.MachineDefault.ToString(); }
                             else
-                            { item.ImageKey = LMPImages.ComputerChanged.ToString(); }
+                            { item.ImageKey = LMPImages.MachineChanged.ToString(); }
                             item.Text = string.Empty;
                             item.Tag = objComputer.Copy();
                             //Computer Name
@@ -389,13 +389,13 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 {
                     foreach (Department objDepartment in Departments)
                     {
-                        if (objDepartment.TypeOfChange != ChangeTypes.Deleted)
+                        if (objDepartment.TypeOfChange != ChangeTypes.IsDeleted)
                         {
                             ListViewItem item = new ListViewItem();
-                            if (objDepartment.TypeOfChange == ChangeTypes.Added)
-                            { item.ImageKey = LMPImages.DepartmentNew.ToString(); }
+                            if (objDepartment.TypeOfChange == ChangeTypes.IsNew)
+                            { item.ImageKey = LMPImages.OUAdd.ToString(); }
                             else
-                            { item.ImageKey = LMPImages.Department.ToString(); }
+                            { item.ImageKey = LMPImages.OUDefault.ToString(); }
                             item.Text = string.Empty;
                             item.Tag = objDepartment.Copy();
                             // ItemName
@@ -455,8 +455,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             // The images are keyed by the same LMPImages names the rows use as ImageKey, so the
             // keys must stay in step.
-            imgImages.Images.Add(LMPImages.GroupsNew.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.GroupsNew, 16));
-            imgImages.Images.Add(LMPImages.Groups.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Groups, 16));
+            imgImages.Images.Add(LMPImages.ProgramUsersAdd.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.ProgramUsersAdd, 16));
+            imgImages.Images.Add(LMPImages.ProgramUsersDefault.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.ProgramUsersDefault, 16));
         }
 
         private void BaseObjectsView(ItemTypes BaseObjectType)
@@ -480,10 +480,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
             cl.TextAlign = HorizontalAlignment.Left;
             cl.Text = _UIResources.GetString("Description");
             lstView.Columns.Add(cl);
-            if (BaseObjectType == ItemTypes.Workspace)
+            if (BaseObjectType == ItemTypes.ACComputer)
             {
-                imgImages.Images.Add(LMPImages.Workspace.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Workspace, 16));
-                imgImages.Images.Add(LMPImages.WorkspaceChanged.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.WorkspaceChanged, 16));
+                imgImages.Images.Add(LMPImages.MachineDefault.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.MachineDefault, 16));
+                imgImages.Images.Add(LMPImages.MachineChanged.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.MachineChanged, 16));
             }
         }
 
@@ -509,8 +509,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
             cl.Text = _UIResources.GetString("IPv4");
             lstView.Columns.Add(cl);
 
-            imgImages.Images.Add(LMPImages.Computer.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Computer, 16));
-            imgImages.Images.Add(LMPImages.ComputerChanged.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.ComputerChanged, 16));
+            imgImages.Images.Add(LMPImages.MachineDefault.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.MachineDefault, 16));
+            imgImages.Images.Add(LMPImages.MachineChanged.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.MachineChanged, 16));
         }
 
         private void DepartmentsView()
@@ -535,8 +535,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
             cl.Text = _UIResources.GetString("Description");
             lstView.Columns.Add(cl);
 
-            imgImages.Images.Add(LMPImages.DepartmentNew.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.DepartmentNew, 16));
-            imgImages.Images.Add(LMPImages.Department.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.Department, 16));
+            imgImages.Images.Add(LMPImages.OUAdd.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.OUAdd, 16));
+            imgImages.Images.Add(LMPImages.OUDefault.ToString(), JalteRix.LMP.Common.CommonFunctions.GetImage(JalteRix.LMP.Common.LMPImages.OUDefault, 16));
         }
 
         private void Column_Click(Object sender, ColumnClickEventArgs e)
@@ -651,7 +651,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                             // Plain objects are dragged only from Workspace and Computer views;
                             // Department rows add nothing, and with no header written no drag
                             // starts at all.
-                            if ((_BaseObjectType == ItemTypes.Workspace) || (_BaseObjectType == ItemTypes.Computer))
+                            if ((_BaseObjectType == ItemTypes.ACComputer) || (_BaseObjectType == ItemTypes.ACComputer))
                             {
                                 if (builder.Length == 0)
                                 {

@@ -26,7 +26,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// Last non-null list shown. The valid-only checkbox re-filters it without querying again;
         /// it stays null until the first non-null load.
         /// </summary>
-        private List<License> _Licenses;
+        private List<JalteRix.LMP.Classes.License> _Licenses;
 
         private IContainer components = null;
         private ListView listView;
@@ -113,7 +113,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// </summary>
         public void Initialize()
         {
-            this.btnImport.ButtonImage = CommonFunctions.GetImage(LMPImages.Import32x32, 32);
+            this.btnImport.ButtonImage = CommonFunctions.GetImage(LMPImages.LicensesAdd, 32);
 
             this._lvwColumnSorter = new ListViewColumnSorter();
             this.listView.ListViewItemSorter = this._lvwColumnSorter;
@@ -159,10 +159,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
 
             // Invalid
-            this.imgIcons.Images.Add(LMPImages.ErrorLog.ToString(), CommonFunctions.GetImage(LMPImages.ErrorLog, 16));
+            this.imgIcons.Images.Add(LMPImages.CancelWhite.ToString(), CommonFunctions.GetImage(LMPImages.CancelWhite, 16));
 
             // Expired
-            this.imgIcons.Images.Add(LMPImages.Logfile.ToString(), CommonFunctions.GetImage(LMPImages.Logfile, 16));
+            this.imgIcons.Images.Add(LMPImages.ImportantWhite.ToString(), CommonFunctions.GetImage(LMPImages.ImportantWhite, 16));
 
         }
 
@@ -230,7 +230,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// <summary>
         /// A null list clears the view and keeps the previously cached list.
         /// </summary>
-        void DisplayLicenses(List<License> Licenses)
+        void DisplayLicenses(List<JalteRix.LMP.Classes.License> Licenses)
         {            
             this.Cursor = Cursors.WaitCursor;
             ListViewHelper lvwHelper = new ListViewHelper();
@@ -249,7 +249,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 {
                     this._Licenses = Licenses;
                     //add row to the grid
-                    foreach (License lic in Licenses)
+                    foreach (JalteRix.LMP.Classes.License lic in Licenses)
                     {
                         ListViewItem item = new ListViewItem();
                         
@@ -258,7 +258,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                       if (lic.ExpirationDate.ToFileTimeUtc() < DateTime.Now.Date.ToFileTimeUtc())
                         {
                             if (this.chkValidLicenses.Checked) continue; // Ablaufende Lizenzen nicht anzeigen
-                            item.ImageKey = LMPImages.Logfile.ToString();
+                            item.ImageKey = LMPImages.ImportantWhite.ToString();
                         }
                         item.Text = string.Empty;
 
