@@ -65,7 +65,7 @@ internal class ProgressForm : Form, IWinUIControl
   #region *** methods - internal  ***
   internal bool ShowCancelButton
   {
-    set { this.panButtons.Visible = value; }
+    set { this.panButtons.Visible = value; this.btnCancel.Enabled = true; }
   }
 
   /// <summary>
