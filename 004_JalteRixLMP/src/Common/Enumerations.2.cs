@@ -376,6 +376,15 @@ namespace JalteRix.LMP.Common
         /// that gap.
         /// </summary>
         CommonInfrastructureObject = 16, // Bis NIE 100 bzw. IsDefaultType
+        Site = 17,
+        StreetBuilding = 18,
+        Zone = 19,
+        ClusterZone = 20,
+        ClusterZone2 = 21,
+        TimeZone = 22,
+        MetroArea = 23,
+        Region = 24,
+        ZipArea = 25,
         #endregion
 
         /// <summary>
@@ -411,7 +420,7 @@ namespace JalteRix.LMP.Common
     public enum LMPImages
     {
         /// <summary>
-        /// The values are fixed explicitly from 0 to 107 without gaps. New images should take the
+        /// The values are fixed explicitly from 0 to 117 without gaps. New images should take the
         /// next free number, and existing numbers should not be reused, so that any stored or
         /// mapped value keeps pointing at the same image.
         /// </summary>
@@ -550,10 +559,18 @@ namespace JalteRix.LMP.Common
 
         PrinterPage = 106,
 
-        /// <summary>
-        /// This is the highest image value. The next image added would be 108.
-        /// </summary>
-        EULA = 107
+        EULA = 107,
+
+        SiteDefault = 108,
+        SiteChanged = 109,
+        StreetBuildingDefault = 110,
+        StreetBuildingChanged = 111,
+        ZoneDefault = 112,
+        ZoneChanged = 113,
+        ClusterZoneDefault = 114,
+        ClusterZoneChanged = 115,
+        TimeZoneDefault = 116,
+        TimeZoneChanged = 117
     }
     /// <summary>
     /// Definiert die Typen von Listen

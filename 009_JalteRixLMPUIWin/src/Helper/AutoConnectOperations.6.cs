@@ -57,7 +57,10 @@ namespace JalteRix.LMP.UI.Win.Helper
                     switch (fol.MyType)
                     {
                         case ItemTypes.Location:
+                        case ItemTypes.MetroArea:
+                        case ItemTypes.Region:
                         case ItemTypes.State:
+                        case ItemTypes.ZipArea:
                             if (fol.TypeOfChange == ChangeTypes.UnChanged)
                                 MyImage = LMPImages.LocationDefault;
                             else
@@ -71,6 +74,12 @@ namespace JalteRix.LMP.UI.Win.Helper
                                 NodeMyComputer.Text = CountryName;
 
                             MyImage = LMPImages.None;
+                            break;
+                        case ItemTypes.Site:
+                            if (fol.TypeOfChange == ChangeTypes.UnChanged)
+                                MyImage = LMPImages.SiteDefault;
+                            else
+                                MyImage = LMPImages.SiteChanged;
                             break;
                         case ItemTypes.Building:
                             if (fol.TypeOfChange == ChangeTypes.UnChanged)

@@ -1170,6 +1170,57 @@ namespace JalteRix.LMP.UI.Win.Helper
               if (!string.IsNullOrWhiteSpace(tmpCountryName)) tmpUserNode.Text = tmpCountryName;
               tmpImageID = LMPImages.None;
               break;
+            case ItemTypes.Site:
+              if (tmpNodeChanged)
+              {
+                tmpImageID = LMPImages.SiteChanged;
+              }
+              else
+              {
+                tmpImageID = LMPImages.SiteDefault;
+              }
+              break;
+            case ItemTypes.StreetBuilding:
+              if (tmpNodeChanged)
+              {
+                tmpImageID = LMPImages.StreetBuildingChanged;
+              }
+              else
+              {
+                tmpImageID = LMPImages.StreetBuildingDefault;
+              }
+              break;
+            case ItemTypes.Zone:
+              if (tmpNodeChanged)
+              {
+                tmpImageID = LMPImages.ZoneChanged;
+              }
+              else
+              {
+                tmpImageID = LMPImages.ZoneDefault;
+              }
+              break;
+            case ItemTypes.ClusterZone:
+            case ItemTypes.ClusterZone2:
+              if (tmpNodeChanged)
+              {
+                tmpImageID = LMPImages.ClusterZoneChanged;
+              }
+              else
+              {
+                tmpImageID = LMPImages.ClusterZoneDefault;
+              }
+              break;
+            case ItemTypes.TimeZone:
+              if (tmpNodeChanged)
+              {
+                tmpImageID = LMPImages.TimeZoneChanged;
+              }
+              else
+              {
+                tmpImageID = LMPImages.TimeZoneDefault;
+              }
+              break;
             default:
               tmpImageID = LMPImages.None;
               break;
