@@ -34,7 +34,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 string ErrorMessage = string.Empty;
 
@@ -46,7 +46,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AccessAccountsOperations.DeleteAccessAccount(AccountObject);
             }
@@ -56,7 +56,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.GetADGroupID(Domain, Group);
             }
@@ -66,7 +66,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AccessAccountsOperations.GetAccessAccount(AccountIdentifier);
             }
@@ -76,7 +76,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AccessAccountsOperations.GetAllAccessAccounts();
             }
@@ -86,7 +86,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.SetADGroup(Group);
             }
@@ -96,7 +96,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AccessAccountsOperations.SetAccessAccount(AccountObject);
             }
@@ -106,7 +106,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.GetADUserID(Domain, UserName);
             }
@@ -116,7 +116,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.SetADUser(User);
             }
@@ -130,7 +130,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.DeleteComputer(Computer);
             }
@@ -140,7 +140,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.DeleteDepartment(Department);
             }
@@ -150,7 +150,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.DeleteDepartmentGroup(DepartmentID, GroupID);
             }
@@ -160,7 +160,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.DeleteListAssignment(ListID, ObjectType, ObjectID);
             }
@@ -170,7 +170,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 string ErrorMessage = string.Empty;
 
@@ -182,7 +182,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetComputerByFQDN(FQDN);
             }
@@ -192,7 +192,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetComputerByNetbiosName(NetbiosName);
             }
@@ -202,7 +202,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetAllComputers(true);
             }
@@ -212,7 +212,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetAllDepartments(true);
             }
@@ -222,7 +222,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetDepartment(DepartmentID);
             }
@@ -232,7 +232,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetDepartmentByName(DepartmentName);
             }
@@ -242,7 +242,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetDepartmentGroups(DepartmentID);
             }
@@ -252,7 +252,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetAllProgramUsers();
             }
@@ -262,7 +262,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetListAssignments(ObjectType, ObjectID);
             }
@@ -272,7 +272,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetPrinterIDsCanPrint4Groups(Groups, User);
             }
@@ -282,7 +282,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetPrinterIDsCanPrint4User(Domain, Username);
             }
@@ -292,7 +292,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetPrinters4DepartmentUser(Groups, UserID);
             }
@@ -302,7 +302,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetProgramUser(UserID);
             }
@@ -312,7 +312,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetProgramUser(Username, Domain, DontCreate);
             }
@@ -322,7 +322,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetProgramUserID(Username, Domain);
             }
@@ -332,7 +332,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetProgrammUserCount();
             }
@@ -342,7 +342,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.SaveComputer(Computer);
             }
@@ -352,7 +352,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.SaveDepartment(Department);
             }
@@ -362,7 +362,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.SaveDepartmentGroup(DepartmentID, GroupID);
             }
@@ -372,7 +372,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.SaveListAssignment(ListID, ObjectType, ObjectID, Modifier);
             }
@@ -382,7 +382,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.SetProgramUser(User);
             }
@@ -392,7 +392,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.DeleteUserTempItems(Key);
             }
@@ -402,7 +402,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.GetUserTempItemsTimeStamp(Key);
             }
@@ -412,7 +412,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.AutoConnectOperations.SetUserTempItem(Key, Domain, ItemName, TimeStamp);
             }
@@ -426,7 +426,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.FavoriteListOperations.DeleteList(FavoriteListObject);
             }
@@ -436,7 +436,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.FavoriteListOperations.DeletePrinterInAllLists(PrinterIdentifier);
             }
@@ -446,7 +446,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.FavoriteListOperations.GetAllList(UserID);
             }
@@ -456,7 +456,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.FavoriteListOperations.GetPublicLists();
             }
@@ -466,7 +466,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.FavoriteListOperations.GetList(ListIdentifier);
             }
@@ -476,7 +476,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 LMP.FavoriteList List = api.FavoriteListOperations.GetListByName(ListName, UserID);
 
@@ -495,7 +495,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.FavoriteListOperations.GetListLocalPrinters(UserID);
             }
@@ -505,7 +505,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.FavoriteListOperations.GetListPrinters(ListIdentifier);
             }
@@ -515,7 +515,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.FavoriteListOperations.SaveAllList(ListObjects);
             }
@@ -525,7 +525,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.FavoriteListOperations.SaveList(FavoriteListObject);
             }
@@ -539,7 +539,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.InfrastructureOperations.DeleteInfrastructureObject(InfrastructureObject);
             }
@@ -549,7 +549,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.InfrastructureOperations.GetCompleteInfrastructureObjects();
             }
@@ -559,7 +559,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.InfrastructureOperations.GetInfrastructureObject(ObjectIdentifier);
             }
@@ -569,7 +569,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.InfrastructureOperations.GetInfrastructureObjectIdentifierByName(Name, Type, ParentObjectIdentifier);
             }
@@ -579,7 +579,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.InfrastructureOperations.GetInfrastructureObjectsConfiguration();
             }
@@ -589,7 +589,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.InfrastructureOperations.GetInfrastructureObjectType(ObjectType);
             }
@@ -599,7 +599,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.InfrastructureOperations.GetInfrastructureObjectTypes();
             }
@@ -609,7 +609,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.InfrastructureOperations.SetInfrastructureObjectList(Objects);
             }
@@ -619,7 +619,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.InfrastructureOperations.SetInfrastructureObject(InfrastructurObject);
             }
@@ -633,7 +633,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrintserverOperations.DeletePrintserver(GetPrintserver(PrintserverIdentifier));
             }
@@ -643,7 +643,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrintserverOperations.GetAllPrintserver();
             }
@@ -653,7 +653,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrintserverOperations.GetPrinters(PrintserverObject);
             }
@@ -663,7 +663,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrintserverOperations.GetPrinters4ADMember(PrintserverObject, MemberID, MemberType);
             }
@@ -673,7 +673,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrintserverOperations.GetPrintersFromTempTable(PrintserverObject, User);
             }
@@ -683,7 +683,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 LMP.Printserver ps = api.PrintserverOperations.GetPrintserverByName(PrintserverName);
 
@@ -698,7 +698,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrintserverOperations.GetPrintserver(PrintserverIdentifier);
             }
@@ -708,7 +708,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 List<LMP.PrinterObject> result = api.PrintserverOperations.ReadPrinters(PrintserverIdentifier, OverwriteProperties);
 
@@ -729,7 +729,7 @@ namespace JalteRix.LMP.Services
             {
                 bool CancellationPending = false;
 
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 bool result = api.PrintserverOperations.ReadPrinters_Async(PrintserverIdentifier, OverwriteProperties,
                     ref CancellationPending);
@@ -749,7 +749,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrintserverOperations.SetPrintserver(PrintserverObject);
             }
@@ -759,7 +759,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrintserverOperations.SetPrintserverList(PrintserverObjects, SaveAll);
             }
@@ -769,7 +769,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrinterOperations.DeletePrinter(Printer);
             }
@@ -779,7 +779,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrinterOperations.DeletePrinterPermissions(PrinterIdentifier);
             }
@@ -789,7 +789,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrinterOperations.GetSavedPrinterDriver();
             }
@@ -799,7 +799,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrinterOperations.GetLocalPrinter(UserID);
             }
@@ -809,7 +809,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrinterOperations.GetPrinter(PrinterIdentifier);
             }
@@ -819,7 +819,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrinterOperations.GetPrinterPermissions(PrinterIdentifier);
             }
@@ -829,7 +829,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess Service = new API.APIAccess())
             {
-                Service.StartUp(BackendTypes.DirectAccess);
+                Service.StartUp(BackendTypes.SQLServerDatabase);
 
                 return Service.PrinterOperations.GetPrinterByUNCPath(PrinterName, UNCPath);
             }
@@ -839,7 +839,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrinterOperations.GetPrinterDriverByName(Drivername);
             }
@@ -849,7 +849,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrinterOperations.GetPrinterIdentifier(PrinterServerIdentifier, PrinterName);
             }
@@ -859,7 +859,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrinterOperations.SaveLocalPrinter(Printer);
             }
@@ -869,7 +869,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.PrinterOperations.SetPrinterPermissions(PrinterIdentifier, ADItemIdentifier, ADItemType, Permissions, Modifier);
             }
@@ -879,7 +879,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 foreach (LMP.PrinterDriver currentDriver in Drivers.Values)
                 {
@@ -898,7 +898,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.GetAllLicenses();
             }
@@ -908,7 +908,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.IsLicenseInUse(FileIdentifier);
             }
@@ -918,7 +918,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 if (api.GeneralOperations.ImportLicense(Licensename, License))
                     return true;
@@ -935,7 +935,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.DeleteLogEntries(DaysAgo);
             }
@@ -945,7 +945,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.GetLogEntriesFromDateTime(LogTypes, FromDate);
             }
@@ -955,7 +955,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.SaveLogEntry(Entry);
             }
@@ -965,7 +965,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.DeleteProgramSettings(UserID);
             }
@@ -975,7 +975,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.GetGlobalProgramSetting(SettingID);
             }
@@ -986,7 +986,7 @@ namespace JalteRix.LMP.Services
             using (API.APIAccess api = new API.APIAccess())
             {
 
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 Dictionary<LMP.ProgramSetting.ProgramSettings, LMP.ProgramSetting> Settings = api.GeneralOperations.GetSettings(UserID);
 
@@ -1001,7 +1001,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.SetProgramSetting(Setting);
             }
@@ -1011,7 +1011,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.SetGlobalProgramSetting(Setting);
             }
@@ -1021,7 +1021,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.SetSettings(Settings, UserID);
             }
@@ -1031,7 +1031,7 @@ namespace JalteRix.LMP.Services
         {
             using (API.APIAccess api = new API.APIAccess())
             {
-                api.StartUp(BackendTypes.DirectAccess);
+                api.StartUp(BackendTypes.SQLServerDatabase);
 
                 return api.GeneralOperations.IsApiExists();
             }

@@ -58,7 +58,7 @@ namespace JalteRix.Services.Host
 				try
 				{
 					_api = new JalteRix.LMP.API.APIAccess();
-					_api.StartUp(JalteRix.LMP.Common.BackendTypes.WcfClient);
+					_api.StartUp(JalteRix.LMP.Common.BackendTypes.SQLServerDatabase);
                     // When the API is unavailable, the last error is logged (with fallback text if
                     // blank) and the service stops itself.
                     if (!_api.GeneralOperations.IsApiExists())

@@ -6,10 +6,7 @@ namespace JalteRix.LMP.Common
   public class FunctionResult
   {
     #region Class level fields
-    /// <summary>
-    /// Not marked DataMember, so this status is not carried across service calls; only the message
-    /// and trace are.
-    /// </summary>
+    [System.Runtime.Serialization.DataMember]
     public FunctionResults Result;
     [System.Runtime.Serialization.DataMember]
     public string ErrorMessage;
