@@ -25,10 +25,14 @@ namespace LMP.Tests
             _Api.StartUp(BackendTypes.WCFService);
         }
 
+        /// <summary>
+        /// The service's pooled connections lead to this class's stand-in, which stops after it.
+        /// </summary>
         public void Dispose()
         {
             _Api.Dispose();
             _Host.Close();
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
         }
 
         [Fact]
