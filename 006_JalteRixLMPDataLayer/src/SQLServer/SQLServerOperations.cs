@@ -12,16 +12,20 @@ namespace JalteRix.LMP.DataLayer.SQLServer
         {
             get
             {
-                if (this._sqlConnection == null)
-                    this._sqlConnection = new SqlConnection(this._conString);
-                return this._sqlConnection;
+                if (this._sqlConnection.Value == null)
+                    this._sqlConnection.Value = new SqlConnection(this._conString);
+                return this._sqlConnection.Value;
             }
             set
             {
-                this._sqlConnection = value;
+                this._sqlConnection.Value = value;
             }
         }
-        private SqlConnection _sqlConnection;
+        /// <summary>
+        /// One connection per thread: the service's reading threads share one backend, and a
+        /// SqlConnection serves one command at a time.
+        /// </summary>
+        private System.Threading.ThreadLocal<SqlConnection> _sqlConnection = new System.Threading.ThreadLocal<SqlConnection>(true);
 
         private string _conString = string.Empty;
 
@@ -40,7 +44,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
             if (!string.IsNullOrEmpty(ConnectionString))
             {
                 this._conString = ConnectionString;
-                this._sqlConnection = new SqlConnection(ConnectionString);
+                this._sqlConnection.Value = new SqlConnection(ConnectionString);
             }
         }
 
@@ -48,11 +52,11 @@ namespace JalteRix.LMP.DataLayer.SQLServer
 
         public void Dispose()
         {
-            if (this._sqlConnection != null)
+            foreach (SqlConnection connection in this._sqlConnection.Values)
             {
-                if (this._sqlConnection.State == System.Data.ConnectionState.Open)
-                    this._sqlConnection.Close();
-                this._sqlConnection.Dispose();
+                if (connection.State == System.Data.ConnectionState.Open)
+                    connection.Close();
+                connection.Dispose();
             }
         }
 
