@@ -62,7 +62,7 @@ CREATE OR REPLACE FUNCTION getglobalprogramsetting(settingid integer) RETURNS SE
 CREATE OR REPLACE FUNCTION getprogramsetting(settingid integer, ownerid uuid) RETURNS SETOF "ProgramSetting" LANGUAGE sql AS $$
   SELECT * FROM "ProgramSetting" WHERE "SettingID" = settingid AND "OwnerID" IS NOT DISTINCT FROM ownerid $$;
 CREATE OR REPLACE FUNCTION getprogramsettings(ownerid uuid) RETURNS SETOF "ProgramSetting" LANGUAGE sql AS $$
-  SELECT * FROM "ProgramSetting" WHERE "OwnerID" = ownerid $$;
+  SELECT * FROM "ProgramSetting" WHERE "OwnerID" IS NULL OR "OwnerID" = ownerid ORDER BY "OwnerID" NULLS FIRST $$;
 CREATE OR REPLACE FUNCTION deleteprogramsetting(settingid integer, ownerid uuid) RETURNS void LANGUAGE sql AS $$
   DELETE FROM "ProgramSetting" WHERE "SettingID" = settingid AND "OwnerID" = ownerid $$;
 CREATE OR REPLACE FUNCTION deleteuserprogramsettings(ownerid uuid) RETURNS void LANGUAGE sql AS $$
