@@ -293,6 +293,8 @@ namespace System.Management
             XElement printer = server.Elements("Win32_Printer").FirstOrDefault(p => string.Equals((string)p.Attribute("ShareName"), parts[3], StringComparison.OrdinalIgnoreCase));
             if (printer == null)
                 return 1801;
+            // A connection is named after the server's printer, not after the share it was made by.
+            name = @"\\" + parts[2] + @"\" + (string)printer.Attribute("Name");
             XElement local = Machine(null);
             if (local.Elements("Win32_Printer").Any(p => string.Equals(Key(p), name, StringComparison.OrdinalIgnoreCase)))
                 return 0;

@@ -75,16 +75,16 @@ namespace LMP.Tests
         {
             IPrinterOperations printers = _Api.PrinterOperations;
             Assert.True(printers.AddPrinterConnection(@"\\PS01\SalesLaser"));
-            Assert.True(printers.SetDefaultPrinter(@"\\PS01\SalesLaser"));
-            Assert.Equal(@"\\PS01\SalesLaser", printers.GetConnectedNetworkPrintername("SalesLaser"));
+            Assert.True(printers.SetDefaultPrinter(@"\\PS01\Sales Laser"));
+            Assert.Equal(@"\\PS01\Sales Laser", printers.GetConnectedNetworkPrintername("Sales Laser"));
 
             var local = new WMIAccess();
             Assert.True(local.ConnectLocalMachine());
             var connected = local.ReadPrinters(true, false);
-            Assert.True(connected[@"\\PS01\SalesLaser"].IsDefaultPrinter);
-            Assert.False(connected[@"\\PS01\SalesLaser"].IsLocal);
+            Assert.True(connected[@"\\PS01\Sales Laser"].IsDefaultPrinter);
+            Assert.False(connected[@"\\PS01\Sales Laser"].IsLocal);
             Assert.False(connected["Laser"].IsDefaultPrinter);
-            Assert.Equal("HP Universal Printing PCL 6", connected[@"\\PS01\SalesLaser"].Driver.DriverName);
+            Assert.Equal("HP Universal Printing PCL 6", connected[@"\\PS01\Sales Laser"].Driver.DriverName);
 
             Assert.False(printers.AddPrinterConnection(@"\\PS01\NoSuchShare"));
             Assert.Equal(FunctionResults.ErrorOccurred, printers.GetLastError().Result);
