@@ -101,7 +101,7 @@ namespace JalteRix.LMP.UI.Console
 
             try
                 {
-                    _Access.StartUp(Common.BackendTypes.ServerSQL);
+                    _Access.StartUp(Common.BackendTypes.WCFService);
 
                     _temp = true;
                 }
@@ -175,7 +175,7 @@ namespace JalteRix.LMP.UI.Console
 
                 if (daDomain != null)
                 {
-                    ADUser _aduser = daDomain.FindUser(localComputerName, ADSearchScope.Local);
+                    ADUser _aduser = daDomain.FindUser(localComputerName, ADSearchScope.SubTree);
                     if (_aduser != null)
                         groupList = _aduser.GetGroups();
                 }
@@ -209,7 +209,7 @@ namespace JalteRix.LMP.UI.Console
                             default:
                                 break;
                         }
-                        eineGruppe.MyType = JalteRix.LMP.Common.ItemTypes.Group;
+                        eineGruppe.MyType = JalteRix.LMP.Common.ItemTypes.ADGroup;
                         eineGruppe.ItemName = _object.Name;
                         eineGruppe.Domain = _object.Domain;
                         eineGruppe.Identifier = SDDL;
