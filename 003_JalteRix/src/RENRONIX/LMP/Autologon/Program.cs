@@ -57,13 +57,10 @@ namespace RENRONIX.LMP.Autologon
             apiAccess.ErrorLogging = false;
 
             // Read command line
-            if (Environment.GetCommandLineArgs() != null)
+            if (args != null)
             {
-                // Only the first matching switch counts because of the break, so passing both /LM
-                // and /KEP enables just the one that appears first. Matching is by substring, so
-                // any argument containing LM or KEP, including the program path itself, can
-                // trigger it.
-                foreach (string arg in Environment.GetCommandLineArgs())
+                // Matching is by substring: any argument containing /LM or -LM, /KEP or -KEP counts.
+                foreach (string arg in args)
                 {
                     if (arg.ToUpper().IndexOf("/LM") >= 0 || arg.ToUpper().IndexOf("-LM") >= 0)
                     {
@@ -79,12 +76,10 @@ namespace RENRONIX.LMP.Autologon
                         {
                             Console.WriteLine(e.Message);
                         }
-                        break;
                     }
                     else if (arg.ToUpper().IndexOf("/KEP") >= 0 || arg.ToUpper().IndexOf("-KEP") >= 0)
                     {
                         apiAccess.PreservePrinters = true;
-                        break;
                     }
                 }
             }
