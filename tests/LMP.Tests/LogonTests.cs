@@ -55,12 +55,12 @@ namespace LMP.Tests
             Directory.Delete(_Folder, true);
         }
 
-        /// <summary>A public list of PS01's printers by share name, the first one its default.</summary>
-        private BaseObjectClass NewList(params string[] Shares)
+        /// <summary>A public list of PS01's printers, the first one its default.</summary>
+        private BaseObjectClass NewList(params string[] Printers)
         {
             var list = new FavoriteList { ItemName = "Logon" + _Lists.Count + _Name, ListType = ListTypes.PublicList, ListOwnerID = Guid.NewGuid().ToString(), Modified = DateTime.Now, TypeOfChange = ChangeTypes.IsNew };
-            list.Printers = _Admin.PrintserverOperations.GetPrinters(_Server).Where(p => Shares.Contains(p.UNCPath.Split('\\').Last()))
-                .Select(p => new FavoritePrinter { Identifier = p.Identifier, ItemName = p.ItemName, UNCPath = p.UNCPath, IsAdded = true, IsDefaultPrinter = p.UNCPath.EndsWith(Shares[0]) }).ToList();
+            list.Printers = _Admin.PrintserverOperations.GetPrinters(_Server).Where(p => Printers.Contains(p.ItemName))
+                .Select(p => new FavoritePrinter { Identifier = p.Identifier, ItemName = p.ItemName, UNCPath = p.UNCPath, IsAdded = true, IsDefaultPrinter = p.ItemName == Printers[0] }).ToList();
             Assert.True(_Admin.FavoriteListOperations.SaveList(list));
             list = _Admin.FavoriteListOperations.GetListByName(list.ItemName, list.ListOwnerID);
             _Lists.Add(list);
@@ -73,10 +73,11 @@ namespace LMP.Tests
         }
 
         /// <summary>
-        /// The department of PrintUsers (the user's group through Printer Admins) has Color MFP as
-        /// its default and Sales Laser, this computer Sales Laser as its default; the user's
-        /// AutoLogOnHighestPriority is Departments, so Color MFP becomes the default. The connection
-        /// to Plotter is assigned to nobody: removed, or kept with /KEP.
+        /// PS01's printers as the API reads them (WmiTests). The department of PrintUsers (the
+        /// user's group through Printer Admins) has Plotter as its default, this computer Color MFP
+        /// as its default; the user's AutoLogOnHighestPriority is Departments, so Plotter becomes
+        /// the default. The connection to Sales Laser is assigned to nobody: removed, or kept with
+        /// /KEP.
         /// </summary>
         [Theory]
         [InlineData(false)]
@@ -94,16 +95,16 @@ namespace LMP.Tests
 
             _Server = new Printserver { ItemName = "PS" + _Name, NetbiosName = "PS01", FQDN = "ps01.corp.example.com", TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
             Assert.True(_Admin.PrintserverOperations.SetPrintserver(_Server));
-            Assert.True(_Admin.PrintserverOperations.SetPrinters(_Server, new[] { "SalesLaser", "ColorMFP", "Plotter" }.Select(s => new PrinterObject { ItemName = s, UNCPath = @"\\PS01\" + s, Driver = new PrinterDriver { DriverName = "Generic" } }).ToList()));
+            Assert.True(_Admin.PrintserverOperations.SetPrinters(_Server, new[] { "Sales Laser", "Color MFP", "Plotter" }.Select(s => new PrinterObject { ItemName = s, UNCPath = @"\\PS01\" + s.Replace(" ", ""), Driver = new PrinterDriver { DriverName = "Generic" } }).ToList()));
             var department = new Department { ItemName = "Logon" + _Name, Modified = DateTime.Now, TypeOfChange = ChangeTypes.IsNew };
             department.Groups.Add(new ADGroup { ItemName = "PrintUsers", Domain = domain, TypeOfChange = ChangeTypes.IsNew });
-            department.AssignedLists.Add(NewList("ColorMFP", "SalesLaser"));
+            department.AssignedLists.Add(NewList("Plotter"));
             Assert.True(_Admin.AutoConnectOperations.SaveDepartment(department));
             string fqdn = CommonFunctions.GetLocalFQDNName();
             Computer computer = _Admin.AutoConnectOperations.GetComputerByFQDN(fqdn) ?? new Computer { ItemName = fqdn, FQDN = fqdn, NetbiosName = Environment.MachineName, Modified = DateTime.Now, TypeOfChange = ChangeTypes.IsNew };
-            computer.AssignedLists = new List<BaseObjectClass> { NewList("SalesLaser") };
+            computer.AssignedLists = new List<BaseObjectClass> { NewList("Color MFP") };
             Assert.True(_Admin.AutoConnectOperations.SaveComputer(computer));
-            Assert.True(_Admin.PrinterOperations.AddPrinterConnection(@"\\PS01\Plotter"));
+            Assert.True(_Admin.PrinterOperations.AddPrinterConnection(@"\\PS01\SalesLaser"));
 
             var logon = new LogonFunctions();
             Assert.True(logon.CreateAPIAccess());
@@ -112,12 +113,12 @@ namespace LMP.Tests
             Assert.True(logon.ConnectAPIBackend());
             Assert.True(logon.ConnectPrinters());
 
-            var expected = new List<string> { @"\\PS01\ColorMFP", @"\\PS01\SalesLaser" };
+            var expected = new List<string> { "ColorMFP", "Plotter" };
             if (KeepPrinters)
-                expected.Add(@"\\PS01\Plotter");
+                expected.Add("SalesLaser");
             XElement[] connections = Connections();
-            Assert.Equal(expected.OrderBy(n => n), connections.Select(p => (string)p.Attribute("Name")).OrderBy(n => n));
-            Assert.Equal(@"\\PS01\ColorMFP", (string)connections.Single(p => (string)p.Attribute("Default") == "true").Attribute("Name"));
+            Assert.Equal(expected.OrderBy(n => n), connections.Select(p => (string)p.Attribute("ShareName")).OrderBy(n => n));
+            Assert.Equal("Plotter", (string)connections.Single(p => (string)p.Attribute("Default") == "true").Attribute("ShareName"));
         }
     }
 }
