@@ -50,7 +50,7 @@ namespace JalteRix.LMP
         }
 
         //Constructor using an InfrastructureObject
-        internal ListItemInfrastructureObject (InfrastructureObject InfObject)
+        internal ListItemInfrastructureObject (Classes.InfrastructureObject InfObject)
         {
             //Always clear
             Clear();
@@ -183,7 +183,7 @@ namespace JalteRix.LMP
         }
 
         //Constructor with ProgramUser
-        internal ListItemProgramUser (ProgramUser UserClass)
+        internal ListItemProgramUser (Classes.ProgramUser UserClass)
         {
             //Always clear values
             Clear();
@@ -237,7 +237,7 @@ namespace JalteRix.LMP
         }
 
         //Constructor with Department
-        internal ListItemDepartment(Department DepartmentClass)
+        internal ListItemDepartment(Classes.Department DepartmentClass)
         {
             //Always clear values
             Clear();
@@ -320,7 +320,7 @@ namespace JalteRix.LMP
             this._name = List.ItemName;
             this._desc = List.Description;
             // Only the Common list type counts as public; every other list type maps to false.
-            this._common = (List.ListType == ListTypes.Common);
+            this._common = (List.ListType == ListTypes.PublicList);
             // IsActiveList has no setter, so this constructor is the only place it can become
             // true; items built by PowerShell through the default constructor always report false.
             this._active = List.IsActive;

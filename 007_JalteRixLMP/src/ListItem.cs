@@ -97,7 +97,7 @@ namespace JalteRix.LMP
         /// <summary>
         /// A null computer leaves every string empty and both addresses null.
         /// </summary>
-        internal ListItemComputer(Computer ComputerClass)
+        internal ListItemComputer(Classes.Computer ComputerClass)
         {
             // Clear runs first so that the early return on null still leaves initialized fields.
             Clear();

@@ -187,7 +187,7 @@ namespace JalteRix.LMP
 
         /// <summary>
         /// Complete also calls Clear before these fields are reset; constructors pass false. The
-        /// connection type defaults to SpoolerService.
+        /// connection type defaults to IPv6AndIPv4.
         /// </summary>
         internal void ClearIt(bool Complete)
         {
@@ -201,7 +201,7 @@ namespace JalteRix.LMP
             this._useFqdn = false;
             this._ip4 = null;
             this._ip6 = null;
-            this._connectType = ConnectType.SpoolerService;
+            this._connectType = ConnectType.IPv6AndIPv4;
             this._modifier = string.Empty;
             this._modified = DateTime.Now;
         }

@@ -66,6 +66,7 @@ namespace JalteRix.LMP
             if (null == Account) return;
 
             _id = Account.Identifier;
+            _pwd = Account.Pwd;
             _modifier = Account.ModifiedBy;
             _modified = Account.Modified;
         }

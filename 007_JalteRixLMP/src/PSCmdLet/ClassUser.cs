@@ -388,7 +388,7 @@ namespace JalteRix.LMP.PSCmdLet
                     // Renaming only changes ItemName. Domain and Username on the stored account
                     // are left as they were, and the record is saved with TypeOfChange Renamed.
                     account.ItemName = _newName;
-                    account.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.Renamed;
+                    account.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.IsRenamed;
                     // The current user is recorded as the modifier before the save, so the rename
                     // is attributed to whoever ran the command.
                     account.ModifiedBy = CmdLetHelper.CurrentUser.LogName;
@@ -469,7 +469,7 @@ namespace JalteRix.LMP.PSCmdLet
                     // Same rename rule as Rename-UserAccount: only ItemName changes, and the
                     // lookup is by the single ID in "Domain\Name" form.
                     account.ItemName = _newName;
-                    account.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.Renamed;
+                    account.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.IsRenamed;
                     account.ModifiedBy = CmdLetHelper.CurrentUser.LogName;
                     if (apiAccess.AccessAccountsOperations.SetAccessAccount(account))
                     {
@@ -550,11 +550,11 @@ namespace JalteRix.LMP.PSCmdLet
                 // as an edit of existing record data.
                 if (string.IsNullOrWhiteSpace(_class.ID))
                 {
-                    account.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.New;
+                    account.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.IsNew;
                 }
                 else
                 {
-                    account.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.RecordData;
+                    account.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.IsChanged;
                 }
 
                 if (apiAccess.AccessAccountsOperations.SetAccessAccount(account))
@@ -825,12 +825,12 @@ namespace JalteRix.LMP.PSCmdLet
                 if (string.IsNullOrWhiteSpace(_dep.ID))
                 {
                     dep.CreateKey();
-                    dep.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.New;
+                    dep.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.IsNew;
                 }
                 else
                 {
                     dep.Identifier = _dep.ID;
-                    dep.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.RecordData;
+                    dep.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.IsChanged;
                 }
 
                 dep.ItemName = _dep.Name;

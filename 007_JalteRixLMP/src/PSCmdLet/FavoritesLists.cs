@@ -44,14 +44,14 @@ namespace JalteRix.LMP.PSCmdLet
 				if (this._list.IsPublicList)
 					bufferFavoriteList.ListType = JalteRix.LMP.Common.ListTypes.PublicList;
 				else
-					bufferFavoriteList.ListType = JalteRix.LMP.Common.ListTypes.PersonalList;
+					bufferFavoriteList.ListType = JalteRix.LMP.Common.ListTypes.PrivateList;
 
-				// A blank or whitespace-only ID means the list is new and is saved as Create. Any
-				// other ID is saved as Update of that list.
+				// A blank or whitespace-only ID means the list is new and is saved as IsNew. Any
+				// other ID is saved as IsChanged of that list.
 				if (string.IsNullOrWhiteSpace(bufferFavoriteList.Identifier))
-					bufferFavoriteList.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.Create;
+					bufferFavoriteList.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.IsNew;
 				else
-					bufferFavoriteList.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.Update;
+					bufferFavoriteList.TypeOfChange = JalteRix.LMP.Common.ChangeTypes.IsChanged;
 
 				// The stamp is local machine time, not UTC.
 				bufferFavoriteList.Modified = DateTime.Now;

@@ -37,7 +37,7 @@ namespace JalteRix.LMP.PSCmdLet
         /// </summary>
         internal static void SetSetting(JalteRix.LMP.API.APIAccess AccessClass, Classes.ProgramSetting.ProgramSettings SettingID, object SettingValue, Cmdlet Caller)
         {
-            SetSetting(AccessClass, SettingID, Classes.ProgramSetting.SettingTypes.String, SettingValue, Caller);
+            SetSetting(AccessClass, SettingID, Classes.ProgramSetting.SettingTypes.GlobalSetting, SettingValue, Caller);
         }
 
         /// <summary>

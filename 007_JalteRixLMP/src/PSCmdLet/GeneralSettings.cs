@@ -19,7 +19,7 @@ namespace JalteRix.LMP.PSCmdLet
                 // A null api means no connection; the return happens inside try, so finally still
                 // runs but has nothing to dispose.
                 if (api == null)return;
-                GeneralFuncHelper.GetSetting(api, Classes.ProgramSetting.ProgramSettings.GENERAL_COMPANY_NAME, "CompanyName", this);
+                GeneralFuncHelper.GetSetting(api, Classes.ProgramSetting.ProgramSettings.RootItemName, "CompanyName", this);
             }
             catch (Exception ex)
             {
@@ -62,7 +62,7 @@ namespace JalteRix.LMP.PSCmdLet
                 base.ProcessRecord();
                 api = CmdLetHelper.GetApiAccess(this);
                 if (api == null) return;
-                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.GENERAL_COMPANY_NAME, _Name, this);
+                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.RootItemName, _Name, this);
             }
             catch (Exception ex)
             {
@@ -86,10 +86,10 @@ namespace JalteRix.LMP.PSCmdLet
                 base.ProcessRecord();
                 api = CmdLetHelper.GetApiAccess(this);
                 if (api == null) return;
-                // The setting key is GENERAL_REGISTER_ASSETID while the output label is
+                // The setting key is RegisterComputerAtLogin while the output label is
                 // RegisterComputerName; the label string is also the resource name used for
                 // display.
-                GeneralFuncHelper.GetSetting(api, Classes.ProgramSetting.ProgramSettings.GENERAL_REGISTER_ASSETID, "RegisterComputerName", this);
+                GeneralFuncHelper.GetSetting(api, Classes.ProgramSetting.ProgramSettings.RegisterComputerAtLogin, "RegisterComputerName", this);
             }
             catch (Exception ex)
             {
@@ -128,7 +128,7 @@ namespace JalteRix.LMP.PSCmdLet
                 base.ProcessRecord();
                 api = CmdLetHelper.GetApiAccess(this);
                 if (api == null) return;
-                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.GENERAL_REGISTER_ASSETID, _reg, this);
+                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.RegisterComputerAtLogin, _reg, this);
             }
             catch (Exception ex)
             {
@@ -152,9 +152,9 @@ namespace JalteRix.LMP.PSCmdLet
                 base.ProcessRecord();
                 api = CmdLetHelper.GetApiAccess(this);
                 if (api == null) return;
-                // This reads the on/off flag GENERAL_READ_PRINTERAVAILABILITY, which is separate
+                // This reads the on/off flag RefreshPrintersAutomatically, which is separate
                 // from the schedule time that Get-NextReadPrinterProperties shows.
-                GeneralFuncHelper.GetSetting(api, Classes.ProgramSetting.ProgramSettings.GENERAL_READ_PRINTERAVAILABILITY, "ReadPrinterProperties", this);
+                GeneralFuncHelper.GetSetting(api, Classes.ProgramSetting.ProgramSettings.RefreshPrintersAutomatically, "ReadPrinterProperties", this);
             }
             catch (Exception ex)
             {
@@ -181,7 +181,7 @@ namespace JalteRix.LMP.PSCmdLet
                 // The stored value is a Windows FILETIME in UTC ticks; 0 is the reserved "not
                 // scheduled" value rather than a real date, so it is shown as NotDefined instead
                 // of being converted.
-                var setting = api.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.INTERNAL_GENERAL_READ_PRINTERAVAILABILITY);
+                var setting = api.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.NextReadPrintersRun);
                 if (setting != null)
                 {
                     var value = setting.GetInt64Value();
@@ -239,7 +239,7 @@ namespace JalteRix.LMP.PSCmdLet
                 base.ProcessRecord();
                 api = CmdLetHelper.GetApiAccess(this);
                 if (api == null) return;
-                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.GENERAL_READ_PRINTERAVAILABILITY, _read, this);
+                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.RefreshPrintersAutomatically, _read, this);
             }
             catch (Exception ex)
             {
@@ -265,7 +265,7 @@ namespace JalteRix.LMP.PSCmdLet
                 if (api == null) return;
                 // Writing 0 to the internal schedule value is what starts the read: the same 0
                 // that Get-NextReadPrinterProperties reports as NotDefined.
-                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.INTERNAL_GENERAL_READ_PRINTERAVAILABILITY, Classes.ProgramSetting.SettingTypes.ValueInt64, 0, this);
+                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.NextReadPrintersRun, Classes.ProgramSetting.SettingTypes.GlobalSetting, 0, this);
             }
             catch (Exception ex)
             {
@@ -289,7 +289,7 @@ namespace JalteRix.LMP.PSCmdLet
                 base.ProcessRecord();
                 api = CmdLetHelper.GetApiAccess(this);
                 if (api == null) return;
-                GeneralFuncHelper.GetSetting(api, Classes.ProgramSetting.ProgramSettings.GENERAL_READ_PRINTERPERMISSIONS, "ReadPrinterPermissions", this);
+                GeneralFuncHelper.GetSetting(api, Classes.ProgramSetting.ProgramSettings.ReadPrinterPermissionsAutomatically, "ReadPrinterPermissions", this);
             }
             catch (Exception ex)
             {
@@ -313,9 +313,9 @@ namespace JalteRix.LMP.PSCmdLet
                 base.ProcessRecord();
                 api = CmdLetHelper.GetApiAccess(this);
                 if (api == null) return;
-                // Reads the internal schedule value, not the GENERAL_READ_PRINTERPERMISSIONS
+                // Reads the internal schedule value, not the ReadPrinterPermissionsAutomatically
                 // on/off flag that Get-ReadPrinterPermissions returns.
-                var setting = api.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.INTERNAL_GENERAL_READ_PRINTERPERMISSIONS);
+                var setting = api.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.NextReadPrinterPermissionsRun);
                 if (setting != null)
                 {
                     var value = setting.GetInt64Value();
@@ -374,7 +374,7 @@ namespace JalteRix.LMP.PSCmdLet
                 base.ProcessRecord();
                 api = CmdLetHelper.GetApiAccess(this);
                 if (api == null) return;
-                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.GENERAL_READ_PRINTERPERMISSIONS, _read, this);
+                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.ReadPrinterPermissionsAutomatically, _read, this);
             }
             catch (Exception ex)
             {
@@ -400,7 +400,7 @@ namespace JalteRix.LMP.PSCmdLet
                 if (api == null) return;
                 // Writing 0 to the internal schedule value is what starts the read: the same 0
                 // that Get-NextReadPrinterPermissions reports as NotDefined.
-                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.INTERNAL_GENERAL_READ_PRINTERPERMISSIONS, Classes.ProgramSetting.SettingTypes.ValueInt64, 0, this);
+                GeneralFuncHelper.SetSetting(api, Classes.ProgramSetting.ProgramSettings.NextReadPrinterPermissionsRun, Classes.ProgramSetting.SettingTypes.GlobalSetting, 0, this);
             }
             catch (Exception ex)
             {

@@ -22,11 +22,11 @@ namespace JalteRix.LMP.PSCmdLet
                 List<ProgramSetting> settings = new List<ProgramSetting>();
                 // Domain and group are read on their own; a missing one is skipped with no error,
                 // so the list can hold zero, one or two entries.
-                Classes.ProgramSetting set = Access.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.LmpAdminAccountDomain);
+                Classes.ProgramSetting set = Access.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.AdminDomain);
                 if (set != null)
                     settings.Add(new ProgramSetting(CmdLetHelper.CommonResources.GetString("AccountDomain"), set.GetStringValue()));
                 
-                set = Access.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.LmpAdminAccountGroup);
+                set = Access.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.AdminGroup);
                 if (set != null)
                     settings.Add(new ProgramSetting(CmdLetHelper.CommonResources.GetString("GroupName"), set.GetStringValue()));
 

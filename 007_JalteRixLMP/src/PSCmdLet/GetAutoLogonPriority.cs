@@ -18,19 +18,19 @@ namespace JalteRix.LMP.PSCmdLet
                 Access = CmdLetHelper.GetApiAccess(this);
                 if (Access == null) return;
 
-                Classes.ProgramSetting set = Access.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.LmpAdminAutoLogonPriority);
+                Classes.ProgramSetting set = Access.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.AutoLogOnHighestPriority);
                 if (set != null)
                 {
                     string sVal;
                     AutoLogonCategories val;
                     // The TryParse result is ignored; text that does not parse leaves the default
-                    // enum value, which is then shown as not defined when Undefined is that
+                    // enum value, which is then shown as not defined when None is that
                     // default.
                     Enum.TryParse(set.GetStringValue(), out val);
 
-                    // Undefined is shown with the localized not defined text, not with the enum
+                    // None is shown with the localized not defined text, not with the enum
                     // name.
-                    if (val == AutoLogonCategories.Undefined)
+                    if (val == AutoLogonCategories.None)
                     {
                         sVal = CmdLetHelper.CommonResources.GetString("NotDefined");
                     }

@@ -7,6 +7,7 @@ namespace JalteRix.LMP.PSCmdLet
 	using JalteRix.LMP.API;
 	using JalteRix.LMP.Classes;
 	using JalteRix.LMP.Common;
+	using InfrastructureObject = JalteRix.LMP.InfrastructureObject;
 
 	// Angabe welches Kommando dem LMP Zugefügt werden soll.
 	[global::System.Management.Automation.CmdletAttribute(VerbsCommon.Set, "InfrastructureObject")]
@@ -43,17 +44,17 @@ namespace JalteRix.LMP.PSCmdLet
 				Obj.Modified = DateTime.Now;
 				Obj.ModifiedBy = CmdLetHelper.CurrentUser.LogName;
 
-				// A blank ID makes CreateKey generate the identifier before saving as Create. A
-				// given ID is kept and saved as Update.
+				// A blank ID makes CreateKey generate the identifier before saving as IsNew. A
+				// given ID is kept and saved as IsChanged.
 				if (string.IsNullOrWhiteSpace(_obj.ID))
 				{
 					Obj.CreateKey();
-					Obj.TypeOfChange = ChangeTypes.Create;
+					Obj.TypeOfChange = ChangeTypes.IsNew;
 				}
 				else
 				{
 					Obj.Identifier = _obj.ID;
-					Obj.TypeOfChange = ChangeTypes.Update;
+					Obj.TypeOfChange = ChangeTypes.IsChanged;
 				}
 
 				// NewParentIdentifier is set only when a parent is passed. ParentIdentifier always
@@ -111,7 +112,7 @@ namespace JalteRix.LMP.PSCmdLet
 				if (tmpObj == null)
 					CmdLetHelper.WriteError(apiAcces.InfrastructureOperations.GetLastError(), this);
 				else
-					WriteObject(new JalteRix.LMP.PSCmdLet.InfrastructureObject(tmpObj));
+					WriteObject(new JalteRix.LMP.InfrastructureObject(tmpObj));
 			}
 			catch (Exception ex)
 			{
@@ -250,7 +251,7 @@ namespace JalteRix.LMP.PSCmdLet
 				else
 				{
 					tmpObj.ItemName = this._Name;
-					tmpObj.TypeOfChange = ChangeTypes.Rename;
+					tmpObj.TypeOfChange = ChangeTypes.IsRenamed;
 					tmpObj.ModifiedBy = CmdLetHelper.CurrentUser.LogName;
 					if (apiAcces.InfrastructureOperations.SetInfrastructureObject(tmpObj))
 					{

@@ -47,15 +47,15 @@ namespace JalteRix.LMP.PSCmdLet
                 if (String.IsNullOrWhiteSpace(_comp.ID))
                 {
                     Comp.CreateKey();
-                    Comp.TypeOfChange = Common.ChangeTypes.Add;
+                    Comp.TypeOfChange = Common.ChangeTypes.IsNew;
                 }
                 else
                 {
                     Comp.Identifier = _comp.ID;
-                    Comp.TypeOfChange = Common.ChangeTypes.Update;
+                    Comp.TypeOfChange = Common.ChangeTypes.IsChanged;
                 }
 
-                Comp.FQDN = _comp.FQDN;
+                Comp.ItemName = Comp.FQDN = _comp.FQDN;
                 Comp.NetbiosName = _comp.NetBIOSName;
                 Comp.Description = _comp.Description;
                 Comp.IPv4Object = _comp.GetIPv4();

@@ -151,12 +151,12 @@ namespace JalteRix.LMP.PSCmdLet
                 if (String.IsNullOrWhiteSpace(_user.ID))
                 {
                     NewUser.CreateKey();
-                    NewUser.TypeOfChange = Common.ChangeTypes.Add;
+                    NewUser.TypeOfChange = Common.ChangeTypes.IsNew;
                 }
                 else
                 {
                     NewUser.UserID = _user.ID;
-                    NewUser.TypeOfChange = Common.ChangeTypes.Update;
+                    NewUser.TypeOfChange = Common.ChangeTypes.IsChanged;
                 }
 
                 // Only the name and domain are copied from the input object; its other fields,

@@ -37,7 +37,7 @@ namespace JalteRix.LMP.PSCmdLet
                     prt.ItemName = _new;
                     // The change type is set with the new name so that the save treats this as a
                     // rename, not as a plain edit.
-                    prt.TypeOfChange = Common.ChangeTypes.Renamed;
+                    prt.TypeOfChange = Common.ChangeTypes.IsRenamed;
                     prt.ModifiedBy = CmdLetHelper.CurrentUser.LogName;
 
                     if (Access.PrintserverOperations.SetPrintserver(prt))

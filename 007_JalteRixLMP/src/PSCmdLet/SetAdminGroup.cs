@@ -44,7 +44,7 @@ namespace JalteRix.LMP.PSCmdLet
 
                 // The domain is saved first; if the group save then fails, the domain stays
                 // changed while the group keeps its old value.
-                Classes.ProgramSetting set = new Classes.ProgramSetting(Classes.ProgramSetting.ProgramSettings.LmpAdminAccountDomain, _Domain, Classes.ProgramSetting.SettingTypes.String);
+                Classes.ProgramSetting set = new Classes.ProgramSetting(Classes.ProgramSetting.ProgramSettings.AdminDomain, _Domain, Classes.ProgramSetting.SettingTypes.GlobalSetting);
                 set.ModifiedBy = CmdLetHelper.CurrentUser.LogName;
                 if (!Access.GeneralOperations.SetGlobalProgramSetting(set))
                 {
@@ -54,7 +54,7 @@ namespace JalteRix.LMP.PSCmdLet
 
                 // The same setting object is reused for the group, so ModifiedBy and the string
                 // type carry over from the domain save.
-                set.SettingID = Classes.ProgramSetting.ProgramSettings.LmpAdminAccountGroup;
+                set.SettingID = Classes.ProgramSetting.ProgramSettings.AdminGroup;
                 set.SettingValue = _Group;
 
                 if (!Access.GeneralOperations.SetGlobalProgramSetting(set))

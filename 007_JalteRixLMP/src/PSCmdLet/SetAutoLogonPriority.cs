@@ -19,18 +19,18 @@ namespace JalteRix.LMP.PSCmdLet
             try
             {
                 base.ProcessRecord();
-                // Undefined is stored as AllUsers, so the stored priority is never Undefined when
+                // None is stored as PrivateList, so the stored priority is never None when
                 // set from here.
-                if (_cat == AutoLogonCategories.Undefined)
+                if (_cat == AutoLogonCategories.None)
                 {
-                    _cat = AutoLogonCategories.AllUsers;
+                    _cat = AutoLogonCategories.PrivateList;
                 }
                 Access = CmdLetHelper.GetApiAccess(this);
                 if (Access == null) return;
 
                 // The category is stored by its number as a numeric setting, which the reading
                 // cmdlet turns back into the enum name.
-                Classes.ProgramSetting set = new Classes.ProgramSetting(Classes.ProgramSetting.ProgramSettings.LmpAdminAutoLogonPriority, ((int)_cat).ToString(), Classes.ProgramSetting.SettingTypes.Numeric);
+                Classes.ProgramSetting set = new Classes.ProgramSetting(Classes.ProgramSetting.ProgramSettings.AutoLogOnHighestPriority, ((int)_cat).ToString(), Classes.ProgramSetting.SettingTypes.GlobalSetting);
                 set.ModifiedBy = CmdLetHelper.CurrentUser.LogName;
                 // This save uses SetProgramSetting, while the other settings cmdlets here use
                 // SetGlobalProgramSetting.

@@ -30,12 +30,12 @@ namespace JalteRix.LMP.PSCmdLet
                 if(string.IsNullOrWhiteSpace(_server.ID))
                 {
                     prt.CreateKey();
-                    prt.TypeOfChange = Common.ChangeTypes.New;
+                    prt.TypeOfChange = Common.ChangeTypes.IsNew;
                 }
                 else
                 {
                     prt.Identifier = _server.ID;
-                    prt.TypeOfChange = Common.ChangeTypes.Modified;
+                    prt.TypeOfChange = Common.ChangeTypes.IsChanged;
                 }
 
                 prt.ItemName = _server.ServerName;
@@ -56,9 +56,9 @@ namespace JalteRix.LMP.PSCmdLet
                     prt.FQDN = _server.FQDN;
                     prt.NetbiosName = _server.NetBIOSName;
 
-                    // This defaults the parameter object's connect type; the value is never copied
-                    // to the record that is saved.
-                    if (_server.ConnectWith == Common.ConnectType.Undefined) _server.ConnectWith = Common.ConnectType.Rpc;
+                    // An unset connect type is saved as the default IPv6AndIPv4.
+                    if (_server.ConnectWith == Common.ConnectType.None) _server.ConnectWith = Common.ConnectType.IPv6AndIPv4;
+                    prt.ConnectWith = _server.ConnectWith;
                     // An empty NetBIOS name falls back to the item name, so a server named PRN01
                     // with no NetBIOS name is saved with PRN01.
                     if (string.IsNullOrWhiteSpace(_server.NetBIOSName))

@@ -42,7 +42,7 @@ namespace JalteRix.LMP.PSCmdLet
         /// <summary>
         /// Current connecte user
         /// </summary>
-        private static ProgramUser _user;
+        private static Classes.ProgramUser _user;
 
         /// <summary>
         /// Get or Set the ressource manager for the changelogs
@@ -79,7 +79,7 @@ namespace JalteRix.LMP.PSCmdLet
         /// <summary>
         /// Get the cached user
         /// </summary>
-        internal static ProgramUser CurrentUser
+        internal static Classes.ProgramUser CurrentUser
         {
             get
             {
@@ -88,7 +88,7 @@ namespace JalteRix.LMP.PSCmdLet
                 // user read from the API.
                 if (_user == null)
                 {
-                    _user = new ProgramUser();
+                    _user = new Classes.ProgramUser();
                     _user.UserName = Environment.UserName;
                     _user.Domain = CommonFunctions.GetUserDomainFQDNName();
                 }
@@ -337,18 +337,16 @@ namespace JalteRix.LMP.PSCmdLet
                 else
                 {
                     //register computer
-                    var comp = new Computer();
+                    var comp = new Classes.Computer();
                     // In a terminal-server session the client name is used, so the client machine
                     // is registered, not the session host. When there is no client name, the local
                     // machine FQDN is used.
                     comp.ItemName = WTSFunctions.GetWTSClientName();
                     if (string.IsNullOrWhiteSpace(comp.ItemName))
-                        comp.FQDN = CommonFunctions.GetLocalFQDNName();
+                        comp.ItemName = comp.FQDN = CommonFunctions.GetLocalFQDNName();
                     else
                         comp.FQDN = CommonFunctions.GetComputerFQDNName(comp.ItemName);
 
-
-                    // The NetBIOS name is looked up from ItemName even when ItemName is empty.
                     comp.NetbiosName = CommonFunctions.GetComputerNetbiosName(comp.ItemName);
                     comp.IPv4Object = CommonFunctions.GetComputerIPv4Address(comp.FQDN);
                     comp.IPv6Object = CommonFunctions.GetComputerIPv6Address(comp.FQDN);
@@ -362,10 +360,10 @@ namespace JalteRix.LMP.PSCmdLet
                         // before the membership check.
                         string sSuper = string.Empty;
                         string sAdmin = string.Empty;
-                        var ps = AccessClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.EnvSuperGroup);
+                        var ps = AccessClass.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.AdminDomain);
                         if (ps != null)
                             sSuper = ps.GetStringValue();
-                        ps = AccessClass.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.EnvAdminGroup);
+                        ps = AccessClass.GeneralOperations.GetGlobalProgramSetting(Classes.ProgramSetting.ProgramSettings.AdminGroup);
                         if(ps != null)
                             sAdmin = ps.GetStringValue();
                         if(ADFunctions.IsUserMemberOfGroup(sSuper,sAdmin))

@@ -135,7 +135,7 @@ namespace JalteRix.LMP.PSCmdLet
                     // A null result is treated as no installed drivers, so every printer with a
                     // driver needs installation.
                     if (prins == null)
-                        prins = new Dictionary<string, PrinterDriver>();
+                        prins = new Dictionary<string, Classes.PrinterDriver>();
 
                     //install list printers
                     bool bSuccess = false;
@@ -242,7 +242,7 @@ namespace JalteRix.LMP.PSCmdLet
                 {
                     // Only the identifier, the new name and the user reach the API. The change
                     // type and modifier set here stay on the local object.
-                    List.TypeOfChange = ChangeTypes.Rename;
+                    List.TypeOfChange = ChangeTypes.IsRenamed;
                     List.ModifiedBy = CmdLetHelper.CurrentUser.LogName;
                     if (AccessClass.FavoriteListOperations.RenameList(List.Identifier, NewName,CmdLetHelper.CurrentUser ))
                         Caller.WriteObject(true);

@@ -156,12 +156,12 @@ namespace JalteRix.LMP.PSCmdLet
                 // identifier.
                 if (string.IsNullOrWhiteSpace(_printer.ID))
                 {
-                    po.TypeOfChange = ChangeTypes.Create;
+                    po.TypeOfChange = ChangeTypes.IsNew;
                 }
                 else
                 {
                     po.Identifier = _printer.ID;
-                    po.TypeOfChange = ChangeTypes.Update;
+                    po.TypeOfChange = ChangeTypes.IsChanged;
                 }
 
                 po.Modified = DateTime.Now;
