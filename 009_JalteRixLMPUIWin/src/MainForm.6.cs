@@ -553,9 +553,10 @@ namespace JalteRix.LMP.UI.Win
         public void InitUILayout(CultureInfo currentCulture)
         {
             _currentCulture = currentCulture;
+            ucUserPrinterFilter.CommonResources = ucAdminFilter.CommonResources = ucPrintserverFilter.CommonResources = ucAutoConnectFilter.CommonResources = workspaceDatei.CommonResources = CommonResources;
 
             // the ribbon controls, workspaces and the log view take their texts from the form's
-            // resources in the given culture
+            // resources in the given culture, the filters and the file view also from the common ones
             foreach (IWinUIControl control in new IWinUIControl[] {
                 ucFileActions, ucCloseProgram,
                 ucFavoriteList, ucPrinter, ucUserPrinterFilter, ucUserProperties, ucUserSourceShowHide,
