@@ -221,7 +221,10 @@ namespace JalteRix.LMP.UI.Win
                                 // Compares "DOMAIN\USER" in upper case with the logged-in user.
                                 if (string.Compare(loginUser.ToUpper(), (argList[1] + @"\" + argList[0]).ToUpper()) == 0)
                                 {
-                                    if (proc.Responding)
+                                    // Mono cannot tell whether a process responds (Responding is
+                                    // always false there), so under Mono the instance counts as
+                                    // responding instead of being killed.
+                                    if (proc.Responding || Type.GetType("Mono.Runtime") != null)
                                     {
                                         _proc = proc;
                                         return true;
