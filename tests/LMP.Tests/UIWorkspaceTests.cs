@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.ServiceModel;
+using System.Threading;
+using System.Windows.Forms;
+using JalteRix.LMP.API;
+using JalteRix.LMP.Classes;
+using JalteRix.LMP.Common;
+using JalteRix.LMP.Services;
+using JalteRix.LMP.UI.Win;
+using JalteRix.LMP.UI.Win.Forms;
+using JalteRix.LMP.UI.Win.Helper;
+using JalteRix.SharedComponents.ActiveDirectory;
+using Xunit;
+
+namespace LMP.Tests
+{
+    /// <summary>
+    /// The administration program (009) as Program.Main starts it, on a thread of its own with its
+    /// message loop, over the LMP service hosted here (as in ServiceTests), the SQL Server stand-in
+    /// and temporary copies of the WMI and directory stand-ins' data files. No licence exists: the
+    /// program starts past the check, as after a complete read. An administrator saves the current
+    /// user as program user and this machine's Administrators, of which the user is a member, as
+    /// the admin group through the API.
+    /// </summary>
+    public sealed class UIProgram : IDisposable
+    {
+        private readonly SqlServerStandIn _Sql = new SqlServerStandIn();
+        private readonly ServiceHost _Host = new ServiceHost(typeof(LMPHost));
+        private readonly string _Folder = Path.Combine(Path.GetTempPath(), "lmp-ui-" + Guid.NewGuid().ToString("N"));
+        private readonly string[] _Settings = { "APPDATA", "LMP_WMI", "LMP_DIRECTORY" };
+        private readonly string[] _OldValues;
+
+        internal MainForm Form { get { return StaticFunctions.UI2API.MainFormInstance; } }
+
+        public UIProgram()
+        {
+            _OldValues = _Settings.Select(Environment.GetEnvironmentVariable).ToArray();
+            Directory.CreateDirectory(_Folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Wmi.xml"), Path.Combine(_Folder, "Wmi.xml"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Directory.xml"), Path.Combine(_Folder, "Directory.xml"));
+            for (int i = 0; i < _Settings.Length; i++)
+                Environment.SetEnvironmentVariable(_Settings[i], i == 0 ? _Folder : Path.Combine(_Folder, i == 1 ? "Wmi.xml" : "Directory.xml"));
+            _Host.Open();
+            var started = new ManualResetEvent(false);
+            var thread = new Thread(() => { Start(); started.Set(); Application.Run(); });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            started.WaitOne();
+        }
+
+        private void Start()
+        {
+            StaticFunctions.CreateAPIAccess();
+            // CheckServiceEndpoint reads the config beside ExeName: the tests' own holds LMPEndpoint.
+            StaticFunctions.ExeName = Assembly.GetExecutingAssembly().Location;
+            StaticFunctions.ReadUserSettings();
+            StaticFunctions.SetAPIBackend();
+            APIAccess api = StaticFunctions.Access2API;
+            string domain = CommonFunctions.GetUserDomainFQDNName();
+            if (api.AutoConnectOperations.GetProgramUser(Environment.UserName, domain, true) == null)
+                Assert.True(api.AutoConnectOperations.SetProgramUser(new ProgramUser { UserName = Environment.UserName, Domain = domain, TypeOfChange = ChangeTypes.IsNew }));
+            var admin = new List<ProgramSetting>();
+            foreach (var setting in new Dictionary<ProgramSetting.ProgramSettings, string> { { ProgramSetting.ProgramSettings.AdminDomain, Environment.MachineName }, { ProgramSetting.ProgramSettings.AdminGroup, "Administrators" } })
+            {
+                var global = new ProgramSetting(setting.Key) { SettingType = ProgramSetting.SettingTypes.GlobalSetting, ValueType = ProgramSetting.SettingValueTypes.IsString };
+                global.SetChangedSettingValue(setting.Value, Environment.UserName);
+                admin.Add(global);
+            }
+            Assert.True(api.GeneralOperations.SetSettings(admin, api.AutoConnectOperations.GetProgramUser(Environment.UserName, domain, true).UserID));
+
+            StaticFunctions.IsUserAdmin = true;
+            Assert.True(StaticFunctions.DataAccess.ReadData());
+            StaticFunctions.IsUserAdmin = ADFunctions.IsUserMemberOfGroup(StaticFunctions.GetSettingStringValue(ProgramSetting.ProgramSettings.AdminDomain), StaticFunctions.GetSettingStringValue(ProgramSetting.ProgramSettings.AdminGroup));
+            StaticFunctions.UI2API = new UIAPIAgent();
+            StaticFunctions.UI2API.MainFormInstance = new MainForm();
+            Form.UIResources = api.Resources.WinUIStrings;
+            Form.CommonResources = api.Resources.CommonStrings;
+            Form.Initialize();
+            Form.InitUILayout(Thread.CurrentThread.CurrentUICulture);
+            StaticFunctions.UI2API.RegisterEvents();
+            StaticFunctions.UI2API.ShowData(ItemTypes.None);
+            Form.Show();
+            Form.SetUI4CurrentUser();
+            Form.SetOnlineState(true);
+        }
+
+        /// <summary>
+        /// Runs a job on the program's thread. A dialog that nobody answers within three minutes fails
+        /// the job with its caption and text, and is closed.
+        /// </summary>
+        internal void Run(Action Job)
+        {
+            Exception error = null;
+            IAsyncResult done = Form.BeginInvoke((MethodInvoker)(() => { try { Job(); } catch (Exception e) { error = e; } }));
+            if (!done.AsyncWaitHandle.WaitOne(180000))
+            {
+                string open = string.Empty;
+                Form.Invoke((MethodInvoker)(() =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        open += dialog.Text + ": " + (text == null ? string.Empty : text.GetValue(dialog)) + Environment.NewLine;
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                }));
+                throw new TimeoutException(open);
+            }
+            if (error != null)
+                throw error;
+        }
+
+        /// <summary>
+        /// Waits for the node that the trees, which are built in the background, show for Name,
+        /// and selects it.
+        /// </summary>
+        internal TreeNode Select(JalteRix.LMP.UI.Win.UIControls.ASViewTree Tree, string Name)
+        {
+            TreeNode[] found = new TreeNode[0];
+            for (int i = 0; i < 150 && found.Length == 0; i++, Thread.Sleep(200))
+                Run(() => found = Tree.TreeViewNodes.Find(Name, true));
+            Run(() => Tree.SelectedNode = found[0]);
+            return found[0];
+        }
+
+        /// <summary>Runs a MainForm handler, as its button does.</summary>
+        internal void Click(string Handler)
+        {
+            Run(() => typeof(MainForm).GetMethod(Handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { Form, EventArgs.Empty }));
+        }
+
+        /// <summary>
+        /// Answers the next dialog of type T that opens, as a user does: fills it and closes it
+        /// with Result. Called on the program's thread before the job that opens it.
+        /// </summary>
+        internal static void Answer<T>(Action<T> Fill, DialogResult Result = DialogResult.OK) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog == null)
+                    return;
+                timer.Dispose();
+                if (Fill != null)
+                    Fill(dialog);
+                dialog.DialogResult = Result;
+            };
+            timer.Start();
+        }
+
+        /// <summary>Sets the text of a dialog's control, as typing does.</summary>
+        internal static void Type(Form Dialog, string Field, string Text)
+        {
+            ((Control)Dialog.GetType().GetField(Field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Dialog)).Text = Text;
+        }
+
+        public void Dispose()
+        {
+            _Host.Close();
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
+            _Sql.Dispose();
+            for (int i = 0; i < _Settings.Length; i++)
+                Environment.SetEnvironmentVariable(_Settings[i], _OldValues[i]);
+            Directory.Delete(_Folder, true);
+        }
+    }
+
+    /// <summary>
+    /// The jobs of the workspaces My printers, Administrator, Printserver and Auto Connect, each as
+    /// a user does it: through MainForm's handlers, UIAPIAgent and the operations classes, saved
+    /// with the program's save and read back through the API.
+    /// </summary>
+    public class UIWorkspaceTests : IClassFixture<UIProgram>
+    {
+        private readonly UIProgram _Program;
+        private readonly string _Name = "UI" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        public UIWorkspaceTests(UIProgram Program)
+        {
+            _Program = Program;
+        }
+
+        /// <summary>
+        /// A print server with one printer, saved by an administrator through the API, and the
+        /// program's data read again, as after a save.
+        /// </summary>
+        private PrinterObject SavePrinter(out Printserver Server)
+        {
+            APIAccess api = StaticFunctions.Access2API;
+            Server = new Printserver { ItemName = _Name, FQDN = _Name + ".example.local", TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
+            Assert.True(api.PrintserverOperations.SetPrintserver(Server));
+            var printer = new PrinterObject { ItemName = "Laser", UNCPath = @"\\" + _Name + @"\Laser", Driver = new PrinterDriver { DriverName = "Generic" } };
+            Assert.True(api.PrintserverOperations.SetPrinters(Server, new List<PrinterObject> { printer }));
+            _Program.Run(() => Assert.True(StaticFunctions.DataAccess.ReadData()));
+            return StaticFunctions.DataAccess.PrinterObjects.Values.Single(p => p.UNCPath == printer.UNCPath);
+        }
+
+        [Fact]
+        public void FavoriteListIsCreatedWithPrinterAndDefault()
+        {
+            Printserver server;
+            PrinterObject printer = SavePrinter(out server);
+            _Program.Run(() => UIProgram.Answer<ASFavoriteListEdit>(d => d.TextName = _Name));
+            _Program.Click("FavoriteListNew");
+            FavoriteListOperations lists = _Program.Form.FavListOperations;
+            _Program.Run(() =>
+            {
+                Assert.True(lists.AssignPrinter2List(_Name, new List<PrinterObject> { printer }));
+                Assert.True(lists.SetDefaultPrinterInList(_Name, printer.Identifier, _Program.Form.UserPrivateListControl.TreeViewNodes));
+            });
+            _Program.Click("SaveData_Click");
+
+            FavoriteList saved = StaticFunctions.Access2API.FavoriteListOperations.GetAllList(StaticFunctions.DataAccess.UserInfos.UserID).Single(l => l.ItemName == _Name);
+            FavoritePrinter listed = Assert.Single(saved.Printers);
+            Assert.Equal(printer.UNCPath, listed.UNCPath);
+            Assert.True(listed.IsDefaultPrinter);
+            Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+
+        [Fact]
+        public void InfrastructureObjectIsCreatedAndGetsPrinter()
+        {
+            // The kinds that may stand below the root, saved by an administrator on the SQL backend
+            using (var sql = new APIAccess())
+            {
+                sql.StartUp(BackendTypes.SQLServerDatabase);
+                var kind = new InfrastructureObjectType { ObjectType = ItemTypes.Building, ObjectName = "Building", IsEnabled = true, CanContainPrinters = true };
+                var root = new InfrastructureObjectType { ObjectType = ItemTypes.RootItem, ObjectName = "RootItem", IsEnabled = true };
+                root.Childs.Add(ItemTypes.Building, kind);
+                Assert.True(sql.InfrastructureOperations.SetInfrastructureObjectsConfiguration(new Dictionary<ItemTypes, InfrastructureObjectType> { { ItemTypes.RootItem, root }, { ItemTypes.Building, kind } }));
+            }
+            Printserver server;
+            PrinterObject printer = SavePrinter(out server);
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "RTµ0");
+            _Program.Run(() => UIProgram.Answer<InfrastructureObjectEdit>(d => UIProgram.Type(d, "txtName", _Name)));
+            _Program.Click("InfrastructureObjectNew");
+            InfrastructureObject building = _Program.Form.UserInfOperations.LoadedObjects.Values.Single(o => o.ItemName == _Name);
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building.Identifier);
+            _Program.Run(() => Assert.True(_Program.Form.UserInfOperations.AssignPrinters(new List<PrinterObject> { printer }, StaticFunctions.Access2API.Resources.WinUIStrings, StaticFunctions.Access2API.Resources.CommonStrings)));
+            _Program.Click("SaveData_Click");
+
+            Assert.Equal(_Name, StaticFunctions.DataAccess.GetInfrastructureObject(building.Identifier).ItemName);
+            Assert.Equal(building.Identifier, StaticFunctions.DataAccess.PrinterObjects[printer.Identifier].InfrastructureParent);
+            Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+
+        [Fact]
+        public void DepartmentIsCreated()
+        {
+            _Program.Run(() => UIProgram.Answer<ASDialogInputText>(d => d.TextName = _Name));
+            _Program.Click("AutoConnectItemAdd");
+            _Program.Click("SaveData_Click");
+            Assert.Contains(StaticFunctions.Access2API.AutoConnectOperations.GetAllDepartments(false), d => d.ItemName == _Name);
+        }
+
+        [Fact]
+        public void PrintserverIsCreatedAndReadFromWmi()
+        {
+            _Program.Run(() => UIProgram.Answer<PrintserverEdit>(d => { UIProgram.Type(d, "txtName", _Name); UIProgram.Type(d, "txtFQDN", "ps01.corp.example.com"); UIProgram.Type(d, "txtNetbios", "PS01"); }));
+            _Program.Click("PrintserverNew");
+            _Program.Click("SaveData_Click");
+            Printserver server = StaticFunctions.Access2API.PrintserverOperations.GetPrintserverByName(_Name);
+            Assert.Equal("ps01.corp.example.com", server.FQDN);
+
+            _Program.Select(_Program.Form.PSViewPrintserverControl, UIAPIAgent.PRINTSERVER_IDENTIFIER + server.Identifier);
+            _Program.Run(() => UIProgram.Answer<MessageboxNotice>(null, DialogResult.Yes));
+            _Program.Click("PrintserverRead");
+            Assert.Equal(new[] { "Color MFP", "Plotter", "Sales Laser" }, StaticFunctions.Access2API.PrintserverOperations.GetPrinters(server).Select(p => p.ItemName).OrderBy(n => n));
+            Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+    }
+}
