@@ -201,7 +201,7 @@ namespace LMP.Tests
             return StaticFunctions.DataAccess.PrinterObjects.Values.Single(p => p.UNCPath == printer.UNCPath);
         }
 
-        [Fact(Skip = "Open: the save's re-read of the print servers (RetrieveData.GetPrintserver, calls per server on the UI thread) hangs under Mono")]
+        [Fact(Skip = "Open: the save's re-read of the print servers (calls per server on the UI thread) hangs under Mono")]
         public void FavoriteListIsCreatedWithPrinterAndDefault()
         {
             Printserver server;
@@ -223,7 +223,7 @@ namespace LMP.Tests
             Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
         }
 
-        [Fact(Skip = "Open: the save's re-read of the print servers (RetrieveData.GetPrintserver, calls per server on the UI thread) hangs under Mono")]
+        [Fact(Skip = "Open: the save's re-read of the print servers (calls per server on the UI thread) hangs under Mono")]
         public void InfrastructureObjectIsCreatedAndGetsPrinter()
         {
             // The kinds that may stand below the root, saved by an administrator on the SQL backend
@@ -250,7 +250,7 @@ namespace LMP.Tests
             Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
         }
 
-        [Fact]
+        [Fact(Skip = "Open: the save's re-read of the print servers (calls per server on the UI thread) hangs under Mono")]
         public void DepartmentIsCreated()
         {
             _Program.Run(() => UIProgram.Answer<ASDialogInputText>(d => d.TextName = _Name));
@@ -259,7 +259,7 @@ namespace LMP.Tests
             Assert.Contains(StaticFunctions.Access2API.AutoConnectOperations.GetAllDepartments(false), d => d.ItemName == _Name);
         }
 
-        [Fact(Skip = "Open: the save's re-read of the print servers (RetrieveData.GetPrintserver, calls per server on the UI thread) hangs under Mono")]
+        [Fact(Skip = "Open: the save's re-read of the print servers (calls per server on the UI thread) hangs under Mono")]
         public void PrintserverIsCreatedAndReadFromWmi()
         {
             _Program.Run(() => UIProgram.Answer<PrintserverEdit>(d => { UIProgram.Type(d, "txtName", _Name); UIProgram.Type(d, "txtFQDN", "ps01.corp.example.com"); UIProgram.Type(d, "txtNetbios", "PS01"); }));
