@@ -125,17 +125,7 @@ namespace JalteRix.LMP.UI.Win
 
                 bool dataRead = StaticFunctions.DataAccess.ReadData();
 
-                String adminGroup = StaticFunctions.GetSettingStringValue(ProgramSettings.AdminDomain);
-                String domainController = StaticFunctions.GetSettingStringValue(ProgramSettings.AdminGroup);
-                // If either setting is blank, the user never gets admin rights.
-                if (!String.IsNullOrWhiteSpace(adminGroup) && !String.IsNullOrWhiteSpace(domainController))
-                {
-                    StaticFunctions.IsUserAdmin = ADFunctions.IsUserMemberOfGroup(adminGroup, domainController);
-                }
-                else
-                {
-                    StaticFunctions.IsUserAdmin = false;
-                }
+                StaticFunctions.IsUserAdmin = IsUserAdmin();
 
                 StaticFunctions.UI2API = new Helper.UIAPIAgent();
                 StaticFunctions.UI2API.MainFormInstance = new MainForm();
@@ -187,6 +177,25 @@ namespace JalteRix.LMP.UI.Win
         private static void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             Environment.Exit(0);
+        }
+
+        /// <summary>
+        /// The user is an administrator when he is a member of the admin group that the settings
+        /// AdminDomain and AdminGroup name.
+        /// </summary>
+        internal static bool IsUserAdmin()
+        {
+            String adminGroup = StaticFunctions.GetSettingStringValue(ProgramSettings.AdminDomain);
+            String domainController = StaticFunctions.GetSettingStringValue(ProgramSettings.AdminGroup);
+            // If either setting is blank, the user never gets admin rights.
+            if (!String.IsNullOrWhiteSpace(adminGroup) && !String.IsNullOrWhiteSpace(domainController))
+            {
+                return ADFunctions.IsUserMemberOfGroup(adminGroup, domainController);
+            }
+            else
+            {
+                return false;
+            }
         }
 
         /// <summary>
