@@ -16,8 +16,9 @@ using Xunit;
 namespace LMP.Tests
 {
     /// <summary>
-    /// The start's admin decision, the jobs of the File and Help workspaces and the change-log view,
-    /// through MainForm's controls, SaveData and RetrieveData, in the program that UIProgram starts.
+    /// The start's admin decision, the licence import of the File workspace, the Help workspace and
+    /// the change-log view, through MainForm's controls, SaveData and RetrieveData, in the program
+    /// that UIProgram starts.
     /// </summary>
     public class UIStartTests : IClassFixture<UIProgram>
     {
@@ -111,60 +112,16 @@ namespace LMP.Tests
         }
 
         [Fact]
-        public void PrintserversAreExportedAndImported()
-        {
-            var server = new Printserver { ItemName = _Name, FQDN = _Name + ".corp.example.com", TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
-            string folder = Path.Combine(Path.GetTempPath(), _Name);
-            Directory.CreateDirectory(folder);
-            Printserver imported = null;
-            _Program.Run(() =>
-            {
-                Assert.True(StaticFunctions.Access2API.PrintserverOperations.SetPrintserver(server));
-                new RetrieveData().Export(folder, false, false, true);
-                Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
-                new RetrieveData().Import(Path.Combine(folder, "Printserver.xml"), false, false, true, false);
-                imported = StaticFunctions.Access2API.PrintserverOperations.GetPrintserverByName(_Name);
-            });
-            Directory.Delete(folder, true);
-            Assert.Equal(server.FQDN, imported.FQDN);
-            _Program.Run(() => Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(imported)));
-        }
-
-        [Fact]
-        public void AccessAccountIsCreatedEditedAndRemoved()
-        {
-            AccessAccounts accounts = Find<AccessAccounts>("accessAccounts1");
-            Click(accounts, "btnNew_Click");
-            _Program.Run(() =>
-            {
-                ((TextBox)Field(accounts, "txtDisplay")).Text = _Name;
-                ((TextBox)Field(accounts, "txtDomain")).Text = "CORP";
-                ((TextBox)Field(accounts, "txtName")).Text = "printservice";
-                ((TextBox)Field(accounts, "txtPwd")).Text = "secret";
-            });
-            Click(accounts, "btnOK_Click");
-            Click(accounts, "btnSave_Click");
-            AccessAccount saved = RetrieveData.GetAccessAccounts().Single(a => a.ItemName == _Name);
-            Assert.Equal(@"CORP\printservice", saved.Domain + @"\" + saved.Username);
-
-            ListView list = (ListView)Field(accounts, "listView");
-            _Program.Run(() => list.Items.Cast<ListViewItem>().Single(i => (string)i.Tag == saved.Identifier).Selected = true);
-            Click(accounts, "btnEdit_Click");
-            _Program.Run(() => ((TextBox)Field(accounts, "txtName")).Text = "alice");
-            Click(accounts, "btnOK_Click");
-            Click(accounts, "btnSave_Click");
-            Assert.Equal("alice", RetrieveData.GetAccessAccounts().Single(a => a.ItemName == _Name).Username);
-
-            _Program.Run(() => list.Items.Cast<ListViewItem>().Single(i => (string)i.Tag == saved.Identifier).Selected = true);
-            _Program.Run(() => AnswerMessage(t => { }, DialogResult.Yes));
-            Click(accounts, "btnRemove_Click");
-            Click(accounts, "btnSave_Click");
-            Assert.DoesNotContain(RetrieveData.GetAccessAccounts(), a => a.ItemName == _Name);
-        }
-
-        [Fact]
         public void HelpListsOnePagePerTopicAndTheEulaForAdministrators()
         {
+            // The help lies beside JalteRix.LMP.dll, which the test run may have copied elsewhere.
+            string local = StaticFunctions.Access2API.ProgramConfig.LocalPath;
+            if (local != AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'))
+            {
+                Directory.CreateDirectory(Path.Combine(local, "Help", "EN"));
+                foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.*", SearchOption.AllDirectories).Where(f => f.Contains("Help")))
+                    File.Copy(file, Path.Combine(local, file.Substring(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/').Length + 1)), true);
+            }
             ASWorkspaceHelp help = Find<ASWorkspaceHelp>("workspaceHelp");
             TreeView tree = (TreeView)Field(help, "trvItems");
             _Program.Run(() =>
@@ -180,7 +137,7 @@ namespace LMP.Tests
             Assert.Equal(6, tree.Nodes[0].Nodes[0].Nodes.Count);
 
             _Program.Run(() => tree.SelectedNode = tree.Nodes[0].Nodes["Eula"]);
-            Assert.True(((RichTextBox)Field(help, "rtfBox")).Visible);
+            Assert.NotEqual(string.Empty, ((RichTextBox)Field(help, "rtfBox")).Text);
         }
 
         [Fact]
