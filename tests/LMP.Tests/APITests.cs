@@ -25,7 +25,7 @@ namespace LMP.Tests
     {
         private readonly string _AppData = Path.Combine(Path.GetTempPath(), "lmp-" + Guid.NewGuid().ToString("N"));
         private readonly string _OldAppData = Environment.GetEnvironmentVariable("APPDATA");
-        private readonly APIAccess _Api = new APIAccess();
+        private readonly APIAccess _Api;
 
         public APITests()
         {
