@@ -262,7 +262,6 @@ internal class AccessAccountsFunctions : IAccessAccountsOperations, IOperations
 			}
 			else
 			{
-				AccountObject.CreateKey();
 				AccountObject.TypeOfChange = ChangeTypes.IsNew;
 			}
 

@@ -422,7 +422,9 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                 return false;
             }
 
-            // The file name is the account Identifier.
+            // The file name is the account Identifier; a new account gets its key here.
+            if (string.IsNullOrWhiteSpace(AccountObject.Identifier))
+                AccountObject.CreateKey();
             string filename = Config.AccessAccountsFolder + "\\" + AccountObject.Identifier + ".xml";
 
             try
