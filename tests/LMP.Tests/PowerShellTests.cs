@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.Xml.Linq;
 using JalteRix.LMP.API;
 using JalteRix.LMP.Classes;
 using JalteRix.LMP.Common;
@@ -110,15 +111,18 @@ namespace LMP.Tests
         }
 
         /// <summary>
-        /// The server is reached by the kind of name it is saved with (here its FQDN).
+        /// The server is reached by the kind of name it is saved with (here its FQDN). The read
+        /// runs in the background: its printers are shown once it has saved them.
         /// </summary>
         [Fact]
         public void PrintServerIsSavedAndItsPrintersRead()
         {
-            string output = Run("$s = New-PrintServer; $s.ServerName = PS" + _Name + "; $s.FQDN = ps01.corp.example.com; $s.ConnectWith = FQDN; Set-PrintServer $s; "
-                + "Start-ReadPrintServerPrinters -Name PS" + _Name + "; $s = Get-PrintServer PS" + _Name + "; $s.ConnectWith; Show-PrintServerPrinters $s");
-            Assert.Contains("FQDN" + Environment.NewLine, output);
-            Assert.Contains("PrinterName : Sales Laser", output);
+            Assert.Contains("FQDN" + Environment.NewLine, Run("$s = New-PrintServer; $s.ServerName = PS" + _Name + "; $s.FQDN = ps01.corp.example.com; $s.ConnectWith = FQDN; Set-PrintServer $s; "
+                + "Start-ReadPrintServerPrinters -Name PS" + _Name + "; $s = Get-PrintServer PS" + _Name + "; $s.ConnectWith"));
+            var shown = new List<string>();
+            for (int i = 0; i < 30 && shown.Count < 3; i++, System.Threading.Thread.Sleep(1000))
+                shown = Run("$s = Get-PrintServer PS" + _Name + "; Show-PrintServerPrinters $s").Split('\n').Where(l => l.StartsWith("PrinterName : ")).Select(l => l.Substring(14).Trim()).ToList();
+            Assert.Equal(new[] { "Color MFP", "Plotter", "Sales Laser" }, shown);
         }
 
         /// <summary>
@@ -139,6 +143,36 @@ namespace LMP.Tests
         public void ComputerIsSavedWithItsName()
         {
             Assert.Contains("NetBIOSName    : pc" + _Name, Run("$c = New-Computer; $c.FQDN = pc" + _Name + ".corp.example.com; Set-Computer $c; Get-Computer -Name pc" + _Name + ".corp.example.com"));
+        }
+
+        /// <summary>
+        /// An account read by Get-UserAccount and saved again keeps its password.
+        /// </summary>
+        [Fact]
+        public void InstallAccountIsSavedWithItsPassword()
+        {
+            Run("$a = New-UserAccount; $a.DisplayName = Account" + _Name + "; $a.Domain = CORP; $a.UserName = u" + _Name + "; $a.Password = secret; Set-UserAccount $a; "
+                + "$a = Get-UserAccount CORP u" + _Name + "; Set-UserAccount $a");
+            Assert.Equal(Run("Get-EncryptPassword secret").Trim(), _Api.AccessAccountsOperations.GetAccessAccount("CORP", "u" + _Name).Pwd);
+        }
+
+        /// <summary>
+        /// A list of the running user with a printer of PS01 whose driver this machine has, saved
+        /// through the API, is installed on this machine (WMI stand-in).
+        /// </summary>
+        [Fact]
+        public void FavoritesListPrintersAreInstalled()
+        {
+            var server = new Printserver { ItemName = "PS" + _Name, NetbiosName = "PS01", FQDN = "ps01.corp.example.com", TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
+            Assert.True(_Api.PrintserverOperations.SetPrintserver(server));
+            Assert.True(_Api.PrintserverOperations.SetPrinters(server, new List<PrinterObject> { new PrinterObject { ItemName = "Sales Laser", UNCPath = @"\\PS01\SalesLaser", Driver = new PrinterDriver { DriverName = "HP Universal Printing PCL 6" } } }));
+            PrinterObject printer = _Api.PrintserverOperations.GetPrinters(server).Single();
+            var list = new FavoriteList { ItemName = "List" + _Name, ListType = ListTypes.PrivateList, ListOwnerID = _Api.AutoConnectOperations.GetProgramUser(Environment.UserName, CommonFunctions.GetUserDomainFQDNName(), true).UserID, Modified = DateTime.Now, TypeOfChange = ChangeTypes.IsNew };
+            list.Printers = new List<FavoritePrinter> { new FavoritePrinter { Identifier = printer.Identifier, ItemName = printer.ItemName, UNCPath = printer.UNCPath, IsAdded = true } };
+            Assert.True(_Api.FavoriteListOperations.SaveList(list));
+
+            Assert.Contains("True", Run("Install-FavoritesListPrinters -Name List" + _Name));
+            Assert.Contains(XDocument.Load(Path.Combine(_Folder, "Wmi.xml")).Root.Elements("machine").First().Elements("Win32_Printer"), p => (string)p.Attribute("ShareName") == "SalesLaser" && (string)p.Attribute("Network") == "true");
         }
 
         [Fact]
