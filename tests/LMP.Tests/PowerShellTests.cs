@@ -123,6 +123,7 @@ namespace LMP.Tests
             for (int i = 0; i < 30 && shown.Count < 3; i++, System.Threading.Thread.Sleep(1000))
                 shown = Run("$s = Get-PrintServer PS" + _Name + "; Show-PrintServerPrinters $s").Split('\n').Where(l => l.StartsWith("PrinterName : ")).Select(l => l.Substring(14).Trim()).ToList();
             Assert.Equal(new[] { "Color MFP", "Plotter", "Sales Laser" }, shown);
+            Assert.True(_Api.PrintserverOperations.DeletePrintserverRecursive(_Api.PrintserverOperations.GetPrintserverByName("PS" + _Name)));
         }
 
         /// <summary>
@@ -173,6 +174,7 @@ namespace LMP.Tests
 
             Assert.Contains("True", Run("Install-FavoritesListPrinters -Name List" + _Name));
             Assert.Contains(XDocument.Load(Path.Combine(_Folder, "Wmi.xml")).Root.Elements("machine").First().Elements("Win32_Printer"), p => (string)p.Attribute("ShareName") == "SalesLaser" && (string)p.Attribute("Network") == "true");
+            Assert.True(_Api.PrintserverOperations.DeletePrintserverRecursive(server));
         }
 
         [Fact]

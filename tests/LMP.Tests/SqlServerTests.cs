@@ -257,6 +257,7 @@ namespace LMP.Tests
             Assert.True(_Data.SavePrintserver(server));
             var error = Assert.Throws<SqlException>(() => _Data.SetPrintserverAccount(server.Identifier, "no number"));
             Assert.Contains("no number", error.Message);
+            Assert.True(_Data.DeletePrintserver(server.Identifier));
         }
     }
 }
