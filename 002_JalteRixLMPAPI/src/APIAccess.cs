@@ -261,8 +261,13 @@ namespace JalteRix.LMP.API
 
 		#region "IDisposable Member"
 
+		/// <summary>
+		/// Releases the backend: the SQL backend closes its connections, the WCF backend its channel.
+		/// </summary>
 		public void Dispose()
 		{
+			if (this._MasterClass != null && this._MasterClass.DataAccess != null && this._MasterClass.DataAccess.ExecuteDataOperation is IDisposable)
+				((IDisposable)this._MasterClass.DataAccess.ExecuteDataOperation).Dispose();
 		}
 
 		#endregion
