@@ -5,6 +5,10 @@ using System.ServiceModel;
 using JalteRix.LMP.Common;
 using JalteRix.LMP.Classes;
 using System.Resources;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
 
 namespace JalteRix.LMP.DataLayer.WCF
 {
@@ -74,7 +78,7 @@ namespace JalteRix.LMP.DataLayer.WCF
                     break;
                 default:
                     this._channel.Open();
-                    this._host = this._channel.CreateChannel();
+                    this._host = (ILMPService)new ContextFreeCalls(this._channel.CreateChannel()).GetTransparentProxy();
                     break;
             }
             return true;
@@ -1064,5 +1068,40 @@ namespace JalteRix.LMP.DataLayer.WCF
         }
 
         #endregion
+
+        /// <summary>
+        /// Makes each call of the service proxy with no SynchronizationContext on the calling
+        /// thread. Mono's HttpWebRequest continues a response on the context of the thread that
+        /// sent the request; on a WinForms thread, which waits in the call for the reply, that
+        /// continuation never runs and the call never returns.
+        /// </summary>
+        private class ContextFreeCalls : RealProxy
+        {
+            private readonly ILMPService _Service;
+
+            internal ContextFreeCalls(ILMPService Service) : base(typeof(ILMPService))
+            {
+                this._Service = Service;
+            }
+
+            public override IMessage Invoke(IMessage Message)
+            {
+                var call = (IMethodCallMessage)Message;
+                SynchronizationContext context = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(null);
+                try
+                {
+                    return new ReturnMessage(call.MethodBase.Invoke(this._Service, call.Args), null, 0, call.LogicalCallContext, call);
+                }
+                catch (TargetInvocationException e)
+                {
+                    return new ReturnMessage(e.InnerException, call);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(context);
+                }
+            }
+        }
     }
 }
