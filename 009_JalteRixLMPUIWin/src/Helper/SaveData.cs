@@ -206,12 +206,13 @@ namespace JalteRix.LMP.UI.Win.Helper
             {
                 // The group existence check runs only when one of the two group settings was
                 // edited. This keeps unchanged settings from blocking a save when the directory is
-                // unreachable.
-                if(StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.AdminGroup].IsChanged || 
-                    StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.AdminDomain].IsChanged)
+                // unreachable. A database without them holds neither setting yet.
+                ProgramSetting adminGroup, adminDomain;
+                if((StaticFunctions.CurrentProgramSettings.TryGetValue(ProgramSetting.ProgramSettings.AdminGroup, out adminGroup) && adminGroup.IsChanged) || 
+                    (StaticFunctions.CurrentProgramSettings.TryGetValue(ProgramSetting.ProgramSettings.AdminDomain, out adminDomain) && adminDomain.IsChanged))
                 {
-                    string Domain = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.AdminDomain].GetStringValue();
-                    string Group = StaticFunctions.CurrentProgramSettings[ProgramSetting.ProgramSettings.AdminGroup].GetStringValue();
+                    string Domain = StaticFunctions.GetSettingStringValue(ProgramSetting.ProgramSettings.AdminDomain);
+                    string Group = StaticFunctions.GetSettingStringValue(ProgramSetting.ProgramSettings.AdminGroup);
                     // An unknown group stops the whole save before anything is written, and the
                     // settings page is opened so the value can be corrected.
                     if (!ADFunctions.GroupExists(Domain, Group))
