@@ -90,14 +90,16 @@ namespace LMP.Tests
         }
 
         /// <summary>
-        /// Runs a job on the program's thread. A dialog that nobody answers within three minutes fails
-        /// the job with its caption and text, and is closed.
+        /// Runs a job on the program's thread. A save reads every print server again, one service call
+        /// after another (Mono's service answers about ten a second), so a job may take minutes. A
+        /// dialog that nobody answers within ten minutes fails the job with its caption and text,
+        /// and is closed.
         /// </summary>
         internal void Run(Action Job)
         {
             Exception error = null;
             IAsyncResult done = Form.BeginInvoke((MethodInvoker)(() => { try { Job(); } catch (Exception e) { error = e; } }));
-            if (!done.AsyncWaitHandle.WaitOne(180000))
+            if (!done.AsyncWaitHandle.WaitOne(600000))
             {
                 string open = string.Empty;
                 Form.Invoke((MethodInvoker)(() =>
@@ -169,5 +171,13 @@ namespace LMP.Tests
                 Environment.SetEnvironmentVariable(_Settings[i], _OldValues[i]);
             Directory.Delete(_Folder, true);
         }
+    }
+
+    /// <summary>
+    /// The UI test classes share one program: its state is static, so a process holds one.
+    /// </summary>
+    [CollectionDefinition("UIProgram")]
+    public class UIProgramCollection : ICollectionFixture<UIProgram>
+    {
     }
 }

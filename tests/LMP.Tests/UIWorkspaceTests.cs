@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using JalteRix.LMP.API;
+using JalteRix.LMP.Classes;
+using JalteRix.LMP.Common;
+using JalteRix.LMP.UI.Win;
+using JalteRix.LMP.UI.Win.Forms;
+using JalteRix.LMP.UI.Win.Helper;
+using Xunit;
+
+namespace LMP.Tests
+{
+    /// <summary>
+    /// The jobs of the workspaces My printers, Administrator, Printserver and Auto Connect, each as
+    /// a user does it: through MainForm's handlers, UIAPIAgent and the operations classes, saved
+    /// with the program's save and read back through the API.
+    /// </summary>
+    [Collection("UIProgram")]
+    public class UIWorkspaceTests
+    {
+        private readonly UIProgram _Program;
+        private readonly string _Name = "UI" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        public UIWorkspaceTests(UIProgram Program)
+        {
+            _Program = Program;
+        }
+
+        /// <summary>
+        /// A print server with one printer, saved by an administrator through the API, and the
+        /// program's data read again, as after a save.
+        /// </summary>
+        private PrinterObject SavePrinter(out Printserver Server)
+        {
+            APIAccess api = StaticFunctions.Access2API;
+            Server = new Printserver { ItemName = _Name, FQDN = _Name + ".example.local", TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
+            Assert.True(api.PrintserverOperations.SetPrintserver(Server));
+            var printer = new PrinterObject { ItemName = "Laser", UNCPath = @"\\" + _Name + @"\Laser", Driver = new PrinterDriver { DriverName = "Generic" } };
+            Assert.True(api.PrintserverOperations.SetPrinters(Server, new List<PrinterObject> { printer }));
+            _Program.Run(() => Assert.True(StaticFunctions.DataAccess.ReadData()));
+            return StaticFunctions.DataAccess.PrinterObjects.Values.Single(p => p.UNCPath == printer.UNCPath);
+        }
+
+        [Fact]
+        public void FavoriteListIsCreatedWithPrinterAndDefault()
+        {
+            Printserver server;
+            PrinterObject printer = SavePrinter(out server);
+            _Program.Run(() => UIProgram.Answer<ASFavoriteListEdit>(d => d.TextName = _Name));
+            _Program.Click("FavoriteListNew");
+            FavoriteListOperations lists = _Program.Form.FavListOperations;
+            _Program.Run(() =>
+            {
+                Assert.True(lists.AssignPrinter2List(_Name, new List<PrinterObject> { printer }));
+                Assert.True(lists.SetDefaultPrinterInList(_Name, printer.Identifier, _Program.Form.UserPrivateListControl.TreeViewNodes));
+            });
+            _Program.Click("SaveData_Click");
+
+            FavoriteList saved = StaticFunctions.Access2API.FavoriteListOperations.GetAllList(StaticFunctions.DataAccess.UserInfos.UserID).Single(l => l.ItemName == _Name);
+            FavoritePrinter listed = Assert.Single(saved.Printers);
+            Assert.Equal(printer.UNCPath, listed.UNCPath);
+            Assert.True(listed.IsDefaultPrinter);
+            Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+
+        [Fact]
+        public void InfrastructureObjectIsCreatedAndGetsPrinter()
+        {
+            // The kinds that may stand below the root, saved by an administrator on the SQL backend
+            using (var sql = new APIAccess())
+            {
+                sql.StartUp(BackendTypes.SQLServerDatabase);
+                var kind = new InfrastructureObjectType { ObjectType = ItemTypes.Building, ObjectName = "Building", IsEnabled = true, CanContainPrinters = true };
+                var root = new InfrastructureObjectType { ObjectType = ItemTypes.RootItem, ObjectName = "RootItem", IsEnabled = true };
+                root.Childs.Add(ItemTypes.Building, kind);
+                Assert.True(sql.InfrastructureOperations.SetInfrastructureObjectsConfiguration(new Dictionary<ItemTypes, InfrastructureObjectType> { { ItemTypes.RootItem, root }, { ItemTypes.Building, kind } }));
+            }
+            Printserver server;
+            PrinterObject printer = SavePrinter(out server);
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "RTµ0");
+            _Program.Run(() => UIProgram.Answer<InfrastructureObjectEdit>(d => UIProgram.Type(d, "txtName", _Name)));
+            _Program.Click("InfrastructureObjectNew");
+            InfrastructureObject building = _Program.Form.UserInfOperations.LoadedObjects.Values.Single(o => o.ItemName == _Name);
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building.Identifier);
+            _Program.Run(() => Assert.True(_Program.Form.UserInfOperations.AssignPrinters(new List<PrinterObject> { printer }, StaticFunctions.Access2API.Resources.WinUIStrings, StaticFunctions.Access2API.Resources.CommonStrings)));
+            _Program.Click("SaveData_Click");
+
+            Assert.Equal(_Name, StaticFunctions.DataAccess.GetInfrastructureObject(building.Identifier).ItemName);
+            Assert.Equal(building.Identifier, StaticFunctions.DataAccess.PrinterObjects[printer.Identifier].InfrastructureParent);
+            Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+
+        [Fact]
+        public void DepartmentIsCreated()
+        {
+            _Program.Run(() => UIProgram.Answer<ASDialogInputText>(d => d.TextName = _Name));
+            _Program.Click("AutoConnectItemAdd");
+            _Program.Click("SaveData_Click");
+            Assert.Contains(StaticFunctions.Access2API.AutoConnectOperations.GetAllDepartments(false), d => d.ItemName == _Name);
+        }
+
+        [Fact]
+        public void PrintserverIsCreatedAndReadFromWmi()
+        {
+            _Program.Run(() => UIProgram.Answer<PrintserverEdit>(d => { UIProgram.Type(d, "txtName", _Name); UIProgram.Type(d, "txtFQDN", "ps01.corp.example.com"); UIProgram.Type(d, "txtNetbios", "PS01"); }));
+            _Program.Click("PrintserverNew");
+            _Program.Click("SaveData_Click");
+            Printserver server = StaticFunctions.Access2API.PrintserverOperations.GetPrintserverByName(_Name);
+            Assert.Equal("ps01.corp.example.com", server.FQDN);
+
+            _Program.Select(_Program.Form.PSViewPrintserverControl, UIAPIAgent.PRINTSERVER_IDENTIFIER + server.Identifier);
+            _Program.Run(() => UIProgram.Answer<MessageboxNotice>(null, DialogResult.Yes));
+            _Program.Click("PrintserverRead");
+            Assert.Equal(new[] { "Color MFP", "Plotter", "Sales Laser" }, StaticFunctions.Access2API.PrintserverOperations.GetPrinters(server).Select(p => p.ItemName).OrderBy(n => n));
+            Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+    }
+}
