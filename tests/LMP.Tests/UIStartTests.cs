@@ -20,7 +20,8 @@ namespace LMP.Tests
     /// the change-log view, through MainForm's controls, SaveData and RetrieveData, in the program
     /// that UIProgram starts.
     /// </summary>
-    public class UIStartTests : IClassFixture<UIProgram>
+    [Collection("UIProgram")]
+    public class UIStartTests
     {
         private readonly UIProgram _Program;
         private readonly string _Name = "UI" + Guid.NewGuid().ToString("N").Substring(0, 8);
