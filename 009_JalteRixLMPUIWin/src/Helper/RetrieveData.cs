@@ -862,6 +862,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 				if (this._access != null)
 				{
 					this._access.Dispose();
+					this._access = null;
 				}
 
 				if ((e.Result != null) && ((ReadProgressStatus)e.Result == ReadProgressStatus.End))
@@ -1087,6 +1088,7 @@ namespace JalteRix.LMP.UI.Win.Helper
 				if (this._access != null)
 				{
 					this._access.Dispose();
+					this._access = null;
 				}
 			}
 		}
