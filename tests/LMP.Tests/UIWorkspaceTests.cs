@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using JalteRix.LMP.API;
@@ -13,8 +14,8 @@ using Xunit;
 namespace LMP.Tests
 {
     /// <summary>
-    /// The jobs of the workspaces My printers, Administrator, Printserver and Auto Connect, each as
-    /// a user does it: through MainForm's handlers, UIAPIAgent and the operations classes, saved
+    /// The jobs of the workspaces File, My printers, Administrator, Printserver and Auto Connect,
+    /// each as a user does it: through MainForm's handlers, UIAPIAgent and the operations classes, saved
     /// with the program's save and read back through the API.
     /// </summary>
     [Collection("UIProgram")]
@@ -41,6 +42,45 @@ namespace LMP.Tests
             Assert.True(api.PrintserverOperations.SetPrinters(Server, new List<PrinterObject> { printer }));
             _Program.Run(() => Assert.True(StaticFunctions.DataAccess.ReadData()));
             return StaticFunctions.DataAccess.PrinterObjects.Values.Single(p => p.UNCPath == printer.UNCPath);
+        }
+
+        /// <summary>
+        /// File workspace: the print servers are exported to a folder, and a server removed since
+        /// comes back from the import (the export holds the servers, not their printers).
+        /// </summary>
+        [Fact]
+        public void PrintserversAreExportedAndImported()
+        {
+            Printserver server;
+            SavePrinter(out server);
+            string folder = Path.Combine(Path.GetTempPath(), "lmp-export-" + _Name);
+            Directory.CreateDirectory(folder);
+            _Program.Run(() => new RetrieveData().Export(folder, false, false, true));
+            APIAccess api = StaticFunctions.Access2API;
+            Assert.True(api.PrintserverOperations.DeletePrintserverRecursive(server));
+
+            _Program.Run(() => new RetrieveData().Import(Path.Combine(folder, "Printserver.xml"), false, false, true, false));
+            Printserver imported = api.PrintserverOperations.GetPrintserverByName(_Name);
+            Assert.Equal(server.FQDN, imported.FQDN);
+            Assert.True(api.PrintserverOperations.DeletePrintserverRecursive(imported));
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// File workspace, access accounts: a new account is saved as the page's save does and is
+        /// in the list that the page reads back.
+        /// </summary>
+        [Fact]
+        public void AccessAccountIsSavedAndReadBack()
+        {
+            var account = new AccessAccount { ItemName = _Name, Domain = "CORP", Username = "u" + _Name, TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
+            List<AccessAccount> read = null;
+            _Program.Run(() =>
+            {
+                Assert.True(SaveData.SaveAccessAccounts(new List<AccessAccount> { account }));
+                read = RetrieveData.GetAccessAccounts();
+            });
+            Assert.Equal("u" + _Name, read.Single(a => a.ItemName == _Name).Username);
         }
 
         [Fact]
