@@ -71,7 +71,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     }
                     else
                     {
-                        e.DepartmentCollection.Add(StaticFunctions.DataAccess.Departments[GetComputerKeyFromNode()]);
+                        e.DepartmentCollection.Add(StaticFunctions.DataAccess.Departments[GetDepartmentKeyFromNode()]);
                     }
                 }
 
