@@ -138,14 +138,15 @@ namespace LMP.Tests
 
         /// <summary>
         /// Answers the next dialog of type T that opens, as a user does: fills it and closes it
-        /// with Result. Called on the program's thread before the job that opens it.
+        /// with Result; T = Form answers the next MessageBox. Called on the program's thread before
+        /// the job that opens it.
         /// </summary>
         internal static void Answer<T>(Action<T> Fill, DialogResult Result = DialogResult.OK) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (typeof(T) != typeof(Form) || f.GetType().Name == "MessageBoxForm"));
                 if (dialog == null)
                     return;
                 timer.Dispose();

@@ -20,7 +20,7 @@ namespace LMP.Tests
     /// with the program's save and read back through the API.
     /// </summary>
     [Collection("UIProgram")]
-    public class UIWorkspaceTests
+    public partial class UIWorkspaceTests
     {
         private readonly UIProgram _Program;
         private readonly string _Name = "UI" + Guid.NewGuid().ToString("N").Substring(0, 8);
