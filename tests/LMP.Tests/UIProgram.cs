@@ -24,7 +24,7 @@ namespace LMP.Tests
     /// and temporary copies of the WMI and directory stand-ins' data files. No licence exists: the
     /// program starts past the check, as after a complete read. An administrator saves the current
     /// user as program user and this machine's Administrators, of which the user is a member, as
-    /// the admin group through the API.
+    /// the admin group through the API, and is the program's current user.
     /// </summary>
     public sealed class UIProgram : IDisposable
     {
@@ -71,7 +71,11 @@ namespace LMP.Tests
                 global.SetChangedSettingValue(setting.Value, Environment.UserName);
                 admin.Add(global);
             }
-            Assert.True(api.GeneralOperations.SetSettings(admin, api.AutoConnectOperations.GetProgramUser(Environment.UserName, domain, true).UserID));
+            ProgramUser user = api.AutoConnectOperations.GetProgramUser(Environment.UserName, domain, true);
+            Assert.True(api.GeneralOperations.SetSettings(admin, user.UserID));
+            // As RetrieveData.GetUser after the licence check
+            StaticFunctions.CurrentUser = user.Copy();
+            api.AutoConnectOperations.SetCurrentProgramUser(user);
 
             StaticFunctions.IsUserAdmin = true;
             Assert.True(StaticFunctions.DataAccess.ReadData());
