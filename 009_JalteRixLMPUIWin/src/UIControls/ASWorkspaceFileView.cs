@@ -207,7 +207,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             // Settings, Support, Licenses and AccessAccounts exist only under these conditions.
             // Code that indexes them must check ContainsKey, or the lookup yields null.
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings))
+            if (StaticFunctions.IsUserAdmin || StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings))
             {
                 trvFileMenu.Nodes.Add(Categories.Settings.ToString("d"), "Settings", LMPImages.Settings.ToString(), LMPImages.Settings.ToString());
             }
@@ -279,7 +279,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
             // The setting is read again here, so a changed setting adds or removes the Settings
             // node. Nodes added here already get the localized, padded text.
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings))
+            if (StaticFunctions.IsUserAdmin || StaticFunctions.GetSettingBooleanValue(ProgramSettings.UserCanChangeSettings))
             {
                 if (trvFileMenu.Nodes.ContainsKey(Categories.Settings.ToString("d")))
                 {
