@@ -101,7 +101,9 @@ namespace LMP.Tests
             _Program.Click("SaveData_Click");
 
             Assert.Equal(_Name, api.GeneralOperations.GetGlobalProgramSetting(ProgramSetting.ProgramSettings.SupportPhoneNumber).GetStringValue());
-            Assert.Equal(driver, api.GeneralOperations.GetProgramSetting(ProgramSetting.ProgramSettings.InstallPrinterDriver, user).GetBooleanValue());
+            ProgramSetting own = api.GeneralOperations.GetProgramSetting(ProgramSetting.ProgramSettings.InstallPrinterDriver, user);
+            Assert.Equal(user, own.OwnerID);
+            Assert.Equal(driver, own.GetBooleanValue());
             ShowPage<object>(4, null);
             Assert.Equal(_Name, txtPhone.Text);
             Assert.Equal(driver, chkDriver.Checked);
@@ -143,6 +145,7 @@ namespace LMP.Tests
             var own = new ProgramSetting(ProgramSetting.ProgramSettings.InstallPrinterDriver) { SettingType = ProgramSetting.SettingTypes.UserSetting, ValueType = ProgramSetting.SettingValueTypes.IsBoolean, OwnerID = user };
             own.SetChangedSettingValue(false, Environment.UserName);
             Assert.True(api.GeneralOperations.SetSettings(new List<ProgramSetting> { own }, user));
+            Assert.Contains(api.GeneralOperations.GetSettings(user).Values, s => s.OwnerID == user);
             _Program.Run(() =>
             {
                 _Program.Form.MiniToolbarVisible = false;
