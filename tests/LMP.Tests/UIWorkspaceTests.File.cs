@@ -156,16 +156,21 @@ namespace LMP.Tests
             Assert.DoesNotContain(api.GeneralOperations.GetSettings(user).Values, s => s.OwnerID == user);
         }
 
-        /// <summary>Close: the main form is asked to close (the test keeps it open).</summary>
+        /// <summary>
+        /// Close: the main form is asked to close, and the program's closing handler (as Program.Main
+        /// registers it) writes the user's window settings to the profile; the test keeps the form open.
+        /// </summary>
         [Fact]
-        public void CloseClosesMainForm()
+        public void CloseWritesProfile()
         {
-            bool closing = false;
-            FormClosingEventHandler keep = (s, e) => { closing = true; e.Cancel = true; };
-            _Program.Run(() => _Program.Form.FormClosing += keep);
+            string profile = Path.Combine(Environment.GetEnvironmentVariable("APPDATA"), "JalteRix", StaticFunctions.ProductName + "2013.xml");
+            var program = (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), typeof(MainForm).Assembly.GetType("JalteRix.LMP.UI.Win.Program").GetMethod("MainForm_FormClosing", BindingFlags.NonPublic | BindingFlags.Static));
+            FormClosingEventHandler keep = (s, e) => e.Cancel = true;
+            _Program.Run(() => { _Program.Form.FormClosing += program; _Program.Form.FormClosing += keep; });
             _Program.Click("CloseProgram");
-            _Program.Run(() => _Program.Form.FormClosing -= keep);
-            Assert.True(closing);
+            _Program.Run(() => { _Program.Form.FormClosing -= program; _Program.Form.FormClosing -= keep; });
+            Assert.Contains("<ShowToolbar>True</ShowToolbar>", File.ReadAllText(profile));
+            File.Delete(profile);
         }
 
         /// <summary>
