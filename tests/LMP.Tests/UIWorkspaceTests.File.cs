@@ -50,17 +50,6 @@ namespace LMP.Tests
         }
 
         /// <summary>
-        /// The program user, as the program's start makes it the current user (RetrieveData.GetUser);
-        /// the test program starts without that read.
-        /// </summary>
-        private static string CurrentUserID()
-        {
-            if (string.IsNullOrEmpty(StaticFunctions.CurrentUser.UserID))
-                StaticFunctions.CurrentUser = StaticFunctions.Access2API.AutoConnectOperations.GetProgramUser(Environment.UserName, CommonFunctions.GetUserDomainFQDNName());
-            return StaticFunctions.CurrentUser.UserID;
-        }
-
-        /// <summary>
         /// Answers the next file dialog as a user does: types the file's name and presses Open.
         /// </summary>
         private static void AnswerFileDialog(string File)
@@ -88,7 +77,7 @@ namespace LMP.Tests
         public void SettingsAreSavedAndReadBack()
         {
             APIAccess api = StaticFunctions.Access2API;
-            string user = CurrentUserID();
+            string user = StaticFunctions.CurrentUser.UserID;
             string phone = StaticFunctions.GetSettingStringValue(ProgramSetting.ProgramSettings.SupportPhoneNumber);
             TextBox txtPhone = Part<TextBox>(ShowPage<AdminSettings>(4, "ctlAdminSettings"), "txtSupportPhoneNumber");
             CheckBox chkDriver = Part<CheckBox>(Part<UserSettings>(_Program.Form.FileWorkspace, "ctlUserSettings"), "chkInstallDriver");
@@ -141,7 +130,7 @@ namespace LMP.Tests
         public void ResetShowsToolbarAndDropsUserSettings()
         {
             APIAccess api = StaticFunctions.Access2API;
-            string user = CurrentUserID();
+            string user = StaticFunctions.CurrentUser.UserID;
             var own = new ProgramSetting(ProgramSetting.ProgramSettings.InstallPrinterDriver) { SettingType = ProgramSetting.SettingTypes.UserSetting, ValueType = ProgramSetting.SettingValueTypes.IsBoolean, OwnerID = user };
             own.SetChangedSettingValue(false, Environment.UserName);
             Assert.True(api.GeneralOperations.SetSettings(new List<ProgramSetting> { own }, user));
@@ -212,8 +201,8 @@ namespace LMP.Tests
         }
 
         /// <summary>
-        /// Access accounts page: an account made on the page is edited and saved, then removed
-        /// and saved.
+        /// Access accounts page: an account made on the page and saved is edited, keeping its
+        /// password, and saved, then removed and saved.
         /// </summary>
         [Fact]
         public void AccessAccountIsEditedAndRemoved()
@@ -231,13 +220,16 @@ namespace LMP.Tests
             });
             Press(page, "btnOK_Click");
             Press(page, "btnSave_Click");
+            string password = RetrieveData.GetAccessAccounts().Single(a => a.ItemName == _Name).Pwd;
 
             select();
             Press(page, "btnEdit_Click");
             _Program.Run(() => Part<TextBox>(page, "txtName").Text = "v" + _Name);
             Press(page, "btnOK_Click");
             Press(page, "btnSave_Click");
-            Assert.Equal("v" + _Name, RetrieveData.GetAccessAccounts().Single(a => a.ItemName == _Name).Username);
+            AccessAccount edited = RetrieveData.GetAccessAccounts().Single(a => a.ItemName == _Name);
+            Assert.Equal("v" + _Name, edited.Username);
+            Assert.Equal(password, edited.Pwd);
 
             select();
             _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));

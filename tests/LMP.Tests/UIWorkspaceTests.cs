@@ -67,23 +67,6 @@ namespace LMP.Tests
             Directory.Delete(folder, true);
         }
 
-        /// <summary>
-        /// File workspace, access accounts: a new account is saved as the page's save does and is
-        /// in the list that the page reads back.
-        /// </summary>
-        [Fact]
-        public void AccessAccountIsSavedAndReadBack()
-        {
-            var account = new AccessAccount { ItemName = _Name, Domain = "CORP", Username = "u" + _Name, TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
-            List<AccessAccount> read = null;
-            _Program.Run(() =>
-            {
-                Assert.True(SaveData.SaveAccessAccounts(new List<AccessAccount> { account }));
-                read = RetrieveData.GetAccessAccounts();
-            });
-            Assert.Equal("u" + _Name, read.Single(a => a.ItemName == _Name).Username);
-        }
-
         [Fact]
         public void FavoriteListIsCreatedWithPrinterAndDefault()
         {

@@ -551,7 +551,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
                 acctNew.ItemName = txtDisplay.Text;
                 acctNew.Domain = txtDomain.Text;
                 acctNew.Username = txtName.Text;
-                acctNew.Pwd = ASSpellCheck.SetSpell(txtPwd.Text);
+                // Edit shows the password padded with spaces; they are not part of it.
+                acctNew.Pwd = ASSpellCheck.SetSpell(txtPwd.Text.TrimEnd(' '));
                 acctNew.ModifiedBy = StaticFunctions.CurrentUser.LogName;
                 DisplayAccounts();
                 CloseInput();
