@@ -14,11 +14,6 @@ namespace LMP.Tests
 {
     public partial class UIWorkspaceTests
     {
-        private static T Field<T>(object Owner, string Name)
-        {
-            return (T)Owner.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Owner);
-        }
-
         /// <summary>A public favourite list, saved by an administrator through the API.</summary>
         private FavoriteList SavePublicList()
         {
@@ -34,8 +29,8 @@ namespace LMP.Tests
         /// </summary>
         private void OpenAutoConnect(int Tab, FavoriteList List = null)
         {
-            var ribbon = Field<TabControl>(_Program.Form, "tabRibbon");
-            var tabs = Field<TabControl>(_Program.Form.AutoConnectWorkspace.TargetCtrl, "tabCtrl");
+            var ribbon = Part<TabControl>(_Program.Form, "tabRibbon");
+            var tabs = Part<TabControl>(_Program.Form.AutoConnectWorkspace.TargetCtrl, "tabCtrl");
             _Program.Run(() =>
             {
                 Assert.True(StaticFunctions.DataAccess.ReadData());
@@ -52,8 +47,8 @@ namespace LMP.Tests
         {
             _Program.Run(() =>
             {
-                Field<TabControl>(_Program.Form.AutoConnectWorkspace.TargetCtrl, "tabCtrl").SelectedIndex = 0;
-                Field<TabControl>(_Program.Form, "tabRibbon").SelectedIndex = 0;
+                Part<TabControl>(_Program.Form.AutoConnectWorkspace.TargetCtrl, "tabCtrl").SelectedIndex = 0;
+                Part<TabControl>(_Program.Form, "tabRibbon").SelectedIndex = 0;
             });
         }
 
@@ -68,7 +63,7 @@ namespace LMP.Tests
             timer.Tick += (s, e) =>
             {
                 SelectADItem dialog = Application.OpenForms.OfType<SelectADItem>().FirstOrDefault(f => f.Visible);
-                TreeView tree = dialog == null ? null : Field<TreeView>(dialog, "trvAD");
+                TreeView tree = dialog == null ? null : Part<TreeView>(dialog, "trvAD");
                 if (tree == null || tree.Nodes.Count == 0)
                     return;
                 TreeNode ou = tree.Nodes[0].Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == OU);
@@ -76,7 +71,7 @@ namespace LMP.Tests
                     tree.Nodes[0].Expand();
                 else if (tree.SelectedNode != ou)
                     tree.SelectedNode = ou;
-                ListViewItem row = Field<ListView>(dialog, "listView").Items.Cast<ListViewItem>().FirstOrDefault(i => tree.SelectedNode == ou && i.SubItems[1].Text == Item);
+                ListViewItem row = Part<ListView>(dialog, "listView").Items.Cast<ListViewItem>().FirstOrDefault(i => tree.SelectedNode == ou && i.SubItems[1].Text == Item);
                 if (row == null)
                     return;
                 timer.Dispose();
@@ -150,7 +145,7 @@ namespace LMP.Tests
             _Program.Run(() =>
             {
                 tree.SelectedNode = node.Nodes["GRµ"];
-                Field<ListView>(_Program.Form.AutoConnectCommonTable, "lstView").Items[0].Selected = true;
+                Part<ListView>(_Program.Form.AutoConnectCommonTable, "lstView").Items[0].Selected = true;
             });
             ClickAndConfirm("DepartmentDeleteADGroup");
             RemoveListAndDelete(tree, "DEµ" + department.Identifier, list, "DEµ" + other.Identifier);
@@ -214,7 +209,7 @@ namespace LMP.Tests
             OpenAutoConnect(2);
             string text = null;
             int count = StaticFunctions.DataAccess.ProgramUsers.Count;
-            _Program.Run(() => UIProgram.Answer<Form>(d => text = Field<string>(d, "msgbox_text")));
+            _Program.Run(() => UIProgram.Answer<Form>(d => text = Part<string>(d, "msgbox_text")));
             _Program.Click("AutoConnectItemAdd");
             Assert.Equal(StaticFunctions.Access2API.Resources.WinUIStrings.GetString("MessageLicensedUserCountIsReached"), text);
             Assert.Equal(count, StaticFunctions.DataAccess.ProgramUsers.Count);
@@ -244,12 +239,12 @@ namespace LMP.Tests
             _Program.Run(() =>
             {
                 AnswerSelectADItem("Staff", "alice");
-                UIProgram.Answer<ProgramUserEdit>(d => Field<Button>(d, "btnSelectUser").PerformClick());
+                UIProgram.Answer<ProgramUserEdit>(d => Part<Button>(d, "btnSelectUser").PerformClick());
             });
             _Program.Click("AutoConnectItemEdit");
-            _Program.Run(() => UIProgram.Answer<SelectAccessAccount>(d => Field<ComboBox>(d, "cboAccounts").SelectedItem = Field<ComboBox>(d, "cboAccounts").Items.Cast<AccessAccount>().Single(a => a.ItemName == account.ItemName)));
+            _Program.Run(() => UIProgram.Answer<SelectAccessAccount>(d => Part<ComboBox>(d, "cboAccounts").SelectedItem = Part<ComboBox>(d, "cboAccounts").Items.Cast<AccessAccount>().Single(a => a.ItemName == account.ItemName)));
             _Program.Click("ProgramUserAssignInstallAccount");
-            _Program.Run(() => UIProgram.Answer<SetSettings>(d => Field<CheckBox>(Field<Control>(d, "ctlUserSettings"), "chkInstallDriver").Checked = true));
+            _Program.Run(() => UIProgram.Answer<SetSettings>(d => Part<CheckBox>(Part<Control>(d, "ctlUserSettings"), "chkInstallDriver").Checked = true));
             _Program.Click("ProgramUserAssignTheSettings");
             _Program.Click("AutoConnectListAdd");
             _Program.Click("SaveData_Click");
@@ -281,7 +276,7 @@ namespace LMP.Tests
             OpenAutoConnect(0);
             TreeNode root = _Program.Select(_Program.Form.AutoConnectDepartmentsTree, "RTµ0");
             object shown = null;
-            _Program.Run(() => UIProgram.Answer<PropertyGridForm>(d => shown = Field<PropertyGrid>(d.PropertyGrid, "pgdProps").SelectedObject));
+            _Program.Run(() => UIProgram.Answer<PropertyGridForm>(d => shown = Part<PropertyGrid>(d.PropertyGrid, "pgdProps").SelectedObject));
             _Program.Click("AutoConnectProperties_Click");
             Assert.Equal(root.Text, ((JalteRix.LMP.UI.Win.Helper.DisplayBaseObjectProperties)shown).ObjectName);
             LeaveAutoConnect();

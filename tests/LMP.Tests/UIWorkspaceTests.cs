@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using JalteRix.LMP.API;
 using JalteRix.LMP.Classes;
@@ -114,41 +113,6 @@ namespace LMP.Tests
             Assert.Equal(_Name, StaticFunctions.DataAccess.GetInfrastructureObject(building.Identifier).ItemName);
             Assert.Equal(building.Identifier, StaticFunctions.DataAccess.PrinterObjects[printer.Identifier].InfrastructureParent);
             Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
-        }
-
-        [Fact]
-        public void DepartmentIsCreated()
-        {
-            _Program.Run(() => UIProgram.Answer<ASDialogInputText>(d => d.TextName = _Name));
-            _Program.Click("AutoConnectItemAdd");
-            _Program.Click("SaveData_Click");
-            Assert.Contains(StaticFunctions.Access2API.AutoConnectOperations.GetAllDepartments(false), d => d.ItemName == _Name);
-        }
-
-        /// <summary>
-        /// Auto Connect, opened by its ribbon tab, Computers tab: a computer made in its dialog under
-        /// the root is saved with its names.
-        /// </summary>
-        [Fact]
-        public void ComputerIsCreated()
-        {
-            var ribbon = (TabControl)typeof(MainForm).GetField("tabRibbon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Program.Form);
-            var tabs = (TabControl)typeof(JalteRix.LMP.UI.Win.UIControls.TreeViewsOn3Tabs).GetField("tabCtrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Program.Form.AutoConnectWorkspace.TargetCtrl);
-            _Program.Run(() =>
-            {
-                ribbon.SelectedTab = ribbon.TabPages.Cast<TabPage>().Single(t => t.Tag.ToString() == ((int)MainForm.Workspaces.AutoConnect).ToString());
-                tabs.SelectedIndex = 1;
-            });
-            _Program.Select(_Program.Form.AutoConnectComputersTree, "RTµ0");
-            _Program.Run(() => UIProgram.Answer<ComputerEdit>(d => { UIProgram.Type(d, "txtName", "pc" + _Name + ".corp.example.com"); UIProgram.Type(d, "txtNetbios", "pc" + _Name); }));
-            _Program.Click("AutoConnectItemAdd");
-            _Program.Click("SaveData_Click");
-            _Program.Run(() =>
-            {
-                tabs.SelectedIndex = 0;
-                ribbon.SelectedIndex = 0;
-            });
-            Assert.Equal("pc" + _Name + ".corp.example.com", StaticFunctions.Access2API.AutoConnectOperations.GetAllComputers(false).Single(c => c.NetbiosName == "pc" + _Name).FQDN);
         }
 
         [Fact]
