@@ -74,6 +74,10 @@ INSERT INTO "InfrastructureObjectType" VALUES (1, 'RootItem', false, false, fals
   ON CONFLICT DO NOTHING;
 INSERT INTO "InfrastructureConfiguration" VALUES (1, 3), (3, 5), (5, 7), (7, 9), (9, 11), (11, 12), (11, 13), (11, 14)
   ON CONFLICT DO NOTHING;
+-- The default of the user setting KeepExistingPrinterConnections (004 ProgramSettings 10, a
+-- UserSetting), which 009's ExecuteList reads when a favourite list is applied.
+INSERT INTO "ProgramSetting" ("SettingID", "SettingType", "SettingValue") SELECT 10, 2, 'False'
+  WHERE NOT EXISTS (SELECT 1 FROM "ProgramSetting" WHERE "SettingID" = 10 AND "OwnerID" IS NULL);
 END $$;
 
 CREATE OR REPLACE FUNCTION updatebackend() RETURNS void LANGUAGE sql AS $$ SELECT createbackend() $$;

@@ -109,15 +109,7 @@ namespace LMP.Tests
         [Fact]
         public void InfrastructureObjectIsCreatedAndGetsPrinter()
         {
-            // The kinds that may stand below the root, saved by an administrator on the SQL backend
-            using (var sql = new APIAccess())
-            {
-                sql.StartUp(BackendTypes.SQLServerDatabase);
-                var kind = new InfrastructureObjectType { ObjectType = ItemTypes.Building, ObjectName = "Building", IsEnabled = true, CanContainPrinters = true };
-                var root = new InfrastructureObjectType { ObjectType = ItemTypes.RootItem, ObjectName = "RootItem", IsEnabled = true };
-                root.Childs.Add(ItemTypes.Building, kind);
-                Assert.True(sql.InfrastructureOperations.SetInfrastructureObjectsConfiguration(new Dictionary<ItemTypes, InfrastructureObjectType> { { ItemTypes.RootItem, root }, { ItemTypes.Building, kind } }));
-            }
+            SaveBuildingKind();
             Printserver server;
             PrinterObject printer = SavePrinter(out server);
             _Program.Select(_Program.Form.AdminInfrastructureControl, "RTµ0");

@@ -378,8 +378,8 @@ namespace JalteRix.LMP.UI.Win.Helper
           if (!NewObject)
           {
             #region Update existing object
-            // Replaces the edited instance in the sibling list, because the dialog returns a new
-            // object.
+            // Replaces the edited instance among its siblings (a top-level object's stand in
+            // LoadedObjects), because the dialog returns a new object.
             for (int i = 0; i < CompareList.Count; i++)
             {
               if (CompareList[i].Identifier == currObject.Identifier)
@@ -389,6 +389,7 @@ namespace JalteRix.LMP.UI.Win.Helper
               }
             }
             _infObjects[currObject.Identifier] = currObject;
+            if (selObject.MyType == ItemTypes.RootItem) LoadedObjects[currObject.Identifier] = currObject;
             #endregion Update existing object
           }
           else

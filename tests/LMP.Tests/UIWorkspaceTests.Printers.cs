@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using JalteRix.LMP.API;
+using JalteRix.LMP.Classes;
+using JalteRix.LMP.Common;
+using JalteRix.LMP.UI.Win;
+using JalteRix.LMP.UI.Win.Forms;
+using JalteRix.LMP.UI.Win.Helper;
+using Xunit;
+
+namespace LMP.Tests
+{
+    /// <summary>
+    /// The jobs of the workspaces My printers, Administrator and Printserver that follow a new
+    /// list, object or server: edit, remove, apply, permissions.
+    /// </summary>
+    public partial class UIWorkspaceTests
+    {
+        /// <summary>
+        /// The kinds that may stand below the root, saved by an administrator on the SQL backend:
+        /// buildings, which may hold printers.
+        /// </summary>
+        private static void SaveBuildingKind()
+        {
+            using (var sql = new APIAccess())
+            {
+                sql.StartUp(BackendTypes.SQLServerDatabase);
+                var kind = new InfrastructureObjectType { ObjectType = ItemTypes.Building, ObjectName = "Building", IsEnabled = true, CanContainPrinters = true };
+                var root = new InfrastructureObjectType { ObjectType = ItemTypes.RootItem, ObjectName = "RootItem", IsEnabled = true };
+                root.Childs.Add(ItemTypes.Building, kind);
+                Assert.True(sql.InfrastructureOperations.SetInfrastructureObjectsConfiguration(new Dictionary<ItemTypes, InfrastructureObjectType> { { ItemTypes.RootItem, root }, { ItemTypes.Building, kind } }));
+            }
+        }
+
+        /// <summary>
+        /// Waits until the program has built the trees that it builds in the background after a
+        /// save or an edit, so that a node selected next stays selected.
+        /// </summary>
+        private void WaitForTrees()
+        {
+            FieldInfo[] workers = new[] { "_bgwFav", "_bgwInf", "_bgwPS" }.Select(n => typeof(UIAPIAgent).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance)).ToArray();
+            bool busy = true;
+            for (int i = 0; i < 150 && busy; i++, Thread.Sleep(200))
+                _Program.Run(() => busy = workers.Select(w => (BackgroundWorker)w.GetValue(StaticFunctions.UI2API)).Any(w => w != null && w.IsBusy));
+        }
+
+        /// <summary>
+        /// My printers: a list with a printer of the WMI stand-in's PS01 is applied (saved first,
+        /// connected on this machine in the ExecuteList form, then saved active); it is renamed
+        /// and its printer removed, and a second list is removed, all in one save.
+        /// </summary>
+        [Fact]
+        public void FavoriteListIsAppliedRenamedAndRemoved()
+        {
+            APIAccess api = StaticFunctions.Access2API;
+            var server = new Printserver { ItemName = _Name, FQDN = _Name + ".example.local", TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
+            Assert.True(api.PrintserverOperations.SetPrintserver(server));
+            Assert.True(api.PrintserverOperations.SetPrinters(server, new List<PrinterObject> { new PrinterObject { ItemName = "Sales Laser", UNCPath = @"\\PS01\SalesLaser", Driver = new PrinterDriver { DriverName = "HP Universal Printing PCL 6" } } }));
+            _Program.Run(() => Assert.True(StaticFunctions.DataAccess.ReadData()));
+            PrinterObject printer = StaticFunctions.DataAccess.PrinterObjects.Values.Single(p => p.UNCPath == @"\\PS01\SalesLaser");
+            FavoriteListOperations lists = _Program.Form.FavListOperations;
+            foreach (string name in new[] { _Name, "B" + _Name })
+            {
+                _Program.Run(() => UIProgram.Answer<ASFavoriteListEdit>(d => d.TextName = name));
+                _Program.Click("FavoriteListNew");
+            }
+            _Program.Run(() => Assert.True(lists.AssignPrinter2List(_Name, new List<PrinterObject> { printer })));
+            _Program.Select(_Program.Form.UserPrivateListControl, "LOµ" + _Name);
+            _Program.Run(() =>
+            {
+                UIProgram.Answer<Form>(null);
+                UIProgram.Answer<ExecuteList>(d => typeof(ExecuteList).GetMethod("ExecuteJobs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, null));
+            });
+            _Program.Click("FavoriteListApply");
+            Assert.Contains(@"\\PS01\Sales Laser", File.ReadAllText(Environment.GetEnvironmentVariable("LMP_WMI")));
+
+            Func<string, FavoriteList> loaded = name => lists.LoadedLists.Values.Single(l => l.ItemName == name);
+            _Program.Select(_Program.Form.UserPrivateListControl, "LOµ" + loaded(_Name).Identifier);
+            _Program.Run(() => UIProgram.Answer<ASFavoriteListEdit>(d => d.TextName = "R" + _Name));
+            _Program.Click("FavoriteListRename");
+            _Program.Select(_Program.Form.UserPrivateListControl, "POµ" + printer.Identifier);
+            _Program.Click("FavoriteListDeletePrinter");
+            _Program.Select(_Program.Form.UserPrivateListControl, "LOµ" + loaded("B" + _Name).Identifier);
+            _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));
+            _Program.Click("FavoriteListDelete");
+            _Program.Click("SaveData_Click");
+
+            List<FavoriteList> saved = api.FavoriteListOperations.GetAllList(StaticFunctions.DataAccess.UserInfos.UserID);
+            FavoriteList renamed = saved.Single(l => l.ItemName == "R" + _Name);
+            Assert.True(renamed.IsActive);
+            Assert.Empty(renamed.Printers ?? new List<FavoritePrinter>());
+            Assert.DoesNotContain(saved, l => l.ItemName == "B" + _Name);
+            Assert.True(api.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+
+        /// <summary>
+        /// Administrator: an object loses the printer just assigned to it; saved, it is renamed, and
+        /// a second saved object is removed.
+        /// </summary>
+        [Fact]
+        public void InfrastructureObjectIsEditedAndRemoved()
+        {
+            SaveBuildingKind();
+            Printserver server;
+            PrinterObject printer = SavePrinter(out server);
+            InfrastructureUIOperations objects = _Program.Form.UserInfOperations;
+            foreach (string name in new[] { _Name, "B" + _Name })
+            {
+                _Program.Select(_Program.Form.AdminInfrastructureControl, "RTµ0");
+                _Program.Run(() => UIProgram.Answer<InfrastructureObjectEdit>(d => UIProgram.Type(d, "txtName", name)));
+                _Program.Click("InfrastructureObjectNew");
+            }
+            Func<string, InfrastructureObject> loaded = name => objects.LoadedObjects.Values.Single(o => o.ItemName == name);
+            string building = loaded(_Name).Identifier, removed = loaded("B" + _Name).Identifier;
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
+            _Program.Run(() => Assert.True(objects.AssignPrinters(new List<PrinterObject> { printer }, StaticFunctions.Access2API.Resources.WinUIStrings, StaticFunctions.Access2API.Resources.CommonStrings)));
+            // The printer list of the object, shown when it is selected
+            WaitForTrees();
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + removed);
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
+            var list = (ListView)typeof(JalteRix.LMP.UI.Win.UIControls.ASViewPrinterTable).GetField("listView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Program.Form.AdminInfrastructurePrinterListControl);
+            _Program.Run(() =>
+            {
+                list.Items.Cast<ListViewItem>().Single(i => ((PrinterObject)i.Tag).Identifier == printer.Identifier).Selected = true;
+                UIProgram.Answer<Form>(null);
+            });
+            _Program.Click("InfrastructureObjectRemovePrinter");
+            Assert.Empty(loaded(_Name).PrinterIDs);
+            Assert.Equal(string.Empty, StaticFunctions.DataAccess.PrinterObjects[printer.Identifier].InfrastructureParent);
+            _Program.Click("SaveData_Click");
+
+            WaitForTrees();
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
+            _Program.Run(() => UIProgram.Answer<InfrastructureObjectEdit>(d => UIProgram.Type(d, "txtName", "R" + _Name)));
+            _Program.Click("InfrastructureObjectEdit");
+            Assert.Equal(building, loaded("R" + _Name).Identifier);
+            WaitForTrees();
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + removed);
+            _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));
+            _Program.Click("InfrastructureObjectDelete");
+            _Program.Click("SaveData_Click");
+
+            Assert.Equal("R" + _Name, StaticFunctions.DataAccess.GetInfrastructureObject(building).ItemName);
+            Assert.Null(StaticFunctions.DataAccess.GetInfrastructureObject(removed));
+            Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+
+        /// <summary>
+        /// Printserver: a saved server of PS01 is read from WMI; the permissions of one of its
+        /// printers are read, the printer that the read did not find is removed, the server is
+        /// edited and saved, then removed and saved.
+        /// </summary>
+        [Fact]
+        public void PrintserverIsEditedReadAndRemoved()
+        {
+            APIAccess api = StaticFunctions.Access2API;
+            var server = new Printserver { ItemName = _Name, FQDN = "ps01.corp.example.com", NetbiosName = "PS01", ConnectWith = ConnectType.FQDN, TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
+            Assert.True(api.PrintserverOperations.SetPrintserver(server));
+            server = api.PrintserverOperations.GetPrintserverByName(_Name);
+            Assert.True(api.PrintserverOperations.SetPrinters(server, new List<PrinterObject> { new PrinterObject { ItemName = "Gone", UNCPath = @"\\PS01\Gone", Driver = new PrinterDriver { DriverName = "Generic" } } }));
+            _Program.Run(() => Assert.True(StaticFunctions.DataAccess.ReadData()));
+            _Program.Run(() => StaticFunctions.UI2API.ShowData(ItemTypes.None));
+
+            _Program.Select(_Program.Form.PSViewPrintserverControl, UIAPIAgent.PRINTSERVER_IDENTIFIER + server.Identifier);
+            _Program.Run(() =>
+            {
+                UIProgram.Answer<MessageboxNotice>(null, DialogResult.Yes);
+                UIProgram.Answer<Form>(null, DialogResult.No);
+            });
+            _Program.Click("PrintserverRead");
+            // The permissions, read from WMI as the service's reading thread does
+            using (var sql = new APIAccess())
+            {
+                sql.StartUp(BackendTypes.SQLServerDatabase);
+                Assert.True(sql.PrintserverOperations.ReadPrinterPermissions(server.Identifier));
+            }
+            Func<string, PrinterObject> printer = name => StaticFunctions.DataAccess.PrinterObjects.Values.Single(p => p.PrintserverIdentifier == server.Identifier && p.ItemName == name);
+            _Program.Select(_Program.Form.PSViewPrintserverControl, "POµ" + printer("Sales Laser").Identifier);
+            _Program.Click("ReadPrinterPermissions");
+            Assert.Equal(new[] { "Printer Admins", "PrintUsers" }, StaticFunctions.PrinterPermissions[printer("Sales Laser").Identifier].Select(g => g.Entry).OrderBy(n => n));
+            string gone = printer("Gone").Identifier;
+            Assert.True(printer("Gone").IsRemoved);
+            _Program.Select(_Program.Form.PSViewPrintserverControl, "POµ" + gone);
+            _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));
+            _Program.Click("PrinterDelete");
+
+            _Program.Select(_Program.Form.PSViewPrintserverControl, UIAPIAgent.PRINTSERVER_IDENTIFIER + server.Identifier);
+            _Program.Run(() => UIProgram.Answer<PrintserverEdit>(d => UIProgram.Type(d, "txtDescription", "edited")));
+            _Program.Click("PrintserverEdit");
+            _Program.Click("SaveData_Click");
+            Assert.Equal("edited", api.PrintserverOperations.GetPrintserverByName(_Name).Description);
+            Assert.DoesNotContain(api.PrintserverOperations.GetPrinters(server), p => p.Identifier == gone);
+
+            _Program.Select(_Program.Form.PSViewPrintserverControl, UIAPIAgent.PRINTSERVER_IDENTIFIER + server.Identifier);
+            _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));
+            _Program.Click("PrintserverDelete");
+            _Program.Click("SaveData_Click");
+            Printserver left = api.PrintserverOperations.GetPrintserverByName(_Name);
+            if (left != null)
+                api.PrintserverOperations.DeletePrintserverRecursive(left);
+            Assert.Null(left);
+        }
+    }
+}
