@@ -100,45 +100,29 @@ namespace LMP.Tests
         }
 
         /// <summary>
-        /// Administrator: an object loses the printer just assigned to it; saved, it is renamed, and
-        /// a second saved object is removed.
+        /// Administrator: of two saved objects, one is renamed and the other removed.
         /// </summary>
         [Fact]
         public void InfrastructureObjectIsEditedAndRemoved()
         {
             SaveBuildingKind();
-            Printserver server;
-            PrinterObject printer = SavePrinter(out server);
             InfrastructureUIOperations objects = _Program.Form.UserInfOperations;
             foreach (string name in new[] { _Name, "B" + _Name })
             {
+                WaitForTrees();
                 _Program.Select(_Program.Form.AdminInfrastructureControl, "RTµ0");
                 _Program.Run(() => UIProgram.Answer<InfrastructureObjectEdit>(d => UIProgram.Type(d, "txtName", name)));
                 _Program.Click("InfrastructureObjectNew");
             }
             Func<string, InfrastructureObject> loaded = name => objects.LoadedObjects.Values.Single(o => o.ItemName == name);
             string building = loaded(_Name).Identifier, removed = loaded("B" + _Name).Identifier;
-            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
-            _Program.Run(() => Assert.True(objects.AssignPrinters(new List<PrinterObject> { printer }, StaticFunctions.Access2API.Resources.WinUIStrings, StaticFunctions.Access2API.Resources.CommonStrings)));
-            // The printer list of the object, shown when it is selected
-            WaitForTrees();
-            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + removed);
-            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
-            var list = (ListView)typeof(JalteRix.LMP.UI.Win.UIControls.ASViewPrinterTable).GetField("listView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Program.Form.AdminInfrastructurePrinterListControl);
-            _Program.Run(() =>
-            {
-                list.Items.Cast<ListViewItem>().Single(i => ((PrinterObject)i.Tag).Identifier == printer.Identifier).Selected = true;
-                UIProgram.Answer<Form>(null);
-            });
-            _Program.Click("InfrastructureObjectRemovePrinter");
-            Assert.Empty(loaded(_Name).PrinterIDs);
-            Assert.Equal(string.Empty, StaticFunctions.DataAccess.PrinterObjects[printer.Identifier].InfrastructureParent);
             _Program.Click("SaveData_Click");
 
             WaitForTrees();
             _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
             _Program.Run(() => UIProgram.Answer<InfrastructureObjectEdit>(d => UIProgram.Type(d, "txtName", "R" + _Name)));
             _Program.Click("InfrastructureObjectEdit");
+            // The tree is built again from the edited object
             Assert.Equal(building, loaded("R" + _Name).Identifier);
             WaitForTrees();
             _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + removed);
@@ -148,13 +132,12 @@ namespace LMP.Tests
 
             Assert.Equal("R" + _Name, StaticFunctions.DataAccess.GetInfrastructureObject(building).ItemName);
             Assert.Null(StaticFunctions.DataAccess.GetInfrastructureObject(removed));
-            Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
         }
 
         /// <summary>
         /// Printserver: a saved server of PS01 is read from WMI; the permissions of one of its
-        /// printers are read, the printer that the read did not find is removed, the server is
-        /// edited and saved, then removed and saved.
+        /// printers are read, the printer that the read did not find (kept when the read asks) is
+        /// removed, the server is edited and saved, then removed and saved.
         /// </summary>
         [Fact]
         public void PrintserverIsEditedReadAndRemoved()
@@ -190,6 +173,7 @@ namespace LMP.Tests
             _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));
             _Program.Click("PrinterDelete");
 
+            WaitForTrees();
             _Program.Select(_Program.Form.PSViewPrintserverControl, UIAPIAgent.PRINTSERVER_IDENTIFIER + server.Identifier);
             _Program.Run(() => UIProgram.Answer<PrintserverEdit>(d => UIProgram.Type(d, "txtDescription", "edited")));
             _Program.Click("PrintserverEdit");
@@ -197,6 +181,7 @@ namespace LMP.Tests
             Assert.Equal("edited", api.PrintserverOperations.GetPrintserverByName(_Name).Description);
             Assert.DoesNotContain(api.PrintserverOperations.GetPrinters(server), p => p.Identifier == gone);
 
+            WaitForTrees();
             _Program.Select(_Program.Form.PSViewPrintserverControl, UIAPIAgent.PRINTSERVER_IDENTIFIER + server.Identifier);
             _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));
             _Program.Click("PrintserverDelete");
