@@ -100,12 +100,21 @@ namespace LMP.Tests
         }
 
         /// <summary>
-        /// Administrator: of two saved objects, one is renamed and the other removed.
+        /// Administrator, opened by its ribbon tab: an object loses the printer just assigned to
+        /// it; of two saved objects, one is renamed and the other removed.
         /// </summary>
         [Fact]
         public void InfrastructureObjectIsEditedAndRemoved()
         {
             SaveBuildingKind();
+            Printserver server;
+            PrinterObject printer = SavePrinter(out server);
+            var ribbon = (TabControl)typeof(MainForm).GetField("tabRibbon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Program.Form);
+            _Program.Run(() =>
+            {
+                StaticFunctions.UI2API.ShowData(ItemTypes.None);
+                ribbon.SelectedTab = ribbon.TabPages.Cast<TabPage>().Single(t => t.Tag.ToString() == ((int)MainForm.Workspaces.Infrastructure).ToString());
+            });
             InfrastructureUIOperations objects = _Program.Form.UserInfOperations;
             foreach (string name in new[] { _Name, "B" + _Name })
             {
@@ -116,6 +125,21 @@ namespace LMP.Tests
             }
             Func<string, InfrastructureObject> loaded = name => objects.LoadedObjects.Values.Single(o => o.ItemName == name);
             string building = loaded(_Name).Identifier, removed = loaded("B" + _Name).Identifier;
+            WaitForTrees();
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
+            _Program.Run(() => Assert.True(objects.AssignPrinters(new List<PrinterObject> { printer }, StaticFunctions.Access2API.Resources.WinUIStrings, StaticFunctions.Access2API.Resources.CommonStrings)));
+            // The printer list of the object, shown when it is selected
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + removed);
+            _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
+            var list = (ListView)typeof(JalteRix.LMP.UI.Win.UIControls.ASViewPrinterTable).GetField("listView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Program.Form.AdminInfrastructurePrinterListControl);
+            _Program.Run(() =>
+            {
+                list.Items.Cast<ListViewItem>().Single(i => ((PrinterObject)i.Tag).Identifier == printer.Identifier).Selected = true;
+                UIProgram.Answer<Form>(null);
+            });
+            _Program.Click("InfrastructureObjectRemovePrinter");
+            Assert.Empty(loaded(_Name).PrinterIDs);
+            Assert.Equal(string.Empty, StaticFunctions.DataAccess.PrinterObjects[printer.Identifier].InfrastructureParent);
             _Program.Click("SaveData_Click");
 
             WaitForTrees();
@@ -129,9 +153,12 @@ namespace LMP.Tests
             _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));
             _Program.Click("InfrastructureObjectDelete");
             _Program.Click("SaveData_Click");
+            _Program.Run(() => ribbon.SelectedIndex = 0);
 
             Assert.Equal("R" + _Name, StaticFunctions.DataAccess.GetInfrastructureObject(building).ItemName);
             Assert.Null(StaticFunctions.DataAccess.GetInfrastructureObject(removed));
+            Assert.Equal(string.Empty, StaticFunctions.DataAccess.PrinterObjects[printer.Identifier].InfrastructureParent ?? string.Empty);
+            Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
         }
 
         /// <summary>
