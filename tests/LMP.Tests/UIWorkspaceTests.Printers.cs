@@ -100,8 +100,8 @@ namespace LMP.Tests
         }
 
         /// <summary>
-        /// Administrator, opened by its ribbon tab: an object loses the printer just assigned to
-        /// it; of two saved objects, one is renamed and the other removed.
+        /// Administrator, opened by its ribbon tab: an object loses the printer assigned to it and
+        /// saved; of two saved objects, one is renamed and the other removed.
         /// </summary>
         [Fact]
         public void InfrastructureObjectIsEditedAndRemoved()
@@ -128,7 +128,9 @@ namespace LMP.Tests
             WaitForTrees();
             _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
             _Program.Run(() => Assert.True(objects.AssignPrinters(new List<PrinterObject> { printer }, StaticFunctions.Access2API.Resources.WinUIStrings, StaticFunctions.Access2API.Resources.CommonStrings)));
-            // The printer list of the object, shown when it is selected
+            _Program.Click("SaveData_Click");
+            // The printer list of the object as read again after the save, shown when it is selected
+            WaitForTrees();
             _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + removed);
             _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
             var list = (ListView)typeof(JalteRix.LMP.UI.Win.UIControls.ASViewPrinterTable).GetField("listView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Program.Form.AdminInfrastructurePrinterListControl);

@@ -493,6 +493,10 @@ namespace JalteRix.LMP.UI.Win.Helper
       {
         foreach (InfrastructureObject soi in Objects)
         {
+          // The SQL backend keeps an object's printers only as each printer's InfrastructureParent.
+          foreach (PrinterObject po in _printerList.Values)
+            if (po.InfrastructureParent == soi.Identifier && !soi.PrinterIDs.Contains(po.Identifier))
+              soi.PrinterIDs.Add(po.Identifier);
           // The flat lookup stores Copy() results, so changing an object found here does not
           // change the node in InfrastructureObjects. A duplicate Identifier makes Add throw. That
           // stops only the current level's remaining siblings, because each recursive call has its
