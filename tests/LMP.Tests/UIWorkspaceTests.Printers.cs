@@ -109,7 +109,7 @@ namespace LMP.Tests
             SaveBuildingKind();
             Printserver server;
             PrinterObject printer = SavePrinter(out server);
-            var ribbon = (TabControl)typeof(MainForm).GetField("tabRibbon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Program.Form);
+            var ribbon = Part<TabControl>(_Program.Form, "tabRibbon");
             _Program.Run(() =>
             {
                 StaticFunctions.UI2API.ShowData(ItemTypes.None);
@@ -133,7 +133,7 @@ namespace LMP.Tests
             WaitForTrees();
             _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + removed);
             _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + building);
-            var list = (ListView)typeof(JalteRix.LMP.UI.Win.UIControls.ASViewPrinterTable).GetField("listView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Program.Form.AdminInfrastructurePrinterListControl);
+            var list = Part<ListView>(_Program.Form.AdminInfrastructurePrinterListControl, "listView", typeof(JalteRix.LMP.UI.Win.UIControls.ASViewPrinterTable));
             _Program.Run(() =>
             {
                 list.Items.Cast<ListViewItem>().Single(i => ((PrinterObject)i.Tag).Identifier == printer.Identifier).Selected = true;
