@@ -15,6 +15,8 @@ namespace LMP.Stubs.SqlServer
         {
             int port = int.Parse(ConfigurationManager.AppSettings["Port"]);
             var listener = new TcpListener(IPAddress.Loopback, port);
+            // A stand-in started again soon after the last one ended finds its sessions' ports waiting.
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:" + port);
             while (true)

@@ -35,6 +35,8 @@ namespace LMP.Tests
         {
             if (!_Process.HasExited)
                 _Process.Kill();
+            // The next fixture's stand-in listens on the same port
+            _Process.WaitForExit();
             _Process.Dispose();
         }
     }
