@@ -315,6 +315,28 @@ namespace System.Management
         }
 
         /// <summary>
+        /// The shell's printer commands (SHInvokePrinterCommand, called from the stand-in library of
+        /// stubs/Windows): action 0 records an opened queue window, 4 a test page (as PrintTestPage)
+        /// on the printer that name gives, \\server\share or \\server\printer, or a printer of
+        /// this machine. False, and nothing recorded, for a printer or an action it does not know.
+        /// </summary>
+        internal static bool PrinterCommand(string name, uint action)
+        {
+            string[] parts = (name ?? string.Empty).Split('\\');
+            string counter = action == 0 ? "QueueOpened" : action == 4 ? "JobCountSinceLastReset" : null;
+            lock (mLock)
+            {
+                XElement machine = parts.Length == 1 ? Machine(null) : parts.Length == 4 && parts[0] == string.Empty && parts[1] == string.Empty ? Machine(parts[2]) : null;
+                XElement printer = machine == null ? null : machine.Elements("Win32_Printer").FirstOrDefault(p => string.Equals((string)p.Attribute("Name"), parts.Last(), StringComparison.OrdinalIgnoreCase) || string.Equals((string)p.Attribute("ShareName"), parts.Last(), StringComparison.OrdinalIgnoreCase));
+                if (printer == null || counter == null)
+                    return false;
+                printer.SetAttributeValue(counter, (int?)printer.Attribute(counter) + 1 ?? 1);
+                Save();
+                return true;
+            }
+        }
+
+        /// <summary>
         /// Renames the printer and its configuration; 1801 for an empty name, 1802 for a name that
         /// another printer holds.
         /// </summary>

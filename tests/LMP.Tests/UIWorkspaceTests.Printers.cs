@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using JalteRix.LMP.API;
 using JalteRix.LMP.Classes;
 using JalteRix.LMP.Common;
@@ -97,6 +98,32 @@ namespace LMP.Tests
             Assert.Empty(renamed.Printers ?? new List<FavoritePrinter>());
             Assert.DoesNotContain(saved, l => l.ItemName == "B" + _Name);
             Assert.True(api.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+
+        /// <summary>
+        /// My printers: on a printer of this machine's list a test page is printed and the queue
+        /// window opened through the shell, which the WMI stand-in records for that printer; once
+        /// the printer is gone from the machine, a test page records nothing.
+        /// </summary>
+        [Fact]
+        public void LocalPrinterPrintsTestPageAndOpensQueue()
+        {
+            string path = Environment.GetEnvironmentVariable("LMP_WMI");
+            Func<string, int> count = name => (int?)XDocument.Load(path).Descendants("Win32_Printer").First(p => (string)p.Attribute("Name") == "Laser").Attribute(name) ?? 0;
+            int pages = count("JobCountSinceLastReset");
+            FavoriteList local = _Program.Form.FavListOperations.LoadedLists.Values.Single(l => l.ListType == ListTypes.LocalList);
+            _Program.Select(_Program.Form.UserPrivateListControl, "POµ" + local.Printers.Single(p => p.ItemName == "Laser").Identifier);
+            _Program.Click("PrintTestpage");
+            _Program.Click("OpenPrinterQueue");
+            Assert.Equal(pages + 1, count("JobCountSinceLastReset"));
+            Assert.Equal(1, count("QueueOpened"));
+
+            string data = File.ReadAllText(path);
+            File.WriteAllText(path, data.Replace("ShareName=\"Laser\"", "ShareName=\"Gone\"").Replace("Name=\"Laser\"", "Name=\"Gone\""));
+            string gone = File.ReadAllText(path);
+            _Program.Click("PrintTestpage");
+            Assert.Equal(gone, File.ReadAllText(path));
+            File.WriteAllText(path, data);
         }
 
         /// <summary>
