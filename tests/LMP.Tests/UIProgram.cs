@@ -31,7 +31,9 @@ namespace LMP.Tests
         private readonly SqlServerStandIn _Sql = new SqlServerStandIn();
         private readonly ServiceHost _Host = new ServiceHost(typeof(LMPHost));
         private readonly string _Folder = Path.Combine(Path.GetTempPath(), "lmp-ui-" + Guid.NewGuid().ToString("N"));
-        private readonly string[] _Settings = { "APPDATA", "LMP_WMI", "LMP_DIRECTORY" };
+        // Mono's file dialog opens on the desktop folder (XDG_DESKTOP_DIR, else ~/Desktop) and
+        // stops at an error box where it does not exist.
+        private readonly string[] _Settings = { "APPDATA", "LMP_WMI", "LMP_DIRECTORY", "XDG_DESKTOP_DIR" };
         private readonly string[] _OldValues;
 
         internal MainForm Form { get { return StaticFunctions.UI2API.MainFormInstance; } }
@@ -43,7 +45,7 @@ namespace LMP.Tests
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Wmi.xml"), Path.Combine(_Folder, "Wmi.xml"));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Directory.xml"), Path.Combine(_Folder, "Directory.xml"));
             for (int i = 0; i < _Settings.Length; i++)
-                Environment.SetEnvironmentVariable(_Settings[i], i == 0 ? _Folder : Path.Combine(_Folder, i == 1 ? "Wmi.xml" : "Directory.xml"));
+                Environment.SetEnvironmentVariable(_Settings[i], new[] { _Folder, Path.Combine(_Folder, "Wmi.xml"), Path.Combine(_Folder, "Directory.xml"), _Folder }[i]);
             _Host.Open();
             var started = new ManualResetEvent(false);
             var thread = new Thread(() => { Start(); started.Set(); Application.Run(); });
