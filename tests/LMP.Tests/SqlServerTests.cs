@@ -12,8 +12,8 @@ namespace LMP.Tests
 {
     /// <summary>
     /// Starts the SQL Server stand-in (LMP.Stubs.SqlServer.exe with its own settings) over the
-    /// PostgreSQL database that .ci/run sets up, and puts the shipped JalteRix.LMP.config beside
-    /// JalteRix.LMP.dll, which the test runner loads from a copy of its own.
+    /// PostgreSQL database that .ci/run sets up; the shipped JalteRix.LMP.config beside
+    /// JalteRix.LMP.dll names it (the runner makes no shadow copies: xunit.runner.json).
     /// </summary>
     public sealed class SqlServerStandIn : IDisposable
     {
@@ -21,7 +21,6 @@ namespace LMP.Tests
 
         public SqlServerStandIn()
         {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JalteRix.LMP.config"), Path.Combine(new Configuration().ConfigPath, "JalteRix.LMP.config"), true);
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LMP.Stubs.SqlServer.exe") + "\"")
             {
                 UseShellExecute = false,
