@@ -10,8 +10,8 @@ using JalteRix.LMP.Common;
 using Xunit;
 
 // The API tests and the data layer tests each point the process-wide APPDATA at their own folder,
-// and ConfigurationTests writes its own JalteRix.LMP.config where SqlServerTests read the shipped
-// one: the test classes run one after another.
+// and ConfigurationTests puts its own JalteRix.LMP.config for a while where SqlServerTests read the
+// shipped one: the test classes run one after another.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace LMP.Tests

@@ -32,6 +32,7 @@ namespace LMP.Tests
         {
             var config = new Configuration();
             string file = Path.Combine(config.LocalPath, "JalteRix.LMP.config");
+            string shipped = File.ReadAllText(file);
             File.WriteAllText(file, "<Settings><DatabaseConnection>Data Source=127.0.0.1,14330;User ID=lmp;Password=" + password + "</DatabaseConnection></Settings>");
             try
             {
@@ -39,7 +40,7 @@ namespace LMP.Tests
             }
             finally
             {
-                File.Delete(file);
+                File.WriteAllText(file, shipped);
             }
         }
 
