@@ -50,13 +50,19 @@ namespace JalteRix.LMP.DataLayer.SQLServer
 
         #region IDisposable Members
 
+        /// <summary>
+        /// Releases the calling thread's connection only: a reading thread that a call started
+        /// (ReadPrintserverPrintersAsync) goes on with its own after the call's backend is released.
+        /// </summary>
         public void Dispose()
         {
-            foreach (SqlConnection connection in this._sqlConnection.Values)
+            SqlConnection connection = this._sqlConnection.Value;
+            if (connection != null)
             {
                 if (connection.State == System.Data.ConnectionState.Open)
                     connection.Close();
                 connection.Dispose();
+                this._sqlConnection.Value = null;
             }
         }
 
