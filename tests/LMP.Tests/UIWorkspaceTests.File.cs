@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -50,25 +50,17 @@ namespace LMP.Tests
         }
 
         /// <summary>
-        /// Answers the next file dialog as a user does: types the file's name and presses Open,
-        /// again each half second while the dialog stays open (Mono's dialog fills its file list
-        /// in the background, and a press that finds a folder selected opens that folder).
+        /// Answers the next file dialog as a user does: types the file's name and presses Open.
         /// </summary>
         private static void AnswerFileDialog(string File)
         {
             var timer = new Timer { Interval = 100 };
-            bool pressed = false;
             timer.Tick += (s, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
                 if (dialog == null)
-                {
-                    if (pressed)
-                        timer.Dispose();
                     return;
-                }
-                pressed = true;
-                timer.Interval = 500;
+                timer.Dispose();
                 object owner = Part<object>(dialog, "owner");
                 Part<ComboBox>(owner, "fileNameComboBox", typeof(FileDialog)).Text = File;
                 typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
