@@ -25,7 +25,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
         /// One connection per thread: the service's reading threads share one backend, and a
         /// SqlConnection serves one command at a time.
         /// </summary>
-        private System.Threading.ThreadLocal<SqlConnection> _sqlConnection = new System.Threading.ThreadLocal<SqlConnection>(true);
+        private System.Threading.ThreadLocal<SqlConnection> _sqlConnection = new System.Threading.ThreadLocal<SqlConnection>();
 
         private string _conString = string.Empty;
 
