@@ -99,7 +99,7 @@ CREATE OR REPLACE FUNCTION getprinter(identifier text) RETURNS SETOF "Printer" L
 CREATE OR REPLACE FUNCTION getprinters() RETURNS SETOF "Printer" LANGUAGE sql AS $$
   SELECT * FROM "Printer" $$;
 CREATE OR REPLACE FUNCTION getallprintersfromprintserver(printserveridentifier uuid) RETURNS SETOF "Printer" LANGUAGE sql AS $$
-  SELECT * FROM "Printer" WHERE "PrintserverIdentifier" = printserveridentifier $$;
+  SELECT * FROM "Printer" WHERE "PrintserverIdentifier" IS NOT DISTINCT FROM printserveridentifier $$;
 CREATE OR REPLACE FUNCTION getsavedprinteridentifier(printername text, uncpath text) RETURNS TABLE ("PrinterIdentifier" integer) LANGUAGE sql AS $$
   SELECT "PrinterIdentifier" FROM "Printer" WHERE lower("PrinterName") = lower(printername)
   AND lower(coalesce("UNCPath", '')) = lower(coalesce(uncpath, '')) ORDER BY "PrinterIdentifier" DESC LIMIT 1 $$;
@@ -125,7 +125,7 @@ CREATE OR REPLACE FUNCTION getprintersupportedpaperformats(identifier text) RETU
   SELECT * FROM getprintersupportedpaperformats(NULLIF(identifier, '')::integer) $$;
 CREATE OR REPLACE FUNCTION getsupportedpaperformatsforprintserver(printserveridentifier uuid) RETURNS SETOF "PrinterPaperFormat" LANGUAGE sql AS $$
   SELECT f.* FROM "PrinterPaperFormat" f JOIN "Printer" p ON p."PrinterIdentifier" = f."PrinterIdentifier"
-  WHERE p."PrintserverIdentifier" = printserveridentifier $$;
+  WHERE p."PrintserverIdentifier" IS NOT DISTINCT FROM printserveridentifier $$;
 CREATE OR REPLACE FUNCTION getlocalprinter(userid uuid, listtype integer) RETURNS SETOF "Printer" LANGUAGE sql AS $$
   SELECT p.* FROM "FavoriteList" l JOIN "FavoriteListPrinter" f ON f."ListIdentifier" = l."ListIdentifier"
   JOIN "Printer" p ON p."PrinterIdentifier" = f."PrinterIdentifier" WHERE l."OwnerID" = userid AND l."ListType" = listtype $$;

@@ -101,43 +101,38 @@ namespace LMP.Tests
         }
 
         /// <summary>
-        /// My printers: on a list's printer of PS01 a test page is printed and the queue window
-        /// opened through the shell, which the WMI stand-in records for that printer; a test page
-        /// on a printer of a server that no machine knows records nothing.
+        /// My printers: on this machine's printer in the local list, as the start stores and reads
+        /// it, the menu offers the test page and the queue window, which the shell prints and opens
+        /// and the WMI stand-in records for that printer. Once the printer is gone from the machine,
+        /// a test page records nothing.
         /// </summary>
         [Fact]
-        public void ListPrinterPrintsTestPageAndOpensQueue()
+        public void LocalPrinterPrintsTestPageAndOpensQueue()
         {
-            APIAccess api = StaticFunctions.Access2API;
-            var server = new Printserver { ItemName = _Name, FQDN = _Name + ".example.local", TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
-            Assert.True(api.PrintserverOperations.SetPrintserver(server));
-            Assert.True(api.PrintserverOperations.SetPrinters(server, new[] { @"\\PS01\SalesLaser", @"\\" + _Name + @"\Gone" }.Select(unc => new PrinterObject { ItemName = unc.Split('\\').Last(), UNCPath = unc, Driver = new PrinterDriver { DriverName = "HP Universal Printing PCL 6" } }).ToList()));
-            _Program.Run(() => Assert.True(StaticFunctions.DataAccess.ReadData()));
-            List<PrinterObject> printers = StaticFunctions.DataAccess.PrinterObjects.Values.Where(p => p.PrintserverIdentifier == server.Identifier).OrderBy(p => p.ItemName).ToList();
-            _Program.Run(() => UIProgram.Answer<ASFavoriteListEdit>(d => d.TextName = _Name));
-            _Program.Click("FavoriteListNew");
-            // As a drop of the printers on the list
             _Program.Run(() =>
             {
-                Assert.True(_Program.Form.FavListOperations.AssignPrinter2List(_Name, printers));
-                ((JalteRix.LMP.UI.Win.UIControls.IDisplayFavoriteLists)StaticFunctions.UI2API).ShowLists(_Program.Form.FavListOperations.LoadedLists);
+                _Program.Form.FavListOperations.RefreshLocalPrinterList();
+                Assert.True(StaticFunctions.DataAccess.ReadData());
+                StaticFunctions.UI2API.ShowData(ItemTypes.None);
             });
-            string path = Environment.GetEnvironmentVariable("LMP_WMI");
-            Func<string, int> count = name => (int?)XDocument.Load(path).Descendants("Win32_Printer").Single(p => (string)p.Attribute("ShareName") == "SalesLaser").Attribute(name) ?? 0;
+            FavoriteList local = _Program.Form.FavListOperations.LoadedLists.Values.Single(l => l.ListType == ListTypes.LocalList);
+            string path = Environment.GetEnvironmentVariable("LMP_WMI"), data = File.ReadAllText(path);
+            Func<string, int> count = name => (int?)XDocument.Load(path).Descendants("Win32_Printer").Single(p => (string)p.Attribute("Name") == "Laser").Attribute(name) ?? 0;
             int pages = count("JobCountSinceLastReset"), queues = count("QueueOpened");
 
-            _Program.Select(_Program.Form.UserPrivateListControl, "POµ" + printers[1].Identifier);
+            _Program.Select(_Program.Form.UserPrivateListControl, "POµ" + local.Printers.Single(p => p.ItemName == "Laser").Identifier);
+            Assert.True(Part<ToolStripMenuItem>(_Program.Form, "tsmUFLPrintTestpage").Enabled && Part<ToolStripMenuItem>(_Program.Form, "tsmUFLOpenPrinterQueue").Enabled);
             _Program.Click("PrintTestpage");
             _Program.Click("OpenPrinterQueue");
             Assert.Equal(new[] { pages + 1, queues + 1 }, new[] { count("JobCountSinceLastReset"), count("QueueOpened") });
-            string data = File.ReadAllText(path);
-            _Program.Select(_Program.Form.UserPrivateListControl, "POµ" + printers[0].Identifier);
+            XDocument gone = XDocument.Parse(data);
+            gone.Descendants("Win32_Printer").Single(p => (string)p.Attribute("Name") == "Laser").Remove();
+            gone.Save(path);
+            string without = File.ReadAllText(path);
             _Program.Click("PrintTestpage");
-            Assert.Equal(data, File.ReadAllText(path));
-            _Program.Select(_Program.Form.UserPrivateListControl, "LOµ" + _Name);
-            _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));
-            _Program.Click("FavoriteListDelete");
-            Assert.True(api.PrintserverOperations.DeletePrintserverRecursive(server));
+            string after = File.ReadAllText(path);
+            File.WriteAllText(path, data);
+            Assert.Equal(without, after);
         }
 
         /// <summary>

@@ -1108,8 +1108,9 @@ namespace JalteRix.LMP.API.Objects
 
                 // An existing printer saved without an infrastructure parent is first removed from
                 // every favourite list. This happens before the database save and is not undone if
-                // that save then fails.
-                if (!string.IsNullOrWhiteSpace(Printer.Identifier)
+                // that save then fails. A locally installed printer has no infrastructure parent
+                // and stays in the local list that SaveListLocalPrinter keeps.
+                if (!IsLocalInstalledPrinter && !string.IsNullOrWhiteSpace(Printer.Identifier)
                     && string.IsNullOrWhiteSpace(Printer.InfrastructureParent))
                 {
                     _MasterClass.FavoriteListOperations.DeletePrinterInAllLists(Printer.Identifier);

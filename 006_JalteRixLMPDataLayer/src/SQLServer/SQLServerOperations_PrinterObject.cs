@@ -265,7 +265,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                     newRow["Custom2"] = Printer.Custom2;
                     newRow["Custom3"] = Printer.Custom3;
                     
-                    if (string.IsNullOrWhiteSpace(Printer.PrintserverIdentifier))
+                    if (string.IsNullOrWhiteSpace(Printer.PrintserverIdentifier) || Printer.PrintserverIdentifier == "0")
                         newRow["PrintserverIdentifier"] = DBNull.Value;
                     else
                         newRow["PrintserverIdentifier"] = new Guid(Printer.PrintserverIdentifier);

@@ -148,7 +148,8 @@ namespace JalteRix.LMP.DataLayer.SQLServer
             using (SqlDataAdapter adapter = new SqlDataAdapter("GetAllPrintersFromPrintserver", this.CurrentConnection))
             {
                 adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
-                adapter.SelectCommand.Parameters.AddWithValue("@PrintserverIdentifier", new Guid(PrintserverObject.Identifier));
+                // The print server "0" is the UI's local print server: the printers saved without one.
+                adapter.SelectCommand.Parameters.AddWithValue("@PrintserverIdentifier", PrintserverObject.Identifier == "0" ? (object)DBNull.Value : new Guid(PrintserverObject.Identifier));
                 DataTable results = new DataTable();
                 if (adapter.Fill(results) > 0)
                 {
