@@ -71,5 +71,19 @@ namespace JalteRix.LMP.DataLayer
         }
 
         #endregion
+
+        #region Public Methods
+
+        /// <summary>
+        /// Saves an entry that a program writes itself, not the entry of a change. Over the
+        /// service, whose backend leaves the entries of changes to the service, it is sent as it is.
+        /// </summary>
+        public bool WriteLogEntry(LogEntry Log)
+        {
+            WCFOperations Service = _Operations as WCFOperations;
+            return Service != null ? Service.WriteLogEntry(Log) : _Operations.SaveLogEntry(Log);
+        }
+
+        #endregion
     }
 }

@@ -52,6 +52,15 @@ namespace LMP.Tests
         }
 
         [Fact]
+        public void ChangeSavedThroughTheServiceIsLoggedOnce()
+        {
+            var server = new Printserver { ItemName = "PS" + _Name, FQDN = "ps1.example.local", TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now };
+            Assert.True(_Api.PrintserverOperations.SetPrintserver(server));
+            Assert.Single(_Api.GeneralOperations.GetLogEntries(LogEntry.LogTypes.ChangeLog), entry => entry.EntryKey == "CreatePrintserver" && entry.EntryParameter == server.ItemName);
+            Assert.True(_Api.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+
+        [Fact]
         public void FailingCallReturnsItsResultAndMessageToTheClient()
         {
             Assert.Null(_Api.PrintserverOperations.ReadPrintersOnDataLayer(Guid.NewGuid().ToString(), false));

@@ -584,7 +584,7 @@ namespace JalteRix.LMP.API.Objects
                     _LastError.ErrorMessage = _MasterClass.CommonStrings.GetString(FunctionResults.ParameterNotValid.ToString());
                     return false;
                 }
-                return _MasterClass.DataAccess.ExecuteDataOperation.SaveLogEntry(Entry);
+                return _MasterClass.DataAccess.WriteLogEntry(Entry);
             }
             catch(Exception ex)
             {

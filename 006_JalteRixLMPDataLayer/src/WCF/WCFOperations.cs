@@ -1060,7 +1060,18 @@ namespace JalteRix.LMP.DataLayer.WCF
             return Logs.Find(Log => Log.EntryIdentifier == EntryIdentifier);
         }
 
+        /// <summary>
+        /// The service logs every change that it saves, so the entry that the API writes after a
+        /// change is not sent again.
+        /// </summary>
         public bool SaveLogEntry(LogEntry Log)
+        {
+            return false;
+        }
+        /// <summary>
+        /// Sends an entry that a program writes itself to the service, which saves it as it is.
+        /// </summary>
+        public bool WriteLogEntry(LogEntry Log)
         {
             if (this.CheckChannel() == false)
                 return false;
