@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -141,17 +142,49 @@ namespace LMP.Tests
             Assert.NotEqual(string.Empty, ((RichTextBox)Field(help, "rtfBox")).Text);
         }
 
+        /// <summary>
+        /// The log view's reader reads the change log once a cycle (LogRefreshInterval seconds, 60
+        /// by default, at least 10) and shows it, and skips a cycle while the program is offline.
+        /// The test sets the shortest cycle and waits for the reader's reads until one shows the
+        /// new entry.
+        /// </summary>
         [Fact]
         public void ChangeLogViewShowsANewEntry()
         {
             Assert.True(SaveData.WriteLog(ChangeLogKeys.PrinterDriverInstalled, new[] { _Name, "PC" }));
             ListView logs = Find<ListView>("lvwLogs");
-            _Program.Run(() => new RetrieveData().ReadLogs());
-            // The view reads the log a minute after ReadLogs starts (the default LogRefreshInterval).
-            bool shown = false;
-            for (int i = 0; i < 500 && !shown; i++, Thread.Sleep(200))
-                _Program.Run(() => shown = logs.Items.Cast<ListViewItem>().Any(item => item.SubItems[3].Text.Contains(_Name)));
-            Assert.True(shown);
+            var shown = new ManualResetEvent(false);
+            RunWorkerCompletedEventHandler read = (s, e) =>
+            {
+                if (logs.Items.Cast<ListViewItem>().Any(item => item.SubItems[3].Text.Contains(_Name)))
+                    shown.Set();
+            };
+            BackgroundWorker reader = null;
+            ProgramSetting.ProgramSettings interval = ProgramSetting.ProgramSettings.LogRefreshInterval;
+            ProgramSetting old = StaticFunctions.IsSettingAvailable(interval) ? StaticFunctions.CurrentProgramSettings[interval].Copy() : null;
+            _Program.Run(() =>
+            {
+                StaticFunctions.SetSettingValue(interval, 10);
+                var data = new RetrieveData();
+                data.ReadLogs();
+                // Runs after the reader's own handler, which shows what it read.
+                reader = (BackgroundWorker)Field(data, "_bgwLogs");
+                reader.RunWorkerCompleted += read;
+            });
+            try
+            {
+                Assert.True(shown.WaitOne(100000));
+            }
+            finally
+            {
+                _Program.Run(() =>
+                {
+                    reader.RunWorkerCompleted -= read;
+                    StaticFunctions.CurrentProgramSettings.Remove(interval);
+                    if (old != null)
+                        StaticFunctions.CurrentProgramSettings.Add(interval, old);
+                });
+            }
         }
     }
 }
