@@ -21,6 +21,11 @@ namespace LMP.Tests
 
         public SqlServerStandIn()
         {
+            // Mono's SqlClient hands out a pooled connection unchecked: one that came back to the
+            // pool after an earlier fixture cleared it (a reading thread's, or one the pool
+            // reclaimed from a backend never disposed) leads to that fixture's stand-in, which is
+            // gone, and its first command fails.
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LMP.Stubs.SqlServer.exe") + "\"")
             {
                 UseShellExecute = false,
