@@ -161,9 +161,11 @@ namespace LMP.Tests
             };
             BackgroundWorker reader = null;
             ProgramSetting.ProgramSettings interval = ProgramSetting.ProgramSettings.LogRefreshInterval;
-            ProgramSetting old = StaticFunctions.IsSettingAvailable(interval) ? StaticFunctions.CurrentProgramSettings[interval].Copy() : null;
+            ProgramSetting old = null;
             _Program.Run(() =>
             {
+                if (StaticFunctions.IsSettingAvailable(interval))
+                    old = StaticFunctions.CurrentProgramSettings[interval].Copy();
                 StaticFunctions.SetSettingValue(interval, 10);
                 var data = new RetrieveData();
                 data.ReadLogs();
