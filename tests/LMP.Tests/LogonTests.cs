@@ -49,7 +49,6 @@ namespace LMP.Tests
                 _Admin.PrintserverOperations.DeletePrintserverRecursive(_Server);
             _Admin.Dispose();
             _Host.Close();
-            System.Data.SqlClient.SqlConnection.ClearAllPools();
             Environment.SetEnvironmentVariable("LMP_WMI", null);
             Environment.SetEnvironmentVariable("LMP_DIRECTORY", null);
             Directory.Delete(_Folder, true);

@@ -60,7 +60,6 @@ namespace LMP.Tests
         {
             _Api.Dispose();
             _Host.Close();
-            System.Data.SqlClient.SqlConnection.ClearAllPools();
             for (int i = 0; i < _Settings.Length; i++)
                 Environment.SetEnvironmentVariable(_Settings[i], _OldValues[i]);
             Directory.Delete(_Folder, true);

@@ -32,7 +32,6 @@ namespace LMP.Tests
         {
             _Api.Dispose();
             _Host.Close();
-            System.Data.SqlClient.SqlConnection.ClearAllPools();
         }
 
         [Fact]

@@ -172,7 +172,6 @@ namespace LMP.Tests
         public void Dispose()
         {
             _Host.Close();
-            System.Data.SqlClient.SqlConnection.ClearAllPools();
             _Sql.Dispose();
             for (int i = 0; i < _Settings.Length; i++)
                 Environment.SetEnvironmentVariable(_Settings[i], _OldValues[i]);
