@@ -67,6 +67,10 @@ namespace LMP.Tests
             Assert.Null(servers.GetPrintserverAccessAccount(server.Identifier));
             Assert.Equal(FunctionResults.AccessAccountNotFound, servers.GetLastError().Result);
 
+            // An entry without an identifier names no stored one: the top-level entries stay.
+            Assert.False(servers.DeletePrintserverRecursive(new Printserver { Identifier = string.Empty }));
+            Assert.NotNull(servers.GetPrintserverByName("PS1"));
+
             Assert.True(servers.DeletePrintserver(server));
             Assert.Empty(servers.GetAllPrintserver());
             Assert.Equal(new[] { "CreatePrintserver", "DeletePrintserver" }, ChangeLogKeysWritten().OrderBy(key => key));

@@ -48,7 +48,10 @@ namespace JalteRix.LMP.API.Objects
                     // All descendants are removed before the selected entry is deleted. The full
                     // list is read once up front, and the recursion walks it instead of querying
                     // again.
-                    DeletePrintserverLevel(PrintserverObject.Identifier, AllPS);
+                    if (!string.IsNullOrEmpty(PrintserverObject.Identifier))
+                    {
+                        DeletePrintserverLevel(PrintserverObject.Identifier, AllPS);
+                    }
 
                     return ((IPrintserverOperations)this).DeletePrintserver(PrintserverObject);
                 }
@@ -605,7 +608,7 @@ namespace JalteRix.LMP.API.Objects
                 // The import starts at the root nodes, meaning exported entries whose
                 // ParentIdentifier is empty or "0". Each root is matched against existing entries
                 // that have no parent.
-                ImportLevel(ImportData.SelectNodes("//Server[ParentIdentifier='' or ParentIdentifier='0']"), AllPrintservers.Where(w => string.IsNullOrWhiteSpace(w.ParentIdentifier)).ToList(), ImportData, AllPrintservers, AllAccessAccounts, string.Empty, OverwriteServer, UserLogName);
+                ImportLevel(ImportData.SelectNodes("//Server[ParentIdentifier='' or ParentIdentifier='0']"), AllPrintservers.Where(w => string.IsNullOrWhiteSpace(w.ParentIdentifier) || w.ParentIdentifier == "0").ToList(), ImportData, AllPrintservers, AllAccessAccounts, string.Empty, OverwriteServer, UserLogName);
 
                 // Only entries that the import marked as Add or Modify are saved. Unchanged
                 // existing entries keep ChangeTypes.None and are skipped.
