@@ -80,19 +80,18 @@ namespace JalteRix.LMP.Classes
 		/// </summary>
 		public void ReadFromXml(XmlNode DepartmentXML)
 		{
-			// These paths start with "//", so they are searched from the document root and not
-			// only inside the node passed in.
-			Identifier = DepartmentXML.SelectSingleNode("//Department/Identifier").InnerText;
-			ItemName = DepartmentXML.SelectSingleNode("//Department/DepartmentName").InnerText;
-			Description = DepartmentXML.SelectSingleNode("//Department/Description").InnerText;
+			// These paths are relative, so they are searched only inside the node passed in.
+			Identifier = DepartmentXML.SelectSingleNode("descendant-or-self::Department/Identifier").InnerText;
+			ItemName = DepartmentXML.SelectSingleNode("descendant-or-self::Department/DepartmentName").InnerText;
+			Description = DepartmentXML.SelectSingleNode("descendant-or-self::Department/Description").InnerText;
 
-			Modified = ConvertFunctions.ConvertUTCToDateTime(DepartmentXML.SelectSingleNode("//Department/Modified").InnerText);
-			ModifiedBy = DepartmentXML.SelectSingleNode("//Department/ModifiedBy").InnerText;
+			Modified = ConvertFunctions.ConvertUTCToDateTime(DepartmentXML.SelectSingleNode("descendant-or-self::Department/Modified").InnerText);
+			ModifiedBy = DepartmentXML.SelectSingleNode("descendant-or-self::Department/ModifiedBy").InnerText;
 
 			// One record object is reused for every node, and each pass adds a Copy so the entries
 			// do not share that object.
 			BaseObjectClass ListRecord = new BaseObjectClass();
-			foreach (XmlNode ListNode in DepartmentXML.SelectNodes("//Department/AssignedLists/List"))
+			foreach (XmlNode ListNode in DepartmentXML.SelectNodes("descendant-or-self::Department/AssignedLists/List"))
 			{
 				ListRecord.Clear();
 				ListRecord.Identifier = ListNode.SelectSingleNode("ListID").InnerText;
@@ -105,7 +104,7 @@ namespace JalteRix.LMP.Classes
 			// The group object is reused in the same way as the list record, and each group is
 			// added as a copy.
 			ADGroup tmpGroup = new ADGroup();
-			foreach (XmlNode GroupNode in DepartmentXML.SelectNodes("//Department/Groups/ADGroup"))
+			foreach (XmlNode GroupNode in DepartmentXML.SelectNodes("descendant-or-self::Department/Groups/ADGroup"))
 			{
 				tmpGroup.Clear();
 				tmpGroup.ReadFromXml(GroupNode);
