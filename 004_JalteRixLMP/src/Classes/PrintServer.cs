@@ -181,6 +181,7 @@ namespace JalteRix.LMP.Classes
             this.IPv6Object = null;
             this.IsOnline = false;
             this.IsFolder = false;
+            _FolderInit = false;
             this.NetbiosName = null;
             this.ParentIdentifier = null;
             this.ConnectWith = JalteRix.LMP.Common.ConnectType.None;
