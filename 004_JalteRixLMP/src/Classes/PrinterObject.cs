@@ -1365,8 +1365,8 @@ namespace JalteRix.LMP.Classes
 				changed = true;
 			}
 
-			// The state is only replaced while this object's own state is not None.
-			if (this.PrinterState != PrinterStatus.None && this.PrinterState != Object2Refresh.PrinterState)
+			// State None in the newer record is ignored, so a known state is kept.
+			if (Object2Refresh.PrinterState != PrinterStatus.None && this.PrinterState != Object2Refresh.PrinterState)
 			{
 				this.PrinterState = Object2Refresh.PrinterState;
 				changed = true;
