@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 
 using JalteRix.SharedComponents.ActiveDirectory;
@@ -21,6 +22,25 @@ namespace JalteRix.LMP.Common
         public static string CurrentUser
         {
             get { return GetUserDomainFQDNName() + @"\" + Environment.UserName; }
+        }
+
+        [DllImport("user32.dll", SetLastError = true)]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
+        private static Icon IconFromBitmap(Bitmap bmp)
+        {
+            IntPtr hIcon = bmp.GetHicon();
+            try
+            {
+                using (Icon tmp = System.Drawing.Icon.FromHandle(hIcon))
+                {
+                    return (Icon)tmp.Clone();
+                }
+            }
+            finally
+            {
+                DestroyIcon(hIcon);
+            }
         }
 
         /// <summary>
@@ -168,7 +188,10 @@ namespace JalteRix.LMP.Common
 
             if (bmp != null)
             {
-                Ico = System.Drawing.Icon.FromHandle(bmp.GetHicon());
+                using (bmp)
+                {
+                    Ico = IconFromBitmap(bmp);
+                }
             }
 
             return Ico;
@@ -230,10 +253,10 @@ namespace JalteRix.LMP.Common
 
                     if (IconStream != null)
                     {
-                        Bitmap bmp = new Bitmap(IconStream);
-                        if (bmp != null)
+                        using (IconStream)
+                        using (Bitmap bmp = new Bitmap(IconStream))
                         {
-                            RetIcon = System.Drawing.Icon.FromHandle(bmp.GetHicon());
+                            RetIcon = IconFromBitmap(bmp);
                         }
                     }
                 }
