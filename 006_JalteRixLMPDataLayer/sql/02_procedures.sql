@@ -183,7 +183,7 @@ CREATE OR REPLACE FUNCTION getfavoritelistlocalprinter(useridentifier uuid, list
 CREATE OR REPLACE FUNCTION getfavoritelistidentifierbyname(listname text, ownerid uuid) RETURNS TABLE ("ListIdentifier" integer) LANGUAGE sql AS $$
   SELECT "ListIdentifier" FROM "FavoriteList" WHERE lower("ListName") = lower(listname) AND "OwnerID" = ownerid $$;
 CREATE OR REPLACE FUNCTION getlastsavedfavoritelistidentifier(listname text, ownerid uuid) RETURNS TABLE ("ListIdentifier" integer) LANGUAGE sql AS $$
-  SELECT "ListIdentifier" FROM "FavoriteList" WHERE lower("ListName") = lower(listname) AND "OwnerID" = ownerid
+  SELECT "ListIdentifier" FROM "FavoriteList" WHERE lower("ListName") = lower(listname) AND "OwnerID" IS NOT DISTINCT FROM ownerid
   ORDER BY "ListIdentifier" DESC LIMIT 1 $$;
 -- A list's printers go with it.
 CREATE OR REPLACE FUNCTION deletefavoritelist(identifier text) RETURNS void LANGUAGE sql AS $$

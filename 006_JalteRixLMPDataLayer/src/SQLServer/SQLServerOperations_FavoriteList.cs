@@ -372,7 +372,7 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
                         cmd.Parameters.AddWithValue("@Listname", FavoriteListObject.ItemName);
-                        cmd.Parameters.AddWithValue("@OwnerID", new Guid(FavoriteListObject.ListOwnerID));
+                        cmd.Parameters.AddWithValue("@OwnerID", string.IsNullOrWhiteSpace(FavoriteListObject.ListOwnerID) ? (object)DBNull.Value : new Guid(FavoriteListObject.ListOwnerID));
 
                         if (cmd.Connection.State != ConnectionState.Open)
                             cmd.Connection.Open();
