@@ -414,7 +414,8 @@ namespace JalteRix.LMP.DataLayer.SQLServer
                             else
                                 Enum.TryParse<ItemTypes>(dr["TypeID"].ToString(), out oType.ObjectType);
 
-                            objType.Add(oType.ObjectType, oType.Copy());
+                            if (objType.ContainsKey(oType.ObjectType) == false)
+                                objType.Add(oType.ObjectType, oType.Copy());
                         }
                     }
                 }
