@@ -134,6 +134,8 @@ namespace JalteRix.LMP.DataLayer.SQLServer
         public List<PrinterObject> GetPrintersFromPrintserver(string PrintserverIdentifier, System.Resources.ResourceManager PaperResource)
         {
             Printserver server = this.GetPrintserver(PrintserverIdentifier);
+            if (server == null)
+                return new List<PrinterObject>();
             return this.GetPrintersFromPrintserver(server, PaperResource);
         }
 
