@@ -12,7 +12,8 @@ namespace JalteRix.LMP.DataLayer.SQLServer
 
         public bool BackendExists(Configuration ConfigClass)
         {
-            this.CurrentConnection.Open();
+            if (this.CurrentConnection.State != ConnectionState.Open)
+                this.CurrentConnection.Open();
             return true;
         }
 
