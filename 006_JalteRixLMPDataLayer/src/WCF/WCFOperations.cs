@@ -6,6 +6,7 @@ using JalteRix.LMP.Common;
 using JalteRix.LMP.Classes;
 using System.Resources;
 using System.Reflection;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading;
@@ -27,8 +28,8 @@ namespace JalteRix.LMP.DataLayer.WCF
         /// </summary>
         ChannelFactory<ILMPService> _channel;
         /// <summary>
-        /// Proxy created from _channel. It is recreated only when CheckChannel finds the factory
-        /// neither opening nor opened, so it stays in use for as long as the factory remains open.
+        /// Proxy created from _channel. It is recreated when CheckChannel finds the factory
+        /// neither opening nor opened, or finds the proxy itself faulted.
         /// </summary>
         ILMPService _host;
         /// <summary>
@@ -70,11 +71,17 @@ namespace JalteRix.LMP.DataLayer.WCF
             }
             switch (this._channel.State)
             {
-                // In these states the existing _host is kept as is. This assumes a proxy was
-                // already created when the factory reached them, which holds if the factory was
-                // first opened here; a factory passed in already opened leaves _host null.
+                // In these states the existing _host is kept unless it has faulted. This assumes a
+                // proxy was already created when the factory reached them, which holds if the
+                // factory was first opened here; a factory passed in already opened leaves _host null.
                 case CommunicationState.Opening:
                 case CommunicationState.Opened:
+                    var proxy = this._host == null ? null : ((ContextFreeCalls)RemotingServices.GetRealProxy(this._host))._Service as ICommunicationObject;
+                    if (proxy != null && proxy.State == CommunicationState.Faulted)
+                    {
+                        proxy.Abort();
+                        this._host = (ILMPService)new ContextFreeCalls(this._channel.CreateChannel()).GetTransparentProxy();
+                    }
                     break;
                 default:
                     this._channel.Open();
@@ -1088,7 +1095,7 @@ namespace JalteRix.LMP.DataLayer.WCF
         /// </summary>
         private class ContextFreeCalls : RealProxy
         {
-            private readonly ILMPService _Service;
+            internal readonly ILMPService _Service;
 
             internal ContextFreeCalls(ILMPService Service) : base(typeof(ILMPService))
             {
