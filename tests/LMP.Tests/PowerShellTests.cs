@@ -158,7 +158,7 @@ namespace LMP.Tests
 
         /// <summary>
         /// A list of the running user with a printer of PS01 whose driver this machine has, saved
-        /// through the API, is installed on this machine (WMI stand-in).
+        /// through the API, is installed on this machine (WMI stand-in), its printer as the default.
         /// </summary>
         [Fact]
         public void FavoritesListPrintersAreInstalled()
@@ -168,11 +168,16 @@ namespace LMP.Tests
             Assert.True(_Api.PrintserverOperations.SetPrinters(server, new List<PrinterObject> { new PrinterObject { ItemName = "Sales Laser", UNCPath = @"\\PS01\SalesLaser", Driver = new PrinterDriver { DriverName = "HP Universal Printing PCL 6" } } }));
             PrinterObject printer = _Api.PrintserverOperations.GetPrinters(server).Single();
             var list = new FavoriteList { ItemName = "List" + _Name, ListType = ListTypes.PrivateList, ListOwnerID = _Api.AutoConnectOperations.GetProgramUser(Environment.UserName, CommonFunctions.GetUserDomainFQDNName(), true).UserID, Modified = DateTime.Now, TypeOfChange = ChangeTypes.IsNew };
-            list.Printers = new List<FavoritePrinter> { new FavoritePrinter { Identifier = printer.Identifier, ItemName = printer.ItemName, UNCPath = printer.UNCPath, IsAdded = true } };
+            list.Printers = new List<FavoritePrinter> { new FavoritePrinter { Identifier = printer.Identifier, ItemName = printer.ItemName, UNCPath = printer.UNCPath, IsAdded = true, IsDefaultPrinter = true } };
             Assert.True(_Api.FavoriteListOperations.SaveList(list));
 
             Assert.Contains("True", Run("Install-FavoritesListPrinters -Name List" + _Name));
             Assert.Contains(XDocument.Load(Path.Combine(_Folder, "Wmi.xml")).Root.Elements("machine").First().Elements("Win32_Printer"), p => (string)p.Attribute("ShareName") == "SalesLaser" && (string)p.Attribute("Network") == "true");
+            // Installed again after another printer became the default: the list's default printer,
+            // already connected, is the default again.
+            Assert.True(_Api.PrinterOperations.SetDefaultPrinter("Laser"));
+            Assert.Contains("True", Run("Install-FavoritesListPrinters -Name List" + _Name));
+            Assert.Contains(XDocument.Load(Path.Combine(_Folder, "Wmi.xml")).Root.Elements("machine").First().Elements("Win32_Printer"), p => (string)p.Attribute("ShareName") == "SalesLaser" && (string)p.Attribute("Default") == "true");
             Assert.True(_Api.PrintserverOperations.DeletePrintserverRecursive(server));
         }
 

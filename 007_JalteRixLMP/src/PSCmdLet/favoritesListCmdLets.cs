@@ -90,9 +90,10 @@ namespace JalteRix.LMP.PSCmdLet
 
                 if (IsOwnList(List, Caller))
                 {
-                    // Matching remote connections are removed from List.Printers, which changes
-                    // the caller's list object, so those printers are not connected a second time
-                    // below. Connections that are not in the list are deleted.
+                    // Matching remote connections, except the default printer, are removed from
+                    // List.Printers, which changes the caller's list object, so those printers are
+                    // not connected a second time below. Connections that are not in the list are
+                    // deleted.
                     if (!KeepConnections)
                     {
                         //read existing machine network printers
@@ -112,7 +113,10 @@ namespace JalteRix.LMP.PSCmdLet
                                     // UNC paths are compared without regard to case.
                                     var pf = List.Printers.Where(avai => String.Compare(avai.UNCPath, d.UNCPath, true) == 0).FirstOrDefault();
                                     if (pf != null)
-                                        List.Printers.Remove(pf);
+                                    {
+                                        if (!pf.IsDefaultPrinter)
+                                            List.Printers.Remove(pf);
+                                    }
                                     else
                                     {
                                         if (!AccessClass.PrinterOperations.DeletePrinterConnection(pR.ItemName))
