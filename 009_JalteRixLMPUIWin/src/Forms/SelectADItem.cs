@@ -247,9 +247,9 @@ namespace JalteRix.LMP.UI.Win.Forms
           _bgwReadDomainOUs.WorkerReportsProgress = true;
           _bgwReadDomainOUs.WorkerSupportsCancellation = true;
 
-          // A request made while this worker is busy is dropped. Expanding a second domain during
-          // a load starts no second load.
-          if (_bgwReadDomainOUs.IsBusy) return;
+          // A request made while this worker is busy starts no second load. The node gets its
+          // placeholder back so that a later expand can load it.
+          if (_bgwReadDomainOUs.IsBusy) { DomainNode.Nodes.Add(new TreeNode(string.Empty)); return; }
 
           this._bgwReadDomainOUs.RunWorkerAsync(DomainNode);
         } catch (Exception ex) {StaticFunctions.LogError(ex);}
@@ -345,8 +345,9 @@ namespace JalteRix.LMP.UI.Win.Forms
           _bgwReadOUs.WorkerReportsProgress = true;
           _bgwReadOUs.WorkerSupportsCancellation = true;
 
-          // A request made while this worker is busy is dropped, not queued.
-          if (_bgwReadOUs.IsBusy) return;
+          // A request made while this worker is busy is not queued. The node gets its placeholder
+          // back so that a later expand can load it.
+          if (_bgwReadOUs.IsBusy) { OUNode.Nodes.Add(new TreeNode(string.Empty)); return; }
 
           this._bgwReadOUs.RunWorkerAsync(OUNode);
         } catch (Exception ex) {StaticFunctions.LogError(ex);}
