@@ -445,7 +445,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                 if (StaticFunctions.IsReadOnly)
                     return;
                 StringBuilder curString = new StringBuilder();
-                if (!IsListNode((TreeNode)e.Item))
+                if (IsListNode((TreeNode)e.Item))
                 {
                     string ListItemID = GetListKeyFromNode((TreeNode)e.Item);
                     string ComputerItemID = GetComputerKeyFromListNode((TreeNode)e.Item);
