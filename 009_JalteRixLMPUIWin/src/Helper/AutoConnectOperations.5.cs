@@ -213,10 +213,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                 }
                 if (IsNotAssignedComputersNode(tn1))
                 {
-                    // Returning here stops processing of every later sibling in this collection as
-                    // well, and skips the removal loop below, so nodes already marked in this
-                    // collection are kept.
-                    return;
+                    // The not-assigned folder itself is never removed; later siblings in this
+                    // collection are still processed.
+                    continue;
                 }
 
                 if (tn1.Nodes.Count == 0 &&
@@ -487,9 +486,9 @@ namespace JalteRix.LMP.UI.Win.Helper
                 return;
             }
             Computer cmp = null;
-            if (StaticFunctions.DataAccess.Computers.ContainsKey(GetComputerKeyFromListNode()))
+            if (StaticFunctions.DataAccess.Computers.ContainsKey(GetComputerKeyFromListNode(Node)))
             {
-                cmp = StaticFunctions.DataAccess.Computers[GetComputerKeyFromListNode()];
+                cmp = StaticFunctions.DataAccess.Computers[GetComputerKeyFromListNode(Node)];
             }
 
             if (cmp == null)
