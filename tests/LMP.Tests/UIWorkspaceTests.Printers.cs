@@ -202,7 +202,8 @@ namespace LMP.Tests
         /// <summary>
         /// Printserver: a saved server of PS01 is read from WMI; the permissions of one of its
         /// printers are read, the printer that the read did not find (kept when the read asks) is
-        /// removed, the server is edited and saved, then removed and saved.
+        /// removed, the server is edited and saved, then removed and saved. A new folder, edited
+        /// while it is selected, keeps its parent.
         /// </summary>
         [Fact]
         public void PrintserverIsEditedReadAndRemoved()
@@ -255,6 +256,24 @@ namespace LMP.Tests
             if (left != null)
                 api.PrintserverOperations.DeletePrintserverRecursive(left);
             Assert.Null(left);
+
+            // The folder is left unsaved: ShowData shows the saved servers again.
+            _Program.Run(() => UIProgram.Answer<PrintserverEdit>(d =>
+            {
+                UIProgram.Type(d, "txtName", "F" + _Name);
+                ((ComboBox)typeof(PrintserverEdit).GetField("cboType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d)).SelectedIndex = 1;
+            }));
+            _Program.Click("PrintserverNew");
+            var operations = (PrintserverUIOperations)typeof(UIAPIAgent).GetField("_PSOP", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(StaticFunctions.UI2API);
+            Printserver folder = null;
+            string parent = null;
+            _Program.Run(() => parent = (folder = operations.LoadedServer.Values.Single(s => s.ItemName == "F" + _Name)).ParentIdentifier);
+            WaitForTrees();
+            _Program.Select(_Program.Form.PSViewPrintserverControl, "PFµ" + folder.Identifier);
+            _Program.Run(() => UIProgram.Answer<PrintserverEdit>(null));
+            _Program.Click("PrintserverEdit");
+            _Program.Run(() => Assert.Equal(parent, operations.LoadedServer[folder.Identifier].ParentIdentifier));
+            _Program.Run(() => StaticFunctions.UI2API.ShowData(ItemTypes.None));
         }
     }
 }

@@ -416,8 +416,8 @@ namespace JalteRix.LMP.UI.Win.Helper
                         _LastEdit = "PSµ" + SelectedPrintserverObject.Identifier;
                     }
                     // A Modified object replaces the entry under its original key. Any other state
-                    // removes the old key and stores a copy under the object's own Identifier,
-                    // together with the parent taken from the selection.
+                    // removes the old key and stores a copy under the object's own Identifier. An
+                    // existing entry keeps its parent; a new one takes the parent from the selection.
                     if (Dialog.GetServer.TypeOfChange == ChangeTypes.IsChanged)
                     {
                         _loadedObjects[OriginalIdentifier] = Dialog.GetServer;
@@ -426,6 +426,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     {
                         if (!string.IsNullOrWhiteSpace(OriginalIdentifier) && _loadedObjects.ContainsKey(OriginalIdentifier))
                         {
+                            ParentIdentifier = _loadedObjects[OriginalIdentifier].ParentIdentifier;
                             _loadedObjects.Remove(OriginalIdentifier);
                         }
                         SelectedPrintserverObject.ParentIdentifier = ParentIdentifier;
