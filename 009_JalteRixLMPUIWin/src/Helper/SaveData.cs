@@ -197,7 +197,7 @@ namespace JalteRix.LMP.UI.Win.Helper
         /// <summary>
         /// Saves each non-empty category in a fixed order and re-reads that category after writing
         /// it, so the cached data matches the database. Null or empty lists are skipped. The return
-        /// value is true only when the last recorded step succeeded.
+        /// value is true only when every recorded step succeeded.
         /// </summary>
         internal bool SaveDataWithUI(List<FavoriteList> ChangedList, List<Printserver> ChangedServer, 
             List<PrinterObject> Printers, List<InfrastructureObject> Infrastructure)            
@@ -282,12 +282,12 @@ namespace JalteRix.LMP.UI.Win.Helper
                     // changes under this user's ID.
                     StaticFunctions.CurrentUser = usr;
                     // Departments, computers, program users and settings are not gated on Failed,
-                    // and each one overwrites it. An earlier failure is therefore lost if a later
-                    // step succeeds, and settings always run last.
+                    // and each one adds its result to it, so an earlier failure is kept. Settings
+                    // always run last.
                     if (StaticFunctions.DataAccess.DepartmentsChanged)
                     {
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.DepartmentsSaveStart));
-                        Failed = !_access.AutoConnectOperations.SaveDepartments(StaticFunctions.DataAccess.GetChangedDepartments);
+                        Failed |= !_access.AutoConnectOperations.SaveDepartments(StaticFunctions.DataAccess.GetChangedDepartments);
                         r.ReadData(_access, ItemTypes.ACDepartment, usr);
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.DepartmentsSaveEnd));
                     }
@@ -295,7 +295,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     if (StaticFunctions.DataAccess.ComputersChanged)
                     {
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ComputersSaveStart));
-                        Failed = !_access.AutoConnectOperations.SaveComputers(StaticFunctions.DataAccess.GetChangedComputers);
+                        Failed |= !_access.AutoConnectOperations.SaveComputers(StaticFunctions.DataAccess.GetChangedComputers);
                         r.ReadData(_access, ItemTypes.ACComputer, usr);
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ComputersSaveEnd));
                     }
@@ -303,7 +303,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     if (StaticFunctions.DataAccess.ProgramUsersChanged)
                     {
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ProgramUsersSaveStart));
-                        Failed = !_access.AutoConnectOperations.SaveProgramUserList(StaticFunctions.DataAccess.GetChangedProgramUsers);
+                        Failed |= !_access.AutoConnectOperations.SaveProgramUserList(StaticFunctions.DataAccess.GetChangedProgramUsers);
                         r.ReadData(_access, ItemTypes.ProgramUser, usr);
                         SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ProgramUsersSaveEnd));
                     }
@@ -311,7 +311,7 @@ namespace JalteRix.LMP.UI.Win.Helper
                     SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ProgramSettingsSaveStart));
                     // Only settings flagged IsChanged are sent. An empty list still goes through
                     // SetSettings.
-                    Failed = !_access.GeneralOperations.SetSettings(StaticFunctions.CurrentProgramSettings.Values.Where(x => x.IsChanged ==true ).ToList(),StaticFunctions.CurrentUser.UserID);
+                    Failed |= !_access.GeneralOperations.SetSettings(StaticFunctions.CurrentProgramSettings.Values.Where(x => x.IsChanged ==true ).ToList(),StaticFunctions.CurrentUser.UserID);
                     r.ReadData(_access, ItemTypes.ProgramSetting, usr);
 
                     SaveProgressEvent(this, new SaveStatusEventArgs(SaveProgressStatus.ProgramSettingsSaveEnd));
