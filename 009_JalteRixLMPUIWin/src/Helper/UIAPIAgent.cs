@@ -947,16 +947,20 @@ namespace JalteRix.LMP.UI.Win.Helper
                 }
                 // The source tree is rebuilt from the data-access objects, not from
                 // _infOP.LoadedObjects as the search handler uses.
+                InfrastructureUIOperations.BuildOptions op = new InfrastructureUIOperations.BuildOptions();
+                op.AdminView = false;
+                op.UserView = true;
+                op.Objects = StaticFunctions.DataAccess.InfrastructureObjects;
+
                 if (_UserViewFilter.FilterSourcePrinter)
                 {
-                    InfrastructureUIOperations.BuildOptions op = new InfrastructureUIOperations.BuildOptions();
-                    op.AdminView = false;
-                    op.UserView = true;
-                    op.Objects = StaticFunctions.DataAccess.InfrastructureObjects;
-
                     _infOP.UserPrinterFilterObject = _UserViewFilter;
-                    ((IDisplayInfrastructure)this).ShowObjects(op);
                 }
+                else
+                {
+                    _infOP.UserPrinterFilterObject = new UIClasses.PrinterFilter();
+                }
+                ((IDisplayInfrastructure)this).ShowObjects(op);
             }
             catch (Exception ex)
             {
