@@ -320,7 +320,10 @@ namespace JalteRix.LMP.UI.Win
           cmsDefaultX;
       }
 
-      // The root node cannot be edited or removed.
+      // New depends only on read-only mode, as on the users tab. The root node cannot be edited
+      // or removed.
+      ucListContainers.Button1Enabled = !StaticFunctions.IsReadOnly;
+      tsmACTTNewItem.Enabled = ucListContainers.Button1Enabled;
       ucListContainers.Button2Enabled = !isDomainNode;
       ucListContainers.Button3Enabled = !isDomainNode;
       tsmACTTEditItem.Enabled = !isDomainNode;
