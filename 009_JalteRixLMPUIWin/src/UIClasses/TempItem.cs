@@ -21,9 +21,8 @@ namespace JalteRix.LMP.UI.Win.UIClasses
         internal bool IsValid()
         {
             DateTime dt = DateTime.Now;
-            // AddHours treats OutOfDateSpanMin as hours. With 60, an item stays valid for 60 hours
-            // after creation.
-            DateTime dt2 = dt.AddHours(OutOfDateSpanMin * -1);
+            // With 60, an item stays valid for 60 minutes after creation.
+            DateTime dt2 = dt.AddMinutes(OutOfDateSpanMin * -1);
             // The comparison is strict, so an item exactly at the limit is already invalid.
             return dt2.ToFileTimeUtc() < _stamp;
         }
