@@ -205,6 +205,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     this.splitWorkspaceLeft.Panel2.Controls.Add(this.asViewPrinterTarget);
                     this.splitWorkspaceLeft.Panel2.Controls.Add(this.asWorkspaceTable1);
                     this.splitWorkspaceLeft.Panel2.Controls.Add(this.asViewUserTable);
+                    this.splitWorkspaceLeft.Panel2.Controls.Add(this.asTargetPropertyGrid);
                     splitWorkspaceLeft.Panel2.Controls.Add(_TargetPrinterProps);
 
                     // Source looks to the right
@@ -219,6 +220,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
                     this.splitWorkspaceRight.Panel2.Controls.Add(this.asViewPrinterTarget);
                     this.splitWorkspaceRight.Panel2.Controls.Add(this.asWorkspaceTable1);
                     this.splitWorkspaceRight.Panel2.Controls.Add(this.asViewUserTable);
+                    this.splitWorkspaceRight.Panel2.Controls.Add(this.asTargetPropertyGrid);
                     splitWorkspaceRight.Panel2.Controls.Add(_TargetPrinterProps);
 
                     // Source looks to the left
