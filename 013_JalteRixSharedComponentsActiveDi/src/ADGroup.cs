@@ -110,7 +110,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             // Groups whose path contains USERS_BUILTIN are also queried through AccountManagement,
             // and the two result sets are merged.
             if (this.AdsPath.Contains(USERS_BUILTIN))
-                theMembers = theMembers.Union(GetMembers(false)).ToDictionary(d => d.Key, d => d.Value);
+                theMembers = theMembers.Union(GetMembers(false)).GroupBy(d => d.Key).ToDictionary(g => g.Key, g => g.First().Value);
             return theMembers;
         }
 
@@ -124,7 +124,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             // Same as GetMembers, but nested groups are expanded as well.
             theMembers = GetGroupMembers(true);
             if (this.AdsPath.Contains(USERS_BUILTIN))
-                theMembers = theMembers.Union(GetMembers(true)).ToDictionary(d => d.Key, d => d.Value);
+                theMembers = theMembers.Union(GetMembers(true)).GroupBy(d => d.Key).ToDictionary(g => g.Key, g => g.First().Value);
             return theMembers;
         }
 
@@ -183,9 +183,9 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                             {
                                 string strGUID = (theMember as ADGroup).SDDL;
                                 // Nested expansion goes through the search helper by SID rather
-                                // than recursing here, and the merged dictionary throws if a name
-                                // maps to different objects.
-                                theMembers = theMembers.Union(ADObject.mSearchHelpers[this.Domain].GetGroupMembers(strGUID)).ToDictionary(d => d.Key, d => d.Value);
+                                // than recursing here; a name that maps to different objects keeps
+                                // the first one.
+                                theMembers = theMembers.Union(ADObject.mSearchHelpers[this.Domain].GetGroupMembers(strGUID)).GroupBy(d => d.Key).ToDictionary(g => g.Key, g => g.First().Value);
                             }
 
                         }//while
