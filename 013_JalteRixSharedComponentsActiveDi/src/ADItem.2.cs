@@ -108,10 +108,12 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             {
                 // AddObject already expands a newly found group, so no second lookup is needed on
                 // this path.
-                if (this.AddObject(theSDDL) == null)
+                ADObject added = this.AddObject(theSDDL);
+                if (!(added is ADGroup))
                 {
                     return null;
                 }
+                return this._SidObjects[(added as ADGroup).SDDL].Members;
             }
             else if ((this._SidObjects[theSDDL].Members == null) && (this._SidObjects[theSDDL].Object is ADGroup))
             {
@@ -121,8 +123,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                 // Keyed by group.SDDL. The lookup on the return line assumes this equals theSDDL.
                 this._SidObjects.Add(group.SDDL, gm);
             }
-            // When theSDDL is not in the cache and AddObject caches the object under a different
-            // key, this lookup throws KeyNotFoundException.
+            // Only reached when theSDDL was already in the cache.
             return this._SidObjects[theSDDL].Members;
         }
 
