@@ -418,19 +418,30 @@ namespace JalteRix.SharedComponents.ActiveDirectory
         }
 
         /// <summary>
-        /// Recurses through every member without tracking visited groups, so a group that contains
-        /// itself, directly or through others, never ends; members reached twice appear twice.
+        /// Recurses through every member, not entering a group already on the current chain, so a
+        /// group that contains itself, directly or through others, ends; members reached twice
+        /// appear twice.
         /// </summary>
         public List<ADItem> GetMembersNested()
         {
-            List<ADItem> theMembers = this.GetMembers();
+            return this.GetMembersNested(new HashSet<string>(StringComparer.OrdinalIgnoreCase) { this.AdsPath });
+        }
+
+        private List<ADItem> GetMembersNested(HashSet<string> theChain)
+        {
+            List<ADItem> theMembers = this.GetMembers() ?? new List<ADItem>();
             List<ADItem> theNestedMembers = new List<ADItem>();
 
             foreach (ADItem m in theMembers)
             {
                 theNestedMembers.Add(m);
 
-                List<ADItem> theSubMembers = m.GetMembersNested();
+                if (!theChain.Add(m.AdsPath))
+                {
+                    continue;
+                }
+                List<ADItem> theSubMembers = m.GetMembersNested(theChain);
+                theChain.Remove(m.AdsPath);
 
                 foreach (ADItem sm in theSubMembers)
                 {
@@ -616,9 +627,12 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                             ac = ADItem.GetCategory(oEnumCat.Current.ToString());
                         }
 
-                        // The indexer read replaces the enumerator result and throws if
-                        // objectCategory has no value.
-                        ac = ADItem.GetCategory(de.Parent.Properties["objectCategory"][0].ToString());
+                        // The indexer read replaces the enumerator result when objectCategory
+                        // has a value.
+                        if (de.Parent.Properties["objectCategory"].Count > 0)
+                        {
+                            ac = ADItem.GetCategory(de.Parent.Properties["objectCategory"][0].ToString());
+                        }
                     }
                     parent = new ADItem(de.Parent.Name, de.Parent.Path, ac);
                 }

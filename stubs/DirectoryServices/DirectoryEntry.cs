@@ -201,6 +201,8 @@ namespace System.DirectoryServices
 
         public object this[int index] { get { return mValues[index]; } }
 
+        public int Count { get { return mValues.Count; } }
+
         public IEnumerator GetEnumerator()
         {
             return mValues.GetEnumerator();
