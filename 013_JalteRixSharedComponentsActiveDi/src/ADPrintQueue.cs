@@ -190,11 +190,9 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                 ADSearchHelper ash = mSearchHelpers[Domain];
                 foreach (KnownAce kace in this._CSD.DiscretionaryAcl)
                 {
-                    // A deny entry grants nothing.
-                    if (kace.AceType == AceType.AccessDenied)
-                        continue;
                     Ace ace = new Ace();
                     ace.AccessMask = kace.AccessMask;
+                    ace.Denied = (kace is QualifiedAce) && (((QualifiedAce)kace).AceQualifier == AceQualifier.AccessDenied);
                     ace.SDDL = kace.SecurityIdentifier.Value;
                     // These well-known SIDs are not looked up in the directory. A placeholder
                     // group stands in for each, so the lookup below is skipped.
@@ -219,6 +217,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                                 Ace ace2 = new Ace();
                                 ace2.Object = member;
                                 ace2.AccessMask = kace.AccessMask;
+                                ace2.Denied = ace.Denied;
                                 if (member is ADGroup)
                                 {
                                     ace2.SDDL = (member as ADGroup).SDDL;
@@ -269,15 +268,24 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             bool isAuthorized = false;
             this.EvaluateAcl();
             // Everyone grants the right to any SID, including SIDs not in the list.
-            if ((this._AccsessControlList.ContainsKey(SID_EVERYONE)) && ((this._AccsessControlList[SID_EVERYONE].AccessMask & (int)theMask) == (int)theMask))
+            if ((this._AccsessControlList.ContainsKey(SID_EVERYONE)) && !this._AccsessControlList[SID_EVERYONE].Denied && ((this._AccsessControlList[SID_EVERYONE].AccessMask & (int)theMask) == (int)theMask))
             {
                 isAuthorized = true;
             }
             // Only the exact SID is looked up. Membership in groups is covered only because
             // EvaluateAcl expanded the groups' members earlier.
-            if ((this._AccsessControlList.ContainsKey(theSDDL)) && ((this._AccsessControlList[theSDDL].AccessMask & (int)theMask) == (int)theMask))
+            if ((this._AccsessControlList.ContainsKey(theSDDL)) && !this._AccsessControlList[theSDDL].Denied && ((this._AccsessControlList[theSDDL].AccessMask & (int)theMask) == (int)theMask))
             {
                 isAuthorized = true;
+            }
+            // A deny entry for the SID or for Everyone that covers any requested right overrides a grant.
+            if ((this._AccsessControlList.ContainsKey(theSDDL)) && this._AccsessControlList[theSDDL].Denied && ((this._AccsessControlList[theSDDL].AccessMask & (int)theMask) != 0))
+            {
+                isAuthorized = false;
+            }
+            if ((this._AccsessControlList.ContainsKey(SID_EVERYONE)) && this._AccsessControlList[SID_EVERYONE].Denied && ((this._AccsessControlList[SID_EVERYONE].AccessMask & (int)theMask) != 0))
+            {
+                isAuthorized = false;
             }
             return isAuthorized;
         }
@@ -295,7 +303,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             this.EvaluateAcl();
             foreach (Ace ace in this._AccsessControlList.Values)
             {
-                if ((ace.AccessMask & (int)theMask) == (int)theMask)
+                if (!ace.Denied && ((ace.AccessMask & (int)theMask) == (int)theMask))
                 {
                     // Keys come from the cached dictionary, so Add cannot meet a duplicate here.
                     accessList.Add(ace.SDDL, ace.Object);
@@ -313,6 +321,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             public string SDDL;
             public int AccessMask;
             public ADObject Object;
+            public bool Denied;
         }
     }
 }
