@@ -27,7 +27,7 @@ namespace JalteRix.LMP.UI.Win
       // The handler is copied to a local first, so a subscriber that unsubscribes between the null
       // check and the call cannot cause a NullReferenceException. The other raise sites in this
       // class follow the same pattern.
-      EventHandler handler = fu;
+      EventHandler handler = _DepartmentRemoveGroup;
       if (handler != null) handler(this, e);
     }
 

@@ -10,7 +10,7 @@ using JalteRix.LMP.UI.Win.Helper;
 namespace JalteRix.LMP.UI.Win {
 	internal partial class MainForm : Form, IWinUIControl {
 
-		private EventHandler ex;
+		private EventHandler _ShowInfrastructurePrinterProperties;
 		/// <summary>
 		/// Each event here has explicit add and remove accessors, so code in this class cannot
 		/// raise it by its own name. Raising goes through the delegate the accessor writes to.
@@ -18,237 +18,237 @@ namespace JalteRix.LMP.UI.Win {
 		internal event EventHandler ShowInfrastructurePrinterProperties {
 			// Adding the same handler twice makes it run twice per raise. A combined delegate
 			// calls its handlers in the order they were added.
-			add { ex += value; }
+			add { _ShowInfrastructurePrinterProperties += value; }
 			// Removing a handler that was never added changes nothing and throws nothing. If it
 			// was added more than once, only its last occurrence is removed.
-			remove { ex -= value; }
+			remove { _ShowInfrastructurePrinterProperties -= value; }
 		}
 
-		private EventHandler ey;
+		private EventHandler _NewInfrastructureObject;
 		internal event EventHandler NewInfrastructureObject {
-			add { ey += value; }
-			remove { ey -= value; }
+			add { _NewInfrastructureObject += value; }
+			remove { _NewInfrastructureObject -= value; }
 		}
 
-		private EventHandler ez;
+		private EventHandler _EditInfrastructureObject;
 		internal event EventHandler EditInfrastructureObject {
-			add { ez += value; }
-			remove { ez -= value; }
+			add { _EditInfrastructureObject += value; }
+			remove { _EditInfrastructureObject -= value; }
 		}
 
-		private EventHandler fa;
+		private EventHandler _DeleteInfrastructureObject;
 		internal event EventHandler DeleteInfrastructureObject {
-			add { fa += value; }
-			remove { fa -= value; }
+			add { _DeleteInfrastructureObject += value; }
+			remove { _DeleteInfrastructureObject -= value; }
 		}
 
-		private EventHandler fb;
+		private EventHandler _ShowAdminInfrastructureProperties;
 		internal event EventHandler ShowAdminInfrastructureProperties {
-			add { fb += value; }
-			remove { fb -= value; }
+			add { _ShowAdminInfrastructureProperties += value; }
+			remove { _ShowAdminInfrastructureProperties -= value; }
 		}
 
-		private EventHandler fc;
+		private EventHandler _ShowAdminInfrastructurePrinterProperties;
 		internal event EventHandler ShowAdminInfrastructurePrinterProperties {
-			add { fc += value; }
-			remove { fc -= value; }
+			add { _ShowAdminInfrastructurePrinterProperties += value; }
+			remove { _ShowAdminInfrastructurePrinterProperties -= value; }
 		}
 
-		private EventHandler fd;
+		private EventHandler _NewPrintserver;
 		internal event EventHandler NewPrintserver {
-			add { fd += value; }
-			remove { fd -= value; }
+			add { _NewPrintserver += value; }
+			remove { _NewPrintserver -= value; }
 		}
 
-		private EventHandler fe;
+		private EventHandler _DeletePrintserver;
 		internal event EventHandler DeletePrintserver {
-			add { fe += value; }
-			remove { fe -= value; }
+			add { _DeletePrintserver += value; }
+			remove { _DeletePrintserver -= value; }
 		}
 
-		private EventHandler ff;
+		private EventHandler _ReadPrintserver;
 		internal event EventHandler ReadPrintserver {
-			add { ff += value; }
-			remove { ff -= value; }
+			add { _ReadPrintserver += value; }
+			remove { _ReadPrintserver -= value; }
 		}
 
-		private EventHandler fg;
+		private EventHandler _DeletePrintserverFromList;
 		internal event EventHandler DeletePrintserverFromList {
-			add { fg += value; }
-			remove { fg -= value; }
+			add { _DeletePrintserverFromList += value; }
+			remove { _DeletePrintserverFromList -= value; }
 		}
 
-		private EventHandler fh;
+		private EventHandler _PSViewReadPrinterPermissions;
 		internal event EventHandler PSViewReadPrinterPermissions {
-			add { fh += value; }
-			remove { fh -= value; }
+			add { _PSViewReadPrinterPermissions += value; }
+			remove { _PSViewReadPrinterPermissions -= value; }
 		}
 
-		private EventHandler fj;
+		private EventHandler _DeletePrinter;
 		internal event EventHandler DeletePrinter {
-			add { fj += value; }
-			remove { fj -= value; }
+			add { _DeletePrinter += value; }
+			remove { _DeletePrinter -= value; }
 		}
 
-		private EventHandler fk;
+		private EventHandler _DeletePrinterFromList;
 		internal event EventHandler DeletePrinterFromList {
-			add { fk += value; }
-			remove { fk -= value; }
+			add { _DeletePrinterFromList += value; }
+			remove { _DeletePrinterFromList -= value; }
 		}
 
-		private EventHandler fl;
+		private EventHandler _ShowPrintserverProperties;
 		internal event EventHandler ShowPrintserverProperties {
-			add { fl += value; }
-			remove { fl -= value; }
+			add { _ShowPrintserverProperties += value; }
+			remove { _ShowPrintserverProperties -= value; }
 		}
 
-		private EventHandler fm;
+		private EventHandler _ShowPrintserverPropertiesList;
 		internal event EventHandler ShowPrintserverPropertiesList {
-			add { fm += value; }
-			remove { fm -= value; }
+			add { _ShowPrintserverPropertiesList += value; }
+			remove { _ShowPrintserverPropertiesList -= value; }
 		}
 
-		private EventHandler fn;
+		private EventHandler _ShowAdminPrinterProperties;
 		internal event EventHandler ShowAdminPrinterProperties {
-			add { fn += value; }
-			remove { fn -= value; }
+			add { _ShowAdminPrinterProperties += value; }
+			remove { _ShowAdminPrinterProperties -= value; }
 		}
 
-		private EventHandler fp;
+		private EventHandler _ShowPrinterListPrinterProperties;
 		internal event EventHandler ShowPrinterListPrinterProperties {
-			add { fp += value; }
-			remove { fp -= value; }
+			add { _ShowPrinterListPrinterProperties += value; }
+			remove { _ShowPrinterListPrinterProperties -= value; }
 		}
 
-		private EventHandler fq;
+		private EventHandler _ShowPSViewPrinterProperties;
 		internal event EventHandler ShowPSViewPrinterProperties {
-			add { fq += value; }
-			remove { fq -= value; }
+			add { _ShowPSViewPrinterProperties += value; }
+			remove { _ShowPSViewPrinterProperties -= value; }
 		}
 
-		private EventHandler fr;
+		private EventHandler _ShowPSViewPrintserverProperties;
 		internal event EventHandler ShowPSViewPrintserverProperties {
-			add { fr += value; }
-			remove { fr -= value; }
+			add { _ShowPSViewPrintserverProperties += value; }
+			remove { _ShowPSViewPrintserverProperties -= value; }
 		}
 
-		private EventHandler fs;
+		private EventHandler _ShowPSViewPrintserverPropertiesList;
 		internal event EventHandler ShowPSViewPrintserverPropertiesList {
-			add { fs += value; }
-			remove { fs -= value; }
+			add { _ShowPSViewPrintserverPropertiesList += value; }
+			remove { _ShowPSViewPrintserverPropertiesList -= value; }
 		}
 
-		private EventHandler ft;
+		private EventHandler _ShowPSViewPrinterListPrinterProperties;
 		internal event EventHandler ShowPSViewPrinterListPrinterProperties {
-			add { ft += value; }
-			remove { ft -= value; }
+			add { _ShowPSViewPrinterListPrinterProperties += value; }
+			remove { _ShowPSViewPrinterListPrinterProperties -= value; }
 		}
 
-		private EventHandler fu;
+		private EventHandler _DepartmentRemoveGroup;
 		internal event EventHandler DepartmentRemoveGroup {
-			add { fu += value; }
-			remove { fu -= value; }
+			add { _DepartmentRemoveGroup += value; }
+			remove { _DepartmentRemoveGroup -= value; }
 		}
 
-		private EventHandler fv;
+		private EventHandler _SaveData;
 		internal event EventHandler SaveData {
-			add { fv += value; }
-			remove { fv -= value; }
+			add { _SaveData += value; }
+			remove { _SaveData -= value; }
 		}
 
-		private EventHandler fw;
+		private EventHandler _RefreshData;
 		internal event EventHandler RefreshData {
-			add { fw += value; }
-			remove { fw -= value; }
+			add { _RefreshData += value; }
+			remove { _RefreshData -= value; }
 		}
 
-		private EventHandler fx;
+		private EventHandler _ChangeOnlineStatus;
 		internal event EventHandler ChangeOnlineStatus {
-			add { fx += value; }
-			remove { fx -= value; }
+			add { _ChangeOnlineStatus += value; }
+			remove { _ChangeOnlineStatus -= value; }
 		}
 
-		private EventHandler fy;
+		private EventHandler _CloseMe;
 		internal event EventHandler CloseMe {
-			add { fy += value; }
-			remove { fy -= value; }
+			add { _CloseMe += value; }
+			remove { _CloseMe -= value; }
 		}
 
-		private EventHandler fz;
+		private EventHandler _ViewReset;
 		internal event EventHandler ViewReset {
-			add { fz += value; }
-			remove { fz -= value; }
+			add { _ViewReset += value; }
+			remove { _ViewReset -= value; }
 		}
 
-		private EventHandler ga;
+		private EventHandler _ReadConnectData;
 		internal event EventHandler ReadConnectData {
-			add { ga += value; }
-			remove { ga -= value; }
+			add { _ReadConnectData += value; }
+			remove { _ReadConnectData -= value; }
 		}
 
-		private EventHandler gb;
+		private EventHandler _AutoConnectAddItem;
 		internal event EventHandler AutoConnectAddItem {
-			add { gb += value; }
-			remove { gb -= value; }
+			add { _AutoConnectAddItem += value; }
+			remove { _AutoConnectAddItem -= value; }
 		}
 
-		private EventHandler gc;
+		private EventHandler _AutoConnectEditItem;
 		internal event EventHandler AutoConnectEditItem {
-			add { gc += value; }
-			remove { gc -= value; }
+			add { _AutoConnectEditItem += value; }
+			remove { _AutoConnectEditItem -= value; }
 		}
 
-		private EventHandler gd;
+		private EventHandler _AutoConnectDeleteItem;
 		internal event EventHandler AutoConnectDeleteItem {
-			add { gd += value; }
-			remove { gd -= value; }
+			add { _AutoConnectDeleteItem += value; }
+			remove { _AutoConnectDeleteItem -= value; }
 		}
 
-		private EventHandler ge;
+		private EventHandler _AutoConnectAssignList;
 		internal event EventHandler AutoConnectAssignList {
-			add { ge += value; }
-			remove { ge -= value; }
+			add { _AutoConnectAssignList += value; }
+			remove { _AutoConnectAssignList -= value; }
 		}
 
-		private EventHandler gf;
+		private EventHandler _AutoConnectRemoveList;
 		internal event EventHandler AutoConnectRemoveList {
-			add { gf += value; }
-			remove { gf -= value; }
+			add { _AutoConnectRemoveList += value; }
+			remove { _AutoConnectRemoveList -= value; }
 		}
 
-		private EventHandler gg;
+		private EventHandler _AutoConnectShowTargetProperties;
 		internal event EventHandler AutoConnectShowTargetProperties {
-			add { gg += value; }
-			remove { gg -= value; }
+			add { _AutoConnectShowTargetProperties += value; }
+			remove { _AutoConnectShowTargetProperties -= value; }
 		}
 
-		private EventHandler gh;
+		private EventHandler _AutoConnectShowTargetListProperties;
 		internal event EventHandler AutoConnectShowTargetListProperties {
-			add { gh += value; }
-			remove { gh -= value; }
+			add { _AutoConnectShowTargetListProperties += value; }
+			remove { _AutoConnectShowTargetListProperties -= value; }
 		}
 
-		private EventHandler gi;
+		private EventHandler _AutoConnectShowSourceProperties;
 		internal event EventHandler AutoConnectShowSourceProperties {
-			add { gi += value; }
-			remove { gi -= value; }
+			add { _AutoConnectShowSourceProperties += value; }
+			remove { _AutoConnectShowSourceProperties -= value; }
 		}
 
-		private EventHandler gj;
+		private EventHandler _AutoConnectShowSourceListProperties;
 		internal event EventHandler AutoConnectShowSourceListProperties {
-			add { gj += value; }
-			remove { gj -= value; }
+			add { _AutoConnectShowSourceListProperties += value; }
+			remove { _AutoConnectShowSourceListProperties -= value; }
 		}
 
-		private EventHandler<PrinterCollectionEventArgs> gk;
+		private EventHandler<PrinterCollectionEventArgs> _AssignPrinterToObject;
 		/// <summary>
 		/// This is the only event here with typed arguments. Handlers receive
 		/// PrinterCollectionEventArgs rather than plain EventArgs, so they need no cast to reach
 		/// the printer data.
 		/// </summary>
 		internal event EventHandler<PrinterCollectionEventArgs> AssignPrinterToObject {
-			add { gk += value; }
-			remove { gk -= value; }
+			add { _AssignPrinterToObject += value; }
+			remove { _AssignPrinterToObject -= value; }
 		}
 	}
 }

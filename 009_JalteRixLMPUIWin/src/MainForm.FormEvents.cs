@@ -92,14 +92,14 @@ namespace JalteRix.LMP.UI.Win
 
         private void SaveData_Click(object sender, EventArgs e)
         {
-            if (this.fv != null)
-                fv(this, e);
+            if (this._SaveData != null)
+                _SaveData(this, e);
         }
 
         private void RefreshData_Click(object sender, EventArgs e)
         {
-            if (this.fw != null)
-                fw(this, e);
+            if (this._RefreshData != null)
+                _RefreshData(this, e);
         }
 
         /// <summary>
@@ -107,8 +107,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void ChangeOnlineStatus_Click(object sender, EventArgs e)
         {
-            if (this.fx != null)
-                fx(this, e);
+            if (this._ChangeOnlineStatus != null)
+                _ChangeOnlineStatus(this, e);
         }
 
         #endregion
@@ -117,14 +117,14 @@ namespace JalteRix.LMP.UI.Win
 
         private void ResetView(object sender, EventArgs e)
         {
-            if (this.fz != null)
-                fz(this, e);
+            if (this._ViewReset != null)
+                _ViewReset(this, e);
         }
 
         private void CloseProgram(object sender, EventArgs e)
         {
-            if (this.fy != null)
-                fy(this, e);
+            if (this._CloseMe != null)
+                _CloseMe(this, e);
         }
 
         #endregion
@@ -542,7 +542,7 @@ namespace JalteRix.LMP.UI.Win
             long ctrlLastFocus = UserInfrastructureControl.LastFocusTimeStamp;
             if (UserInfrastructurePrinterControl.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.ex;
+                handler = this._ShowInfrastructurePrinterProperties;
                 ctrlLastFocus = UserInfrastructurePrinterControl.LastFocusTimeStamp;
             }
             if (UserPrivateListControl.LastFocusTimeStamp > ctrlLastFocus)
@@ -620,8 +620,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void InfrastructureObjectNew(object sender, EventArgs e)
         {
-            if (this.ey != null)
-                ey(this, e);
+            if (this._NewInfrastructureObject != null)
+                _NewInfrastructureObject(this, e);
         }
 
         #endregion
@@ -633,8 +633,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void InfrastructureObjectEdit(object sender, EventArgs e)
         {
-            if (this.ez != null)
-                ez(this, e);
+            if (this._EditInfrastructureObject != null)
+                _EditInfrastructureObject(this, e);
         }
 
         #endregion
@@ -646,8 +646,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void InfrastructureObjectDelete(object sender, EventArgs e)
         {
-            if (this.fa != null)
-                fa(this, e);
+            if (this._DeleteInfrastructureObject != null)
+                _DeleteInfrastructureObject(this, e);
         }
 
         #endregion
@@ -674,8 +674,8 @@ namespace JalteRix.LMP.UI.Win
                     PrinterObject p = _PSOp.GetSelectedPrinter(false);
                     if (p != null) ce.PrinterCollection.Add(p.Copy());
                 }
-                if (this.gk != null)
-                    gk(sender, ce);
+                if (this._AssignPrinterToObject != null)
+                    _AssignPrinterToObject(sender, ce);
             }
             catch (Exception ex)
             {
@@ -801,26 +801,26 @@ namespace JalteRix.LMP.UI.Win
                 return;
             }
 
-            EventHandler handler = this.fb;
+            EventHandler handler = this._ShowAdminInfrastructureProperties;
             long ctrlLastFocus = AdminInfrastructureControl.LastFocusTimeStamp;
             if (AdminInfrastructurePrinterListControl.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.fc;
+                handler = this._ShowAdminInfrastructurePrinterProperties;
                 ctrlLastFocus = AdminInfrastructurePrinterListControl.LastFocusTimeStamp;
             }
             if (AdminPrintserverControl.LastFocusTimeStamp > ctrlLastFocus)
             {
                 // a printer node shows the printer, any other node its print server
-                handler = _PSOp.IsPrinterObjectNode(AdminPrintserverControl.SelectedNode) ? this.fn : this.fl;
+                handler = _PSOp.IsPrinterObjectNode(AdminPrintserverControl.SelectedNode) ? this._ShowAdminPrinterProperties : this._ShowPrintserverProperties;
                 ctrlLastFocus = AdminPrintserverControl.LastFocusTimeStamp;
             }
             if (AdminPrintserverListControl.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.fm;
+                handler = this._ShowPrintserverPropertiesList;
                 ctrlLastFocus = AdminPrintserverListControl.LastFocusTimeStamp;
             }
             if (AdminPrintserverPrinterListControl.LastFocusTimeStamp > ctrlLastFocus)
-                handler = this.fp;
+                handler = this._ShowPrinterListPrinterProperties;
 
             if (handler != null)
                 handler(this, e);
@@ -1114,8 +1114,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void PrintserverNew(object sender, EventArgs e)
         {
-            if (this.fd != null)
-                fd(this, e);
+            if (this._NewPrintserver != null)
+                _NewPrintserver(this, e);
         }
 
         #endregion
@@ -1151,8 +1151,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void PrintserverRead(object sender, EventArgs e)
         {
-            if (this.ff != null)
-                ff(this, e);
+            if (this._ReadPrintserver != null)
+                _ReadPrintserver(this, e);
         }
 
         #endregion
@@ -1164,8 +1164,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void PrintserverDelete(object sender, EventArgs e)
         {
-            if (this.fe != null)
-                fe(this, e);
+            if (this._DeletePrintserver != null)
+                _DeletePrintserver(this, e);
         }
 
         #endregion
@@ -1177,8 +1177,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void PrintserverDeleteFromList(object sender, EventArgs e)
         {
-            if (this.fg != null)
-                fg(this, e);
+            if (this._DeletePrintserverFromList != null)
+                _DeletePrintserverFromList(this, e);
         }
 
         #endregion
@@ -1213,8 +1213,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void PrinterDelete(object sender, EventArgs e)
         {
-            if (this.fj != null)
-                fj(this, e);
+            if (this._DeletePrinter != null)
+                _DeletePrinter(this, e);
         }
 
         #endregion
@@ -1226,8 +1226,8 @@ namespace JalteRix.LMP.UI.Win
 		/// </summary>
 		private void PrinterDeleteFromList(object sender, EventArgs e)
         {
-            if (this.fk != null)
-                fk(this, e);
+            if (this._DeletePrinterFromList != null)
+                _DeletePrinterFromList(this, e);
         }
 
         #endregion
@@ -1307,15 +1307,15 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void btnPSViewProperties_Click(object sender, EventArgs e)
         {
-            EventHandler handler = _PSOp.IsPrinterObjectNode(PSViewPrintserverControl.SelectedNode) ? this.fq : this.fr;
+            EventHandler handler = _PSOp.IsPrinterObjectNode(PSViewPrintserverControl.SelectedNode) ? this._ShowPSViewPrinterProperties : this._ShowPSViewPrintserverProperties;
             long ctrlLastFocus = PSViewPrintserverControl.LastFocusTimeStamp;
             if (PSViewPrintserverListControl.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.fs;
+                handler = this._ShowPSViewPrintserverPropertiesList;
                 ctrlLastFocus = PSViewPrintserverListControl.LastFocusTimeStamp;
             }
             if (PSViewPrintserverPrinterListControl.LastFocusTimeStamp > ctrlLastFocus)
-                handler = this.ft;
+                handler = this._ShowPSViewPrinterListPrinterProperties;
 
             if (handler != null)
                 handler(this, e);
@@ -1336,10 +1336,10 @@ namespace JalteRix.LMP.UI.Win
                 // delete. If the print server printer list was focused more recently than the
                 // tree, the list's delete is used instead. Both infrastructure controls are
                 // compared against the print server tree only, not against the printer list.
-                EventHandler handler = this.fj;
+                EventHandler handler = this._DeletePrinter;
                 long ctrlLastFocus = AdminPrintserverControl.LastFocusTimeStamp;
                 if (AdminPrintserverPrinterListControl.LastFocusTimeStamp > ctrlLastFocus)
-                    handler = this.fk;
+                    handler = this._DeletePrinterFromList;
                 // If either infrastructure control was focused after the print server tree, the
                 // request becomes an infrastructure printer removal and returns early. This
                 // applies even when the printer list was focused later still.
@@ -1366,8 +1366,8 @@ namespace JalteRix.LMP.UI.Win
         /// </summary>
         private void ReadPrinterPermissions(object sender, EventArgs e)
         {
-            if (this.fh != null)
-                fh(this, e);
+            if (this._PSViewReadPrinterPermissions != null)
+                _PSViewReadPrinterPermissions(this, e);
         }
 
         #endregion
@@ -1385,34 +1385,34 @@ namespace JalteRix.LMP.UI.Win
             // far. On a tie the earlier check keeps the handler, because the comparison is
             // strictly greater.
             EventHandler handler = null;
-            handler = this.gg;
+            handler = this._AutoConnectShowTargetProperties;
             long ctrlLastFocus = workspaceAccessControl.TargetCtrl.LastFocusTimeStamp;
             
             if (workspaceAccessControl.TargetCommonTable.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.gh;
+                handler = this._AutoConnectShowTargetListProperties;
                 ctrlLastFocus = workspaceAccessControl.TargetCommonTable.LastFocusTimeStamp;
             }
             if (workspaceAccessControl.TargetPrinterList.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.gh;
+                handler = this._AutoConnectShowTargetListProperties;
                 ctrlLastFocus = workspaceAccessControl.TargetPrinterList.LastFocusTimeStamp;
             }
             if (workspaceAccessControl.ProgramUserList.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.gh;
+                handler = this._AutoConnectShowTargetListProperties;
                 ctrlLastFocus = workspaceAccessControl.ProgramUserList.LastFocusTimeStamp;
             }
             // A focused AutoConnectListTree opens the item dialog. The common table, target
             // printer list and user list all share the list-tree dialog.
             if (AutoConnectListTree.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.gi;
+                handler = this._AutoConnectShowSourceProperties;
                 ctrlLastFocus = AutoConnectListTree.LastFocusTimeStamp;
             }
             if (workspaceAccessControl.SourcePrinterList.LastFocusTimeStamp > ctrlLastFocus)
             {
-                handler = this.gj;
+                handler = this._AutoConnectShowSourceListProperties;
                 ctrlLastFocus = workspaceAccessControl.SourcePrinterList.LastFocusTimeStamp;
             }
 
@@ -1426,8 +1426,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void AutoConnectItemAdd(object sender, EventArgs e)
         {
-            if (this.gb != null)
-                gb(this, e);
+            if (this._AutoConnectAddItem != null)
+                _AutoConnectAddItem(this, e);
         }
 
         #endregion
@@ -1436,8 +1436,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void AutoConnectItemDelete(object sender, EventArgs e)
         {
-            if (this.gd != null)
-                gd(this, e);
+            if (this._AutoConnectDeleteItem != null)
+                _AutoConnectDeleteItem(this, e);
         }
 
         #endregion
@@ -1446,8 +1446,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void AutoConnectItemEdit(object sender, EventArgs e)
         {
-            if (this.gc != null)
-                gc(this, e);
+            if (this._AutoConnectEditItem != null)
+                _AutoConnectEditItem(this, e);
         }
 
         #endregion
@@ -1456,8 +1456,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void AutoConnectListAdd(object sender, EventArgs e)
         {
-            if (this.ge != null)
-                ge(this, e);
+            if (this._AutoConnectAssignList != null)
+                _AutoConnectAssignList(this, e);
         }
 
         #endregion
@@ -1466,8 +1466,8 @@ namespace JalteRix.LMP.UI.Win
 
         private void AutoConnectListRemove(object sender, EventArgs e)
         {
-            if (this.gf != null)
-                gf(this, e);
+            if (this._AutoConnectRemoveList != null)
+                _AutoConnectRemoveList(this, e);
         }
 
         #endregion

@@ -142,8 +142,8 @@ namespace JalteRix.LMP.UI.Win
 
                         // Invoked with null arguments, only when set, and before the workspaces
                         // are switched.
-                        if (ga != null)
-                            ga(null, null);
+                        if (_ReadConnectData != null)
+                            _ReadConnectData(null, null);
 
                         this.panSeparator.Visible = false;
                         this.workspaceAdmin.Visible = false;
