@@ -545,15 +545,6 @@ namespace JalteRix.LMP.UI.Win.Helper
             return SelectedNode.Name.Replace(COMPUTER_ID, string.Empty);
         }
 
-        private string GetComputerKeyFromListNode()
-        {
-            if (!IsListNodeComputerTree())
-            {
-                return string.Empty;
-            }
-            return GetComputerKeyFromListNode(StaticFunctions.UI2API.MainFormInstance.AutoConnectComputersTree.SelectedNode);
-        }
-
         private string GetComputerKeyFromListNode(TreeNode SelectedNode)
         {
             if (!IsListNode(SelectedNode))
