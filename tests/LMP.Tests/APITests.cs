@@ -158,6 +158,8 @@ namespace LMP.Tests
             Assert.True(autoConnect.SaveComputer(new Computer { ItemName = "PC1", TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now, NetbiosName = "PC1", FQDN = "pc1.corp.example.com", AssignedLists = new List<BaseObjectClass> { list } }));
             Computer computer = autoConnect.GetComputerByFQDN("pc1.corp.example.com");
             Assert.Equal(list.Identifier, Assert.Single(computer.AssignedLists).Identifier);
+            Assert.False(autoConnect.SaveComputer(new Computer { ItemName = "PC1", TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now }));
+            Assert.Equal(FunctionResults.ObjectNameExists, autoConnect.GetLastError().Result);
             Assert.True(autoConnect.DeleteComputer(computer));
             Assert.Empty(autoConnect.GetAllComputers(false));
         }

@@ -529,15 +529,6 @@ namespace JalteRix.LMP.API.Objects
                 if (string.IsNullOrWhiteSpace(Machine.ModifiedBy))
                     Machine.ModifiedBy = LMP.Common.CommonFunctions.CurrentUser;
 
-                // Only rejects a name held by a computer with a different Identifier, so re-saving
-                // an existing computer passes.
-                if (((IAutoConnectOperations)this).ComputerNameExists(Machine.Identifier, Machine.FQDN, Machine.NetbiosName))
-                {
-                    _LastError.Result = Common.FunctionResults.ObjectNameExists;
-                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ObjectNameExists.ToString()), Machine.ItemName);
-                    return false;
-                }
-
                 // A dot after the first character marks ItemName as an FQDN, and the NetBIOS name
                 // is derived from it. Otherwise the input is taken as the NetBIOS name and the
                 // FQDN is resolved. If that fails, ItemName stays the short name, for example
@@ -552,6 +543,15 @@ namespace JalteRix.LMP.API.Objects
                     {
                         Machine.ItemName = Machine.NetbiosName;
                     }
+                }
+
+                // Only rejects a name held by a computer with a different Identifier, so re-saving
+                // an existing computer passes. It runs after the names are derived from ItemName.
+                if (((IAutoConnectOperations)this).ComputerNameExists(Machine.Identifier, Machine.FQDN, Machine.NetbiosName))
+                {
+                    _LastError.Result = Common.FunctionResults.ObjectNameExists;
+                    _LastError.ErrorMessage = string.Format(_MasterClass.CommonStrings.GetString(Common.FunctionResults.ObjectNameExists.ToString()), Machine.ItemName);
+                    return false;
                 }
 
                 // Addresses are resolved only when missing and only from the FQDN property.
