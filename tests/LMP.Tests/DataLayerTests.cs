@@ -142,6 +142,10 @@ namespace LMP.Tests
             Assert.Equal("Laser", Assert.Single(Assert.Single(_Data.GetAllPublicFavoriteLists()).Printers).ItemName);
             Assert.True(Assert.Single(_Data.GetFavoriteList(privateList.Identifier).Printers).IsDefaultPrinter);
             Assert.Equal(privateList.Identifier, _Data.GetListIdentifierByName("mine", "u1"));
+            // A save that fails on its second list (one without printers) gives back the saved one.
+            var unsaved = new FavoriteList { ItemName = "New", ListType = ListTypes.PrivateList, ListOwnerID = "u1", Modified = DateTime.Now };
+            Assert.Throws<NullReferenceException>(() => _Data.SaveAllFavoriteList(new List<FavoriteList> { privateList, unsaved }));
+            Assert.True(Assert.Single(_Data.GetFavoriteList(privateList.Identifier).Printers).IsDefaultPrinter);
 
             Assert.True(_Data.DeleteFavoritePrinterInAllLists(PrinterId));
             Assert.Empty(_Data.GetFavoriteList(publicList.Identifier).Printers);

@@ -141,8 +141,8 @@ namespace JalteRix.LMP.DataLayer.FileSystem
 
         /// <summary>
         /// Reverses BeginTransaction by moving the backed-up folders and files back under
-        /// FolderPath. Does nothing when no backup exists, for example when BeginTransaction failed
-        /// before creating it.
+        /// FolderPath, in place of the files that the failed save wrote. Does nothing when no
+        /// backup exists, for example when BeginTransaction failed before creating it.
         /// </summary>
         private void RollbackData(string FolderPath)
         {
@@ -151,6 +151,10 @@ namespace JalteRix.LMP.DataLayer.FileSystem
             if (!Directory.Exists(source))
             {
                 return;
+            }
+            foreach (string fileName in Directory.GetFiles(FolderPath))
+            {
+                File.Delete(fileName);
             }
             foreach (string folder in Directory.GetDirectories(source))
             {
@@ -164,8 +168,8 @@ namespace JalteRix.LMP.DataLayer.FileSystem
         }
 
         /// <summary>
-        /// Puts back the copy that BeginTransactionFile placed in TempFolder. Returns without
-        /// change when there was no original file.
+        /// Puts back the copy that BeginTransactionFile placed in TempFolder, in place of the file
+        /// that the failed save wrote. Returns without change when there was no original file.
         /// </summary>
         private void RollbackDataFile(string FilePath)
         {
@@ -175,6 +179,7 @@ namespace JalteRix.LMP.DataLayer.FileSystem
                 return;
             }
 
+            File.Delete(FilePath);
             File.Move(source + Path.DirectorySeparatorChar + Path.GetFileName(FilePath),
                 FilePath);
         }
