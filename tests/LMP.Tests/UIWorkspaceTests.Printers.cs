@@ -104,7 +104,7 @@ namespace LMP.Tests
         /// My printers: on this machine's printer in the local list, as the start stores and reads
         /// it, the menu offers the test page and the queue window, which the shell prints and opens
         /// and the WMI stand-in records for that printer. Once the printer is gone from the machine,
-        /// a test page records nothing.
+        /// a test page records nothing. The local list, given a description, stays the local list.
         /// </summary>
         [Fact]
         public void LocalPrinterPrintsTestPageAndOpensQueue()
@@ -133,6 +133,14 @@ namespace LMP.Tests
             string after = File.ReadAllText(path);
             File.WriteAllText(path, data);
             Assert.Equal(without, after);
+
+            // A new description, the name left as the dialog shows it, keeps the local list.
+            _Program.Select(_Program.Form.UserPrivateListControl, "LOµ" + local.Identifier);
+            _Program.Run(() => UIProgram.Answer<ASFavoriteListEdit>(d => d.TextDescription = _Name));
+            _Program.Click("FavoriteListRename");
+            _Program.Click("SaveData_Click");
+            FavoriteList edited = StaticFunctions.Access2API.FavoriteListOperations.GetList(local.Identifier);
+            Assert.Equal(new object[] { ListTypes.LocalList, "@LOCAL@", _Name }, new object[] { edited.ListType, edited.ItemName, edited.Description });
         }
 
         /// <summary>

@@ -398,13 +398,18 @@ namespace JalteRix.LMP.UI.Win.Helper
 							Unused = true;
 						}
 					}
+					// The local list keeps its type, which the dialog does not let the user change.
 					if (FormToOpen.IsPublicList) { ListToEdit.ListType = Common.ListTypes.PublicList; }
-					else { ListToEdit.ListType = Common.ListTypes.PrivateList; }
+					else if (ListToEdit.ListType != Common.ListTypes.LocalList) { ListToEdit.ListType = Common.ListTypes.PrivateList; }
 
 					// The dialog has already accepted the new name, so from here on
 					// ListToEdit.ItemName no longer matches the key the list was stored under;
-					// OldName keeps that key for the re-keying below.
-					ListToEdit.ItemName = FormToOpen.TextName;
+					// OldName keeps that key for the re-keying below. A name left as the dialog
+					// showed it keeps the stored one, such as the local list's "@LOCAL@".
+					if (string.Compare(FormToOpen.TextName, DialogName) != 0)
+					{
+						ListToEdit.ItemName = FormToOpen.TextName;
+					}
 					ListToEdit.Description = FormToOpen.TextDescription;
 					if (ListToEdit.TypeOfChange != Common.ChangeTypes.IsNew)
 					{
