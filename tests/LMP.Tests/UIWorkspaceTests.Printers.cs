@@ -25,7 +25,7 @@ namespace LMP.Tests
     {
         /// <summary>
         /// The kinds that may stand below the root, saved by an administrator on the SQL backend:
-        /// buildings, which may hold printers.
+        /// buildings, which may hold printers, and floors below them.
         /// </summary>
         private static void SaveBuildingKind()
         {
@@ -33,9 +33,11 @@ namespace LMP.Tests
             {
                 sql.StartUp(BackendTypes.SQLServerDatabase);
                 var kind = new InfrastructureObjectType { ObjectType = ItemTypes.Building, ObjectName = "Building", IsEnabled = true, CanContainPrinters = true };
+                var floor = new InfrastructureObjectType { ObjectType = ItemTypes.Floor, ObjectName = "Floor", IsEnabled = true };
                 var root = new InfrastructureObjectType { ObjectType = ItemTypes.RootItem, ObjectName = "RootItem", IsEnabled = true };
                 root.Childs.Add(ItemTypes.Building, kind);
-                Assert.True(sql.InfrastructureOperations.SetInfrastructureObjectsConfiguration(new Dictionary<ItemTypes, InfrastructureObjectType> { { ItemTypes.RootItem, root }, { ItemTypes.Building, kind } }));
+                kind.Childs.Add(ItemTypes.Floor, floor);
+                Assert.True(sql.InfrastructureOperations.SetInfrastructureObjectsConfiguration(new Dictionary<ItemTypes, InfrastructureObjectType> { { ItemTypes.RootItem, root }, { ItemTypes.Building, kind }, { ItemTypes.Floor, floor } }));
             }
         }
 
@@ -205,6 +207,46 @@ namespace LMP.Tests
             Assert.Null(StaticFunctions.DataAccess.GetInfrastructureObject(removed));
             Assert.Equal(string.Empty, StaticFunctions.DataAccess.PrinterObjects[printer.Identifier].InfrastructureParent ?? string.Empty);
             Assert.True(StaticFunctions.Access2API.PrintserverOperations.DeletePrintserverRecursive(server));
+        }
+
+        /// <summary>
+        /// Administrator: a floor dragged from its building to a second and on to a third, before
+        /// a save, stands below the third alone and is saved there.
+        /// </summary>
+        [Fact]
+        public void InfrastructureObjectIsMovedTwice()
+        {
+            SaveBuildingKind();
+            APIAccess api = StaticFunctions.Access2API;
+            foreach (string name in new[] { "A", "B", "C" })
+                Assert.True(api.InfrastructureOperations.SetInfrastructureObject(new InfrastructureObject { ItemName = name + _Name, MyType = ItemTypes.Building, TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now }));
+            InfrastructureUIOperations objects = _Program.Form.UserInfOperations;
+            Func<string, string> id = name => StaticFunctions.DataAccess.InfrastructureObjects.Values.Single(o => o.ItemName == name + _Name).Identifier;
+            _Program.Run(() => Assert.True(StaticFunctions.DataAccess.ReadData()));
+            Assert.True(api.InfrastructureOperations.SetInfrastructureObject(new InfrastructureObject { ItemName = "F" + _Name, MyType = ItemTypes.Floor, ParentIdentifier = id("A"), TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now }));
+            var ribbon = Part<TabControl>(_Program.Form, "tabRibbon");
+            _Program.Run(() =>
+            {
+                Assert.True(StaticFunctions.DataAccess.ReadData());
+                StaticFunctions.UI2API.ShowData(ItemTypes.None);
+                ribbon.SelectedTab = ribbon.TabPages.Cast<TabPage>().Single(t => t.Tag.ToString() == ((int)MainForm.Workspaces.Infrastructure).ToString());
+            });
+            string floor = StaticFunctions.DataAccess.InfrastructureObjects[id("A")].Childs.Single().Identifier;
+            MethodInfo drop = typeof(InfrastructureUIOperations).GetMethod("DragDrop", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (string[] move in new[] { new[] { "A", "B" }, new[] { "B", "C" } })
+            {
+                WaitForTrees();
+                TreeNode target = _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + id(move[1]));
+                var data = new DataObject(DataFormats.Text, "IOµ" + id(move[0]) + "@IOµ" + floor);
+                _Program.Run(() => drop.Invoke(objects, new object[] { new DragEventArgs(data, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move), target }));
+            }
+            Assert.Empty(objects.LoadedObjects[id("B")].Childs);
+            _Program.Click("SaveData_Click");
+            _Program.Run(() => ribbon.SelectedIndex = 0);
+
+            Assert.Equal(id("C"), StaticFunctions.DataAccess.GetInfrastructureObject(floor).ParentIdentifier);
+            foreach (string name in new[] { "A", "B", "C" })
+                Assert.True(api.InfrastructureOperations.DeleteInfrastructureObject(StaticFunctions.DataAccess.GetInfrastructureObject(id(name))));
         }
 
         /// <summary>

@@ -1563,17 +1563,19 @@ namespace JalteRix.LMP.UI.Win.Helper
               else
               {
                 // An object without a parent is a top-level entry, so it is held in LoadedObjects
-                // rather than in another object's Childs.
-                if (string.IsNullOrWhiteSpace(targetNode.ParentIdentifier))
+                // rather than in another object's Childs. An object moved before, and not saved
+                // since, stands below its NewParentIdentifier.
+                string currentParent = string.IsNullOrWhiteSpace(targetNode.NewParentIdentifier) ? targetNode.ParentIdentifier : targetNode.NewParentIdentifier;
+                if (string.IsNullOrWhiteSpace(currentParent))
                 {
                   LoadedObjects.Remove(targetNode.Identifier);
                 }
-                else if (_infObjects.ContainsKey(targetNode.ParentIdentifier))
-                  for (int i = 0; i < _infObjects[targetNode.ParentIdentifier].Childs.Count; i++)
+                else if (_infObjects.ContainsKey(currentParent))
+                  for (int i = 0; i < _infObjects[currentParent].Childs.Count; i++)
                   {
-                    if (_infObjects[targetNode.ParentIdentifier].Childs[i].Identifier == targetNode.Identifier)
+                    if (_infObjects[currentParent].Childs[i].Identifier == targetNode.Identifier)
                     {
-                      _infObjects[targetNode.ParentIdentifier].Childs.RemoveAt(i);
+                      _infObjects[currentParent].Childs.RemoveAt(i);
                       break;
                     }
                   }
