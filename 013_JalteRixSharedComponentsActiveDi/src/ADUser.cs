@@ -169,9 +169,8 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             {
                 return false;
             }
-            // Matching is by name, not by SID. Two groups with the same name in different domains
-            // are not told apart.
-            return this.IsMemberOf(theGroup.Name);
+            // Matching is by SID, so a group with the same name in another domain does not count.
+            return this.IsMemberOfBySID(theGroup.SDDL);
         }
 
         /// <summary>

@@ -19,6 +19,7 @@ namespace LMP.Tests
             string file = Path.Combine(Path.GetTempPath(), "LMP.Tests.Directory.xml");
             File.WriteAllText(file, @"<directory>
   <domain dns='corp.example.com' netbios='CORP' objectSid='S-1-5-21-1-2-3'>
+    <trust name='other.example.com' direction='Bidirectional' />
     <organizationalUnit ou='Staff'>
       <user cn='$(UserName)' sAMAccountName='$(UserName)' rid='1104' userAccountControl='512' />
       <user cn='Alice Smith' sAMAccountName='alice' rid='1105' userAccountControl='512' />
@@ -31,6 +32,9 @@ namespace LMP.Tests
     <group cn='Printer Admins' sAMAccountName='Printer Admins' rid='1202'>
       <member>CN=$(UserName),OU=Staff,DC=corp,DC=example,DC=com</member>
     </group>
+  </domain>
+  <domain dns='other.example.com' netbios='OTHER' objectSid='S-1-5-21-4-5-6'>
+    <group cn='PrintUsers' sAMAccountName='PrintUsers' rid='1201' />
   </domain>
   <machine name='$(MachineName)'>
     <user name='$(UserName)' />
@@ -88,6 +92,7 @@ namespace LMP.Tests
         {
             Assert.Equal("0:true", ADCheck("/O=m", @"/U=CORP\" + Environment.UserName, "/D=CORP", "/G=PrintUsers"));
             Assert.Equal("1:", ADCheck("/O=m", @"/U=CORP\alice", "/D=CORP", "/G=Printer Admins"));
+            Assert.Equal("1:", ADCheck("/O=m", @"/U=CORP\alice", "/D=OTHER", "/G=PrintUsers"));
         }
 
         [Fact]
