@@ -105,10 +105,8 @@ namespace JalteRix.SharedComponents.ActiveDirectory
         /// <returns>Evaluates the security descriptor for the given printer and converts it to SDDL semantics</returns>
         private string GetSDDL()
         {
+            // The connection keeps the account that the printer's scope was given by its caller.
             this.Printer.Scope.Options.Impersonation = ImpersonationLevel.Impersonate;
-            this.Printer.Scope.Options.Authority = "NTLMDOMAIN:devtest";
-            this.Printer.Scope.Options.Username = "administrator";
-            this.Printer.Scope.Options.Password = "<PASSWORD>";
             string sddl = null;
             // Fetches the current properties of the printer instance before calling its method.
             this.Printer.Get();
