@@ -66,6 +66,25 @@ namespace LMP.Tests
             Directory.Delete(folder, true);
         }
 
+        /// <summary>
+        /// File workspace: a file of two active lists is imported; both are made, and only the
+        /// later one stays active.
+        /// </summary>
+        [Fact]
+        public void FavoriteListsAreImported()
+        {
+            string file = Path.Combine(Path.GetTempPath(), _Name + ".xml"), list = "<List><ListName>{0}</ListName><Type>PrivateList</Type><Description /><ActiveList>True</ActiveList><ListPrinter /></List>";
+            File.WriteAllText(file, "<FavoriteLists><Version>" + StaticFunctions.Access2API.ProgramConfig.CurrentVersion + "</Version>" + string.Format(list, "A" + _Name) + string.Format(list, "B" + _Name) + "</FavoriteLists>");
+            _Program.Run(() => new RetrieveData().Import(file, true, false, false, false));
+            File.Delete(file);
+
+            APIAccess api = StaticFunctions.Access2API;
+            List<FavoriteList> imported = api.FavoriteListOperations.GetAllList(StaticFunctions.CurrentUser.UserID).Where(l => l.ItemName.EndsWith(_Name)).OrderBy(l => l.ItemName).ToList();
+            Assert.Equal(new[] { false, true }, imported.Select(l => l.IsActive));
+            Assert.Contains(api.GeneralOperations.GetLogEntries(LogEntry.LogTypes.ChangeLog), e => e.EntryKey == "CreateFavoriteList" && e.EntryParameter == "A" + _Name);
+            imported.ForEach(l => Assert.True(api.FavoriteListOperations.DeleteList(l)));
+        }
+
         [Fact]
         public void FavoriteListIsCreatedWithPrinterAndDefault()
         {

@@ -656,7 +656,8 @@ namespace JalteRix.LMP.API.Objects
 
                         // Only one list should stay active. In overwrite mode all existing active
                         // flags are cleared even when the imported list is not active. Each
-                        // cleared list is marked Update so it gets saved.
+                        // cleared list is marked Update so it gets saved; lists imported earlier
+                        // in this file stay New, so they are still inserted.
                         if (tmpIsActive == true || OverwriteLists == true)
                         {
                             var tmpAllListsActive = tmpList.Where(act => act.IsActive == true).ToList();
@@ -666,7 +667,10 @@ namespace JalteRix.LMP.API.Objects
                                 foreach (FavoriteList tmpActList in tmpAllListsActive)
                                 {
                                     tmpActList.IsActive = false;
-                                    tmpActList.TypeOfChange = ChangeTypes.IsChanged;
+                                    if (tmpActList.TypeOfChange != ChangeTypes.IsNew)
+                                    {
+                                        tmpActList.TypeOfChange = ChangeTypes.IsChanged;
+                                    }
                                 }
                             }
                         }
