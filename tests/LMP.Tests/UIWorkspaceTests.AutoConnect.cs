@@ -244,7 +244,11 @@ namespace LMP.Tests
             _Program.Click("AutoConnectItemEdit");
             _Program.Run(() => UIProgram.Answer<SelectAccessAccount>(d => Part<ComboBox>(d, "cboAccounts").SelectedItem = Part<ComboBox>(d, "cboAccounts").Items.Cast<AccessAccount>().Single(a => a.ItemName == account.ItemName)));
             _Program.Click("ProgramUserAssignInstallAccount");
-            _Program.Run(() => UIProgram.Answer<SetSettings>(d => Part<CheckBox>(Part<Control>(d, "ctlUserSettings"), "chkInstallDriver").Checked = true));
+            _Program.Run(() => UIProgram.Answer<SetSettings>(d =>
+            {
+                Part<CheckBox>(Part<Control>(d, "ctlUserSettings"), "chkInstallDriver").Checked = true;
+                Part<ComboBox>(Part<Control>(d, "ctlUserSettings"), "cboAutoLogonPriority").SelectedIndex = 1;
+            }));
             _Program.Click("ProgramUserAssignTheSettings");
             _Program.Click("AutoConnectListAdd");
             _Program.Click("SaveData_Click");
@@ -253,6 +257,7 @@ namespace LMP.Tests
             Assert.Equal("alice", saved.UserName);
             Assert.Equal(account.ItemName, api.AccessAccountsOperations.GetAccessAccount(saved.InstallAccountID).ItemName);
             Assert.True(api.GeneralOperations.GetSettings(user.UserID)[ProgramSetting.ProgramSettings.InstallPrinterDriver].GetBooleanValue());
+            Assert.Equal((int)AutoLogonCategories.Computer, api.GeneralOperations.GetSettings(user.UserID)[ProgramSetting.ProgramSettings.AutoLogOnHighestPriority].GetInt32Value());
             Assert.Equal(list.Identifier, Assert.Single(saved.AssignedLists).Identifier);
 
             RemoveListAndDelete(tree, "PUµ" + user.UserID, list, "PUµ" + other.UserID);

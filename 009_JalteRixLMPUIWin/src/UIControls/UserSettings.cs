@@ -115,6 +115,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
             result.Add(ProgramSettings.CloseSuccessfulConnectPrinterDialog, chkCloseApplyFavListWindow.Checked);
             result.Add(ProgramSettings.ExecuteConnectPrinterDirectly, chkExecuteDirectly.Checked);
             result.Add(ProgramSettings.KeepExistingPrinterConnections, chkKeepExistingConnections.Checked);
+            result.Add(ProgramSettings.AutoLogOnHighestPriority, (int)((KeyValuePair<AutoLogonCategories, string>)cboAutoLogonPriority.SelectedItem).Key);
             return result;
         }
 
