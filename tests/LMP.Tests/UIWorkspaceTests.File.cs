@@ -202,7 +202,8 @@ namespace LMP.Tests
 
         /// <summary>
         /// Access accounts page: an account made on the page and saved is edited, keeping its
-        /// password, and saved, then removed and saved.
+        /// password, and saved, then removed and saved on the question that leaving for the Info
+        /// page asks.
         /// </summary>
         [Fact]
         public void AccessAccountIsEditedAndRemoved()
@@ -234,7 +235,11 @@ namespace LMP.Tests
             select();
             _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));
             Press(page, "btnRemove_Click");
-            Press(page, "btnSave_Click");
+            _Program.Run(() =>
+            {
+                UIProgram.Answer<Form>(null, DialogResult.Yes);
+                Part<TreeView>(_Program.Form.FileWorkspace, "trvFileMenu").SelectedNode = Part<TreeView>(_Program.Form.FileWorkspace, "trvFileMenu").Nodes["10"];
+            });
             Assert.DoesNotContain(RetrieveData.GetAccessAccounts(), a => a.ItemName == _Name);
             ShowPage<object>(1, null);
         }

@@ -859,6 +859,10 @@ namespace JalteRix.LMP.UI.Win.UIControls
                         break;
 
                     case Categories.Info:
+                        if (pnlAccounts.Visible)
+                        {
+                            accessAccounts1.AccountsChanged(true);
+                        }
                         accessAccounts1.IsActive = false;
                         ctlAdminSettings.IsActive = false;
                         ctlUserSettings.IsActive = false;
