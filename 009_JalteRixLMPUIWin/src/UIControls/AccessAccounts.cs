@@ -365,9 +365,9 @@ namespace JalteRix.LMP.UI.Win.UIControls
                             _list.Add(account.Identifier, account.Copy());
                         }
                     }
-                }
 
-                returnValue = true;
+                    returnValue = true;
+                }
             }
             catch (Exception ex)
             {
@@ -411,7 +411,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
         /// <summary>
         /// Returns true when nothing changed, when the user answers No, or when SaveAccounts
-        /// returns true. Returns false only for a missing list or an exception.
+        /// returns true. Returns false for a missing list, a failed save or an exception.
         /// </summary>
         internal bool AccountsChanged(bool ShowMsgBox)
         {
