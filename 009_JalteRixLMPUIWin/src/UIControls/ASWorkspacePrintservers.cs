@@ -624,13 +624,13 @@ namespace JalteRix.LMP.UI.Win.UIControls
 
 				if (_LeftSideCollapsed)
 				{
-                    EventHandler handler = _RightToLeft ? TargetAreaExpanded : SourceAreaExpanded;
+                    EventHandler handler = _RightToLeft ? TargetAreaCollapsed : SourceAreaCollapsed;
 					if (handler != null)
 						handler(this, e);
 				}
 				else
 				{
-                    EventHandler handler = _RightToLeft ? TargetAreaCollapsed : SourceAreaCollapsed;
+                    EventHandler handler = _RightToLeft ? TargetAreaExpanded : SourceAreaExpanded;
 					if (handler != null)
 						handler(this, e);
 				}
