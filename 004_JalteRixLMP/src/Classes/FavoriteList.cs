@@ -84,8 +84,9 @@ namespace JalteRix.LMP.Classes
 		public override void Clear()
 		{
 			base.Clear();
-			_IsActiveInit = true;
 			IsActive = false;
+			// Set after IsActive, whose setter clears it, so FillEmptyProperties fills IsActive.
+			_IsActiveInit = true;
 			ListOwnerID = string.Empty;
 			ListOwnerDisplayname = string.Empty;
 			Printers = null;
