@@ -246,8 +246,9 @@ namespace LMP.Tests
             _Program.Click("ProgramUserAssignInstallAccount");
             _Program.Run(() => UIProgram.Answer<SetSettings>(d =>
             {
-                Part<CheckBox>(Part<Control>(d, "ctlUserSettings"), "chkInstallDriver").Checked = true;
-                Part<ComboBox>(Part<Control>(d, "ctlUserSettings"), "cboAutoLogonPriority").SelectedIndex = 1;
+                Control settings = Part<Control>(d, "ctlUserSettings");
+                Part<CheckBox>(settings, "chkInstallDriver").Checked = true;
+                Part<ComboBox>(settings, "cboAutoLogonPriority").SelectedIndex = 1;
             }));
             _Program.Click("ProgramUserAssignTheSettings");
             _Program.Click("AutoConnectListAdd");
@@ -256,8 +257,9 @@ namespace LMP.Tests
             ProgramUser saved = api.AutoConnectOperations.GetProgramUser(user.UserID);
             Assert.Equal("alice", saved.UserName);
             Assert.Equal(account.ItemName, api.AccessAccountsOperations.GetAccessAccount(saved.InstallAccountID).ItemName);
-            Assert.True(api.GeneralOperations.GetSettings(user.UserID)[ProgramSetting.ProgramSettings.InstallPrinterDriver].GetBooleanValue());
-            Assert.Equal((int)AutoLogonCategories.Computer, api.GeneralOperations.GetSettings(user.UserID)[ProgramSetting.ProgramSettings.AutoLogOnHighestPriority].GetInt32Value());
+            Dictionary<ProgramSetting.ProgramSettings, ProgramSetting> userSettings = api.GeneralOperations.GetSettings(user.UserID);
+            Assert.True(userSettings[ProgramSetting.ProgramSettings.InstallPrinterDriver].GetBooleanValue());
+            Assert.Equal((int)AutoLogonCategories.Computer, userSettings[ProgramSetting.ProgramSettings.AutoLogOnHighestPriority].GetInt32Value());
             Assert.Equal(list.Identifier, Assert.Single(saved.AssignedLists).Identifier);
 
             RemoveListAndDelete(tree, "PUµ" + user.UserID, list, "PUµ" + other.UserID);

@@ -235,10 +235,11 @@ namespace LMP.Tests
             select();
             _Program.Run(() => UIProgram.Answer<Form>(null, DialogResult.Yes));
             Press(page, "btnRemove_Click");
+            TreeView menu = Part<TreeView>(_Program.Form.FileWorkspace, "trvFileMenu");
             _Program.Run(() =>
             {
                 UIProgram.Answer<Form>(null, DialogResult.Yes);
-                Part<TreeView>(_Program.Form.FileWorkspace, "trvFileMenu").SelectedNode = Part<TreeView>(_Program.Form.FileWorkspace, "trvFileMenu").Nodes["10"];
+                menu.SelectedNode = menu.Nodes["10"];
             });
             Assert.DoesNotContain(RetrieveData.GetAccessAccounts(), a => a.ItemName == _Name);
             ShowPage<object>(1, null);
