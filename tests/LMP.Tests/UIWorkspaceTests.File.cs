@@ -164,10 +164,11 @@ namespace LMP.Tests
 
         /// <summary>
         /// Connections and Info pages: the service endpoint of the program's config, and the
-        /// current user and version.
+        /// current user and version. The Support page stays for an administrator when its setting
+        /// is off as the layout is set, as at the start.
         /// </summary>
         [Fact]
-        public void ConnectionsAndInfoPagesShowTheirValues()
+        public void ConnectionsInfoAndSupportPagesShowTheirValues()
         {
             ASConnections connections = ShowPage<ASConnections>(3, "asConnections1");
             Assert.Equal("http://127.0.0.1:8734/LMPService", Part<TextBox>(connections, "txtServiceAddress").Text);
@@ -178,6 +179,15 @@ namespace LMP.Tests
             Assert.Equal(StaticFunctions.CurrentUser.UserName, Part<TextBox>(info, "txtUserName").Text);
             Assert.Equal(StaticFunctions.GetVersionString(), Part<TextBox>(info, "txtVersion").Text);
             Assert.True(info.Visible);
+
+            _Program.Run(() =>
+            {
+                StaticFunctions.SetSettingValue(ProgramSetting.ProgramSettings.SupportCategorieVisible, false);
+                _Program.Form.InitUILayout(System.Threading.Thread.CurrentThread.CurrentUICulture);
+            });
+            Panel support = ShowPage<Panel>(6, "pnlSupport");
+            _Program.Run(() => StaticFunctions.SetSettingValue(ProgramSetting.ProgramSettings.SupportCategorieVisible, true));
+            Assert.True(support.Visible);
         }
 
         /// <summary>

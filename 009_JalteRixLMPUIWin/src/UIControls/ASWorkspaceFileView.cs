@@ -297,9 +297,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
             }
             trvFileMenu.Nodes[Categories.View.ToString("d")].Text = UIResources.GetString("CategoryView").PadLeft((UIResources.GetString("CategoryView").Length + 2));
 
-            // Unlike Initialize, this branch does not look at IsUserAdmin, so the Support node
-            // exists after this point only when SupportCategorieVisible is set.
-            if (StaticFunctions.GetSettingBooleanValue(ProgramSettings.SupportCategorieVisible))
+            // As in Initialize, admins keep the Support node whatever SupportCategorieVisible says.
+            if (StaticFunctions.IsUserAdmin || StaticFunctions.GetSettingBooleanValue(ProgramSettings.SupportCategorieVisible))
             {
                 if (trvFileMenu.Nodes.ContainsKey(Categories.Support.ToString("d")))
                 {
