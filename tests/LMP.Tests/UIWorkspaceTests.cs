@@ -85,6 +85,10 @@ namespace LMP.Tests
             imported.ForEach(l => Assert.True(api.FavoriteListOperations.DeleteList(l)));
         }
 
+        /// <summary>
+        /// My printers: a new list, edited before its save under the same name, gets a printer
+        /// and its default.
+        /// </summary>
         [Fact]
         public void FavoriteListIsCreatedWithPrinterAndDefault()
         {
@@ -92,6 +96,9 @@ namespace LMP.Tests
             PrinterObject printer = SavePrinter(out server);
             _Program.Run(() => UIProgram.Answer<ASFavoriteListEdit>(d => d.TextName = _Name));
             _Program.Click("FavoriteListNew");
+            _Program.Select(_Program.Form.UserPrivateListControl, "LOµ" + _Name);
+            _Program.Run(() => UIProgram.Answer<ASFavoriteListEdit>(d => d.TextDescription = "Edited"));
+            _Program.Click("FavoriteListRename");
             FavoriteListOperations lists = _Program.Form.FavListOperations;
             _Program.Run(() =>
             {
@@ -101,6 +108,7 @@ namespace LMP.Tests
             _Program.Click("SaveData_Click");
 
             FavoriteList saved = StaticFunctions.Access2API.FavoriteListOperations.GetAllList(StaticFunctions.DataAccess.UserInfos.UserID).Single(l => l.ItemName == _Name);
+            Assert.Equal("Edited", saved.Description);
             FavoritePrinter listed = Assert.Single(saved.Printers);
             Assert.Equal(printer.UNCPath, listed.UNCPath);
             Assert.True(listed.IsDefaultPrinter);

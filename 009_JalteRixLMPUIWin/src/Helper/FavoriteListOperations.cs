@@ -66,9 +66,11 @@ namespace JalteRix.LMP.UI.Win.Helper
 		/// </summary>
 		private bool IsAvailable(string ListName, string Identifier, Common.ListTypes ListType, System.Resources.ResourceManager UIResources)
 		{
+			// Identifier is the key of the list being edited (its name while it is unsaved), which
+			// is left out of the check.
 			foreach (KeyValuePair<string, Classes.FavoriteList> PItem in _LoadedLists)
 			{
-				if (string.Compare(PItem.Value.ItemName, ListName, true) == 0 && string.Compare(PItem.Value.Identifier, Identifier, true) != 0 && PItem.Value.ListType == ListType && PItem.Value.TypeOfChange != Common.ChangeTypes.IsDeleted)
+				if (string.Compare(PItem.Value.ItemName, ListName, true) == 0 && string.Compare(PItem.Key, Identifier, true) != 0 && PItem.Value.ListType == ListType && PItem.Value.TypeOfChange != Common.ChangeTypes.IsDeleted)
 				{
 					MessageBox.Show(string.Format(UIResources.GetString("MessageNameIsInUse"), UIResources.GetString(Common.ItemTypes.FavoriteList.ToString()), ListName), UIResources.GetString("NewFavoriteListDialog"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return false;
