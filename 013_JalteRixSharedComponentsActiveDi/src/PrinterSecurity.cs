@@ -206,7 +206,8 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             SecurityIdentifier everyOneSID = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
             foreach (SecurityIdentifier sid in theACL.SIDs)
             {
-                if (sid == everyOneSID)
+                // The user's own SID in the ACL matches as Everyone does.
+                if (sid == everyOneSID || (theUserPrincipal != null && sid == theUserPrincipal.Sid))
                 {
                     return true;
                 }
@@ -220,8 +221,8 @@ namespace JalteRix.SharedComponents.ActiveDirectory
 
                 GroupPrincipal principalGroup = ADFunctions.GetGroupPrincipal(sid, domain);
 
-                // The check only succeeds for SIDs that resolve to groups. A user named directly
-                // in the ACL is not matched here.
+                // Any other SID matches only when it resolves to a group of which the user is a
+                // member.
                 if (theUserPrincipal != null && principalGroup != null && ADFunctions.IsMemberOf(theUserPrincipal, principalGroup))
                 {
                     return true;
@@ -402,10 +403,9 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                                     }
 
                                     ADItem item = new ADItem(name, adspath, category, sid.Value, parentSDDL);
-                                    // Add throws if this SID was already added as a member of an
-                                    // earlier group. The catch then skips the rest of this SID,
-                                    // including its members.
-                                    response.Add(sid.Value, item);
+                                    // A SID already added as a member of an earlier group, or
+                                    // listed twice, takes this entry's place.
+                                    response[sid.Value] = item;
 
                                     if (category == ADCategory.Group)
                                     {
@@ -432,9 +432,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                         // category and a null path.
                         name = sid.Value;
                         ADItem item = new ADItem(name, adspath, category, sid.Value, parentSDDL);
-                        // Throws outside the catch when a group processed earlier already added
-                        // this SID as a nested member.
-                        response.Add(sid.Value, item);
+                        response[sid.Value] = item;
                     }
                 }
                 return response;
@@ -493,7 +491,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                                     }
 
                                     ADItem item = new ADItem(name, adspath, category, sid.Value, parentSDDL);
-                                    response.Add(sid.Value, item);
+                                    response[sid.Value] = item;
 
                                     if (category == ADCategory.Group)
                                     {
@@ -518,7 +516,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                     {
                         name = sid.Value;
                         ADItem item = new ADItem(name, adspath, category, sid.Value, parentSDDL);
-                        response.Add(sid.Value, item);
+                        response[sid.Value] = item;
                     }
                 }
                 return response;
