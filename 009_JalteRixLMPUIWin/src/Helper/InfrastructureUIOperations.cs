@@ -950,6 +950,8 @@ namespace JalteRix.LMP.UI.Win.Helper
 
     internal void BuildInfrastructure(TreeNode UserParentNode, TreeNode AdminParentNode, BuildOptions Options)
     {
+      // The registry is filled again from the loaded objects, as in the full reload.
+      _infObjects.Clear();
       LoadInfrastructureChilds(UserParentNode, AdminParentNode, LoadedObjects.Values.ToList(), Options);
     }
 
