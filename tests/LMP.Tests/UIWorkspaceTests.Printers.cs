@@ -211,12 +211,15 @@ namespace LMP.Tests
 
         /// <summary>
         /// Administrator: a floor dragged from its building to a second and on to a third, before
-        /// a save, stands below the third alone and is saved there.
+        /// a save, stands below the third alone and is saved there. A printer dropped on the first
+        /// and then on the third, where the user declines to move it, stays at the first.
         /// </summary>
         [Fact]
         public void InfrastructureObjectIsMovedTwice()
         {
             SaveBuildingKind();
+            Printserver server;
+            PrinterObject printer = SavePrinter(out server);
             APIAccess api = StaticFunctions.Access2API;
             foreach (string name in new[] { "A", "B", "C" })
                 Assert.True(api.InfrastructureOperations.SetInfrastructureObject(new InfrastructureObject { ItemName = name + _Name, MyType = ItemTypes.Building, TypeOfChange = ChangeTypes.IsNew, Modified = DateTime.Now }));
@@ -233,18 +236,25 @@ namespace LMP.Tests
             });
             string floor = StaticFunctions.DataAccess.InfrastructureObjects[id("A")].Childs.Single().Identifier;
             MethodInfo drop = typeof(InfrastructureUIOperations).GetMethod("DragDrop", BindingFlags.NonPublic | BindingFlags.Instance);
-            foreach (string[] move in new[] { new[] { "A", "B" }, new[] { "B", "C" } })
+            foreach (string[] move in new[] { new[] { "IOµ" + id("A") + "@IOµ" + floor, "B" }, new[] { "IOµ" + id("B") + "@IOµ" + floor, "C" }, new[] { server.Identifier + "|" + printer.Identifier, "A" }, new[] { server.Identifier + "|" + printer.Identifier, "C" } })
             {
                 WaitForTrees();
                 TreeNode target = _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + id(move[1]));
-                var data = new DataObject(DataFormats.Text, "IOµ" + id(move[0]) + "@IOµ" + floor);
-                _Program.Run(() => drop.Invoke(objects, new object[] { new DragEventArgs(data, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move), target }));
+                var data = new DataObject(DataFormats.Text, move[0]);
+                _Program.Run(() =>
+                {
+                    if (objects.LoadedObjects[id("A")].PrinterIDs.Contains(printer.Identifier))
+                        UIProgram.Answer<Form>(null, DialogResult.No);
+                    drop.Invoke(objects, new object[] { new DragEventArgs(data, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move), target });
+                });
             }
             Assert.Empty(objects.LoadedObjects[id("B")].Childs);
+            Assert.Equal(id("A"), StaticFunctions.DataAccess.PrinterObjects[printer.Identifier].InfrastructureParent);
             _Program.Click("SaveData_Click");
             _Program.Run(() => ribbon.SelectedIndex = 0);
 
             Assert.Equal(id("C"), StaticFunctions.DataAccess.GetInfrastructureObject(floor).ParentIdentifier);
+            Assert.True(api.PrintserverOperations.DeletePrintserverRecursive(server));
             foreach (string name in new[] { "A", "B", "C" })
                 Assert.True(api.InfrastructureOperations.DeleteInfrastructureObject(StaticFunctions.DataAccess.GetInfrastructureObject(id(name))));
         }

@@ -1647,11 +1647,14 @@ namespace JalteRix.LMP.UI.Win.Helper
                     TargetObject.TypeOfChange = ChangeTypes.IsChanged;
                 }
               }
-              // The printer's parent and change mark are updated even when the target already
-              // listed it or the user declined.
-              StaticFunctions.DataAccess.PrinterObjects[strID].InfrastructureParent = TargetObject.Identifier;
-              StaticFunctions.DataAccess.PrinterObjects[strID].TypeOfChange = ChangeTypes.IsChanged;
-              StaticFunctions.UI2API.DisplayPrinterPropertiesChanged(null, new PrinterObjectChangedEventArgs(strID));
+              // The printer's parent and change mark are updated when the target lists it, also when
+              // it already did; a printer whose move the user declined keeps its location.
+              if (TargetObject.PrinterIDs.Contains(strID))
+              {
+                StaticFunctions.DataAccess.PrinterObjects[strID].InfrastructureParent = TargetObject.Identifier;
+                StaticFunctions.DataAccess.PrinterObjects[strID].TypeOfChange = ChangeTypes.IsChanged;
+                StaticFunctions.UI2API.DisplayPrinterPropertiesChanged(null, new PrinterObjectChangedEventArgs(strID));
+              }
             }
           }
           IsValidObject = true;
