@@ -399,7 +399,8 @@ namespace JalteRix.LMP.UI.Win.UIControls
         /// <summary>
         /// Empties all four inner panels and re-adds the trees, lists and property controls on the
         /// sides the mode selects. The property controls come from Initialize, so this belongs
-        /// after it. The print server list is moved only if it has been created.
+        /// after it. The print server list is moved only if it has been created, and it goes to the
+        /// target side, where AddPrintserverListControl puts it and ShowPrintserverList shows it.
         /// </summary>
         internal void SetAssignMode(bool RightToLeft) 
 		{
@@ -420,7 +421,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 					splitWorkspaceRight.Panel2.Controls.Add(this.asViewPrinterSource);
 					splitWorkspaceRight.Panel2.Controls.Add(this._SourcePrinterProps);
                     if(_PrintserverCtrl != null)
-                        splitWorkspaceRight.Panel2.Controls.Add(this._PrintserverCtrl);
+                        splitWorkspaceLeft.Panel2.Controls.Add(this._PrintserverCtrl);
 				}
 				else
 				{
@@ -431,7 +432,7 @@ namespace JalteRix.LMP.UI.Win.UIControls
 					splitWorkspaceLeft.Panel1.Controls.Add(this.trvCtrlSource);
 					splitWorkspaceLeft.Panel2.Controls.Add(this.asViewPrinterSource);
                     if(_PrintserverCtrl != null)
-                        splitWorkspaceLeft.Panel2.Controls.Add(this._PrintserverCtrl);
+                        splitWorkspaceRight.Panel2.Controls.Add(this._PrintserverCtrl);
 				}
 			}
 			catch (Exception ex)
