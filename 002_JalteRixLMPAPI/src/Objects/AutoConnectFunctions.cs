@@ -100,10 +100,11 @@ namespace JalteRix.LMP.API.Objects
                     if (canPrintPrinters == null || canPrintPrinters.Count == 0)
                         canPrintPrinters = ((Interfaces.IAutoConnectOperations)this).GetPrinterIDsCanPrint4Groups(ADGroups, user);
                     // Each called method clears _LastError first, so this only sees an error
-                    // raised by the last lookup. A null result with no message falls through to
-                    // the filtering below.
+                    // raised by the last lookup. A null result with no message permits no printer.
                     if (canPrintPrinters == null && !string.IsNullOrWhiteSpace(_LastError.ErrorMessage))
                         return null;
+                    if (canPrintPrinters == null)
+                        canPrintPrinters = new List<string>();
                 }
 
                 // Each source resets indexAdd, so only the one chosen category gets the offset.
