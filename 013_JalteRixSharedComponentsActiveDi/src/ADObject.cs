@@ -281,7 +281,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                 }//end catch
 
                 // This runs after the catch, so a failed bind still registers a search helper
-                // keyed by whatever Domain holds at this point.
+                // keyed by whatever Domain holds at this point, if it holds one.
                 ManageSearchHelpers();
             }//end discover default naming context
         }//end construct
@@ -320,7 +320,8 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                 }//end catch
             }//end path is valid
 
-            // This runs even when the path was empty or did not exist, so Domain may be null here.
+            // This runs even when the path was empty or did not exist; a null Domain registers no
+            // helper.
             ManageSearchHelpers();
         }//end construct
 
@@ -712,7 +713,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                         customSearcher.SearchScope = (SearchScope)theScope;
 
                         // The results are enumerated after the searcher and the root are disposed;
-                        // the collection itself is never disposed here.
+                        // the collection is disposed once they have been read.
                         hitCollection = customSearcher.FindAll();
                     }//end using search
                 }//end using dir entry
@@ -733,10 +734,12 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                 {
                     ADObject objFound = CreateObject(hit.GetDirectoryEntry());
 
-                    // Keys are names, so two hits with the same name in different containers make
-                    // Add throw ArgumentException.
-                    result.Add(objFound.Name, objFound);
+                    // Keys are names, so of two hits with the same name in different containers
+                    // the later one is kept.
+                    result[objFound.Name] = objFound;
                 }//end enumertor
+
+                hitCollection.Dispose();
             }//end has hit collection
 
             return result;
@@ -1255,9 +1258,9 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                 mSearchHelpers = new Dictionary<string, ADSearchHelper>();
             }
 
-            // A null Domain makes ContainsKey throw ArgumentNullException, for example when the
-            // path-based constructor skipped initialisation.
-            if (!mSearchHelpers.ContainsKey(Domain))
+            // An object without a Domain, for example when the path-based constructor skipped
+            // initialisation, registers no helper.
+            if (Domain != null && !mSearchHelpers.ContainsKey(Domain))
             {
                 ADSearchHelper sroot = new ADSearchHelper(this);
 
