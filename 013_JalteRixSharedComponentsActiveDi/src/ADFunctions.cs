@@ -566,10 +566,13 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             return result;
         }
 
-        internal static bool IsMemberOf(UserPrincipal theUserPrincipal, GroupPrincipal theGroupPrincipal)
+        internal static bool IsMemberOf(UserPrincipal theUserPrincipal, GroupPrincipal theGroupPrincipal, List<string> theWalkedGroups = null)
         {
-            if (theGroupPrincipal != null)
+            // A group already walked in this call is not walked again, so circular nesting ends.
+            theWalkedGroups = theWalkedGroups ?? new List<string>();
+            if (theGroupPrincipal != null && !theWalkedGroups.Contains(theGroupPrincipal.DistinguishedName))
             {
+                theWalkedGroups.Add(theGroupPrincipal.DistinguishedName);
                 bool result = theUserPrincipal.IsMemberOf(theGroupPrincipal);
 
                 if (!result && theGroupPrincipal.Members != null)
@@ -578,7 +581,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                     {  
                         if (member is GroupPrincipal)
                         {
-                            result = IsMemberOf(theUserPrincipal, member as GroupPrincipal);
+                            result = IsMemberOf(theUserPrincipal, member as GroupPrincipal, theWalkedGroups);
                             if (result) return true;
                         }
                         else if (member is UserPrincipal)
@@ -666,10 +669,13 @@ namespace JalteRix.SharedComponents.ActiveDirectory
             return result;
         }
 
-        static bool IsGroupMember(GroupPrincipal theGroupPrincipal, string[] theSearchEntries)
+        static bool IsGroupMember(GroupPrincipal theGroupPrincipal, string[] theSearchEntries, List<string> theWalkedGroups = null)
         {
-            if (theGroupPrincipal != null && theGroupPrincipal.Members != null)
+            // As in IsMemberOf, a group already walked in this call is not walked again.
+            theWalkedGroups = theWalkedGroups ?? new List<string>();
+            if (theGroupPrincipal != null && theGroupPrincipal.Members != null && !theWalkedGroups.Contains(theGroupPrincipal.DistinguishedName))
             {
+                theWalkedGroups.Add(theGroupPrincipal.DistinguishedName);
                 bool hasMember = false;
 
                 try
@@ -692,7 +698,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                     {
                         if (member is GroupPrincipal)
                         {
-                            if (IsGroupMember(member as GroupPrincipal, theSearchEntries))
+                            if (IsGroupMember(member as GroupPrincipal, theSearchEntries, theWalkedGroups))
                             {
                                 return true;
                             }
@@ -1015,6 +1021,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                     }
                     result.Add(adItem);
                 }
+                results.Dispose();
             }
             return result;
         }
@@ -1622,6 +1629,11 @@ namespace JalteRix.SharedComponents.ActiveDirectory
 
         static List<ADItem> AddDomainUsers(string theDomain, List<ADItem> theItems)
         {
+            // A domain given as an LDAP path or in DC= form is turned into its dotted name first.
+            if (theDomain.Contains("DC="))
+            {
+                theDomain = BuildPathName(theDomain.StartsWith(LDAP_PREFIX) ? theDomain : LDAP_PREFIX + theDomain);
+            }
             string commonDC = BuildDomainDN(theDomain);
 
             // Add domain users...
@@ -1949,8 +1961,9 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                                                     ADItem newAD = new ADItem(
                                                         principalName, adspath, cat,
                                                         rule.IdentityReference.Value, parentSDDL);
-                                                    result.Add(
-                                                        rule.IdentityReference.Value, newAD);
+                                                    // A SID of a second rule, or one already added as
+                                                    // a group's member, takes this entry's place.
+                                                    result[rule.IdentityReference.Value] = newAD;
 
                                                     if (cat == ADCategory.Group)
                                                     {
@@ -1973,7 +1986,7 @@ namespace JalteRix.SharedComponents.ActiveDirectory
                                         ADItem adItem = new ADItem(
                                             principalName, adspath, cat,
                                             rule.IdentityReference.Value, parentSDDL);
-                                        result.Add(rule.IdentityReference.Value, adItem);
+                                        result[rule.IdentityReference.Value] = adItem;
                                     }
                                 }
                             }
