@@ -236,14 +236,24 @@ namespace LMP.Tests
             });
             string floor = StaticFunctions.DataAccess.InfrastructureObjects[id("A")].Childs.Single().Identifier;
             MethodInfo drop = typeof(InfrastructureUIOperations).GetMethod("DragDrop", BindingFlags.NonPublic | BindingFlags.Instance);
-            foreach (string[] move in new[] { new[] { "IOµ" + id("A") + "@IOµ" + floor, "B" }, new[] { "IOµ" + id("B") + "@IOµ" + floor, "C" }, new[] { server.Identifier + "|" + printer.Identifier, "A" }, new[] { server.Identifier + "|" + printer.Identifier, "C" } })
+            // The drag text and the target of each drop; the printer's second drop asks whether to
+            // move it from A, and the user answers No.
+            string printerDrag = server.Identifier + "|" + printer.Identifier;
+            string[][] moves =
+            {
+                new[] { "IOµ" + id("A") + "@IOµ" + floor, "B" },
+                new[] { "IOµ" + id("B") + "@IOµ" + floor, "C" },
+                new[] { printerDrag, "A" },
+                new[] { printerDrag, "C" }
+            };
+            foreach (string[] move in moves)
             {
                 WaitForTrees();
                 TreeNode target = _Program.Select(_Program.Form.AdminInfrastructureControl, "IOµ" + id(move[1]));
                 var data = new DataObject(DataFormats.Text, move[0]);
                 _Program.Run(() =>
                 {
-                    if (objects.LoadedObjects[id("A")].PrinterIDs.Contains(printer.Identifier))
+                    if (move == moves[3])
                         UIProgram.Answer<Form>(null, DialogResult.No);
                     drop.Invoke(objects, new object[] { new DragEventArgs(data, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move), target });
                 });
